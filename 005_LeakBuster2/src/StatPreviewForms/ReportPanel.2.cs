@@ -1,0 +1,787 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+using DevComponents.DotNetBar;
+using hsUCtHCSpYAp45Ks7x;
+using DevComponents.DotNetBar.Controls;
+using HandRules;
+using Thresholds;
+using znIhsmMGAZjMiOjPtVA;
+using System.Runtime.CompilerServices;
+using ReportModels;
+using LeakBuster2;
+using LeakBuster2._5;
+
+namespace StatPreviewForms
+{
+    internal partial class ReportPanel : UserControl
+    {
+        #region ReadMeasurementsFromGrid
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static List<HandStatistics2> ReadMeasurementsFromGrid(string name, bool primary)
+        {
+            List<HandStatistics2> results = new List<HandStatistics2>();
+            foreach (DataGridViewRow row in Instance.HistoryView.pOWYiMxK1f.Rows)
+            {
+                HandStatistics2 stats = new HandStatistics2();
+                // Columns 4 and 9 are parsed for every row, before the name filter. A null or
+                // non-numeric cell here throws, even for rows that would be skipped.
+                stats.AKVKGL7xSb = float.Parse(row.Cells[4].Value.ToString());
+                stats.c02yrNJaxp = float.Parse(row.Cells[9].Value.ToString());
+                if (row.Cells[0].Value != null && row.Cells[1].Value != null)
+                {
+                    // The grid name is trimmed and lowercased, but the name passed in is only
+                    // lowercased. A name argument with spaces around it never matches.
+                    if (row.Cells[0].Value.ToString().ToLower().Trim().Equals(name.ToLower()))
+                    {
+                        // Column 1 decides which set the row belongs to. The first text matches
+                        // only when primary is true, the second only when primary is false. Each
+                        // row lands in at most one set.
+                        if ((row.Cells[1].Value.ToString().ToLower().Equals(LocalText.StringTable.jJvQsjMKLXY(669048)) & primary) || (row.Cells[1].Value.ToString().ToLower().Equals(LocalText.StringTable.jJvQsjMKLXY(669066)) && !primary))
+                        {
+                            try
+                            {
+                                stats.hFvyjIOyuk = DateTime.Parse(row.Cells[5].Value.ToString());
+                            }
+                            catch (Exception)
+                            {
+                                // A date that cannot be parsed becomes DateTime.Now. Two such rows
+                                // in one pass can collide in the duplicate check and be dropped.
+                                stats.hFvyjIOyuk = DateTime.Now;
+                            }
+                            // Stat columns start at column 11 and map in order to the 33 fields
+                            // below. A column beyond index 32 is read but not stored.
+                            int firstStatColumn = 11;
+                            for (int column = firstStatColumn; column < Instance.HistoryView.pOWYiMxK1f.Columns.Count; column++)
+                            {
+                                if (row.Cells[column].Value != null)
+                                {
+                                    int statIndex = column - firstStatColumn;
+                                    // TryParse sets value to 0 on failure, so the NaN start value
+                                    // never survives. An unparsable cell stores 0.
+                                    float value = float.NaN;
+                                    float.TryParse(row.Cells[column].Value.ToString(), out value);
+                                    if (statIndex == 0)
+                                    {
+                                        stats.s6cK9gP7xw = value;
+                                    }
+                                    else if (statIndex == 1)
+                                    {
+                                        stats.a39K3ij7TI = value;
+                                    }
+                                    else if (statIndex == 2)
+                                    {
+                                        stats.Gj8KwhiPyx = value;
+                                    }
+                                    else if (statIndex == 3)
+                                    {
+                                        stats.L61KxvXCIC = value;
+                                    }
+                                    else if (statIndex == 4)
+                                    {
+                                        stats.ibyKS7tkWg = value;
+                                    }
+                                    else if (statIndex == 5)
+                                    {
+                                        stats.kHjKkjo4AL = value;
+                                    }
+                                    else if (statIndex == 6)
+                                    {
+                                        stats.AoYKu1rMD4 = value;
+                                    }
+                                    else if (statIndex == 7)
+                                    {
+                                        stats.umPKqM0FOp = value;
+                                    }
+                                    else if (statIndex == 8)
+                                    {
+                                        stats.NkvKegm9ey = value;
+                                    }
+                                    else if (statIndex == 9)
+                                    {
+                                        stats.wmWKyUTFdx = value;
+                                    }
+                                    else if (statIndex == 10)
+                                    {
+                                        stats.KFkK6RfBkf = value;
+                                    }
+                                    else if (statIndex == 11)
+                                    {
+                                        stats.Se0KKLSnpf = value;
+                                    }
+                                    else if (statIndex == 12)
+                                    {
+                                        stats.vCRKY2aR7b = value;
+                                    }
+                                    else if (statIndex == 13)
+                                    {
+                                        stats.TdAK4CKdgK = value;
+                                    }
+                                    else if (statIndex == 14)
+                                    {
+                                        stats.EyrKsR9wXs = value;
+                                    }
+                                    else if (statIndex == 15)
+                                    {
+                                        stats.eH1Ki5gPtB = value;
+                                    }
+                                    else if (statIndex == 16)
+                                    {
+                                        stats.vxCKX9n2Z7 = value;
+                                    }
+                                    else if (statIndex == 17)
+                                    {
+                                        stats.nHTKNKwSJn = value;
+                                    }
+                                    else if (statIndex == 18)
+                                    {
+                                        stats.YDEKfgMY3D = value;
+                                    }
+                                    else if (statIndex == 19)
+                                    {
+                                        stats.iVMKRgAtP6 = value;
+                                    }
+                                    else if (statIndex == 20)
+                                    {
+                                        stats.wGHKPpkD1Y = value;
+                                    }
+                                    else if (statIndex == 21)
+                                    {
+                                        stats.x5VK5Svi1c = value;
+                                    }
+                                    else if (statIndex == 22)
+                                    {
+                                        stats.aoYKHWNRwa = value;
+                                    }
+                                    else if (statIndex == 23)
+                                    {
+                                        stats.z8ZKhG22Z6 = value;
+                                    }
+                                    else if (statIndex == 24)
+                                    {
+                                        stats.YU4KDvANsR = value;
+                                    }
+                                    else if (statIndex == 25)
+                                    {
+                                        stats.PqtKCptT9r = value;
+                                    }
+                                    else if (statIndex == 26)
+                                    {
+                                        stats.S71Kb9rCxw = value;
+                                    }
+                                    else if (statIndex == 27)
+                                    {
+                                        stats.pI2KE52MJe = value;
+                                    }
+                                    else if (statIndex == 28)
+                                    {
+                                        stats.dkrKIgW2On = value;
+                                    }
+                                    else if (statIndex == 29)
+                                    {
+                                        stats.nkuK7q1jNO = value;
+                                    }
+                                    else if (statIndex == 30)
+                                    {
+                                        stats.uIFKOripoV = value;
+                                    }
+                                    else if (statIndex == 31)
+                                    {
+                                        stats.QU2Km9OoKj = value;
+                                    }
+                                    else if (statIndex == 32)
+                                    {
+                                        stats.R1eKpdjgDm = value;
+                                    }
+                                }
+                            }
+                            results.Add(stats);
+                        }
+                    }
+                }
+            }
+            List<DateTime> seenDates = new List<DateTime>();
+            List<HandStatistics2> duplicates = new List<HandStatistics2>();
+            foreach (HandStatistics2 item in results)
+            {
+                if (seenDates.Contains(item.hFvyjIOyuk))
+                {
+                    duplicates.Add(item);
+                    continue;
+                }
+                else
+                {
+                    seenDates.Add(item.hFvyjIOyuk);
+                }
+            }
+            // Only the second and later rows with the same date are removed. The first row read
+            // for each date stays, so grid order decides which duplicate survives.
+            while (duplicates.Count > 0)
+            {
+                results.Remove(duplicates[0]);
+                duplicates.RemoveAt(0);
+            }
+            // Selection sort by date, ascending. Ties cannot occur because duplicate dates were
+            // removed above. It is O(n²), which is fine for the small number of rows one player
+            // has.
+            for (int index = 0; index < results.Count - 1; index++)
+            {
+                int minIndex = index;
+                for (int other = index + 1; other < results.Count; other++)
+                {
+                    if (results[other].hFvyjIOyuk < results[minIndex].hFvyjIOyuk)
+                    {
+                        minIndex = other;
+                    }
+                }
+                if (minIndex != index)
+                {
+                    HandStatistics2 temp = results[index];
+                    results[index] = results[minIndex];
+                    results[minIndex] = temp;
+                }
+            }
+            return results;
+        }
+        #endregion
+        #region BuildStatRows
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<AdviceEntry> BuildStatRows(
+            List<List<RankedPlayer>> orderedStatPreviews
+            )
+        {
+            List<AdviceEntry> rows = new List<AdviceEntry>();
+            foreach (List<RankedPlayer> group in orderedStatPreviews)
+            {
+                foreach (RankedPlayer player in group)
+                {
+                    GlyphMetrics metrics = player.hNPdxCZnhN;
+                    // Entries in primary mode whose two thresholds are both exactly 0 have no
+                    // usable range and are left out of the output.
+                    if (metrics.RlvIXML32T && metrics.DpaE7cTs5u == metrics.yCCEOcCnvT && metrics.yCCEOcCnvT == 0d) { continue; }
+                    AdviceEntry row = new AdviceEntry();
+                    row.IsVisible = metrics.OsgIslXclI;
+                    row.IsFlagged = metrics.cEAIicNgmj;
+                    row.oTHlanlCZh = metrics.XQ1I4uAGJu;
+                    row.Id = metrics.wFGI6DCASr;
+                    row.Weight = metrics.tOmIKG76ZP;
+                    // Required means the weight is above the upper threshold of the mode in use:
+                    // the first field when in primary mode, the second otherwise.
+                    row.IsRequired = (metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.DpaE7cTs5u || !metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.us3Emki2JS);
+                    row.TextKey = metrics.Ev6If9UQZB;
+                    row.AdviceKey = metrics.D2mINLpoU4;
+                    row.Name = metrics.TrFIR4n77T;
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+        #endregion
+        #region UpdateEntryState
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateEntryState(GlyphMetrics metrics, bool primary)
+        {
+            // The mode is stored on the metrics, because BuildStatRows reads it later to pick the
+            // matching threshold.
+            metrics.RlvIXML32T = primary;
+            double first = primary ? metrics.r2oEppG5q2 : metrics.vOAEFiH8Qf;
+            double second = primary ? metrics.f8cE8vS7AI : metrics.g5FEAB9MGe;
+            double upper = primary ? metrics.DpaE7cTs5u : metrics.us3Emki2JS;
+            double lower = primary ? metrics.yCCEOcCnvT : metrics.orFE2IhXK4;
+            string nnString = (primary ? metrics.jnwErqrxAE : metrics.QPbEBJ3Icj).ToString();
+            nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.VViEZD75lp : metrics.CCcEas4YpS);
+
+            int rating = _.Mainf.gmMYoSDWOU((float)metrics.tOmIKG76ZP, (float)first, (float)second, nnString);
+            metrics.lFOIY0Xtt3 = rating;
+
+            float score = ComputeScore(metrics);
+            metrics.XQ1I4uAGJu = score;
+
+            // The flag thresholds depend on the rating. With a rating under 8, a score under 8.5
+            // flags the entry and a score under 7 marks it visible. With a rating of 8 or more,
+            // the cut-offs are 7 and 5.
+            if (metrics.lFOIY0Xtt3 < 8 && metrics.XQ1I4uAGJu < 8.5)
+            {
+                metrics.cEAIicNgmj = true;
+            }
+            if (metrics.lFOIY0Xtt3 < 8 && metrics.XQ1I4uAGJu < 7)
+            {
+                metrics.OsgIslXclI = true;
+            }
+            if (metrics.lFOIY0Xtt3 >= 8 && metrics.XQ1I4uAGJu < 7)
+            {
+                metrics.cEAIicNgmj = true;
+            }
+            if (metrics.lFOIY0Xtt3 >= 8 && metrics.XQ1I4uAGJu < 5)
+            {
+                metrics.OsgIslXclI = true;
+            }
+            // The two marks are exclusive. Visible takes priority, so an entry that qualifies for
+            // both keeps only the visible mark.
+            if (metrics.cEAIicNgmj && metrics.OsgIslXclI)
+            {
+                metrics.cEAIicNgmj = false;
+            }
+
+            if (metrics.OsgIslXclI || metrics.cEAIicNgmj)
+            {
+                // The midpoint decides the direction. For example, lower 10 and upper 30 give 20.
+                // A weight of 25 sets the above-middle flag, and a weight of exactly 20 sets
+                // neither, so all texts chosen below become "".
+                double middle = lower + ((upper - lower) / 2d);
+
+                metrics.YYaIy8gI6E = metrics.tOmIKG76ZP > middle;
+                metrics.zC9Ieb9Rxr = metrics.tOmIKG76ZP < middle;
+
+                // The in-range text is tried first. The out-of-range text is used when the weight
+                // lies outside [lower, upper] or when the in-range text is empty.
+                if (metrics.tOmIKG76ZP >= lower && metrics.tOmIKG76ZP <= upper)
+                {
+                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.UJtECs2vgr : metrics.zC9Ieb9Rxr ? metrics.VmvEbwAITl : "";
+                }
+                if (metrics.D2mINLpoU4 == null || metrics.D2mINLpoU4.Equals(""))
+                {
+                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.jaSElVnEgo : metrics.zC9Ieb9Rxr ? metrics.yaCEggrJBJ : "";
+                }
+
+                metrics.Ev6If9UQZB = metrics.YYaIy8gI6E ? metrics.oYLE01Cx08 : metrics.zC9Ieb9Rxr ? metrics.oohEcF8nWc : "";
+                metrics.TrFIR4n77T = metrics.YYaIy8gI6E ? metrics.CmxEMQRoy5 : metrics.zC9Ieb9Rxr ? metrics.al4Eof0fYr : "";
+
+            }
+        }
+        #endregion
+        #region ComputeScore
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private float ComputeScore(GlyphMetrics metrics)
+        {
+            try
+            {
+                // Lists shorter than expected are replaced with zero-filled ones of 3 or 4 pairs.
+                // The companion value list is reset at the same time, so indexing below does not
+                // go out of range. Data that was already there is discarded.
+                if (metrics.HRAIwnyrAs.Count < 3)
+                {
+                    metrics.HRAIwnyrAs = new List<double[]>();
+                    metrics.iCFEzKybjX = new List<double>();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        metrics.HRAIwnyrAs.Add(new double[] { 0, 0 });
+                        metrics.iCFEzKybjX.Add(0.0);
+                    }
+                }
+                if (metrics.G8QIxZCe20.Count < 3)
+                {
+                    metrics.G8QIxZCe20 = new List<double[]>();
+                    metrics.flrIUrO7QU = new List<double>();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        metrics.G8QIxZCe20.Add(new double[] { 0, 0 });
+                        metrics.flrIUrO7QU.Add(0.0);
+                    }
+                }
+                if (metrics.KIlIS8PMvg.Count < 4)
+                {
+                    metrics.KIlIS8PMvg = new List<double[]>();
+                    metrics.U7DIQdCcKB = new List<double>();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        metrics.KIlIS8PMvg.Add(new double[] { 0, 0 });
+                        metrics.U7DIQdCcKB.Add(0.0);
+                    }
+                }
+                if (metrics.WfyIunklL6.Count < 4)
+                {
+                    metrics.WfyIunklL6 = new List<double[]>();
+                    metrics.Ot4I9n9i2m = new List<double>();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        metrics.WfyIunklL6.Add(new double[] { 0, 0 });
+                        metrics.Ot4I9n9i2m.Add(0.0);
+                    }
+                }
+                if (metrics.jxOIkE519p.Count < 4)
+                {
+                    metrics.jxOIkE519p = new List<double[]>();
+                    metrics.cqAIGnTuyW = new List<double>();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        metrics.jxOIkE519p.Add(new double[] { 0, 0 });
+                        metrics.cqAIGnTuyW.Add(0.0);
+                    }
+                }
+                if (metrics.wkBIq9yF2e.Count < 4)
+                {
+                    metrics.wkBIq9yF2e = new List<double[]>();
+                    metrics.uCII33dEte = new List<double>();
+                    for (int i = 0; i < 4; i++)
+                    {
+                        metrics.wkBIq9yF2e.Add(new double[] { 0, 0 });
+                        metrics.uCII33dEte.Add(0.0);
+                    }
+                }
+
+                double firstAverage = (metrics.NLAEKamEVx()[0] + metrics.NLAEKamEVx()[1] + metrics.NLAEKamEVx()[2]) / 3d;
+                double secondAverage = (metrics.jPGE4vltIU()[0] + metrics.jPGE4vltIU()[1] + metrics.jPGE4vltIU()[2]) / 3d;
+
+                List<double[]> ranges = new List<double[]>();
+                // The first range list is reversed before the others are appended. rangeValues is
+                // built the same way, so ranges[i] and rangeValues[i] stay paired. Changing the
+                // order of one list without the other breaks the lookup.
+                ranges.AddRange(metrics.gVVEy7P2vo());
+                ranges.Reverse();
+                ranges.AddRange(metrics.DyJEkHf1wa());
+                ranges.AddRange(metrics.zQUEq9SXKO());
+
+                List<double> rangeValues = new List<double>();
+                rangeValues.AddRange(metrics.twoEiM2O9e());
+                rangeValues.Reverse();
+                rangeValues.AddRange(metrics.NLAEKamEVx());
+                rangeValues.AddRange(metrics.jPGE4vltIU());
+
+                List<double[]> bands = new List<double[]>();
+                // The band width is 30% of the first average, taken as an absolute value. For
+                // example, a first average of 10 with a second average of 50 gives band 9 =
+                // [47,50], band 8 = [44,47], and so on down to band 1 = [23,26].
+                double step = firstAverage * 0.3;
+                if (step < 0) { step = -step; }
+                for (int band = 9; band >= 1; band--)
+                {
+                    // Min and Max keep each band ordered low to high even when the step is 0. A
+                    // step of 0 collapses every band onto the same point.
+                    bands.Add(new double[] { Math.Min(secondAverage - step, secondAverage), Math.Max(secondAverage - step, secondAverage), band });
+                    secondAverage -= step;
+                }
+
+                // If the weight falls in no range, matchedValue stays NaN. No comparison with NaN
+                // matches, so pkt remains 0 and is clamped to 1 below.
+                double matchedValue = double.NaN;
+                for (int i2 = 0; i2 < ranges.Count; i2++)
+                {
+                    if (metrics.tOmIKG76ZP >= ranges[i2][0] && metrics.tOmIKG76ZP <= ranges[i2][1])
+                    {
+                        matchedValue = rangeValues[i2];
+                        break;
+                    }
+                }
+
+                float pkt = 0;
+                for (int i2 = 0; i2 < bands.Count; i2++)
+                {
+                    double[] range = bands[i2];
+                    // Only a value above the top band scores 10. Values below the lowest band
+                    // match nothing and fall through to the clamp.
+                    if (i2 == 0 && matchedValue > range[1])
+                    {
+                        pkt = 10;
+                        break;
+                    }
+                    else if (matchedValue >= range[0] && matchedValue <= range[1])
+                    {
+                        pkt = (float)range[2];
+                        break;
+                    }
+                }
+
+                if (pkt < 1) { pkt = 1; }
+                // The final score is the average of the band score and the rating. For example,
+                // band 6 and rating 9 give 7.5.
+                pkt = (pkt + (float)metrics.lFOIY0Xtt3) / 2f;
+                if (pkt < 1) { pkt = 1; }
+
+                return pkt;
+            }
+            catch (Exception) { }
+            // -1 signals that computing the score failed. It is below every flag cut-off in
+            // UpdateEntryState, so a failed score always marks the entry visible.
+            return -1;
+        }
+        #endregion
+        #region ShowEntry
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowEntry(GlyphMetrics metrics)
+        {
+            H8NmSfomJa = metrics;
+
+            OnEntryLoaded(metrics);
+
+            itemsList.Items.Clear();
+            foreach (int index in metrics.aunE1O0oTY)
+            {
+                // The stored indices are 1-based, hence index - 1. An index of 0 throws.
+                itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
+            }
+            // The second list adds only the indices not already in the first, so no item is listed
+            // twice.
+            foreach (int index in metrics.JuKEjJOdMe)
+            {
+                if (!metrics.aunE1O0oTY.Contains(index))
+                {
+                    itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
+                }
+            }
+
+            // The two fixed positions are for the single-panel layout and for the two-panel layout
+            // respectively. LayoutPanels later recenters X, so only Y matters here.
+            Point location1 = new Point(326, 102);
+            Point location2 = new Point(326, 88);
+
+            int height3 = nextArrow.Height;
+            int height1 = secondaryPanel.Height;
+
+            summaryLabel.Text = metrics.umrE5rupuR();
+
+            // Both panels are hidden first, so each branch below only has to show what it uses.
+            secondaryPanel.Hide();
+            overviewPanel.Hide();
+            overviewPanel.Location = location1;
+            overviewPanel.Height = height3;
+
+            // In the compact view, at most one panel is shown: the one for the direction the
+            // weight lies from the midpoint. If neither direction flag is set, nothing is shown
+            // here.
+            if (!showExtended)
+            {
+                if (metrics.YYaIy8gI6E)
+                {
+                    overviewPanel.Visible = !metrics.sZjL1N2eXD().Equals("");
+                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+                }
+                else if (metrics.zC9Ieb9Rxr)
+                {
+                    overviewPanel.Visible = !metrics.BUaEU0vNK4().Equals("");
+                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    overviewPanel.Tag = metrics.al4Eof0fYr;
+                }
+            }
+            else
+            {
+                // Both panels appear only when both texts exist and their targets differ.
+                // Otherwise the single non-empty text goes into the overview panel.
+                if (!metrics.sZjL1N2eXD().Equals("") && !metrics.BUaEU0vNK4().Equals("") && !metrics.CmxEMQRoy5.Equals(metrics.al4Eof0fYr))
+                {
+                    overviewPanel.Show();
+                    secondaryPanel.Show();
+
+                    overviewPanel.Location = location2;
+                    overviewPanel.Height = height1;
+
+                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+
+                    SetPanelText(secondaryPanel, metrics.BUaEU0vNK4());
+                    secondaryPanel.Tag = metrics.al4Eof0fYr;
+                }
+                else if (!metrics.sZjL1N2eXD().Equals(""))
+                {
+                    overviewPanel.Show();
+                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+                }
+                else if (!metrics.BUaEU0vNK4().Equals(""))
+                {
+                    overviewPanel.Show();
+                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    overviewPanel.Tag = metrics.al4Eof0fYr;
+                }
+            }
+
+            // The overview panel is always shown in the end, empty and with no Tag when nothing
+            // applied. A null Tag makes OnPanelClick ignore clicks on it.
+            if (!overviewPanel.Visible)
+            {
+                SetPanelText(overviewPanel, "");
+                overviewPanel.Tag = null;
+                overviewPanel.Show();
+            }
+
+            DetailsPanel.Visible = itemsList.Items.Count > 0;
+
+            LayoutPanels();
+        }
+        #endregion
+        #region SetPanelText
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetPanelText(PanelEx panel, string text)
+        {
+            // The width is reset to 238 each call so that a previous wide text does not keep the
+            // panel wide. The measured width plus 20 of padding widens it, up to 440.
+            panel.Font = new System.Drawing.Font(panel.Font.FontFamily, 8f);
+            panel.Width = 238;
+
+            SizeF size = panel.CreateGraphics().MeasureString(text, panel.Font);
+            size.Width += 20;
+            int maxWidth = 440;
+
+            if (size.Width > panel.Width || size.Width > maxWidth)
+            {
+                if (size.Width > maxWidth)
+                {
+                    size.Width = maxWidth;
+                }
+                panel.Width = (int)size.Width;
+            }
+
+            panel.Text = text;
+            // Text wider than 440 is fitted by shrinking the font in FitFontToWidth rather than by
+            // widening the panel further.
+            FitFontToWidth(panel);
+        }
+        #endregion
+        #region LayoutPanels
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LayoutPanels()
+        {
+            int center = mainGroup.Width / 2;
+            overviewPanel.Location = new Point(center - overviewPanel.Width / 2, overviewPanel.Location.Y);
+            secondaryPanel.Location = new Point(center - secondaryPanel.Width / 2, secondaryPanel.Location.Y);
+
+            // The side controls attach to the wider visible panel, so they sit outside whichever
+            // panel is shown.
+            PanelEx widest = secondaryPanel.Width > overviewPanel.Width && secondaryPanel.Visible ? secondaryPanel : overviewPanel;
+
+            headerBar.Location = new Point(widest.Left - (headerBar.Width + 6), headerBar.Location.Y);
+            nextArrow.Location = new Point(widest.Right + 6, nextArrow.Location.Y);
+        }
+        #endregion
+        #region FitFontToWidth
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void FitFontToWidth(PanelEx panel)
+        {
+            string text = panel.Text;
+            float size = 8f;
+            Font font = new Font(panel.Font.FontFamily, size, FontStyle.Bold);
+            System.Drawing.Graphics graphics = panel.CreateGraphics();
+            bool fits = false;
+            // The font shrinks in 0.5 steps from 8 until the text fits. The loop has no lower
+            // bound, so a width that is never met keeps shrinking the size toward zero and below.
+            while (!fits)
+            {
+                if (graphics.MeasureString(text, font).Width <= panel.Width)
+                {
+                    fits = true;
+                    break;
+                }
+                size -= 0.5f;
+                font = new Font(panel.Font.FontFamily, size, FontStyle.Bold);
+            }
+            panel.Font = font;
+            panel.Text = text;
+            panel.Style.Font = font;
+            panel.Refresh();
+        }
+        #endregion
+        #region OnRefreshClick
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRefreshClick(object sender, EventArgs e)
+        {
+            StartStatsLoad();
+        }
+        #endregion
+        #region OnEntryLoaded
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnEntryLoaded(GlyphMetrics metrics)
+        {
+        }
+        #endregion
+        #region OnOptionsClick
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnOptionsClick(object sender, EventArgs e)
+        {
+            // The scroll position is saved before the dialog opens, because redrawing the entry
+            // can reset the scroll. It is restored after the redraw.
+            int scrollPosition = resultsPanel.VerticalScroll.Value;
+
+            m7HQPovuDIRLZHYwvE optionsDialog = new m7HQPovuDIRLZHYwvE(true, showExtended, isReadOnly);
+            optionsDialog.ShowDialog();
+            showExtended = optionsDialog.LCMXyNHdD1;
+
+            // The last shown entry is redrawn so the extended-view option takes effect at once.
+            if (H8NmSfomJa != null)
+            {
+                ShowEntry(H8NmSfomJa);
+            }
+            resultsPanel.Refresh();
+            resultsPanel.VerticalScroll.Value = scrollPosition;
+            resultsPanel.Refresh();
+            resultsPanel.Invalidate();
+            resultsPanel.Update();
+        }
+        #endregion
+        #region OnStepSelected
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnStepSelected(object sender, EventArgs e)
+        {
+            // A negative index means nothing is selected, which also happens while the list is
+            // being cleared.
+            if ((sender as ListBox).SelectedIndex >= 0)
+            {
+                _.Mainf.instance.RunFilter(itemsList.Text);
+            }
+        }
+        #endregion
+        #region OnPanelClick
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnPanelClick(object sender, EventArgs e)
+        {
+            if ((sender as PanelEx).Tag == null) { return; }
+            string tag = (sender as PanelEx).Tag.ToString();
+
+            // In editable mode, panel text ending with the given suffix sends a fixed target
+            // instead of the panel's own Tag.
+            if (!isReadOnly && (sender as PanelEx).Text.ToLower().Trim().EndsWith(LocalText.StringTable.jJvQsjMKLXY(669188)))
+            {
+                tag = LocalText.StringTable.jJvQsjMKLXY(669212);
+            }
+
+            _.Mainf.nFPYc5HWT8(tag);
+        }
+        #endregion
+        #region ValidateAndRun
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ValidateAndRun()
+        {
+            bool hasData = true;
+            if (periodComboBox.Tag != null)
+            {
+                hasData = false;
+                // If Tag is set but is not this list type, the as cast gives null and groups.Count
+                // throws.
+                List<List<RankedPlayer>> groups = periodComboBox.Tag as List<List<RankedPlayer>>;
+                // The loop body checks groups.Count rather than the i-th group. Any non-empty
+                // outer list passes, even when every inner list is empty.
+                for (int i = 0; i < groups.Count; i++)
+                {
+                    if (groups.Count > 0)
+                    {
+                        hasData = true;
+                        break;
+                    }
+                }
+            }
+            else
+            {
+                hasData = false;
+            }
+
+            if (hasData == false)
+            {
+                MessageBox.Show(LocalText.StringTable.jJvQsjMKLXY(669356), LocalText.StringTable.jJvQsjMKLXY(669410), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                return;
+            }
+
+            // Navigation to the next step happens only after the data check passed.
+            Hj4OxhYzbiwtaMTh8qO.NavigationService.cqPJ1U0O2L(3);
+        }
+        #endregion
+        #region OnRunClick
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRunClick(object sender, EventArgs e)
+        {
+            ValidateAndRun();
+        }
+        #endregion
+    }
+}

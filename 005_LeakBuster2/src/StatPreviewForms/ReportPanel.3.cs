@@ -1,0 +1,322 @@
+using LeakBuster2._5.Properties;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using znIhsmMGAZjMiOjPtVA;
+
+namespace StatPreviewForms
+{
+  internal partial class ReportPanel : UserControl
+  {
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private void OnPeriodChanged(object sender, EventArgs e)
+    {
+      if (this.periodComboBox.Tag == null)
+        return;
+      List<List<RankedPlayer>> periodLists = this.periodComboBox.Tag as List<List<RankedPlayer>>;
+      // The combo text picks the period list by position. Any text that matches none of the five
+      // known strings falls back to index 5.
+      int index = this.periodComboBox.Text.Equals(LocalText.StringTable.jJvQsjMKLXY(669432)) ? 0 : (this.periodComboBox.Text.Equals(LocalText.StringTable.jJvQsjMKLXY(669458)) ? 1 : (this.periodComboBox.Text.Equals(LocalText.StringTable.jJvQsjMKLXY(669480)) ? 2 : (this.periodComboBox.Text.Equals(LocalText.StringTable.jJvQsjMKLXY(669494)) ? 3 : (this.periodComboBox.Text.Equals(LocalText.StringTable.jJvQsjMKLXY(669510)) ? 4 : 5))));
+      // A period with no list behind it is ignored and the display is left unchanged.
+      if (periodLists.Count <= index)
+        return;
+      List<RankedPlayer> players = periodLists[index];
+      this.vjvOeytEfF(players);
+      // The first player, when there is one, is shown as the selected player. An empty period
+      // clears the display instead.
+      if (players.Count > 0)
+        this.H1TO48IajG(players[0], null);
+      else
+        this.ClearDisplay();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private List<List<RankedPlayer>> GroupRows()
+    {
+      List<List<RankedPlayer>> source = new List<List<RankedPlayer>>();
+      // This throws if the combo's Tag is null or is not a list of lists.
+      foreach (List<RankedPlayer> playerList in this.periodComboBox.Tag as List<List<RankedPlayer>>)
+      {
+        source.Add(new List<RankedPlayer>());
+        foreach (RankedPlayer player in playerList)
+        {
+          // Each list is copied only up to its first player with neither flag set. Later players
+          // are dropped even if they qualify, so the lists are expected to be sorted with flagged
+          // players first.
+          if (player.hNPdxCZnhN.OsgIslXclI || player.hNPdxCZnhN.cEAIicNgmj)
+            source[source.Count - 1].Add(player);
+          else
+            break;
+        }
+      }
+      return source;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static bool IsLockedEntry(string entry)
+    {
+      int index = 0;
+      // The first category name found in the entry decides its index, compared without case. When
+      // nothing matches, the index stays 0.
+      for (int startIndex = 0; startIndex < CategoryNames.Length; ++startIndex)
+      {
+        string lower1 = CategoryNames[startIndex];
+        string lower2 = entry.ToLower();
+        if (lower2.Contains(lower1.ToLower()))
+        {
+          index = startIndex;
+          break;
+        }
+      }
+      bool result;
+      // Registered users never have locked entries. For unregistered users, categories 0 and 1 are
+      // locked unless the name before the separator is in ExcludedNames, and every later category
+      // is locked.
+      if (!Licensing2.LicenseState.Registered)
+      {
+        if (index <= 1)
+          result = !ExcludedNames.Contains(entry.Substring(0, entry.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669526))).Trim());
+        else
+          result = true;
+      }
+      else
+        result = false;
+      return !result;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal Image RenderReport(bool includeMail)
+    {
+      bool flag = true;
+      List<List<RankedPlayer>> source = this.GroupRows();
+      // Six period lists are assumed here; fewer than six throws an index error, because source[0]
+      // to source[5] are read without checking the count. Rows are counted per pair, since two
+      // tables sit side by side in one band.
+      int rowCount = Math.Max(source[0].Count, source[1].Count);
+      rowCount += Math.Max(source[2].Count, source[3].Count);
+      rowCount += Math.Max(source[4].Count, source[5].Count);
+      int num1 = 0;
+      foreach (List<RankedPlayer> playerList in source)
+      {
+        if (playerList.Count > 0)
+          ++num1;
+      }
+      int num3 = 100;
+      // The height is the rows plus two header rows at 23 pixels each, plus a 100 pixel gap and
+      // 200 of margin. For example, 10 rows gives 12 * 23 + 100 + 200 = 576, and the bitmap is
+      // then 400 + 576 pixels tall.
+      int num4 = (rowCount + 2) * 23 + num3 + 200;
+      // When any list has rows, the 100 pixel gap is swapped for 50, so 576 becomes 526.
+      if (num1 > 0)
+      {
+        num4 -= num3;
+        num4 += 50;
+      }
+      Bitmap bitmap = new Bitmap(1080, 400 + num4);
+      Graphics graphics = Graphics.FromImage((Image) bitmap);
+      Font font1 = new Font(this.Font, FontStyle.Bold);
+      Font font2 = new Font(this.Font.FontFamily, 16f, FontStyle.Bold);
+      Font font3 = new Font(this.Font.FontFamily, 13f, FontStyle.Regular);
+      // The background is drawn at its own size, so any part of the bitmap outside it keeps the
+      // default transparent pixels.
+      graphics.DrawImage((Image) Resources.Step3_Back, 0, 0, Resources.Step3_Back.Width, Resources.Step3_Back.Height);
+      string str1 = LocalText.StringTable.jJvQsjMKLXY(669532);
+      // The text is centred on x = 540, the middle of the 1080 pixel wide bitmap.
+      graphics.DrawString(str1, font2, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(str1, font2).Width / 2.0), 65f);
+      if (includeMail)
+      {
+        string str2 = LeakBuster2._.Mainf.instance.GetRegisteredMail();
+        graphics.DrawString(str2, font3, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(str2, font3).Width / 2.0), 89f);
+      }
+      int num6 = 190;
+      int x = 415;
+      // The statistics box is 250 wide at x = 415, which centres it: 415 + 125 = 540. Its title
+      // tab overlaps the box's top edge by 10 pixels.
+      graphics.FillRectangle(Brushes.White, new Rectangle(x, num6, 250, 145));
+      graphics.DrawRectangle(Pens.Black, new Rectangle(x, num6, 250, 145));
+      graphics.FillRectangle(Brushes.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
+      graphics.DrawRectangle(Pens.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669568), font1, Brushes.White, new PointF((float) (x + 70), (float) (num6 - 6)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 35)));
+      graphics.DrawString(this.IbimrK0NQg.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 35)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 60)));
+      graphics.DrawString(this.infoLabelTwo.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 60)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 85)));
+      graphics.DrawString(this.infoLabelThree.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 85)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669732), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 110)));
+      graphics.DrawString(this.averageLabel.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 110)));
+      int num7 = num6 + 180;
+      graphics.DrawLine(Pens.White, 0, num7, bitmap.Width, num7);
+      int num8 = 60;
+      int num9 = 0;
+      flag = true;
+      int y = num7 + 45;
+      bool flag1 = true;
+      foreach (List<RankedPlayer> playerList in source)
+      {
+        if (playerList.Count == 0)
+          continue;
+        int num5 = 70;
+        // Tables alternate between a left column at x = 70 and a right column at x = 590, starting
+        // on the left.
+        num8 = flag ? num5 : num5 + 520;
+        // Only a table that starts a new left/right pair moves down, by num3 from the top of the
+        // previous pair. The first table starts at y, which is the line position plus 45.
+        if (!flag1 && flag)
+          num7 += num3;
+        else
+          num7 = y;
+        flag1 = false;
+        flag = !flag;
+        y = num7;
+        // num9 counts only the non-empty lists, so a category name is matched to the order in
+        // which tables are drawn, not to the list's position. If an empty list comes before a full
+        // one, the later table takes an earlier name.
+        string str2 = CategoryNames[num9++];
+        // This paints a black strip along the bottom 7 pixels. The height given runs past the
+        // bitmap edge, so the fill is clipped there.
+        graphics.FillRectangle(Brushes.Black, 0, bitmap.Height - 7, bitmap.Width, bitmap.Height - 7);
+        int num10 = num8;
+        int[] numArray1 = new int[5]{ 160, 50, 70, 50, 50 };
+        // The table width is the five column widths plus 50. That gives 160 + 50 + 70 + 50 + 50 +
+        // 50 = 430, which equals the five cells with 10 pixels of padding each.
+        int width = numArray1[0] + numArray1[1] + numArray1[2] + numArray1[3] + numArray1[4] + 50;
+        SizeF sizeF1 = graphics.MeasureString(str2, font1);
+        graphics.FillRectangle(Brushes.Black, (float) (num10 - 5), (float) (num7 - 5), (float) width, sizeF1.Height + 10f);
+        graphics.DrawRectangle(Pens.Black, (float) (num10 - 5), (float) (num7 - 5), (float) width, sizeF1.Height + 10f);
+        graphics.DrawLine(new Pen(System.Drawing.Color.FromArgb(208, 31, 37)), (float) (num10 - 5), (float) (num7 - 5) + sizeF1.Height + 10f - 2f, (float) (num10 - 5 + width), (float) (num7 - 5) + sizeF1.Height + 10f - 2f);
+        graphics.DrawString(str2, font1, Brushes.White, (float) (num10 - 5 + width / 2) - sizeF1.Width / 2f, (float) num7);
+        num7 += (int) (sizeF1.Height + 10f);
+        int num12 = num8;
+        string[] strArray1 = new string[5]{ LocalText.StringTable.jJvQsjMKLXY(669764), LocalText.StringTable.jJvQsjMKLXY(669776), LocalText.StringTable.jJvQsjMKLXY(669790), LocalText.StringTable.jJvQsjMKLXY(669804), LocalText.StringTable.jJvQsjMKLXY(669820) };
+        for (int index = 0; index < strArray1.Length; ++index)
+        {
+          SizeF sizeF2 = graphics.MeasureString(strArray1[index], font1);
+          graphics.FillRectangle(Brushes.Black, (float) (num12 - 5), (float) (num7 - 5), (float) (numArray1[index] + 10), sizeF2.Height + 10f);
+          graphics.DrawRectangle(Pens.Black, (float) (num12 - 5), (float) (num7 - 5), (float) (numArray1[index] + 10), sizeF2.Height + 10f);
+          graphics.DrawString(strArray1[index], font1, Brushes.White, (float) (num12 - 5 + (numArray1[index] + 10) / 2) - sizeF2.Width / 2f, (float) num7);
+          num12 += numArray1[index] + 10;
+        }
+        num7 += 23;
+        foreach (RankedPlayer player in playerList)
+        {
+          Thresholds.GlyphMetrics metrics = player.hNPdxCZnhN;
+          num12 = num8;
+          for (int index = 0; index < strArray1.Length; ++index)
+          {
+            // Column 2 shows one of two value pairs joined by a separator, chosen by RlvIXML32T.
+            string str3 = metrics.RlvIXML32T ? metrics.DpaE7cTs5u + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.yCCEOcCnvT : metrics.us3Emki2JS + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.orFE2IhXK4;
+            string str4;
+            switch (index)
+            {
+              case 0:
+                // This throws if wFGI6DCASr does not contain the separator, because IndexOf
+                // returns -1 and Substring rejects a negative length.
+                str4 = metrics.wFGI6DCASr.Substring(0, metrics.wFGI6DCASr.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
+                break;
+              case 1:
+                str4 = Math.Round(metrics.tOmIKG76ZP, 2).ToString();
+                break;
+              case 2:
+                str4 = str3;
+                break;
+              case 4:
+                str4 = metrics.XQ1I4uAGJu.ToString();
+                break;
+              default:
+                str4 = "";
+                break;
+            }
+            SizeF sizeF3 = graphics.MeasureString(str4, font1);
+            System.Drawing.Color white = System.Drawing.Color.White;
+            graphics.FillRectangle((Brush) new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
+            graphics.DrawRectangle(Pens.Black, num12 - 5, num7 - 5, numArray1[index] + 10, 23);
+            // Column 3 draws an icon instead of text. The larger 16x15 image is used when
+            // OsgIslXclI is set, otherwise a 13x13 one, centred in the 23 pixel row.
+            if (index != 3)
+            {
+              graphics.DrawString(str4, font1, Brushes.Black, new PointF((float) num12 + ((float) (numArray1[index] / 2) - sizeF3.Width / 2f), (float) num7));
+            }
+            else
+            {
+              Image drop = metrics.OsgIslXclI ? (Image) Resources.drop : (Image) Resources.smallDrop;
+              int width1 = 13;
+              int width2 = 13;
+              if (metrics.OsgIslXclI)
+              {
+                width1 = 16;
+                width2 = 15;
+              }
+              graphics.DrawImage(drop, num12 + (numArray1[index] / 2 - width1 / 2), num7 - 5 + 11 - width2 / 2, width1, width2);
+            }
+            num12 += numArray1[index] + 10;
+          }
+          num7 += 23;
+        }
+      }
+      return (Image) bitmap;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void ConfigureGrid()
+    {
+      this.HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
+      this.HistoryView.lxbKzhUDRc();
+      this.HistoryView.iYHKj1dZSq(false, App.Lookup.GaugeResultPage.GridDefaults.lBdte4Zs4g.pOWYiMxK1f);
+      this.HistoryView.pOWYiMxK1f.Columns.Clear();
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669888), LocalText.StringTable.jJvQsjMKLXY(669896));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669942), LocalText.StringTable.jJvQsjMKLXY(669950));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669972), LocalText.StringTable.jJvQsjMKLXY(669980));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670002), LocalText.StringTable.jJvQsjMKLXY(670010));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670032), LocalText.StringTable.jJvQsjMKLXY(670040));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670062), LocalText.StringTable.jJvQsjMKLXY(670070));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670092), LocalText.StringTable.jJvQsjMKLXY(670100));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670122), LocalText.StringTable.jJvQsjMKLXY(670130));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670152), LocalText.StringTable.jJvQsjMKLXY(670160));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670174), LocalText.StringTable.jJvQsjMKLXY(670184));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670198), LocalText.StringTable.jJvQsjMKLXY(670208));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670222), LocalText.StringTable.jJvQsjMKLXY(670232));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670246), LocalText.StringTable.jJvQsjMKLXY(670256));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670270), LocalText.StringTable.jJvQsjMKLXY(670280));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670294), LocalText.StringTable.jJvQsjMKLXY(670308));
+      // A format can be set only on a column that has already been added. This lookup therefore
+      // has to come after the matching Add call.
+      this.HistoryView.pOWYiMxK1f.Columns[LocalText.StringTable.jJvQsjMKLXY(670320)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670334);
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670340), LocalText.StringTable.jJvQsjMKLXY(670354));
+      this.HistoryView.pOWYiMxK1f.Columns[LocalText.StringTable.jJvQsjMKLXY(670366)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670380);
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670386), LocalText.StringTable.jJvQsjMKLXY(670396));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670410), LocalText.StringTable.jJvQsjMKLXY(670420));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670454), LocalText.StringTable.jJvQsjMKLXY(670464));
+      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670478), LocalText.StringTable.jJvQsjMKLXY(670488));
+      // Column widths are sized to fit once all columns have been added.
+      this.HistoryView.pOWYiMxK1f.AutoResizeColumns();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private void OnNoticeLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+    {
+      ((Control) this.mainGroup).Hide();
+      // After the notice is hidden, the panel is moved behind its siblings.
+      this.SendToBack();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private void OnRefreshRequested(object sender, EventArgs e) => this.StartStatsLoad();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal void RefreshHost() => Filters.mLBx71Lnmd();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal void ShowNotice() => ((Control) this.mainGroup).Show();
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && this.components != null)
+        this.components.Dispose();
+      base.Dispose(disposing);
+    }
+  }
+}
