@@ -32,17 +32,15 @@ public class PostgresConnection
         String ConnectionString;
 
 
-        // Mutates the shared settings, so repeated construction keeps inserting the suffix, e.g.
-        // "HoldemManager_2" becomes "HoldemManager_2_2".
-        LBSettings.CurrentSettings.Database = LBSettings.CurrentSettings.Database.Replace("HoldemManager", "HoldemManager_2");
+        string database = LBSettings.CurrentDB.Database.Replace("HoldemManager", "HoldemManager_2");
 
         // Timeout and lifetime values are in seconds; CommandTimeout here is overridden by the 0
         // set per command below.
-        ConnectionString = "Server=" + LBSettings.CurrentSettings.HostName +
-                                  ";Port=" + LBSettings.CurrentSettings.Port +
-                                  ";User Id=" + LBSettings.CurrentSettings.UserId +
-                                  ";Password=" + LBSettings.CurrentSettings.Pass +
-                                  ";Database=" + LBSettings.CurrentSettings.Database +
+        ConnectionString = "Server=" + LBSettings.CurrentDB.HostName +
+                                  ";Port=" + LBSettings.CurrentDB.Port +
+                                  ";User Id=" + LBSettings.CurrentDB.UserId +
+                                  ";Password=" + LBSettings.CurrentDB.Pass +
+                                  ";Database=" + database +
                                   ";CommandTimeout=20" +
                                   ";Timeout=15" +
                                   ";ConnectionIdleLifetime=25" +
@@ -105,9 +103,9 @@ public class PostgresConnection
 
         // Pool is cleared before and after Cancel so no pooled physical connection tied to the
         // stuck query is handed out again.
-        LastCommand.Connection.ClearPool();
+        NpgsqlConnection.ClearPool(LastCommand.Connection);
         LastCommand.Cancel();
-        LastCommand.Connection.ClearPool();
+        NpgsqlConnection.ClearPool(LastCommand.Connection);
         LastCommand.Connection.Dispose();
         // A fresh unopened connection replaces the disposed one so later access to
         // LastCommand.Connection does not hit a disposed object.
@@ -166,7 +164,7 @@ public class PostgresConnection
                             Logger.Log("Exceprion ending Opening cn : " + e2);
                         }
                         Logger.Log("fijfdsi 1");
-                        Connection.ClearPool();
+                        NpgsqlConnection.ClearPool(Connection);
                         Logger.Log("fijfdsi 2");
                     }
                     else if (i == 1)

@@ -27,7 +27,7 @@ namespace TELSALIA.EventLogger.Loggers
             m_log4NetLogger = logger;
 
             // Setting the level to All on this logger lets Debug messages through.
-            var rootLogger = (Logger) logger.Logger;
+            var rootLogger = (log4net.Repository.Hierarchy.Logger) logger.Logger;
             rootLogger.Level = Level.All;
 
             var filename = string.Empty;

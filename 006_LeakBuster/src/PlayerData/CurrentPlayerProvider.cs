@@ -17,7 +17,7 @@ namespace PlayerData
         public CurrentPlayerProvider()
         {
             AppBootstrap.Bootstrap.EnsureInitialized();
-            SetSiteKey(ResourceStrings.Messages.GetString(24848));
+            SetHandIdColumn(ResourceStrings.Messages.GetString(24848));
             SetHandTable(ResourceStrings.Messages.GetString(24890));
             SetPlayerColumn(ResourceStrings.Messages.GetString(24914));
             SetPlayerTable(ResourceStrings.Messages.GetString(24976));

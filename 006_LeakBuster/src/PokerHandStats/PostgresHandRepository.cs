@@ -1,4 +1,4 @@
-using ZalvoTra.BL.DataRepo;
+using LeakBuster.BL.DataRepo;
 using System;
 using System.IO;
 
@@ -7,8 +7,8 @@ namespace PokerHandStats
     using System.Collections.Concurrent;
     using System.Collections.Generic;
     using System.Data;
-    using ZalvoTra.BL;
-    using ZalvoTra.BL.Env;
+    using LeakBuster.BL;
+    using LeakBuster.BL.Env;
     using Npgsql;
 
     internal class PostgresHandRepository : DataRepository
@@ -223,7 +223,7 @@ namespace PokerHandStats
             hand.NetBigBlindsWon = decimal.Parse(reader["NET_BB"].ToString());
             hand.LimitID = int.Parse(reader["limit_ID"].ToString());
             hand.Currency = reader["CURRENCY"].ToString();
-            hand.HandPokerGame = (ZalvoTra.BL.GameType)int.Parse(reader["HAND_POKER_GAME"].ToString());
+            hand.HandPokerGame = (LeakBuster.BL.GameType)int.Parse(reader["HAND_POKER_GAME"].ToString());
 
             hand.DidSqueezeOpp = ParseFlag(reader["DID_SQUEEZE_OPP"].ToString());
             hand.DidSqueeze = ParseFlag(reader["DID_SQUEEZE_PFR"].ToString());

@@ -96,9 +96,9 @@ namespace Pt3ConfigImpl
                     Logger.Log("A valid PokerTracker 3 configuration file found at:" + configPath);
                     // The found path is stored in the settings file. This lets the settings lookup
                     // at the end of GetPokerSystemDataPath find it on a later run.
-                    LBSettings lbs = new LBSettings().ReadFromXmlFile();
+                    LBSettings lbs = new LBSettings().LoadOrDefault();
                     lbs.PT3ConfigPath = configPath;
-                    lbs.SaveToXmlFile();
+                    lbs.Save();
                     return configPath;
                 }
             }
@@ -287,7 +287,7 @@ namespace Pt3ConfigImpl
                 {
                     // Last resort: reuse the path stored in the settings file by an earlier
                     // successful GetConfigPath.
-                    LBSettings lbs = new LBSettings().ReadFromXmlFile();
+                    LBSettings lbs = new LBSettings().LoadOrDefault();
 
                     if (lbs.PT3ConfigPath != null && lbs.PT3ConfigPath.Length > 0 && System.IO.File.Exists(lbs.PT3ConfigPath))
                     {

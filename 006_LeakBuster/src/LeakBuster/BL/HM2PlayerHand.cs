@@ -450,6 +450,11 @@ namespace LeakBuster.BL
             set { mFlopFacingRaise = value; }
         }
 
+        public bool FlopFacingRaiseFold
+        {
+            get { return FRaiseDefActionFold; }
+        }
+
         public short FlopMadeBetPctOfPot
         {
             get { return mFlopMadeBetPctOfPot; }
@@ -1102,7 +1107,7 @@ namespace LeakBuster.BL
                 // Player blocks are joined with no separator between them. Each block ends in ";".
                 // For example, two players give "Seat:A;3Bet:x;VPIP:y;PFR:z;FCbet:w;Seat:B;..." on
                 // a single line. Stats values use ToString with the current culture.
-                playerLines += "Seat:" + p.PlayerName + ";3Bet:" + p.Stats.ThreeBetPreflop.ToString() + ";VPIP:" + p.Stats.VPIP.ToString() + ";PFR:" + p.Stats.PFR.ToString() + ";FCbet:" + p.Stats.Fcbet.ToString() + ";";
+                playerLines += "Seat:" + p.PlayerName + ";3Bet:" + p.Stats.ThreeBetPercent.ToString() + ";VPIP:" + p.Stats.VpipPercent.ToString() + ";PFR:" + p.Stats.PfrPercent.ToString() + ";FCbet:" + p.Stats.AggressionFactor.ToString() + ";";
             }
             // Replace inserts the block before every occurrence of the marker. If the marker is
             // absent, the history comes back unchanged and the stats are dropped silently.

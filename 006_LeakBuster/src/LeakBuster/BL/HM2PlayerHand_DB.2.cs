@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using GS.Main;
-using GS.HH;
 using Npgsql;
 using NpgsqlTypes;
 using System.Runtime.CompilerServices;

@@ -1,7 +1,6 @@
 using System;
 using Npgsql;
 using LeakBuster.BL;
-using GS;
 
 
 namespace LeakBuster.BL
@@ -261,9 +260,9 @@ namespace LeakBuster.BL
             #endregion
 
             // The argument selects the street: 1 flop, 2 turn, 3 river.
-            hmabc.FlopMadeHandValue = GetHandValueInt(1);
-            hmabc.TurnMadeHandValueInt = (int)GetHandValueInt(2);
-            hmabc.RiverMadeHandValueInt = (int)GetHandValueInt(3);
+            hmabc.FlopMadeHandValue = GetMadeHandType(1);
+            hmabc.TurnMadeHandValueInt = (int)GetMadeHandType(2);
+            hmabc.RiverMadeHandValueInt = (int)GetMadeHandType(3);
 
             // The array has 44 slots but only indexes 0 to 41 are assigned below, so 42 and 43
             // stay false. Consumers read these by index, so changing the order changes what each
@@ -297,17 +296,17 @@ namespace LeakBuster.BL
             int[] allinThreeBetCards = { 4, 6, 8, 10, 12, 14, 16, 18, 20, 22, 24, 27, 29, 31, 33, 5, 28, 50, 7, 30, 9, 32, 11, 13, 15, 17, 19, 21, 23, 25 };
             #endregion
 
-            hmabc.FiltersResults[7] = VH2C0Qwdsp(id_holecard, mbwCards1);
-            hmabc.FiltersResults[8] = VH2C0Qwdsp(id_holecard, mbwCards1Suited) && flg_p_ccall && flg_p_ccall;
-            hmabc.FiltersResults[9] = VH2C0Qwdsp(id_holecard, mbwCards2);
-            hmabc.FiltersResults[10] = VH2C0Qwdsp(id_holecard, mbwCards2Suited) && flg_p_ccall;
+            hmabc.FiltersResults[7] = IsOneOf(id_holecard, mbwCards1);
+            hmabc.FiltersResults[8] = IsOneOf(id_holecard, mbwCards1Suited) && flg_p_ccall && flg_p_ccall;
+            hmabc.FiltersResults[9] = IsOneOf(id_holecard, mbwCards2);
+            hmabc.FiltersResults[10] = IsOneOf(id_holecard, mbwCards2Suited) && flg_p_ccall;
             // The flush-draw filters exclude pots where the player 3-bet or 4-bet, and apply only
             // to a flush draw that is not a backdoor draw. When the preflop condition fails the
             // result is false without checking the card list.
             hmabc.FiltersResults[11] = !flg_p_3bet && !flg_p_4bet && (!flg_p_3bet_def_opp || !flg_p_4bet_def_opp)
-                && flg_f_flush_draw && !flg_f_bflush_draw ? VH2C0Qwdsp(id_holecard, bfe) : false;
+                && flg_f_flush_draw && !flg_f_bflush_draw ? IsOneOf(id_holecard, bfe) : false;
             hmabc.FiltersResults[12] = !flg_p_3bet && !flg_p_4bet && (!flg_p_3bet_def_opp || !flg_p_4bet_def_opp) &&
-                flg_f_flush_draw && !flg_f_bflush_draw ? VH2C0Qwdsp(id_holecard, bft) : false;
+                flg_f_flush_draw && !flg_f_bflush_draw ? IsOneOf(id_holecard, bft) : false;
             hmabc.FiltersResults[13] = (flg_f_straight_draw || flg_f_straight_draw) && (!flg_p_3bet_def_opp && !flg_p_4bet_def_opp && !flg_p_3bet) && !flg_p_4bet;
             hmabc.FiltersResults[14] = flg_f_1pair && flg_f_1pair && id_f_hand_strength == 6 && flg_f_cbet && flg_f_face_raise;
             hmabc.FiltersResults[15] = flg_f_cbet && flg_f_face_raise && (flg_f_1pair && id_f_hand_strength == 3);
@@ -330,24 +329,24 @@ namespace LeakBuster.BL
 
             hmabc.FiltersResults[21] = this.flg_p_3bet_def_opp && this.enum_p_3bet_action.Equals("r")? true : false;
 
-            hmabc.FiltersResults[22] = flg_p_3bet && !VH2C0Qwdsp(id_holecard, threeBetExcludedCards);
-            hmabc.FiltersResults[23] = flg_p_3bet && !VH2C0Qwdsp(id_holecard, threeBetExcludedCards);
-            hmabc.FiltersResults[24] = flg_p_3bet && VH2C0Qwdsp(id_holecard, threeBetLateCards);
+            hmabc.FiltersResults[22] = flg_p_3bet && !IsOneOf(id_holecard, threeBetExcludedCards);
+            hmabc.FiltersResults[23] = flg_p_3bet && !IsOneOf(id_holecard, threeBetExcludedCards);
+            hmabc.FiltersResults[24] = flg_p_3bet && IsOneOf(id_holecard, threeBetLateCards);
 
             // Position 8 or 9 only; the same band is used by the filters that follow.
-            hmabc.FiltersResults[25] = flg_p_3bet && VH2C0Qwdsp(id_holecard, threeBetLateCards) 
+            hmabc.FiltersResults[25] = flg_p_3bet && IsOneOf(id_holecard, threeBetLateCards) 
                 && (position >= 8 && !(position > 9));
-            hmabc.FiltersResults[26] = position >= 8 && position <= 9 && flg_p_3bet && VH2C0Qwdsp(id_holecard, threeBetLateSuitedCards);
-            hmabc.FiltersResults[27] = flg_p_3bet && position >= 8 && position <= 9 && VH2C0Qwdsp(id_holecard, lowestCards);
-            hmabc.FiltersResults[28] = flg_p_3bet_def_opp && enum_p_3bet_action.Equals("c") && VH2C0Qwdsp(id_holecard, wideRangeCards);
+            hmabc.FiltersResults[26] = position >= 8 && position <= 9 && flg_p_3bet && IsOneOf(id_holecard, threeBetLateSuitedCards);
+            hmabc.FiltersResults[27] = flg_p_3bet && position >= 8 && position <= 9 && IsOneOf(id_holecard, lowestCards);
+            hmabc.FiltersResults[28] = flg_p_3bet_def_opp && enum_p_3bet_action.Equals("c") && IsOneOf(id_holecard, wideRangeCards);
 
-            hmabc.FiltersResults[29] = VH2C0Qwdsp(id_holecard, wideRangeCards) && flg_p_3bet_def_opp && enum_p_3bet_action.Equals("r") && flg_showdown;
+            hmabc.FiltersResults[29] = IsOneOf(id_holecard, wideRangeCards) && flg_p_3bet_def_opp && enum_p_3bet_action.Equals("r") && flg_showdown;
             hmabc.FiltersResults[30] = flg_blind_def_opp && flg_blind_b && cnt_p_raise > 0 &&
-                VH2C0Qwdsp(id_holecard, blindDefenseCards);
-            hmabc.FiltersResults[31] = VH2C0Qwdsp(id_holecard, blindDefenseCards) && flg_blind_def_opp && flg_blind_s && cnt_p_raise > 0;
+                IsOneOf(id_holecard, blindDefenseCards);
+            hmabc.FiltersResults[31] = IsOneOf(id_holecard, blindDefenseCards) && flg_blind_def_opp && flg_blind_s && cnt_p_raise > 0;
             hmabc.FiltersResults[32] = flg_p_face_raise && position >= 8 && position <= 9 && flg_p_face_raise && !flg_p_fold && 0 < cnt_p_call;
             hmabc.FiltersResults[33] = flg_p_4bet;
-            hmabc.FiltersResults[34] = flg_p_4bet && !VH2C0Qwdsp(id_holecard, wideRangeCards);
+            hmabc.FiltersResults[34] = flg_p_4bet && !IsOneOf(id_holecard, wideRangeCards);
             // The player called a preflop raise without raising, then called on the flop, holding
             // high card on the flop.
             hmabc.FiltersResults[35] = cnt_p_raise == 0 && flg_p_face_raise && !flg_p_fold && 0 < cnt_p_call && flg_f_saw && 0 < cnt_f_call && flg_f_highcard;
@@ -356,10 +355,10 @@ namespace LeakBuster.BL
             hmabc.FiltersResults[37] = (flg_r_highcard && id_r_hand_strength == 2 || (flg_r_highcard && id_r_hand_strength == 1 || flg_r_1pair && id_r_hand_strength == 1 || flg_r_1pair && id_r_hand_strength == 5 || flg_r_1pair && id_r_hand_strength == 4)) && flg_r_bet;
             hmabc.FiltersResults[38] = (flg_r_highcard && id_r_hand_strength == 2 || (flg_r_highcard && id_r_hand_strength == 1 || flg_r_1pair && id_r_hand_strength == 1 || flg_r_1pair && id_r_hand_strength == 5 || flg_r_1pair && id_r_hand_strength == 4)) && cnt_r_raise > 0;
             hmabc.FiltersResults[39] = cnt_p_raise == 0 && flg_p_face_raise && !flg_p_fold && 0 < cnt_p_call && flg_f_saw && 0 < cnt_f_call && !(flg_p_3bet_def_opp);
-            hmabc.FiltersResults[40] = VH2C0Qwdsp(id_holecard, lowestCards);
+            hmabc.FiltersResults[40] = IsOneOf(id_holecard, lowestCards);
             // The pot must lie between 20 and 50 big blinds inclusive. For example, with amt_bb
             // 100 the pot must be between 2000 and 5000. Only enum_allin "p" qualifies.
-            hmabc.FiltersResults[41] = VH2C0Qwdsp(id_holecard, allinThreeBetCards) && this.enum_allin.Equals("p") && flg_p_3bet && (20 * amt_bb <= amt_pot && amt_pot <= 50 * amt_bb);
+            hmabc.FiltersResults[41] = IsOneOf(id_holecard, allinThreeBetCards) && this.enum_allin.Equals("p") && flg_p_3bet && (20 * amt_bb <= amt_pot && amt_pot <= 50 * amt_bb);
             return hmabc;
         }
 

@@ -24,7 +24,7 @@ namespace LeakBuster.BL
         /// </summary>
         IHM2PlayerHand[] FilteredSelectedHands { get; set; }
         IHM2PlayerHand[] PlayerHands { get; }
-        Database DatabaseContext { get; set; }
+        DBInfo DatabaseContext { get; set; }
 
         //Properties
         bool IsNewPlayer { get; }

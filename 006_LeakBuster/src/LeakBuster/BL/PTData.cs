@@ -137,6 +137,8 @@ namespace LeakBuster.BL
             }
         }
 
+        public DBInfo DatabaseContext { get; set; }
+
         /// <summary>
         /// Gets or sets the current player
         /// </summary>

@@ -79,7 +79,7 @@ namespace LeakBuster.BL
             while (dReader.Read())
             {
                 var _player = new Player();
-                _player.PlayerName = dReader["playername"].ToString();
+                _player.PlayerName = dReader["player_name"].ToString();
                 // int.Parse throws if player_id is empty or not numeric, which ends the whole
                 // load.
                 _player.Player_ID = int.Parse(dReader["player_id"].ToString());

@@ -29,14 +29,14 @@ namespace LeakBuster.BL
                 // If several configs are marked default, the last one in the list becomes current.
                 if ( config.IsDefault )
                 {
-                    LBSettings.currentConfigDb = config;
+                    LBSettings.CurrentDB = config;
                     Logger.Log("We are connecting to " + config);
                 }
 
             }
 
 
-            // This needs currentConfigDb to be set, so it must come after the loop.
+            // This needs CurrentDB to be set, so it must come after the loop.
             var _playerIDs = AppEnv.Instance.GetCurrentRepository().GetCurrentPlayerIds();
 
             if (_playerIDs.Count == 0)

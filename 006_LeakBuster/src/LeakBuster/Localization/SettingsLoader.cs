@@ -305,7 +305,7 @@ namespace LeakBuster.Localization
             System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
-            string xmlstring = DecryptFile(string.Format("{0}{1}", LeakBuster.BL.LBSettings.fKb7QqtvYq, (blnMyStatistic ? "/mystatistics.dat" : "/statistics.dat")), SettingsLoader.EncryptionKey);
+            string xmlstring = DecryptFile(string.Format("{0}{1}", LeakBuster.BL.LBSettings.appDirectory, (blnMyStatistic ? "/mystatistics.dat" : "/statistics.dat")), SettingsLoader.EncryptionKey);
             xmlDocument.LoadXml(xmlstring);
 
             // These are the different subdivisions in which statistics can be measured or configured
@@ -514,7 +514,7 @@ namespace LeakBuster.Localization
         {
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.XmlResolver = null;
-            string xmlstring = DecryptFile(LeakBuster.BL.LBSettings.fKb7QqtvYq + "/" + (blnMyStatistic ? "mystatistics.dat" : "statistics.dat"), SettingsLoader.EncryptionKey);
+            string xmlstring = DecryptFile(LeakBuster.BL.LBSettings.appDirectory + "/" + (blnMyStatistic ? "mystatistics.dat" : "statistics.dat"), SettingsLoader.EncryptionKey);
             xmlDocument.LoadXml(xmlstring);
             var grades = SettingsLoader.ReadXmlValue(xmlDocument, "GradesOrder", "UserIndicators").Split(',');
             if (minus)

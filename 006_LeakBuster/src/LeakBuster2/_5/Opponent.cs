@@ -69,7 +69,7 @@ namespace LeakBuster2._5
             {
                 // SQLSTATE 2201B is ignored and whatever rows were read so far are kept; other
                 // database errors propagate.
-                if (e.Code != "2201B")
+                if ((e as PostgresException)?.SqlState != "2201B")
                     throw e;
             }
             // Ascending order puts the biggest loss (most negative) first.

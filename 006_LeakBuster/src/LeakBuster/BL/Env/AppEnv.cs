@@ -69,7 +69,7 @@ namespace LeakBuster.BL.Env
         /// </summary>
         public BaseConfig GetCurrentConfig()
         {
-            switch (LBSettings.Instance.PokerSystemType)
+            switch (LBSettings.CurrentDB?.PokerSystemType)
             {
                 case PokerSystemType.PT3:
                     {
@@ -92,7 +92,7 @@ namespace LeakBuster.BL.Env
         /// </summary>
         public DataRepository GetCurrentRepository()
         {
-            switch (LBSettings.Instance.PokerSystemType)
+            switch (LBSettings.CurrentDB?.PokerSystemType)
             {
                 case PokerSystemType.PT3:
                     {

@@ -1,0 +1,9 @@
+namespace LeakBuster.BL
+{
+    /// <summary>
+    /// A note on a player (Player.PlayerNotes).
+    /// </summary>
+    public class PlayerNote
+    {
+    }
+}
