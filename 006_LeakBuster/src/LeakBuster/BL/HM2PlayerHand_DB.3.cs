@@ -125,7 +125,7 @@ namespace LeakBuster.BL
             // The bet size is a percentage of the pot and the band is inclusive: 100.1 to 500. A
             // bet of exactly 100 does not count.
             hmabc.DidTurnOverbet = this.val_t_bet_made_pct >= 100.1 && this.val_t_bet_made_pct <= 500.0f;
-            hmabc.DidRiverOverbet = this.val_t_bet_made_pct >= 100.1 && this.val_t_bet_made_pct <= 500.0f;
+            hmabc.DidRiverOverbet = this.val_r_bet_made_pct >= 100.1 && this.val_r_bet_made_pct <= 500.0f;
             // A c-bet succeeds only if it was not raised and the hand ended before the turn.
             hmabc.FlopContinuationBetSuccess = this.flg_f_cbet && !this.flg_t_saw && !this.flg_f_face_raise;
             hmabc.TurnContinuationBetMade = this.flg_t_cbet;
@@ -359,6 +359,7 @@ namespace LeakBuster.BL
             // The pot must lie between 20 and 50 big blinds inclusive. For example, with amt_bb
             // 100 the pot must be between 2000 and 5000. Only enum_allin "p" qualifies.
             hmabc.FiltersResults[41] = IsOneOf(id_holecard, allinThreeBetCards) && this.enum_allin.Equals("p") && flg_p_3bet && (20 * amt_bb <= amt_pot && amt_pot <= 50 * amt_bb);
+            BuildHandRuleResults(hmabc);
             return hmabc;
         }
 

@@ -320,6 +320,8 @@ namespace LeakBuster.BL
             // Small river bet, from 1 to 34 on the percentage scale, on a board with one suited
             // pair, with no earlier straight draws and a made hand.
             l.Add(new KeyValuePair<string, bool>(ResourceStrings.Messages.GetString(13508), IsInRange(val_r_bet_made_pct, 1f, 34f) && comCard5 > 0 && riverTwoOfSuit && noDraws && madeHandOnRiver));
+            foreach (KeyValuePair<string, bool> rule in l)
+                hand.Step8Filters[rule.Key] = rule.Value;
         }
     }
 }

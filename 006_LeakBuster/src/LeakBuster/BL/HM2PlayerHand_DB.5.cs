@@ -160,27 +160,27 @@ namespace LeakBuster.BL
             {
                 return MadeHandType.OneOvercard;
             }
-            if (flag4 || (flag4 && num4 == 2 && num2 == 6))
+            if ((flag4 && num4 == 2 && num2 == 6))
             {
                 return MadeHandType.OverPair;
             }
-            if (flag4 || (flag4 && num4 == 2 && (num2 == 5 || num2 == 4)))
+            if ((flag4 && num4 == 2 && (num2 == 5 || num2 == 4)))
             {
                 return MadeHandType.SecondPocketPair;
             }
-            if (flag4 || (flag4 && num4 == 2 && num2 == 0))
+            if ((flag4 && num4 == 2 && num2 == 0))
             {
                 return MadeHandType.LowPocketPair;
             }
-            if (this.flg_f_1pair || (this.flg_f_1pair && this.val_f_hole_cards_used == 1 && this.id_f_hand_strength == 3 && this.flg_f_1pair && this.val_f_hole_cards_used == 1 && this.id_f_kicker_strength == 1))
+            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 == 1))
             {
                 return MadeHandType.TopPairTopKicker;
             }
-            if (flag4 || (flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 == 2))
+            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 == 2))
             {
                 return MadeHandType.TopPairGoodKicker;
             }
-            if (flag4 || (flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 >= 3))
+            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 >= 3))
             {
                 return MadeHandType.TopPairWeakKicker;
             }
@@ -199,39 +199,39 @@ namespace LeakBuster.BL
             {
                 return MadeHandType.TwoPairsOnBoard;
             }
-            if (flag8 || (flag8 && num4 == 2 && num2 == 6))
+            if ((flag8 && num4 == 2 && num2 == 6))
             {
                 return MadeHandType.HighSet;
             }
-            if (flag8 || (flag8 && num4 == 2 && num2 == 5))
+            if ((flag8 && num4 == 2 && num2 == 5))
             {
                 return MadeHandType.SecondSet;
             }
-            if (flag8 || (flag8 && num4 == 2 && num2 == 4))
+            if ((flag8 && num4 == 2 && num2 == 4))
             {
                 return MadeHandType.LowSet;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 3 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
+            if ((flag8 && num4 == 1 && num2 == 3 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
             {
                 return MadeHandType.HighTripsHighKicker;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 3))
+            if ((flag8 && num4 == 1 && num2 == 3))
             {
                 return MadeHandType.HighTripsLowKicker;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 2))
+            if ((flag8 && num4 == 1 && num2 == 2))
             {
                 return MadeHandType.SecondTripsHighKicker;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 2 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
+            if ((flag8 && num4 == 1 && num2 == 2 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
             {
                 return MadeHandType.SecondTripsLowKicker;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
+            if ((flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
             {
                 return MadeHandType.LowTripsHighKicker;
             }
-            if (flag8 || (flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
+            if ((flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
             {
                 return MadeHandType.LowTripsLowKicker;
             }
