@@ -33,7 +33,7 @@ namespace HHConverters.Converters
         public OnGameConverter(string hh)
         {
             reader = new StringReader(hh);
-            xmlHand = new XmlHand { SiteName = SiteName.OnGame, RealMoney = false };
+            xmlHand = new XmlHand { SiteName = SiteNames.OnGame, RealMoney = false };
             Convert();
         }
 
