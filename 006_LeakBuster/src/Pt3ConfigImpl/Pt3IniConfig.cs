@@ -90,7 +90,7 @@ namespace Pt3ConfigImpl
                 Logger.Log("PokerTracker 3 configuration path is: " + (pokerSystemDataPath ?? "Not found!"));
                 if (pokerSystemDataPath == null)
                     return null;
-                string configPath = pokerSystemDataPath.EndsWith("\\") ? pokerSystemDataPath : pokerSystemDataPath + "\\cnfgtool.ini";
+                string configPath = pokerSystemDataPath + (pokerSystemDataPath.EndsWith("\\") ? "" : "\\") + "cnfgtool.ini";
                 if (System.IO.File.Exists(configPath))
                 {
                     Logger.Log("A valid PokerTracker 3 configuration file found at:" + configPath);
@@ -309,7 +309,10 @@ namespace Pt3ConfigImpl
             }
             else
             {
-                // Guarantees a trailing backslash, even when the path names a file.
+                // The folder of a found file (the tracker's program or its config file), with a
+                // trailing backslash.
+                if (System.IO.File.Exists(_3ExePutsExePath))
+                    _3ExePutsExePath = System.IO.Path.GetDirectoryName(_3ExePutsExePath);
                 if (!_3ExePutsExePath.EndsWith(@"\"))
                     _3ExePutsExePath = _3ExePutsExePath + (_3ExePutsExePath.EndsWith("\\") ? "" : "\\");
             }

@@ -58,6 +58,14 @@ namespace LeakBuster.BL
 			return !(dbInfo1 == dbInfo2);
 		}
 
+		/// <summary>
+		/// How the database is named in the log, e.g. "Main (127.0.0.1:5432/trackerdb)".
+		/// </summary>
+		public override string ToString()
+		{
+			return UserFriendlyName + " (" + HostName + ":" + Port + "/" + Database + ")";
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool Equals(DBInfo dbInfo)
 		{
