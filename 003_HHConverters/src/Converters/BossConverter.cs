@@ -349,10 +349,10 @@ namespace HHConverters.Converters
         {
             var s1 = card[0];
             var s2 = card.Substring(1);
-            if(s1 == 'c' || s1 == 'd' || s1 == 'h' || s1 == 's')
-                return;
+            if(s1 != 'c' && s1 != 'd' && s1 != 'h' && s1 != 's')
+                throw new Exception(parseError + "cards");
             
-            if(s2 == "10"
+            if(!(s2 == "10"
                 || s2 == "A"
                 || s2 == "K"
                 || s2 == "Q"
@@ -364,7 +364,7 @@ namespace HHConverters.Converters
                 || s2 == "5"
                 || s2 == "4"
                 || s2 == "3"
-                || s2 == "2")
+                || s2 == "2"))
                 throw new Exception(parseError + "cards");
         }
 
@@ -519,7 +519,7 @@ namespace HHConverters.Converters
                 if (!Pattern(".", false))
                     throw new Exception(parseError + "check");
 
-                parseResult = PokerAction.Allin;
+                parseResult = PokerAction.Checks;
             }
             else
                 parseResult = GetPokerAction(action);

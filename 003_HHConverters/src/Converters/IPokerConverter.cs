@@ -57,7 +57,8 @@ namespace HHConverters.Converters
 
             PocketCards();
             // Flop, Turn and River use Keep/Restore, so a hand that ends before a street simply
-            // skips it. Each street's action loop runs until the next street's header line.
+            // skips it. Each street's action loop runs until the next street's header line or the
+            // summary.
             Flop();
             Turn();
             River();
@@ -79,7 +80,7 @@ namespace HHConverters.Converters
         /// </summary>
         private void PokerGame()
         {
-            if (Pattern("GAME #{0}: ", false))
+            if (Pattern("GAME #", false) && Pattern(": ", false))
             {
                 xmlHand.PokerGame = PokerGames.TexasHoldem;
                 xmlHand.PokerGameType = PokerGameTypes.NLHoldem;
@@ -176,9 +177,8 @@ namespace HHConverters.Converters
             {
                 throw new Exception(@"Couldn't find start of Table block.");
             }
-            // The first five characters of the trimmed line are dropped. A line shorter than five
-            // characters throws ArgumentOutOfRangeException.
-            xmlHand.TableName = Text.Trim().Substring(5);
+            // The rest of the line after the pattern is the table name.
+            xmlHand.TableName = Text.Trim();
             NextLine();
         }
 
@@ -211,7 +211,6 @@ namespace HHConverters.Converters
         private void SB()
         {
             // The player name is read first so it can be checked against the seated players.
-            // Pattern(playerName) then consumes that same text.
             string playerName = Name();
             XmlHands.DetailLine playerDetails =
                 xmlHand.DetailLines.FirstOrDefault(
@@ -221,7 +220,7 @@ namespace HHConverters.Converters
                 throw new Exception("Couldn't read SB line player name.");
             }
             // The amount is read from the text after "[".
-            if (!(Pattern(playerName, false) && Pattern(": posts small blind", false) && Pattern("[", false)))
+            if (!(Pattern(": posts small blind", false) && Pattern("[", false)))
             {
                 throw new Exception(@"Corrupted post small blind line.");
             }
@@ -255,7 +254,7 @@ namespace HHConverters.Converters
             {
                 throw new Exception("Couldn't read BB line player name.");
             }
-            if (!(Pattern(playerName, false) && Pattern(": posts big blind", false) && Pattern("[", false)))
+            if (!(Pattern(": posts big blind", false) && Pattern("[", false)))
             {
                 throw new Exception(@"Corrupted post big blind line.");
             }
@@ -329,7 +328,7 @@ namespace HHConverters.Converters
         /// </summary>
         private void PocketCards()
         {
-            if (!Pattern(@"*** HOLE CARDS ***", false) || !Pattern("DEAL {0}", false) ||
+            if (!Pattern(@"*** HOLE CARDS ***", false) || !Pattern("DEAL", false) ||
                 !Pattern(@":", false))
             {
                 throw new Exception(@"Couldn't find a pocket card block.");
@@ -346,8 +345,8 @@ namespace HHConverters.Converters
 
             HeroCards(); // Dealing line
 
-            // Preflop actions run until the "History for hands" line.
-            while (!Text.Trim().StartsWith(@"***** History for hands"))
+            // Preflop actions run until the flop line, or the summary when the hand ends preflop.
+            while (!Text.Trim().StartsWith(@"*** FLOP ***") && !Text.Trim().StartsWith(@"*** SUMMARY ***"))
             {
                 xmlHand.DetailLines.Add(ParseAction());
                 NextLine();
@@ -363,7 +362,7 @@ namespace HHConverters.Converters
             // The position is saved so a missing street leaves the reader untouched for the next
             // step.
             Keep();
-            if (!(Pattern("*** FLOP *** [", false) && Pattern("DEAL {0}", false) && Pattern(@":", false)))
+            if (!(Pattern("*** FLOP *** [", false) && Pattern("DEAL", false) && Pattern(@":", false)))
             {
                 Restore();
                 return;
@@ -376,7 +375,7 @@ namespace HHConverters.Converters
             });
             NextLine(); // New line after flop block
 
-            while (!Text.TrimStart().StartsWith(@"*** TURN *** "))
+            while (!Text.TrimStart().StartsWith(@"*** TURN *** ") && !Text.TrimStart().StartsWith(@"*** SUMMARY ***"))
             {
                 xmlHand.DetailLines.Add(ParseAction());
                 NextLine();
@@ -390,7 +389,7 @@ namespace HHConverters.Converters
         private void Turn()
         {
             Keep();
-            if (!(Pattern("*** TURN *** ", false) && Pattern("[", false) && Pattern("DEAL {0}", false) &&
+            if (!(Pattern("*** TURN *** ", false) && Pattern("[", false) && Pattern("DEAL", false) &&
                   Pattern(@":", false)))
             {
                 Restore();
@@ -406,7 +405,7 @@ namespace HHConverters.Converters
 
             NextLine();
 
-            while (!Text.TrimStart().StartsWith(@"*** RIVER *** "))
+            while (!Text.TrimStart().StartsWith(@"*** RIVER *** ") && !Text.TrimStart().StartsWith(@"*** SUMMARY ***"))
             {
                 xmlHand.DetailLines.Add(ParseAction());
                 NextLine();
@@ -420,7 +419,7 @@ namespace HHConverters.Converters
         private void River()
         {
             Keep();
-            if (!(Pattern("*** RIVER *** ", false) && Pattern("[", false) && Pattern("DEAL {0}", false) &&
+            if (!(Pattern("*** RIVER *** ", false) && Pattern("[", false) && Pattern("DEAL", false) &&
                   Pattern(@":", false)))
             {
                 Restore();

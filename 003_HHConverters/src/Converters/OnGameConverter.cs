@@ -95,7 +95,7 @@ namespace HHConverters.Converters
 
         private void Header()
         {
-            if (!Pattern(@"^(?<site>[A-Z\.]+)$", false))
+            if (!Pattern("ONGAME", false))
             {
                 throw new Exception("Site name expected");
             }
@@ -105,12 +105,12 @@ namespace HHConverters.Converters
 
         private void BaseConvert()
         {
-            if (!Pattern(@"^Stage #(?<nhance>.+)$", false))
+            if (!Pattern("Stage #", false))
             {
                 throw new Exception("Stage # expected");
             }
             xmlHand.GameNumber = Token();
-            if (!Pattern(@"^Start of Game$", false))
+            if (!Pattern("Start of Game", false))
             {
                 throw new Exception("Start of game expected");
             }
@@ -119,7 +119,7 @@ namespace HHConverters.Converters
 
         private void GameHeader()
         {
-            if (!Pattern(@"^Game started at: (?<nhance>.+)$", false))
+            if (!Pattern("Game started at:", false))
             {
                 throw new Exception("Game started at expected");
             }
@@ -133,10 +133,9 @@ namespace HHConverters.Converters
             {
                 throw new Exception("on expected");
             }
-            // Reorders the header pieces into one text for DateTime.TryParse, with the third token
-            // first and the first token third.
+            // The date and time tokens make the text for DateTime.TryParse.
             string dateText =
-                String.Format("{2}-{1}-{0} {3} {4}", ddmmyy, time, tz, rest, offset);
+                String.Format("{0} {1}", ddmmyy, time, tz, rest, offset);
             ReadStr();
             DateTime dt;
             if (!(DateTime.TryParse(dateText, out dt)))
@@ -150,7 +149,7 @@ namespace HHConverters.Converters
 
         private void TableSeat()
         {
-            if (!Pattern(@"^\[OnGame]\s?(?<type>.+)$", true))
+            if (!Pattern("[OnGame]", true))
             {
                 throw new Exception("Where OnGame string?");
             }
@@ -164,10 +163,9 @@ namespace HHConverters.Converters
             HandGame();
 
             USD();
-            // RealMoney is true only when the "Play Money" phrase follows the blinds; any other
-            // text leaves it false.
-            xmlHand.RealMoney = Pattern(@"^Play Money$", false);
-            if (!Pattern(@"^-\s+Blinds$", false))
+            // RealMoney is false only when the "Play Money" phrase follows the blinds.
+            xmlHand.RealMoney = !Pattern("Play Money", false);
+            if (!Pattern("- Blinds", false))
             {
                 throw new Exception("Blinds word expected");
             }
@@ -188,7 +186,7 @@ namespace HHConverters.Converters
             double dSmall;
             Stak(out dSmall);
             xmlHand.SmallBlindAmount = dSmall;
-            if (!Pattern(@"^\-$", false))
+            if (!Pattern("-", false))
             {
                 throw new Exception("'-' expected");
             }
@@ -199,7 +197,7 @@ namespace HHConverters.Converters
 
         private void HandGame()
         {
-            if (Pattern(@"^No Limit$", false))
+            if (Pattern("No Limit", false))
             {
                 xmlHand.PokerGame = PokerGames.TexasHoldem;
                 xmlHand.PokerGameType = PokerGameTypes.NLHoldem;
@@ -233,7 +231,7 @@ namespace HHConverters.Converters
 
         private void ParseSeating()
         {
-            if (!Pattern(@"^Seat:$", true))
+            if (!Pattern("Seat:", true))
             {
                 throw new Exception("Seat: expected");
             }
@@ -242,7 +240,7 @@ namespace HHConverters.Converters
             {
                 throw new Exception("Seat number expected");
             }
-            if (!Pattern(@"\(\d+\).$", false))
+            if (!Pattern(")", false))
             {
                 throw new Exception("Label with (segment) expected");
             }
@@ -254,10 +252,8 @@ namespace HHConverters.Converters
                 throw new Exception("Player name expected");
             }
             double dAmount;
-            // A Seat line must end right after the stack amount; any trailing text rejects the
-            // line.
-            if (!Pattern(@"^\.$", false) || !Stak(out dAmount) ||
-                !Pattern(@"^$", false))
+            if (!Pattern(".", false) || !Stak(out dAmount) ||
+                !Pattern("", false))
             {
                 throw new Exception("Expected end of 'Seat' string");
             }
@@ -274,13 +270,13 @@ namespace HHConverters.Converters
             {
                 throw new Exception("Invalid player name in SB string");
             }
-            if (!Pattern(@"^: posts small blind -( USD)?\s+(?<amount>.+)\.$", false))
+            if (!Pattern(":", false))
             {
                 throw new Exception("'['ANTE/BLIND'] expected");
             }
             double sb;
-            if (!Pattern(@"^: posts small blind -$", false) || !Stak(out sb) ||
-                !Pattern(@"\.$", false))
+            if (!Pattern("posts small blind -", false) || !Stak(out sb) ||
+                !Pattern(".", false))
             {
                 throw new Exception("Small blind string expected");
             }
@@ -288,21 +284,21 @@ namespace HHConverters.Converters
                 PlayerName = pName, Action = PokerAction.PostedSB, Amount = sb });
             ReadStr();
 
-            string pName2 = Token();
+            string pName2 = Name();
             if (string.IsNullOrWhiteSpace(pName2))
             {
                 throw new Exception("Invalid player name in BB string");
             }
-            if (!Pattern(@"^$", false))
+            if (!Pattern("", false))
             {
                 throw new Exception(
                     "Postfix . after amount expected");
             }
 
             double bb;
-            if (!Pattern(@"^: posts big blind -$", false) ||
+            if (!Pattern(": posts big blind -", false) ||
                 !Stak(out bb) ||
-                !Pattern(@"\.$", false))
+                !Pattern(".", false))
             {
                 throw new Exception("Big blind string expected");
             }
@@ -314,8 +310,7 @@ namespace HHConverters.Converters
         private void Dealer()
         {
             int iSeat;
-            // The button seat is limited to 1 through 8 by the pattern.
-            if (!Pattern(@"^Seat button is:\s(?<seat>[1-8])$", false) || 
+            if (!Pattern("Seat button is:", false) || 
                 !Number(out iSeat))
             {
                 throw new Exception("Seat button is:");
@@ -328,11 +323,11 @@ namespace HHConverters.Converters
         private void GameTable()
         {
             int iSeat, iMaxSeat;
-            if (!Pattern(@"^Game is Texas Hold\'em with (?<seat>[2-8]) Seats$", false)
+            if (!Pattern("Game is Texas Hold'em with", false)
                 || !Number(out iSeat) ||
-                !Pattern(@"^Seat 1 of (?<seat>[2-8]) is  button is now at seat (?<seat>[1-8])$", false)
+                !Pattern("Seat 1 of", false)
                 || !Number(out iMaxSeat)
-                || !Pattern(@"^Seats:$", false))
+                || !Pattern("Seats:", false))
             {
                 throw new Exception("Change to OGS");
             }
@@ -345,31 +340,31 @@ namespace HHConverters.Converters
 
         private void HoleCards()
         {
-            if (!Pattern(@"^Card Distribution Started$", false))
+            if (!Pattern("Card Distribution Started", false))
             {
                 throw new Exception("Hole Cards expected");
             }
             ReadStr();
-            if (!Pattern(@"^Card Distribution Finished$", false))
+            if (!Pattern("Card Distribution Finished", false))
             {
                 throw new Exception("'Card Distribution Started' expected");
             }
             ReadStr();
             xmlHand.DetailLines.Add(new DetailLine { Action = PokerAction.DealingDownCards });
             HeroCards();
-            // Action lines are consumed until the pre-flop start marker; if the marker never
+            // Action lines are consumed until the pre-flop end marker; if the marker never
             // appears, Actions throws on the first line that is not a known player and verb.
-            while (!Text.StartsWith("Pre_flop_betting_round_start:")) { Actions(); }
+            while (!Text.StartsWith("Pre_flop_betting_round_end:")) { Actions(); }
         }
 
         private void HeroCards()
         {
-            if (!Pattern(@"^Dealt to$", false))
+            if (!Pattern("Dealt to", false))
             {
                 throw new Exception("'Dealt to' expected");
             }
             string pName = Name();
-            if (string.IsNullOrWhiteSpace(pName) || !Pattern(@"^is Card\s*$", false))
+            if (string.IsNullOrWhiteSpace(pName) || !Pattern("is Card", false))
             {
                 throw new Exception("'is Card' expected");
             }
@@ -390,7 +385,7 @@ namespace HHConverters.Converters
         /// </summary>
         private string CardPair(int count)
         {
-            if (!Pattern(@"^\s*$", false))
+            if (!Pattern("", false))
             {
                 throw new Exception("Space expected");
             }
@@ -398,12 +393,12 @@ namespace HHConverters.Converters
             for (int i = 0; i < count; i++)
             {
                 cards[i] = Card();
-                if (i < count - 1 && !Pattern(@"^\s*$", false))
+                if (i < count - 1 && !Pattern("", false))
                 {
                     throw new Exception("Space expected");
                 }
             }
-            if (!Pattern(@"^\s*$", false))
+            if (!Pattern("", false))
             {
                 throw new Exception("Space expected");
             }
@@ -438,7 +433,7 @@ namespace HHConverters.Converters
             // Keep and Restore make the flop optional: when the end-of-pre-flop marker is absent
             // the cursor is put back, so Turn, River and Showdown see the same position.
             Keep();
-            if (!Pattern(@"^Pre_flop_betting_round_end:$", false))
+            if (!Pattern("Pre_flop_betting_round_end:", false))
             {
                 Restore(); return;
             }
@@ -448,7 +443,7 @@ namespace HHConverters.Converters
                 Action = PokerAction.DealingFlop, Cards = cards });
             ReadStr();
 
-            while (!Text.StartsWith("Flop_betting_round_start:"))
+            while (!Text.StartsWith("Flop_betting_round_end:"))
             {
                 Actions();
             }
@@ -459,7 +454,7 @@ namespace HHConverters.Converters
             // Same optional pattern as Flop; a hand that ended pre-flop falls through here with
             // the cursor restored.
             Keep();
-            if (!Pattern(@"^Flop_betting_round_end:$", false))
+            if (!Pattern("Flop_betting_round_end:", false))
             {
                 Restore(); return;
             }
@@ -469,7 +464,7 @@ namespace HHConverters.Converters
                 Action = PokerAction.DealingTurn, Cards = cards });
             ReadStr();
 
-            while (!Text.StartsWith("Turn_betting_round_start:"))
+            while (!Text.StartsWith("Turn_betting_round_end:"))
             {
                 Actions();
             }
@@ -480,7 +475,7 @@ namespace HHConverters.Converters
             // Same optional pattern as Flop and Turn; the river is skipped when the turn end
             // marker is missing.
             Keep();
-            if (!Pattern(@"^Turn_betting_round_end:$", false))
+            if (!Pattern("Turn_betting_round_end:", false))
             {
                 Restore(); return;
             }
@@ -490,7 +485,7 @@ namespace HHConverters.Converters
                 Action = PokerAction.DealingRiver, Cards = cards });
             ReadStr();
 
-            while (!Text.StartsWith("River_betting_round_start:"))
+            while (!string.IsNullOrWhiteSpace(Text))
             {
                 Actions();
             }
@@ -498,34 +493,33 @@ namespace HHConverters.Converters
 
         private void Showdown()
         {
-            if (!Pattern(@"^$", false))
+            if (!Pattern("", false))
             {
                 throw new Exception("Empty line expected");
             }
             ReadStr();
 
-            if (!Pattern(@"^River_betting_round_end:$", false))
+            if (!Pattern("River_betting_round_end:", false))
             {
                 throw new Exception("'River_betting_round_end' expected");
             }
             ReadStr();
 
-            double pot, win;
+            double pot, win, rake;
             string strPlayer;
             // The pot, winner and rake line is validated in one chain; any piece out of order
             // rejects the hand.
-            if (!Pattern(@"^Total pot -$", false) || !Stak(out pot) ||
-                !Pattern(@"^: won -$", false) || !Name(out strPlayer) ||
-                !Pattern(@"^; Dealer rake -$", false) || !Stak(out win) ||
-                !Pattern(@"^$", false))
+            if (!Pattern("Total pot -", false) || !Stak(out pot) ||
+                !Pattern(": won -", false) || !Name(out strPlayer) ||
+                !Pattern("; Dealer rake -", false) || !Stak(out rake) ||
+                !Pattern("", false))
             {
                 throw new Exception("'End of game' string expected");
             }
             ReadStr();
 
-            double rake;
-            if (!Pattern(@"^: showed \[(?<cards>.+)\] and won-$", false)
-                || !Stak(out rake))
+            if (!Pattern("and won-", false)
+                || !Stak(out win))
                     throw new Exception("'showed ... and won' expected");
             ReadStr();
 
@@ -537,7 +531,7 @@ namespace HHConverters.Converters
             // The Wins line is added after all Shows lines so it comes last in DetailLines.
             xmlHand.DetailLines.Add(new DetailLine { PlayerName = strPlayer, Action = PokerAction.Wins, Amount = win });
             // The closing line must repeat the game number read from the Stage line.
-            if (!Pattern(string.Format("^OGS-End Game #{0}$", xmlHand.GameNumber), false))
+            if (!Pattern(string.Format("OGS-End Game #{0}", xmlHand.GameNumber), false))
             {
                 throw new Exception("End game line expected");
             }
@@ -550,19 +544,19 @@ namespace HHConverters.Converters
             string strPlayer2;
 
 
-            if (!Pattern(@"^Seat\s+(?<seat>[1-8])\:$", false) || 
+            if (!Pattern("Seat", false) || 
                 !Number(out iSeat2) ||
-                !Pattern(@"^Name:$", false) || 
+                !Pattern("Name:", false) || 
                 !Name(out strPlayer2) ||
-                !Pattern(@"^Win:$", false) || 
+                !Pattern("Win:", false) || 
                 !Stak(out win2) ||
-                !Pattern(@"^$", false))
+                !Pattern("", false))
                 throw new Exception("'Showdown' expected");
 
             // The Returned part is optional; its amount is checked but not stored.
-            if (Pattern(@"^Returned:$", false))
+            if (Pattern("Returned:", false))
             {
-                if (!Pattern(@"^-$", false) && !Pattern(@"^$", false))
+                if (!Pattern("-", false) && !Pattern("", false))
                 {
                     throw new Exception("Separator expected");
                 }
@@ -574,7 +568,7 @@ namespace HHConverters.Converters
             }
 
             // Shown cards are recorded only when the seat line carries a Hand part.
-            if (Pattern(@"^Hand:$", false))
+            if (Pattern("Hand:", false))
             {
                 string hit = CardPair(2);
                 xmlHand.DetailLines.Add(new DetailLine { PlayerName = strPlayer2,
@@ -617,11 +611,9 @@ namespace HHConverters.Converters
                     // Falls through to the Folds case so every amount-bearing action also advances
                     // to the next line.
                     goto case PokerAction.Folds;
-                case PokerAction.Folds: case PokerAction.Checks:
+                case PokerAction.Folds: case PokerAction.Checks: case PokerAction.Mucks:
                     ReadStr();
                     break;
-                // Mucks is recognised by ConvertAction but has no case here, so a muck line
-                // throws.
                 default:
                     throw new Exception("Wrong player action");
             }

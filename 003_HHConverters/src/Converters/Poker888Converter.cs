@@ -495,10 +495,9 @@ namespace HHConverters.Converters
         {
             char s = value[0];
             string r = value.Substring(1);
-            if (s != 'c' && s != 'd' && s != 'h' && s != 's') {
-                if (r=="2" || r == "3" || r == "4" || r == "5" || r == "6" || r == "7" || r == "8" || r == "9" || r == "10"|| r == "J" || r == "Q" || r == "K" || r == "A") {
+            if (s != 'c' && s != 'd' && s != 'h' && s != 's'
+                || !(r=="2" || r == "3" || r == "4" || r == "5" || r == "6" || r == "7" || r == "8" || r == "9" || r == "10"|| r == "J" || r == "Q" || r == "K" || r == "A")) {
                     throw new Exception(Strings.UnrecognizedCard);
-                }
             }
         }
 
@@ -560,7 +559,7 @@ namespace HHConverters.Converters
                 return;
             }
 
-            string cards = this.ConvertCards();
+            string cards = this.ConvertCards(1);
 
             this.xmlHand.DetailLines.Add(new DetailLine()
             {
@@ -585,7 +584,7 @@ namespace HHConverters.Converters
                 return;
             }
 
-            string cards = this.ConvertCards();
+            string cards = this.ConvertCards(1);
 
             this.xmlHand.DetailLines.Add(new DetailLine()
             {
@@ -644,6 +643,7 @@ namespace HHConverters.Converters
                     return;
                 case PokerAction.Checks:
                 case PokerAction.Folds:
+                case PokerAction.Mucks:
                     this.NextLine();
                     return;
                 case PokerAction.Calls:

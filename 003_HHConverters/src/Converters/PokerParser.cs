@@ -131,11 +131,12 @@ namespace HHConverters.Converters
         }
 
         /// <summary>
-        /// Reads the next run of non-space characters; empty at the end of the line.
+        /// Reads the next run of non-space characters, less a full stop that ends it ("checks."
+        /// gives "checks"); empty at the end of the line.
         /// </summary>
         protected string Token()
         {
-            return Read(c => !char.IsWhiteSpace(c));
+            return Read(c => !char.IsWhiteSpace(c) && !(c == '.' && (pos + 1 == line.Length || char.IsWhiteSpace(line[pos + 1]))));
         }
 
         /// <summary>
@@ -147,11 +148,11 @@ namespace HHConverters.Converters
         }
 
         /// <summary>
-        /// Reads a player name: the characters up to the next space or colon.
+        /// Reads a player name: the characters up to the next space, colon or semicolon.
         /// </summary>
         protected string Name()
         {
-            return Read(c => !char.IsWhiteSpace(c) && c != ':');
+            return Read(c => !char.IsWhiteSpace(c) && c != ':' && c != ';');
         }
 
         protected bool Name(out string name)

@@ -57,9 +57,9 @@ namespace HHConverters.Converters
 
             // Get the basic stuff
             xmlHand.GameNumber = hh.HandId.ToString();
-            // A tournament is detected only by the game type's name containing "Tournament". Every
-            // other type counts as a ring game.
-            xmlHand.PokerGame = hh.GameDescription.GameType.ToString().Contains("Tournament") ? PokerGames.Tournament : PokerGames.Ring;
+            // A tournament is detected by the game's format name containing "Tournament". Every
+            // other format counts as a ring game.
+            xmlHand.PokerGame = hh.GameDescription.PokerFormat.ToString().Contains("Tournament") ? PokerGames.Tournament : PokerGames.Ring;
             xmlHand.PokerGameType = mapGameTypeToGameTypes(hh.GameDescription.GameType);
 
             xmlHand.BigBlindAmount = Convert.ToDouble(hh.GameDescription.Limit.BigBlind);

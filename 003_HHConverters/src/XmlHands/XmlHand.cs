@@ -84,35 +84,34 @@ namespace HHConverters.XmlHands
 
             sb.AppendLine("Hand History---------------------------");
 
-            sb.Append("Header--------------------------------");
-            sb.AppendFormat("SiteName         = {0}", this.SiteName);
-            sb.AppendFormat("GameNumber       = {0}", this.GameNumber);
-            sb.AppendFormat("PokerGame        = {0}", this.PokerGame);
-            sb.AppendFormat("PokerGameType    = {0}", this.PokerGameType);
+            sb.AppendLine("Header--------------------------------");
+            sb.AppendFormat("SiteName         = {0}", this.SiteName).AppendLine();
+            sb.AppendFormat("GameNumber       = {0}", this.GameNumber).AppendLine();
+            sb.AppendFormat("PokerGame        = {0}", this.PokerGame).AppendLine();
+            sb.AppendFormat("PokerGameType    = {0}", this.PokerGameType).AppendLine();
             // The double values use the current culture because no format provider is passed. A
             // blind of 0.5 may show as "0,5" on some machines.
-            sb.AppendFormat("BigBlindAmount   = {0}", this.BigBlindAmount);
-            sb.AppendFormat("SmallBlindAmount = {0}", this.SmallBlindAmount);
-            sb.AppendFormat("Ante             = {0}", this.Ante);
+            sb.AppendFormat("BigBlindAmount   = {0}", this.BigBlindAmount).AppendLine();
+            sb.AppendFormat("SmallBlindAmount = {0}", this.SmallBlindAmount).AppendLine();
+            sb.AppendFormat("Ante             = {0}", this.Ante).AppendLine();
             // The date is formatted with a fixed en-US culture and an explicit pattern, so the
             // dump does not change with the machine's regional settings. "zzz" adds the UTC
             // offset, e.g. "+02:00".
-            sb.AppendFormat("HandDate         = {0}", this.HandDate.ToString("yyyy-MM-dd HH:mm:ss zzz", System.Globalization.CultureInfo.CreateSpecificCulture("en-US")));
-            sb.AppendFormat("TableName        = {0}", this.TableName);
-            sb.AppendFormat("RealMoney        = {0}", this.RealMoney);
-            sb.AppendFormat("IsTourney        = {0}", this.IsTourney);
-            sb.AppendFormat("TourneyBuyin     = {0}", this.TourneyBuyin);
-            sb.AppendFormat("TourneyEntryFee  = {0}", this.TourneyEntryFee);
-            sb.AppendFormat("TourneyNumber    = {0}", this.TourneyNumber);
-            sb.AppendFormat("TourneyType      = {0}", this.TourneyType);
-            sb.AppendFormat("TourneyTables    = {0}", this.TourneyTables);
-            sb.AppendFormat("TourneySize      = {0}", this.TourneySize);
-            sb.AppendFormat("TourneySpeed     = {0}", this.TourneySpeed);
-            sb.AppendFormat("TourneyCurrency  = {0}", this.TourneyCurrency);
-            sb.AppendFormat("ButtonSeat       = {0}", this.ButtonSeat);
-            sb.AppendFormat("MaxSeats         = {0}", this.MaxSeats);
-            sb.AppendFormat("Currency         = {0}", this.Currency);
-            sb.AppendLine();
+            sb.AppendFormat("HandDate         = {0}", this.HandDate.ToString("yyyy-MM-dd HH:mm:ss zzz", System.Globalization.CultureInfo.CreateSpecificCulture("en-US"))).AppendLine();
+            sb.AppendFormat("TableName        = {0}", this.TableName).AppendLine();
+            sb.AppendFormat("RealMoney        = {0}", this.RealMoney).AppendLine();
+            sb.AppendFormat("IsTourney        = {0}", this.IsTourney).AppendLine();
+            sb.AppendFormat("TourneyBuyin     = {0}", this.TourneyBuyin).AppendLine();
+            sb.AppendFormat("TourneyEntryFee  = {0}", this.TourneyEntryFee).AppendLine();
+            sb.AppendFormat("TourneyNumber    = {0}", this.TourneyNumber).AppendLine();
+            sb.AppendFormat("TourneyType      = {0}", this.TourneyType).AppendLine();
+            sb.AppendFormat("TourneyTables    = {0}", this.TourneyTables).AppendLine();
+            sb.AppendFormat("TourneySize      = {0}", this.TourneySize).AppendLine();
+            sb.AppendFormat("TourneySpeed     = {0}", this.TourneySpeed).AppendLine();
+            sb.AppendFormat("TourneyCurrency  = {0}", this.TourneyCurrency).AppendLine();
+            sb.AppendFormat("ButtonSeat       = {0}", this.ButtonSeat).AppendLine();
+            sb.AppendFormat("MaxSeats         = {0}", this.MaxSeats).AppendLine();
+            sb.AppendFormat("Currency         = {0}", this.Currency).AppendLine();
             sb.AppendLine("Body--------------------------------");
 
             // DetailLines has a public setter, so it must not be null when this runs; foreach over
