@@ -65,12 +65,12 @@ namespace PokerStrategy
             // Both candidates are built from the same stake, options, filter, period and limit, so
             // their expected values are compared over the same set of hands and differ only in the
             // predicate.
-            ActionCandidate primary = CreateGroup(new ActionCandidate.HandPredicate(IsPrimaryActionHand), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
+            ActionCandidate primary = CreateGroup(new ActionCandidate.HandPredicate(IsFourBetCandidate), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
             primary.Label = label;
             primary.Category = category;
-            // Each candidate is evaluated under its own key before the comparison below, so
-            // ExpectedValue must be set by EvaluateCandidate before it is read.
-            EvaluateCandidate(primary, primaryKey);
+            // Each candidate gets its own message key; its ExpectedValue, set by CreateGroup, is
+            // compared below.
+            AddMessage(primary, primaryKey);
 
             Logger.LogAdvanced(LocalText.StringTable.GetString(780118));
             ActionCandidate fourBet = CreateGroup(new ActionCandidate.HandPredicate(IsFourBetHand), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
@@ -78,7 +78,7 @@ namespace PokerStrategy
             // either can be returned to the caller without relabelling.
             fourBet.Label = label;
             fourBet.Category = category;
-            EvaluateCandidate(fourBet, fourBetKey);
+            AddMessage(fourBet, fourBetKey);
 
             Logger.Log(LocalText.StringTable.GetString(780148));
 

@@ -73,13 +73,13 @@ namespace PokerStrategy
             item1.Category = category;
             // Evaluate is called only after Label and Category are set; keep that order if
             // Evaluate reads them.
-            Evaluate(item1, firstKey);
+            AddMessage(item1, firstKey);
             // The same stake, filters and dates as the first group, so the two expected values are
             // comparable.
             ActionCandidate item2 = CreateGroup(new HandPredicate(IsThreeBetSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
             item2.Label = label;
             item2.Category = category;
-            Evaluate(item2, secondKey);
+            AddMessage(item2, secondKey);
             // Any negative expected value counts as a leak; exactly zero is treated as not losing.
             if (item1.ExpectedValue < 0)
             {
@@ -134,7 +134,7 @@ namespace PokerStrategy
             ActionCandidate item1 = CreateGroup(new HandPredicate(IsOpenRaiseSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
             item1.Label = label;
             item1.Category = category;
-            Evaluate(item1, firstKey);
+            AddMessage(item1, firstKey);
             // The flop group is built only when the open-raise group already loses, so a winning
             // or break-even open never yields a result, whatever the flop play shows.
             if(item1.ExpectedValue < 0)
@@ -142,7 +142,7 @@ namespace PokerStrategy
                 ActionCandidate item2 = CreateGroup(new HandPredicate(IsFlopCBetSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
                 item2.Label = label;
                 item2.Category = category;
-                Evaluate(item2, secondKey);
+                AddMessage(item2, secondKey);
                 // When both lose, the flop continuation-bet group is returned, as the more
                 // specific spot; otherwise the losing open-raise group is returned.
                 return item2.ExpectedValue < 0 ? item2 : item1;

@@ -24,7 +24,7 @@ namespace PokerStrategy
             // The label is set before evaluation, and the fallback gets the same label, so either
             // result is reported under one name.
             primary.Label = label;
-            EvaluateCandidate(primary, primaryQuery);
+            AddMessage(primary, primaryQuery);
             // Only a negative expected value yields a finding; zero or positive ends here with
             // null, so the continuation-bet check is never built or evaluated for a profitable
             // preflop group.
@@ -32,7 +32,7 @@ namespace PokerStrategy
             {
                 ActionCandidate fallback = CreateGroup(new HandPredicate(IsFlopContinuationBetSpot), e, h, i, m, o, p, s, t, x);
                 fallback.Label = label;
-                EvaluateCandidate(fallback, fallbackQuery);
+                AddMessage(fallback, fallbackQuery);
                 // The fallback wins only when it is also negative; otherwise the preflop group is
                 // still returned, so any negative primary always produces a finding.
                 if (fallback.ExpectedValue < 0)

@@ -70,7 +70,7 @@ namespace PokerStrategy
 			// sees it.
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasFlopBetFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // Only the hand count is checked here, not the expected value. A group with at least
             // one hand is returned even if it wins money, and an empty group gives null.
@@ -98,7 +98,7 @@ namespace PokerStrategy
 			string filterName = "cbet_med";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasFlopCallFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             if (candidate.Actions.Count > 0)
             {
@@ -146,7 +146,7 @@ namespace PokerStrategy
             string secondFilterName = "WTSD_trend";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(IsRiverMonsterHand), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             if (candidate.ExpectedValue < 0)
             {
@@ -160,7 +160,7 @@ namespace PokerStrategy
 				candidate.Category = "Cbet_low_WTSD_trend";
 				secondCandidate.Category = candidate.Category;
 
-				Evaluate(secondCandidate, secondFilterName);
+				AddMessage(secondCandidate, secondFilterName);
                 // The second group wins only if it also loses money. Otherwise the first group is
                 // returned, carrying the same category set just above.
                 if (secondCandidate.ExpectedValue < 0)
@@ -190,7 +190,7 @@ namespace PokerStrategy
             string filterName = "cbet_low_trend";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasNegativeScoreFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // This group is returned only when it loses money, whatever its hand count. Zero
             // expected value counts as not losing.
@@ -219,7 +219,7 @@ namespace PokerStrategy
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasDrawFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
 
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // As with the plain bet search, any non-empty group is returned regardless of expected
             // value.
@@ -256,7 +256,7 @@ namespace PokerStrategy
             string secondFilterName = "CBet_med_facing_split";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasRiverFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // The second search runs only when the first group loses money. A zero or positive
             // expected value returns null without building the second group.
@@ -264,7 +264,7 @@ namespace PokerStrategy
             {
 				ActionCandidate secondCandidate = CreateGroup(new ActionCandidate.HandPredicate(HasReplacementFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 				secondCandidate.Label = label;
-				Evaluate(secondCandidate, secondFilterName);                
+				AddMessage(secondCandidate, secondFilterName);                
                 // The narrower second group replaces the first only when it holds at most a fifth
                 // as many hands. For example, 100 hands in the first group lets a second group of
                 // 20 or fewer be returned, while 21 keeps the first. When both groups are empty, 0

@@ -12,9 +12,9 @@ namespace PokerStrategy
         private static void RaiseLog(string message)
         {
             // With no handler attached, the message is dropped silently.
-            if (logHandler != null)
+            if (changedHandler != null)
             {
-                logHandler(message, null);
+                changedHandler(message, null);
             }
         }
 
@@ -49,15 +49,15 @@ namespace PokerStrategy
                     // always takes the low-equity advice.
                     if (equity >= 6d)
                     {
-                        SetAdviceWithValue(premiumGroup, highEquityAdvice, equity.ToString());
+                        AddMessageWithArgument(premiumGroup, highEquityAdvice, equity.ToString());
                     }
                     else
                     {
-                        SetAdviceWithValue(premiumGroup, lowEquityAdvice, equity.ToString());
+                        AddMessageWithArgument(premiumGroup, lowEquityAdvice, equity.ToString());
                     }
                     return premiumGroup;
                 }
-                SetAdvice(madeHandGroup, madeHandAdvice);
+                AddMessage(madeHandGroup, madeHandAdvice);
                 return madeHandGroup;
             }
 
@@ -69,11 +69,11 @@ namespace PokerStrategy
                 double equity = Math.Round(GetEquity(stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end), 2);
                 if (equity >= 6d)
                 {
-                    SetAdviceWithValue(premiumGroup, highEquityAdvice, equity.ToString());
+                    AddMessageWithArgument(premiumGroup, highEquityAdvice, equity.ToString());
                 }
                 else
                 {
-                    SetAdviceWithValue(premiumGroup, lowEquityAdvice, equity.ToString());
+                    AddMessageWithArgument(premiumGroup, lowEquityAdvice, equity.ToString());
                 }
                 return premiumGroup;
             }
@@ -148,11 +148,11 @@ namespace PokerStrategy
             var holeCardAdvice = StringTable.Get(792654);
 
             var madeHandGroup = CreateGroup(new HandPredicate(IsThreeBetMadeHand), stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end, colId);
-            SetAdvice(madeHandGroup, madeHandAdvice);
+            AddMessage(madeHandGroup, madeHandAdvice);
             madeHandGroup.Label = title;
 
             var holeCardGroup = CreateGroup(new HandPredicate(HasStrongHoleCards), stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end, colId);
-            SetAdvice(holeCardGroup, holeCardAdvice);
+            AddMessage(holeCardGroup, holeCardAdvice);
             holeCardGroup.Label = title;
 
             if (madeHandGroup.ExpectedValue < 0d)

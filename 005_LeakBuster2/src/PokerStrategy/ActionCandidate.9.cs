@@ -116,7 +116,7 @@ namespace PokerStrategy
             // number before formatting.
             if (LessInfo_IPOP_QQQ.AverageEquity > 50)
             {
-                ActionCandidate.AddFormattedMessage(LessInfo_IPOP_QQQ, LocalText.StringTable.Get(793384)
+                ActionCandidate.AddMessageWithArgument(LessInfo_IPOP_QQQ, LocalText.StringTable.Get(793384)
                     , System.Math.Round(LessInfo_IPOP_QQQ.AverageEquity).ToString());
             }
 
@@ -127,7 +127,7 @@ namespace PokerStrategy
 
             if (LessInfo_IPOP_QQQ_NOT_AllInVPIP.AverageEquity > 50)
             {
-                ActionCandidate.AddFormattedMessage(LessInfo_IPOP_QQQ_NOT_AllInVPIP, LocalText.StringTable.Get(793396)
+                ActionCandidate.AddMessageWithArgument(LessInfo_IPOP_QQQ_NOT_AllInVPIP, LocalText.StringTable.Get(793396)
                     , System.Math.Round(LessInfo_IPOP_QQQ_NOT_AllInVPIP.AverageEquity).ToString());
             }
 
@@ -231,12 +231,12 @@ namespace PokerStrategy
                     // The equity goes into the message unrounded, unlike the check group, which
                     // rounds it first.
                     if (LessInfo_IPOP_WithHU.AverageEquity <= 40)
-                        ActionCandidate.AddFormattedMessage
+                        ActionCandidate.AddMessageWithArgument
                             (LessInfo_IPOP_WithHU
                             , LocalText.StringTable.Get(793782)
                             , LessInfo_IPOP_WithHU.AverageEquity.ToString());
                     else
-                        ActionCandidate.AddFormattedMessage
+                        ActionCandidate.AddMessageWithArgument
                             (LessInfo_IPOP_WithHU
                             , LocalText.StringTable.Get(793794)
                             , LessInfo_IPOP_WithHU.AverageEquity.ToString());
@@ -307,7 +307,7 @@ namespace PokerStrategy
             {
                 result.Add(SelectRaiseOption(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
                 result.Add(ChooseCounterLine(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
-                result.Add(EvaluateRaiseLeak(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
+                result.Add(SelectPairedBoardOption(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
             }
             else if (preflopActionsTaken == 3)
             {

@@ -31,6 +31,8 @@ using System.Threading;
 
             internal List<string> Tags;
 
+            internal List<string> HandIds;
+
             /// <summary>
             /// Backing delegate for Changed. It is static, so every subscriber is shared by all
             /// instances and stays referenced until it unsubscribes.

@@ -166,7 +166,7 @@ namespace LeakBuster2._5
 
             // StartAnalysis removes this handler before adding it again, so this subscription and
             // later ones never stack up to more than one.
-            ActionCandidate.AllAnalysisProgress += new EventHandler(OnStep8_AllAnalysisProgress);
+            ActionCandidate.Changed += new EventHandler(OnStep8_AllAnalysisProgress);
             replayer = new Replayer.UCReplayer();
             replayer.Dock = DockStyle.Fill;
 
@@ -399,12 +399,12 @@ namespace LeakBuster2._5
                 return;
             }
             CreateAllInEquityChart(filter.AverageEquity);
-            // Hands can arrive as ids only. They are loaded on the first click and HandsEV is
+            // Hands can arrive as ids only. They are loaded on the first click and HandIds is
             // cleared so the load happens once.
-            if (filter.Actions.Count == 0 && filter.HandsEV != null)
+            if (filter.Actions.Count == 0 && filter.HandIds != null)
             {
-                filter.Actions = PlayerHandStats.LoadHandsByIds(filter.HandsEV);
-                filter.HandsEV = null;
+                filter.Actions = PlayerHandStats.LoadHandsByIds(filter.HandIds);
+                filter.HandIds = null;
             }
             FillHandRows(filter.Actions);
         }
@@ -712,12 +712,12 @@ namespace LeakBuster2._5
                 #endregion
 
                 //Reset event handler
-                ActionCandidate.AllAnalysisProgress -= OnStep8_AllAnalysisProgress;
+                ActionCandidate.Changed -= OnStep8_AllAnalysisProgress;
                 #region DEV log
                 Logger.LogAdvanced("Add event handler");
                 #endregion
                 //Add event handler
-                ActionCandidate.AllAnalysisProgress += OnStep8_AllAnalysisProgress;
+                ActionCandidate.Changed += OnStep8_AllAnalysisProgress;
 
                 // A post-hand analysis reuses savedData and shows no progress popup.
                 if (!postHandAnalysis)
@@ -746,7 +746,7 @@ namespace LeakBuster2._5
                         foreach (ActionCandidate filter in postHandAnalysis ? savedData[i] : ActionCandidate.GetGroupsByStage(i, playerStake, exclude, ev, winningsOnly, opponentName, exclude2, from, to, handCount))
                         {
                             // Groups with neither loaded hands nor hand ids are skipped.
-                            if (filter == null || (filter.Actions.Count == 0 && (filter.HandsEV == null || filter.HandsEV.Count == 0)))
+                            if (filter == null || (filter.Actions.Count == 0 && (filter.HandIds == null || filter.HandIds.Count == 0)))
                                 continue;
 
                             //Store filter result
@@ -829,7 +829,7 @@ namespace LeakBuster2._5
                 for (int i = 0; i <= 3; i++)
                     foreach (ActionCandidate target in ActionCandidate.GetGroupsByStage(i, record.stake, false, record.isSuited, exporter.Header.WinningsOnly, exporter.Header.PlayerName, exporter.Header.EvOnly, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.HandCount))
                     {
-                        if (target == null || (target.Actions.Count == 0 && (target.HandsEV == null || target.HandsEV.Count == 0)))
+                        if (target == null || (target.Actions.Count == 0 && (target.HandIds == null || target.HandIds.Count == 0)))
                             continue;
 
                         bool stilldone = false;
