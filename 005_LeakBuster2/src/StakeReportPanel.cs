@@ -66,12 +66,12 @@ internal class StakeReportPanel : UserControl
     {
         this.positions = new PositionType[]
         {
-            PositionType.UTG,
-            PositionType.MP,
+            PositionType.EarlyPosition,
+            PositionType.MiddlePosition,
             PositionType.Cutoff,
             PositionType.Button,
-            PositionType.Small,
-            PositionType.Big
+            PositionType.SmallBlind,
+            PositionType.BigBlind
         };
         this.periodKeys = new string[]
         {
@@ -132,7 +132,7 @@ internal class StakeReportPanel : UserControl
         // it.
         if (this.periodComboBox.SelectedIndex != -1)
         {
-            this.ShowLeaks(false, PositionType.None, this.periodKeys[this.periodComboBox.SelectedIndex]);
+            this.ShowLeaks(false, PositionType.NoPositionType, this.periodKeys[this.periodComboBox.SelectedIndex]);
         }
         // A null Tag means no date range has been confirmed yet (OnDateRangeClick sets it), so the
         // placeholder text is shown instead of the filter's range.
@@ -247,7 +247,7 @@ internal class StakeReportPanel : UserControl
 
     internal void RefreshAnalysis()
     {
-        this.RunAnalysis(false, this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, StakeReportPanel.DateFilter.HeroSeat, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.DateFrom, StakeReportPanel.DateFilter.DateTo, this.periodKeys[this.periodComboBox.SelectedIndex]);
+        this.RunAnalysis(false, this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, StakeReportPanel.DateFilter.HandCount, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.FromDate, StakeReportPanel.DateFilter.ToDate, this.periodKeys[this.periodComboBox.SelectedIndex]);
     }
 
     /// <summary>
@@ -266,10 +266,10 @@ internal class StakeReportPanel : UserControl
         // context is expected to be a Step4Infos; any other type makes step4Infos null and the
         // next line throws.
         Step4Infos step4Infos = hero.context as Step4Infos;
-        List<PlayerHandStats> list2 = PlayerHandStats.GetTopPlayersByBb100(step4Infos.SourceStake, step4Infos.Metadata.PlayerName, step4Infos.Metadata.AllDates, step4Infos.Metadata.HeroSeat, step4Infos.IsRevised, step4Infos.Metadata.CashGamesOnly, step4Infos.Metadata.DateFrom, step4Infos.Metadata.DateTo, step4Infos.GroupId, step4Infos.Position);
+        List<PlayerHandStats> list2 = PlayerHandStats.GetTopPlayersByBb100(step4Infos.SourceStake, step4Infos.Metadata.PlayerName, step4Infos.Metadata.AllDates, step4Infos.Metadata.HandCount, step4Infos.IsRevised, step4Infos.Metadata.CashGamesOnly, step4Infos.Metadata.FromDate, step4Infos.Metadata.ToDate, step4Infos.GroupId, step4Infos.Position);
         list2 = PlayerHandStats.SortByBb100(list2);
         Logger.Log(StringTable.Get(7548));
-        Logger.Log(step4Infos.Metadata.PlayerName + StringTable.Get(7598) + step4Infos.Metadata.AllDates.ToString() + StringTable.Get(7604) + step4Infos.Metadata.HeroSeat.ToString() + StringTable.Get(7610) + step4Infos.IsRevised.ToString() + StringTable.Get(7616) + step4Infos.Metadata.CashGamesOnly.ToString() + StringTable.Get(7622) + step4Infos.Metadata.DateFrom.ToShortDateString() + StringTable.Get(7628) + step4Infos.Metadata.DateTo.ToShortDateString() + StringTable.Get(7634) + step4Infos.GroupId + StringTable.Get(7640) + step4Infos.Position.ToString());
+        Logger.Log(step4Infos.Metadata.PlayerName + StringTable.Get(7598) + step4Infos.Metadata.AllDates.ToString() + StringTable.Get(7604) + step4Infos.Metadata.HandCount.ToString() + StringTable.Get(7610) + step4Infos.IsRevised.ToString() + StringTable.Get(7616) + step4Infos.Metadata.CashGamesOnly.ToString() + StringTable.Get(7622) + step4Infos.Metadata.FromDate.ToShortDateString() + StringTable.Get(7628) + step4Infos.Metadata.ToDate.ToShortDateString() + StringTable.Get(7634) + step4Infos.GroupId + StringTable.Get(7640) + step4Infos.Position.ToString());
         int count = list2.Count;
         Logger.Log(StringTable.Get(7646) + count.ToString());
         Logger.Log(StringTable.Get(7690) + hero.adviceNotes[0].ToString());
@@ -304,7 +304,7 @@ internal class StakeReportPanel : UserControl
             // adds its hands more than once.
             if (list4.Contains(item4.holeCards))
             {
-                list5.AddRange(PlayerHandStats.GetHandsByPosition(step4Infos.SourceStake, step4Infos.Metadata.PlayerName, step4Infos.Metadata.AllDates, step4Infos.IsRevised, step4Infos.Metadata.CashGamesOnly, step4Infos.Metadata.HeroSeat, step4Infos.Metadata.DateFrom, step4Infos.Metadata.DateTo, step4Infos.GroupId, step4Infos.Position, item4.holeCards));
+                list5.AddRange(PlayerHandStats.GetHandsByPosition(step4Infos.SourceStake, step4Infos.Metadata.PlayerName, step4Infos.Metadata.AllDates, step4Infos.IsRevised, step4Infos.Metadata.CashGamesOnly, step4Infos.Metadata.HandCount, step4Infos.Metadata.FromDate, step4Infos.Metadata.ToDate, step4Infos.GroupId, step4Infos.Position, item4.holeCards));
             }
         }
         foreach (PlayerHandStats item5 in list5)
@@ -321,7 +321,7 @@ internal class StakeReportPanel : UserControl
     {
         try
         {
-            if (!DesignModeGuard.CanRun(this))
+            if (DesignModeGuard.IsDesignMode(this))
             {
                 return;
             }
@@ -405,9 +405,9 @@ internal class StakeReportPanel : UserControl
                     }
                     this.isFirstAnalysis = false;
                 }
-                // PositionType.None makes ShowLeaks pick the toggled position and write its advice
+                // PositionType.NoPositionType makes ShowLeaks pick the toggled position and write its advice
                 // into the label.
-                this.ShowLeaks(bIsSave, PositionType.None, this.periodKeys[this.periodComboBox.SelectedIndex], true);
+                this.ShowLeaks(bIsSave, PositionType.NoPositionType, this.periodKeys[this.periodComboBox.SelectedIndex], true);
             }
             Step4Infos.SaveReport(list, list2, stake, text, bHeroPlaying, nHeroSeat, b6Max, bCasheGamesOnly, dateFrom, dateTo);
             UCHeader.Instance.UpdateStepState(false, 4, false);
@@ -451,8 +451,8 @@ internal class StakeReportPanel : UserControl
         }
         else
         {
-            this.dateFrom = StakeReportPanel.DateFilter.DateFrom;
-            this.dateTo = StakeReportPanel.DateFilter.DateTo;
+            this.dateFrom = StakeReportPanel.DateFilter.FromDate;
+            this.dateTo = StakeReportPanel.DateFilter.ToDate;
             this.dateRangeButton.Text = StakeReportPanel.DateFilter.RangeText;
         }
         int length = this.dateRangeButton.Text.Length;
@@ -530,7 +530,7 @@ internal class StakeReportPanel : UserControl
         // mode without rerunning the analysis.
         if (this.ViewModeComboBox.SelectedIndex == 2)
         {
-            StakePickerForm stakePicker = new StakePickerForm(Stake.GetAllStakes(StakeReportPanel.DateFilter.AllDates, StakeReportPanel.DateFilter.DateFrom, StakeReportPanel.DateFilter.DateTo, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.HeroSeat, StakeReportPanel.DateFilter.CashGamesOnly));
+            StakePickerForm stakePicker = new StakePickerForm(Stake.GetAllStakes(StakeReportPanel.DateFilter.AllDates, StakeReportPanel.DateFilter.FromDate, StakeReportPanel.DateFilter.ToDate, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.HandCount, StakeReportPanel.DateFilter.CashGamesOnly));
             if (stakePicker.IsDisposed || stakePicker.ShowDialog() != DialogResult.OK)
             {
                 this.ViewModeComboBox.SelectedIndexChanged -= this.OnViewModeChanged;
@@ -585,7 +585,7 @@ internal class StakeReportPanel : UserControl
         {
             // The first two positions use else if while the rest use separate ifs; since position
             // has one value at a time the result is the same.
-            if (hero_position == PositionType.UTG)
+            if (hero_position == PositionType.EarlyPosition)
             {
                 AddLeakIfRepeated(list, allHands, 7898, 8028, 8108, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 8120, 8152, 8204, bDisplayDebugInfo);
@@ -593,7 +593,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 8354, 8420, 8476, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 8488, 8540, 8616, bDisplayDebugInfo);
             }
-            else if (hero_position == PositionType.MP)
+            else if (hero_position == PositionType.MiddlePosition)
             {
                 AddLeakIfRepeated(list, allHands, 8628, 8758, 8834, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 8846, 8878, 8930, bDisplayDebugInfo);
@@ -617,7 +617,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 10546, 10612, 10670, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 10682, 10734, 10812, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Small)
+            if (hero_position == PositionType.SmallBlind)
             {
                 AddLeakIfRepeated(list, allHands, 10824, 10956, 11032, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 11044, 11076, 11128, bDisplayDebugInfo);
@@ -628,7 +628,7 @@ internal class StakeReportPanel : UserControl
         }
         else if (gameType.Equals(StringTable.Get(11554)))
         {
-            if (hero_position == PositionType.MP)
+            if (hero_position == PositionType.MiddlePosition)
             {
                 AddLeakIfRepeated(list, allHands, 11576, 11708, 11780, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 11792, 11824, 11872, bDisplayDebugInfo);
@@ -650,7 +650,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 13274, 13340, 13394, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 13406, 13458, 13532, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Small)
+            if (hero_position == PositionType.SmallBlind)
             {
                 AddLeakIfRepeated(list, allHands, 13544, 13676, 13748, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 13760, 13792, 13840, bDisplayDebugInfo);
@@ -658,7 +658,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 13988, 14120, 14192, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 14204, 14256, 14328, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Big)
+            if (hero_position == PositionType.BigBlind)
             {
                 AddLeakIfRepeated(list, allHands, 14340, 14472, 14544, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 14556, 14588, 14636, bDisplayDebugInfo);
@@ -669,7 +669,7 @@ internal class StakeReportPanel : UserControl
         }
         else if (gameType.Equals(StringTable.Get(15136)))
         {
-            if (hero_position == PositionType.UTG)
+            if (hero_position == PositionType.EarlyPosition)
             {
                 AddLeakIfRepeated(list, allHands, 15152, 15284, 15350, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 15362, 15394, 15436, bDisplayDebugInfo);
@@ -677,7 +677,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 15578, 15644, 15690, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 15702, 15754, 15820, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.MP)
+            if (hero_position == PositionType.MiddlePosition)
             {
                 AddLeakIfRepeated(list, allHands, 15832, 15964, 16030, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 16042, 16074, 16116, bDisplayDebugInfo);
@@ -701,7 +701,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 17624, 17690, 17738, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 17750, 17802, 17870, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Small)
+            if (hero_position == PositionType.SmallBlind)
             {
                 AddLeakIfRepeated(list, allHands, 17882, 18014, 18080, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 18092, 18158, 18224, bDisplayDebugInfo);
@@ -710,7 +710,7 @@ internal class StakeReportPanel : UserControl
         }
         else if (gameType.Equals(StringTable.Get(18366)))
         {
-            if (hero_position == PositionType.MP)
+            if (hero_position == PositionType.MiddlePosition)
             {
                 AddLeakIfRepeated(list, allHands, 18384, 18516, 18544, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 18556, 18588, 18632, bDisplayDebugInfo);
@@ -734,7 +734,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 20164, 20230, 20280, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 20292, 20344, 20414, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Small)
+            if (hero_position == PositionType.SmallBlind)
             {
                 AddLeakIfRepeated(list, allHands, 20426, 20558, 20626, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 20638, 20670, 20714, bDisplayDebugInfo);
@@ -742,7 +742,7 @@ internal class StakeReportPanel : UserControl
                 AddLeakIfRepeated(list, allHands, 20858, 20924, 20972, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 20984, 21036, 21104, bDisplayDebugInfo);
             }
-            if (hero_position == PositionType.Big)
+            if (hero_position == PositionType.BigBlind)
             {
                 AddLeakIfRepeated(list, allHands, 21116, 21248, 21316, bDisplayDebugInfo);
                 AddLeakIfRepeated(list, allHands, 21328, 21360, 21404, bDisplayDebugInfo);
@@ -759,17 +759,17 @@ internal class StakeReportPanel : UserControl
     private List<LeakRecord> ShowLeaks(bool bSave, PositionType hero_position, string gameType, bool bDisplayDebugInfo = true)
     {
         PositionType positionType = hero_position;
-        if (positionType == PositionType.None)
+        if (positionType == PositionType.NoPositionType)
         {
             // With no position given, the first toggle that is on wins; if none is on, Big is
             // used.
-            positionType = (this.utgToggle.On ? PositionType.UTG : (this.mpToggle.On ? PositionType.MP : (this.cutoffToggle.On ? PositionType.Cutoff : (this.buttonToggle.On ? PositionType.Button : (this.smallBlindToggle.On ? PositionType.Small : PositionType.Big)))));
+            positionType = (this.utgToggle.On ? PositionType.EarlyPosition : (this.mpToggle.On ? PositionType.MiddlePosition : (this.cutoffToggle.On ? PositionType.Cutoff : (this.buttonToggle.On ? PositionType.Button : (this.smallBlindToggle.On ? PositionType.SmallBlind : PositionType.BigBlind)))));
         }
         // Resetting the scroll before the text changes keeps the label at the top when its height
         // shrinks.
         this.adviceScrollPanel.VerticalScroll.Value = 0;
         ResultBarPanel resultBar;
-        if (positionType == PositionType.Small)
+        if (positionType == PositionType.SmallBlind)
         {
             resultBar = this.smallBlindBar;
         }
@@ -781,11 +781,11 @@ internal class StakeReportPanel : UserControl
         {
             resultBar = this.cutoffBar;
         }
-        else if (positionType == PositionType.MP)
+        else if (positionType == PositionType.MiddlePosition)
         {
             resultBar = this.mpBar;
         }
-        else if (positionType == PositionType.UTG)
+        else if (positionType == PositionType.EarlyPosition)
         {
             resultBar = this.utgBar;
         }
@@ -800,7 +800,7 @@ internal class StakeReportPanel : UserControl
         string text = "";
         // Unregistered users see advice only for UTG and MP; other positions show a fixed message
         // instead, except during saves.
-        if (!LicenseState.Registered && !bSave && positionType != PositionType.UTG && positionType != PositionType.MP)
+        if (!LicenseState.Registered && !bSave && positionType != PositionType.EarlyPosition && positionType != PositionType.MiddlePosition)
         {
             text = Localizer.Translate(StringTable.Get(22006));
         }
@@ -816,7 +816,7 @@ internal class StakeReportPanel : UserControl
         }
         // Only the current-position call updates the label; per-position calls from RunAnalysis
         // just return their leaks.
-        if (hero_position == PositionType.None)
+        if (hero_position == PositionType.NoPositionType)
         {
             this.adviceLabel.Text = text;
             this.adviceScrollPanel.VerticalScroll.Value = 0;
@@ -840,9 +840,9 @@ internal class StakeReportPanel : UserControl
         this.buttonToggle.On = sender.Equals(this.buttonToggle);
         this.smallBlindToggle.On = sender.Equals(this.smallBlindToggle);
         this.bigBlindToggle.On = sender.Equals(this.bigBlindToggle);
-        BusyIndicator.Show();
-        this.ShowLeaks(false, PositionType.None, this.periodKeys[this.periodComboBox.SelectedIndex]);
-        BusyIndicator.Hide();
+        BusyIndicator.Start();
+        this.ShowLeaks(false, PositionType.NoPositionType, this.periodKeys[this.periodComboBox.SelectedIndex]);
+        BusyIndicator.Stop();
     }
 
     /// <summary>
@@ -891,7 +891,7 @@ internal class StakeReportPanel : UserControl
             PlayerHandStats stats = label.Tag as PlayerHandStats;
             // The period combo's display text is passed as the period key here, whereas
             // RunAnalysis uses periodKeys.
-            List<PlayerHandStats> list = PlayerHandStats.GetHandsByPosition(this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.HeroSeat, StakeReportPanel.DateFilter.DateFrom, StakeReportPanel.DateFilter.DateTo, this.periodComboBox.Text, stats.position, stats.holeCards);
+            List<PlayerHandStats> list = PlayerHandStats.GetHandsByPosition(this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.HandCount, StakeReportPanel.DateFilter.FromDate, StakeReportPanel.DateFilter.ToDate, this.periodComboBox.Text, stats.position, stats.holeCards);
             this.handsGrid.Rows.Clear();
             foreach (PlayerHandStats hand in list)
             {
@@ -929,7 +929,7 @@ internal class StakeReportPanel : UserControl
             return;
         }
         IHM2PlayerHand hand = (this.handsGrid.Rows[e.RowIndex].Tag as PlayerHandStats).sourceHand;
-        ArrayMatching.ShowHand(hand);
+        ArrayMatching.ShowHandReplay(hand);
     }
 
     private void OnExportMouseEnter(object sender, EventArgs e)

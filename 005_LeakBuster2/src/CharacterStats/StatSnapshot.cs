@@ -575,7 +575,7 @@ namespace CharacterStats
         {
             try
             {
-                string testing = Localizer.ReadEncryptedFile(Licensing2.LicenseState.DefaultsDataPath + "FCfgg.xml", Localizer.CipherKey);
+                string testing = Localizer.ReadEncryptedFile(Licensing2.LicenseState.DataFolder + "FCfgg.xml", Localizer.CipherKey);
                 XmlDocument bless = new XmlDocument();
                 bless.LoadXml(testing);
                 XmlElement wrapper = (XmlElement)bless.GetElementsByTagName("FlopFilters")[0];
@@ -695,7 +695,7 @@ namespace CharacterStats
         {
             try
             {
-                 string testing = Localizer.ReadEncryptedFile(Licensing2.LicenseState.DefaultsDataPath + "FCfg2.xml", Localizer.CipherKey);
+                 string testing = Localizer.ReadEncryptedFile(Licensing2.LicenseState.DataFolder + "FCfg2.xml", Localizer.CipherKey);
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(testing);
                 XmlElement filtersSection = (XmlElement)((XmlElement)doc.GetElementsByTagName("NonAllInBetweenFilters")[0]).GetElementsByTagName("Filters")[0];

@@ -87,9 +87,9 @@ namespace Database
 		{
 			// Cancel and pool clearing act on whatever command ExecuteReader stored last. If none
 			// was stored, ActiveCommand is null and this throws.
-			ActiveCommand.Connection.ClearPool();
+			NpgsqlConnection.ClearPool(ActiveCommand.Connection);
 			((DbCommand)ActiveCommand).Cancel();
-			ActiveCommand.Connection.ClearPool();
+			NpgsqlConnection.ClearPool(ActiveCommand.Connection);
 			((Component)ActiveCommand.Connection).Dispose();
 			// The command gets a fresh, unopened connection, so the ProcessID read below belongs
 			// to that new connection.

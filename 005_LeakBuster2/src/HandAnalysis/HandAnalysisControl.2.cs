@@ -32,9 +32,9 @@ namespace HandAnalysis {
 					// The main and extra queries differ in which slot receives FilterRadio and
 					// ViewRadio and in the final Boolean. Keep the argument positions in step with
 					// BuildSituationHands when editing.
-					mainHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(selection.stake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, false, selection.isSuited, record.Source.FilterEnabled, record.Source.SiteId, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate, false, null);
+					mainHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(selection.stake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, false, selection.isSuited, record.Source.CashGamesOnly, record.Source.HandCount, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate, false, null);
 
-					extraHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(selection.stake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, false, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, selection.isSuited, record.Source.FilterEnabled, record.Source.SiteId, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate, true, null);
+					extraHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(selection.stake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, false, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, selection.isSuited, record.Source.CashGamesOnly, record.Source.HandCount, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate, true, null);
 				} else {
 					mainHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(currentStake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, false, allFiltered, filterEnabled, siteId, playerName, fromDate, toDate, false, null);
 					extraHands = HandHistoryAnalysis.PlayerHandStats.BuildSituationHands(currentStake, ByDayRadio.Checked, ActionRadio.Checked, RangeRadio.Checked, ByStakeRadio.Checked, ByPositionRadio.Checked, ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked, false, FilterRadio.Checked, false, DepthRadio.Checked, false, MonthlyRadio.Checked, false, ViewRadio.Checked, allFiltered, filterEnabled, siteId, playerName, fromDate, toDate, true, null);
@@ -160,7 +160,7 @@ namespace HandAnalysis {
 						Rank = handCount
 					}, rows, stake, playerName, false, siteId, allFiltered, filterEnabled, fromDate, toDate);
 					// Refreshes tab 6 of the header so it picks up the record just saved.
-					UCHeader.Instance.RefreshTab(false, 6, false);
+					UCHeader.Instance.UpdateStepState(false, 6, false);
 				}
 			} catch (Exception ex) {
 				// The cursor is reset here as well, so the error report is not shown under a wait
@@ -185,36 +185,6 @@ namespace HandAnalysis {
 			}
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
-		internal static String GetPeriodLabel(Int32 periodType) {
-			if (periodType == 9) {
-				return "Colliding Positions";
-			} else if (periodType == 10) {
-				return "Colliding Positions - Type 2";
-			} else if (periodType == 11) {
-				return "Colliding Positions - Type 3";
-			} else if (periodType == 12) {
-				return "Colliding Positions - Type 4";
-			} else if (periodType == 1) {
-				return "SB vs BB";
-			} else if (periodType == 2) {
-				return "SB as Raiser";
-			} else if (periodType == 3) {
-				return "BB as Raiser";
-			} else if (periodType == 4) {
-				return "BB as Steal or 3B";
-			} else if (periodType == 5) {
-				return "BB as Steal";
-			} else if (periodType == 6) {
-				return "BU as Raiser";
-			} else if (periodType == 7) {
-				return "SB as Steal";
-			} else if (periodType == 8) {
-				return "SB as Steal or 3B";
-			} else {
-				return "";
-			}
-		}
-		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		internal void RefreshStatLabels() {
 			foreach (Label label in holeCardsPanel.Controls) {
 				DatabaseAccess.LookupHelper data = label.Tag as DatabaseAccess.LookupHelper;
@@ -230,13 +200,13 @@ namespace HandAnalysis {
 		private void ApplyCurrentFilter() {
 			// The "All Currently Filtered" selector entry turns on allFiltered. All other filter
 			// values come from CurrentPromotion.
-			BuildStatistics(false, null, currentStake, Selector.Text.Equals("All Currently Filtered"), CurrentPromotion.FilterEnabled, CurrentPromotion.SiteId, CurrentPromotion.PlayerName, CurrentPromotion.FromDate, CurrentPromotion.ToDate);
+			BuildStatistics(false, null, currentStake, Selector.Text.Equals("All Currently Filtered"), CurrentPromotion.CashGamesOnly, CurrentPromotion.HandCount, CurrentPromotion.PlayerName, CurrentPromotion.FromDate, CurrentPromotion.ToDate);
 			analysisLoaded = false;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void ReloadFromArgs(PokerLeakReview.LeakRecord selection) {
 			StakeAdvice.PriceRecord record = selection.context as StakeAdvice.PriceRecord;
-			BuildStatistics(true, selection, currentStake, selection.isSuited, record.Source.FilterEnabled, record.Source.SiteId, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate);
+			BuildStatistics(true, selection, currentStake, selection.isSuited, record.Source.CashGamesOnly, record.Source.HandCount, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate);
 			analysisLoaded = false;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
@@ -326,7 +296,7 @@ namespace HandAnalysis {
 					StakeAdvice.PriceRecord.SaveRecord(new StakeAdvice.PriceRecord(periodType, totalWon, bb100Average) {
 						Rank = handCount
 					}, rows, stake, playerName, false, siteId, allFiltered, filterEnabled, fromDate, toDate);
-					UCHeader.Instance.RefreshTab(false, 6, false);
+					UCHeader.Instance.UpdateStepState(false, 6, false);
 				}
 			} catch (Exception ex) {
 				Cursor = Cursors.Default;
@@ -337,7 +307,7 @@ namespace HandAnalysis {
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void OnPanelShown(Object sender, System.EventArgs args) {
-			if (DesignModeGuard.IsInDesignMode(this)) {
+			if (DesignModeGuard.IsDesignMode(this)) {
 				return;
 			}
 			// Loads the default ActionRadio view once, on first display. DoEvents lets the panel
@@ -355,7 +325,7 @@ namespace HandAnalysis {
 			if (args.RowIndex == -1) {
 				return;
 			}
-			CollectionUtilities.ArrayMatching.ShowHand(comboGrid.Rows[args.RowIndex].Tag as HM2PlayerHand);
+			CollectionUtilities.ArrayMatching.ShowHandReplay(comboGrid.Rows[args.RowIndex].Tag as HM2PlayerHand);
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void ClearPeriodRadios() {
@@ -380,7 +350,7 @@ namespace HandAnalysis {
 			// Index 2 opens the stake picker. Any other index clears currentStake so that all
 			// stakes are used.
 			if (Selector.SelectedIndex == 2) {
-				StakePickerForm picker = new StakePickerForm(Stake.GetAllStakes(CurrentPromotion.GameType, CurrentPromotion.FromDate, CurrentPromotion.ToDate, CurrentPromotion.PlayerName, CurrentPromotion.SiteId, CurrentPromotion.FilterEnabled));
+				StakePickerForm picker = new StakePickerForm(Stake.GetAllStakes(CurrentPromotion.AllDates, CurrentPromotion.FromDate, CurrentPromotion.ToDate, CurrentPromotion.PlayerName, CurrentPromotion.HandCount, CurrentPromotion.CashGamesOnly));
 				if (picker.IsDisposed || picker.ShowDialog() != DialogResult.OK) {
 					// The handler is detached while the old index is restored, so resetting the
 					// selector does not reopen the picker. BPaclltbW7 holds the index recorded

@@ -14,21 +14,21 @@ namespace HandAnalysis
         /// </summary>
         private void ApplyPromotion()
         {
-            if (CurrentPromotion.LJPxg1sl6I)
+            if (CurrentPromotion.AllDates)
             {
                 qxQcorS2C7 = new DateTime(1970, 1, 10);
                 // Tomorrow as the end keeps everything dated today inside the range.
                 lastRefreshed = DateTime.Today.AddDays(1);
 
-                TitleCaption.Text = CurrentPromotion.Up2xWoHKm3;
+                TitleCaption.Text = CurrentPromotion.RangeText;
             }
             else
             {
-                qxQcorS2C7 = CurrentPromotion.sZ4xtXYP89;
-                lastRefreshed = CurrentPromotion.CQBxo3sDQt;
+                qxQcorS2C7 = CurrentPromotion.FromDate;
+                lastRefreshed = CurrentPromotion.ToDate;
 
 
-                TitleCaption.Text = CurrentPromotion.Up2xWoHKm3;
+                TitleCaption.Text = CurrentPromotion.RangeText;
             }
 
             var _length = TitleCaption.Text.Length;
@@ -43,7 +43,7 @@ namespace HandAnalysis
         {
             var details = new kdGyPtNRcew5e9Znjc.DetailsForm();
             details.Show();
-            details.DB53XUaGK0("Request", "Стандарты Плавности", false);
+            details.ShowContent("Request", "Стандарты Плавности", false);
         }
         private void OnBannerLoad(object sender, EventArgs e)
         {

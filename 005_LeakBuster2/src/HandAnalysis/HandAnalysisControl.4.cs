@@ -13,7 +13,7 @@ namespace HandAnalysis
 		{
 			// Runs once per type before first use, so every panel starts from this one shared
 			// filter state with all three options on.
-			CurrentPromotion = new FilterDialogs.FilterState(true, true, true);
+			CurrentPromotion = new FilterDialogs.DisplayOptions(true, true, true);
 		}
 	}
 }

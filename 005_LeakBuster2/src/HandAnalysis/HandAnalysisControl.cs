@@ -177,7 +177,7 @@ namespace HandAnalysis {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnHandClicked(object sender, System.Windows.Forms.MouseEventArgs e) {
-            BusyIndicator.Show();
+            BusyIndicator.Start();
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             // Every border is cleared first, so only the clicked label ends up outlined.
             foreach (BorderedLabel label in holeCardControls) {
@@ -196,7 +196,7 @@ namespace HandAnalysis {
                                                                           DepthRadio.Checked, MonthlyRadio.Checked,
                                                                           MonthlyRadio.Checked, ViewRadio.Checked,
                                                                           ViewRadio.Checked,
-                                                                          Selector.Text.Equals(StringTable.Get(751252)), CurrentPromotion.FilterEnabled, CurrentPromotion.MinimumHands, CurrentPromotion.PlayerName, CurrentPromotion.DateFrom, CurrentPromotion.DateTo, true, cell.Value);
+                                                                          Selector.Text.Equals(StringTable.Get(751252)), CurrentPromotion.CashGamesOnly, CurrentPromotion.HandCount, CurrentPromotion.PlayerName, CurrentPromotion.FromDate, CurrentPromotion.ToDate, true, cell.Value);
             // In the four filter modes a second query is appended. That query passes false in each
             // first filter slot and the radio state in each second slot, so both halves are merged
             // into one list.
@@ -206,12 +206,12 @@ namespace HandAnalysis {
                                                           ByHandRadio.Checked, ByMonthRadio.Checked, ByYearRadio.Checked,
                                                           false, FilterRadio.Checked, false, DepthRadio.Checked, false,
                                                           MonthlyRadio.Checked, false, ViewRadio.Checked,
-                                                          Selector.Text.Equals(StringTable.Get(751266)), CurrentPromotion.FilterEnabled, CurrentPromotion.MinimumHands, CurrentPromotion.PlayerName, CurrentPromotion.DateFrom, CurrentPromotion.DateTo, true, cell.Value));
+                                                          Selector.Text.Equals(StringTable.Get(751266)), CurrentPromotion.CashGamesOnly, CurrentPromotion.HandCount, CurrentPromotion.PlayerName, CurrentPromotion.FromDate, CurrentPromotion.ToDate, true, cell.Value));
             }
             // The busy indicator and cursor are restored only after the grid is filled. If
             // anything before this point throws, they stay in the busy state.
             this.FillHandGrid(hands);
-            BusyIndicator.Hide();
+            BusyIndicator.Stop();
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
 
@@ -320,7 +320,7 @@ namespace HandAnalysis {
                                            hand.NetAmountWon / hand.HandBigBlindSize, Math.Round((double)hand.EVDifferenceInCents / 100,                                          2),
                                            positionText, preflopText, hand.Action,
                                            hand.StreetWentAllIn ==
-                                           LeakBuster.BL.StreetType.None
+                                           LeakBuster.BL.StreetType.NoStreetType
                                                ? ""
                                                : hand.StreetWentAllIn.ToString(),
                                            hand.EVEquityString, hand.WinningPlayerName, winningCardsImage, hand.WinningPlayerNetAmountWon}));
@@ -438,7 +438,7 @@ namespace HandAnalysis {
         internal void RefreshAnalysis() {
             // The table size flag comes from whether the selector text matches one fixed entry.
             RebuildStatistics(false, null, currentStake,
-                       Selector.Text.Equals(StringTable.Get(751680)), CurrentPromotion.FilterEnabled, CurrentPromotion.MinimumHands, CurrentPromotion.PlayerName, CurrentPromotion.DateFrom, CurrentPromotion.DateTo);
+                       Selector.Text.Equals(StringTable.Get(751680)), CurrentPromotion.CashGamesOnly, CurrentPromotion.HandCount, CurrentPromotion.PlayerName, CurrentPromotion.FromDate, CurrentPromotion.ToDate);
             analysisLoaded = true;
         }
 
@@ -446,8 +446,8 @@ namespace HandAnalysis {
         internal void ApplySelection(LeakRecord record) {
             // record.context must be a PriceRecord, or price is null and the next line throws.
             PriceRecord price = record.context as PriceRecord;
-            RebuildStatistics(true, record, currentStake, record.isSuited, price.Source.FilterEnabled, price.Source.MinimumHands, price.Source.PlayerName, price.Source.DateFrom,
-                       price.Source.DateTo);
+            RebuildStatistics(true, record, currentStake, record.isSuited, price.Source.CashGamesOnly, price.Source.HandCount, price.Source.PlayerName, price.Source.FromDate,
+                       price.Source.ToDate);
             analysisLoaded = true;
         }
 

@@ -117,7 +117,7 @@ namespace HandAnalysis
             Instance = this;
             // In design mode the constructor stops here, so the selection handler stays attached
             // as the designer wired it.
-            if (DesignHelpers.DesignModeGuard.IsDesignMode(this)) return;
+            if (Utilities.DesignModeGuard.IsDesignMode(this)) return;
             // Only the designer-wired handler is removed here; BuildTiles reattaches it after
             // setting the first index, so the selection only raises the handler once the tiles are
             // being built.
@@ -135,7 +135,7 @@ namespace HandAnalysis
             // A null Tag means no promotion is applied, so the default caption is built from fixed
             // pieces. Otherwise CurrentPromotion must already be set, because it is recalculated
             // before its Title is read.
-            if (TitleCaption.Tag == null) TitleCaption.Text = Localization.Localizer.Translate(LocalText.StringTable.Get(745204)) + LocalText.StringTable.Get(745216) + Localization.Localizer.Translate(LocalText.StringTable.Get(745224)) + LocalText.StringTable.Get(745236); else { CurrentPromotion.Recalculate(); TitleCaption.Text = CurrentPromotion.Title; }
+            if (TitleCaption.Tag == null) TitleCaption.Text = Localization.Localizer.Translate(LocalText.StringTable.Get(745204)) + LocalText.StringTable.Get(745216) + Localization.Localizer.Translate(LocalText.StringTable.Get(745224)) + LocalText.StringTable.Get(745236); else { CurrentPromotion.RefreshRangeText(); TitleCaption.Text = CurrentPromotion.RangeText; }
         }
 
         /// <summary>

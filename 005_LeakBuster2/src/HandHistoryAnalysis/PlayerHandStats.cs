@@ -10,7 +10,6 @@ using LeakBuster.BL;
 using LeakBuster2._5;
 using LeakBuster2._5.Properties;
 using LocalText;
-using Logger = Replayer.Logger;
 
 namespace HandHistoryAnalysis
 {
@@ -227,22 +226,22 @@ namespace HandHistoryAnalysis
                 // unchanged, so it stays null on a fresh instance.
                 switch (hand.GetPositionValue())
                 {
-                    case LeakBuster.BL.PositionType.BIG_BLIND:
+                    case LeakBuster.BL.PositionType.BigBlind:
                         hand.PositionType = StringTable.Get(678884);
                         break;
-                    case LeakBuster.BL.PositionType.BUTTON:
+                    case LeakBuster.BL.PositionType.Button:
                         hand.PositionType = StringTable.Get(678892);
                         break;
-                    case LeakBuster.BL.PositionType.CUTOFF:
+                    case LeakBuster.BL.PositionType.Cutoff:
                         hand.PositionType = StringTable.Get(678902);
                         break;
-                    case LeakBuster.BL.PositionType.MIDDLE:
+                    case LeakBuster.BL.PositionType.MiddlePosition:
                         hand.PositionType = StringTable.Get(678910);
                         break;
-                    case LeakBuster.BL.PositionType.UNUTG:
+                    case LeakBuster.BL.PositionType.EarlyPosition:
                         hand.PositionType = StringTable.Get(678918);
                         break;
-                    case LeakBuster.BL.PositionType.SMALL_BLIND:
+                    case LeakBuster.BL.PositionType.SmallBlind:
                         hand.PositionType = StringTable.Get(678928);
                         break;
                 }
@@ -1475,7 +1474,7 @@ namespace HandHistoryAnalysis
             List<string> holeIncludeOnlyList = (holeIncludeOnly == null) ? null : new List<string>(holeIncludeOnly);
             foreach (var hand in hands)
             {
-                if ((holeIncludeOnlyList == null || (!exludeHands && holeIncludeOnlyList.Contains(hand.holeCards)) || (exludeHands && !holeIncludeOnlyList.Contains(hand.holeCards))) && (!holeOnCoConly || (holeOnCoConly && (GetPosition(hand.sourceHand) == LeakBuster.BL.PositionType.SMALL_BLIND || GetPosition(hand.sourceHand) == LeakBuster.BL.PositionType.BIG_BLIND))))
+                if ((holeIncludeOnlyList == null || (!exludeHands && holeIncludeOnlyList.Contains(hand.holeCards)) || (exludeHands && !holeIncludeOnlyList.Contains(hand.holeCards))) && (!holeOnCoConly || (holeOnCoConly && (GetPosition(hand.sourceHand) == LeakBuster.BL.PositionType.SmallBlind || GetPosition(hand.sourceHand) == LeakBuster.BL.PositionType.BigBlind))))
                 {
                     list.Add(hand);
                 }
@@ -1518,16 +1517,16 @@ namespace HandHistoryAnalysis
 			// Facing-action values not listed here give an empty string.
 			switch (sectionHand.PreflopActionFacingPlayer)
 			{
-				case PreflopActionFacingPlayerType.WasOpenRaised:
+				case PreflopActionFacingPlayerType.Raiser:
 					empty = StringTable.Get(680226);
 					break;
-				case PreflopActionFacingPlayerType.WasThreeBet:
+				case PreflopActionFacingPlayerType.TwoOrMoreRaisers:
 					empty = StringTable.Get(680246);
 					break;
-				case PreflopActionFacingPlayerType.WasRaisedNotOpen:
+				case PreflopActionFacingPlayerType.RaiserPlusCallers:
 					empty = StringTable.Get(680282);
 					break;
-				case PreflopActionFacingPlayerType.WasLimped:
+				case PreflopActionFacingPlayerType.BehindLimpers:
 					empty = StringTable.Get(680306);
 					break;
 			}
@@ -1613,7 +1612,7 @@ namespace HandHistoryAnalysis
 
                 string holeCardString = hand.HoleCardString;
                 PositionType handPosition = GetPosition(hand);
-                bool inBlinds = handPosition == LeakBuster.BL.PositionType.SMALL_BLIND || handPosition == LeakBuster.BL.PositionType.BIG_BLIND;
+                bool inBlinds = handPosition == LeakBuster.BL.PositionType.SmallBlind || handPosition == LeakBuster.BL.PositionType.BigBlind;
 
                 // The groups of flags are checked in a fixed order: three-bet flags first, then
                 // cold-call flags, then call-three-bet flags, and four-bet last. Once a group has
@@ -1672,10 +1671,10 @@ namespace HandHistoryAnalysis
                 // The cast to int keeps whole units only, and Math.Round rounds halves to even.
                 // With a big blind of 2 the small blind loses 1. With a big blind of 1 the small
                 // blind's 0.5 rounds to 0. With a big blind of 3 it loses 1.5, which rounds to 2.
-                netWon -= (int)Math.Round(handPosition == LeakBuster.BL.PositionType.SMALL_BLIND ? 0.5 * (float)hand.HandBigBlindSize : handPosition == LeakBuster.BL.PositionType.BIG_BLIND ? (float)hand.HandBigBlindSize : 0d);
+                netWon -= (int)Math.Round(handPosition == LeakBuster.BL.PositionType.SmallBlind ? 0.5 * (float)hand.HandBigBlindSize : handPosition == LeakBuster.BL.PositionType.BigBlind ? (float)hand.HandBigBlindSize : 0d);
                 row.NetAmountWon = netWon;
                 // Only the blinds get a label; every other position gets an empty string.
-                row.PositionType = handPosition == LeakBuster.BL.PositionType.SMALL_BLIND ? StringTable.Get(683500) : handPosition == LeakBuster.BL.PositionType.BIG_BLIND ? StringTable.Get(683492) : "";
+                row.PositionType = handPosition == LeakBuster.BL.PositionType.SmallBlind ? StringTable.Get(683500) : handPosition == LeakBuster.BL.PositionType.BigBlind ? StringTable.Get(683492) : "";
                 row.sourceHand = hand;
                 // Despite the name, this holds big blinds for this one hand, not a per-100 figure.
                 // It is worked out from the net result after the blind is taken off, so a big

@@ -32,17 +32,17 @@ namespace HandResultBar
         public void ShowPositionName(PositionType pos)
         {
             string position = "";
-            if (pos == PositionType.CO)
+            if (pos == PositionType.Cutoff)
                 position = "CO";
-            if (pos == PositionType.BTN)
+            if (pos == PositionType.Button)
                 position = "BTN";
-            if (pos == PositionType.SB)
+            if (pos == PositionType.SmallBlind)
                 position = "SB";
-            if (pos == PositionType.BB)
+            if (pos == PositionType.BigBlind)
                 position = "BB"; 
-            if (pos == PositionType.UTG)
+            if (pos == PositionType.EarlyPosition)
                 position = "UTG";
-            if (pos == PositionType.MP)
+            if (pos == PositionType.MiddlePosition)
                 position = "MP";
 
 
@@ -101,7 +101,7 @@ namespace HandResultBar
         {
             thermalBar.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
             thermalBar.BorderStyle = BorderStyle.None;
-            if (!DesignModeGuard.IsRuntime(this))
+            if (Utilities.DesignModeGuard.IsDesignMode(this))
                 return;
 
             // The flag is cleared before any drawing, so labels and colours are rebuilt only on

@@ -60,11 +60,11 @@ namespace HandSelection
             // leaves the list empty, so the loop adds no hands.
             List<GameType> lstGameType = new List<GameType>();
             if (gameTypes.Equals("1 Table NLHE") || gameTypes.Equals("爆牌整理 1 桌无限注德州扑克"))
-                lstGameType.Add(GameType.HOLDEM_NL);
+                lstGameType.Add(GameType.HoldemNL);
             if (gameTypes.Equals("1 Table PLO") || gameTypes.Equals("1桌底池有限牌局"))
-                lstGameType.Add(GameType.PLO);
+                lstGameType.Add(GameType.OmahaPL);
             if (gameTypes.Equals("1 Table LHE") || gameTypes.Equals("1桌限注德州扑克"))
-                lstGameType.Add(GameType.HOLDEM_PL);
+                lstGameType.Add(GameType.HoldemPL);
             if (gameTypes.Equals("1 Table 2-7 Trip") || gameTypes.Equals("1桌 2-7 三注"))
                 lstGameType.Add(GameType.SevenCardTripleDraw_PL);
             if (gameTypes.Equals("1 Table Stud") || gameTypes.Equals("1桌抽牌扑克"))
@@ -90,7 +90,7 @@ namespace HandSelection
                                     {
                                         if (pokerHand.NumberOfPlayers <= 10)
                                         {
-                                            if (positionType == PositionType.any || PlayerHandStats.GetPosition(pokerHand) == positionType)
+                                            if (positionType == PositionType.NoPositionType || PlayerHandStats.GetPosition(pokerHand) == positionType)
                                             {
                                                 if (!pokerHand.IsTourney && lstGameType.Contains(pokerHand.HandPokerGame) && HandProFilter.IsSutisfiedForProOrTrial(pokerHand))
                                                 {

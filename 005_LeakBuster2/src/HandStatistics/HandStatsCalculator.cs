@@ -29,43 +29,48 @@ namespace HandStatistics
         /// Runs every counter over the same hands, then turns counts into percentages rounded to
         /// one decimal, unless noted otherwise.
         /// </summary>
-        public static HandRules.HandStatistics2 BuildStats(IHM2PlayerHand[] hands)
+        public static PokerHandFilters.HandStatistics2 BuildStats(IHM2PlayerHand[] hands)
         {
             var calculator = new HandStatsCalculator(hands);
-            var stats = new HandRules.HandStatistics2();
-            stats.xH1yBDE2Um = calculator.SumNetAmountWon();
-            stats.vEByZ1IRwt = calculator.GetTotalHands();
-            stats.AKVKGL7xSb = calculator.AverageBigBlindsWon();
-            stats.s6cK9gP7xw = calculator.VpipPercent();
-            stats.a39K3ij7TI = calculator.PfrPercent();
+            var stats = new PokerHandFilters.HandStatistics2();
+            stats.Rate1 = calculator.SumNetAmountWon();
+            IHM2PlayerHand[] allIn = hands.Where(h => h.EquityPCTWhenAllin != 0).ToArray();
+            if (allIn.Length > 0)
+            {
+                stats.Equity = (float)Math.Round(allIn.Average(h => (double)h.EquityPCTWhenAllin), 1);
+            }
+            stats.Count = calculator.GetTotalHands();
+            stats.Metric01 = calculator.AverageBigBlindsWon();
+            stats.Metric02 = calculator.VpipPercent();
+            stats.Metric03 = calculator.PfrPercent();
             // Every later field is only set inside its guard. When the denominator is zero the
             // field keeps whatever the stats object starts with.
-            stats.Gj8KwhiPyx = 0;
-            if (stats.s6cK9gP7xw != 0)
+            stats.Metric04 = 0;
+            if (stats.Metric02 != 0)
             {
                 // PFR as a share of VPIP. For example, VPIP 25 and PFR 20 give 80.0. Both inputs
                 // are already rounded percentages, so this reads the stored values.
-                stats.Gj8KwhiPyx = (float)Math.Round(100 * stats.a39K3ij7TI / stats.s6cK9gP7xw, 1);
+                stats.Metric04 = (float)Math.Round(100 * stats.Metric03 / stats.Metric02, 1);
             }
 
-            stats.L61KxvXCIC = calculator.ThreeBetPercent();
+            stats.Metric05 = calculator.ThreeBetPercent();
             double coldCalls = calculator.CountColdCalls();
-            if (stats.vEByZ1IRwt != 0)
+            if (stats.Count != 0)
             {
                 // Cold calls over all hands, not over cold-call opportunities.
-                stats.NHy6401hxV = (float)Math.Round((coldCalls * 100) / stats.vEByZ1IRwt, 1);
+                stats.Metric06 = (float)Math.Round((coldCalls * 100) / stats.Count, 1);
             }
 
             var facingThreeBet = calculator.CountFacingThreeBet();
             var fourBets = calculator.CountFourBets();
             if (facingThreeBet != 0)
             {
-                stats.HchK21pb2M = (float)Math.Round(100d * fourBets / facingThreeBet, 1);
-                if (stats.HchK21pb2M != 0)
+                stats.Metric07 = (float)Math.Round(100d * fourBets / facingThreeBet, 1);
+                if (stats.Metric07 != 0)
                 {
                     // PFR scaled by the four-bet rate. For example, PFR 20 and a four-bet rate of
                     // 10 give 2.0. It is only set when the four-bet rate is non-zero.
-                    stats.kHjKkjo4AL = (float)Math.Round((double)stats.a39K3ij7TI * stats.HchK21pb2M / 100, 1);
+                    stats.Metric08 = (float)Math.Round((double)stats.Metric03 * stats.Metric07 / 100, 1);
                 }
             }
 
@@ -73,7 +78,7 @@ namespace HandStatistics
             var squeezes = calculator.CountSqueezes();
             if (squeezeOpp != 0)
             {
-                stats.AoYKu1rMD4 = (float)Math.Round(((double)squeezes / squeezeOpp) * 100, 1);
+                stats.Metric09 = (float)Math.Round(((double)squeezes / squeezeOpp) * 100, 1);
             }
 
             var sawFlop = calculator.CountSawFlop();
@@ -82,13 +87,13 @@ namespace HandStatistics
             var sawShowdownAndWon = calculator.CountSawShowdownAndWon();
             if (sawFlop != 0)
             {
-                stats.umPKqM0FOp = (float)Math.Round(((double)sawShowdown / sawFlop) * 100, 1);
-                stats.wmWKyUTFdx = (float)Math.Round(((double)sawFlopAndWon / sawFlop) * 100, 1);
+                stats.Metric10 = (float)Math.Round(((double)sawShowdown / sawFlop) * 100, 1);
+                stats.Metric11 = (float)Math.Round(((double)sawFlopAndWon / sawFlop) * 100, 1);
             }
 
             if (sawShowdown != 0)
             {
-                stats.NkvKegm9ey = (float)Math.Round((double)sawShowdownAndWon / sawShowdown * 100, 1);
+                stats.Metric12 = (float)Math.Round((double)sawShowdownAndWon / sawShowdown * 100, 1);
             }
 
             double callFlop = calculator.SumCallFlop();
@@ -101,7 +106,7 @@ namespace HandStatistics
             {
                 // Bets only, no raises, over calls, rounded to two decimals rather than one. For
                 // example, 30 bets over 20 calls gives 1.5.
-                stats.KFkK6RfBkf = (float)Math.Round((betFlop + betTurn + betRiver) / (callFlop + callTurn + callRiver), 2);
+                stats.Metric13 = (float)Math.Round((betFlop + betTurn + betRiver) / (callFlop + callTurn + callRiver), 2);
             }
 
             double raiseFlop = calculator.SumRaiseFlop();
@@ -117,22 +122,22 @@ namespace HandStatistics
             {
                 // Share of postflop actions that were bets or raises, across all three streets.
                 // For example, 10 bets and raises out of 40 actions gives 25.0.
-                stats.Se0KKLSnpf = (float)Math.Round(((betFlop + betTurn + betRiver + raiseFlop + raiseTurn + raiseRiver) / (callFlop + raiseFlop + foldFlop + betFlop + callTurn + raiseTurn + foldTurn + betTurn + callRiver + raiseRiver + foldRiver + betRiver)) * 100, 1);
+                stats.Metric14 = (float)Math.Round(((betFlop + betTurn + betRiver + raiseFlop + raiseTurn + raiseRiver) / (callFlop + raiseFlop + foldFlop + betFlop + callTurn + raiseTurn + foldTurn + betTurn + callRiver + raiseRiver + foldRiver + betRiver)) * 100, 1);
             }
 
             if (callFlop + foldFlop + betFlop + raiseFlop != 0)
             {
-                stats.vCRKY2aR7b = (float)Math.Round((betFlop + raiseFlop) / (callFlop + foldFlop + betFlop + raiseFlop) * 100, 1);
+                stats.Metric15 = (float)Math.Round((betFlop + raiseFlop) / (callFlop + foldFlop + betFlop + raiseFlop) * 100, 1);
             }
 
             if (callTurn + foldTurn + betTurn + raiseTurn != 0)
             {
-                stats.TdAK4CKdgK = (float)Math.Round((betTurn + raiseTurn) / (callTurn + foldTurn + betTurn + raiseTurn) * 100, 1);
+                stats.Metric16 = (float)Math.Round((betTurn + raiseTurn) / (callTurn + foldTurn + betTurn + raiseTurn) * 100, 1);
             }
 
             if (callRiver + foldRiver + betRiver + raiseRiver != 0)
             {
-                stats.EyrKsR9wXs = (float)Math.Round((betRiver + raiseRiver) / (callRiver + foldRiver + betRiver + raiseRiver) * 100, 1);
+                stats.Metric17 = (float)Math.Round((betRiver + raiseRiver) / (callRiver + foldRiver + betRiver + raiseRiver) * 100, 1);
             }
 
             double flopCbetOpp = calculator.CountFlopCbetOpp();
@@ -142,32 +147,32 @@ namespace HandStatistics
             double turnCbetOpp = calculator.CountTurnCbetOpp();
             if (flopCbetOpp != 0)
             {
-                stats.eH1Ki5gPtB = (float)Math.Round((flopCbets / flopCbetOpp) * 100, 1);
+                stats.Metric18 = (float)Math.Round((flopCbets / flopCbetOpp) * 100, 1);
             }
 
             if (flopCbets != 0)
             {
-                stats.vxCKX9n2Z7 = (float)Math.Round((flopCbetSuccess / flopCbets) * 100, 1);
+                stats.Metric19 = (float)Math.Round((flopCbetSuccess / flopCbets) * 100, 1);
             }
 
             if (turnCbetOpp != 0)
             {
-                stats.nHTKNKwSJn = (float)Math.Round((turnCbets / turnCbetOpp) * 100, 1);
+                stats.Metric20 = (float)Math.Round((turnCbets / turnCbetOpp) * 100, 1);
             }
 
             // The ratio method already returns 0 when there are no out-of-position opportunities,
             // so no guard is needed here.
-            stats.wo5Kn6hBnl = (float)Math.Round(calculator.FlopCbetOopRatio() * 100, 1);
+            stats.Metric21 = (float)Math.Round(calculator.FlopCbetOopRatio() * 100, 1);
             if (betTurn > 0)
             {
                 // The cast to float makes this floating-point division, so integer truncation
                 // cannot drop the fraction.
-                stats.Yj6Kv5PEnp = (float)Math.Round(calculator.CountTurnOverbets() * 100 / (float)betTurn, 1);
+                stats.Metric22 = (float)Math.Round(calculator.CountTurnOverbets() * 100 / (float)betTurn, 1);
             }
 
             if (betRiver > 0)
             {
-                stats.ihgKVkxd3m = (float)Math.Round(calculator.CountRiverOverbets() * 100 / (float)betRiver, 1);
+                stats.Metric23 = (float)Math.Round(calculator.CountRiverOverbets() * 100 / (float)betRiver, 1);
             }
 
             double flopCbetDefenseOpp = calculator.CountFlopCbetDefenseOpp();
@@ -176,61 +181,61 @@ namespace HandStatistics
             double flopRaiseDefenseOpp = calculator.CountFlopRaiseDefenseOpp();
             if (flopCbetDefenseOpp != 0)
             {
-                stats.YDEKfgMY3D = (float)Math.Round(flopCbetDefenseFolds / flopCbetDefenseOpp * 100, 1);
+                stats.Metric24 = (float)Math.Round(flopCbetDefenseFolds / flopCbetDefenseOpp * 100, 1);
             }
 
             if (flopRaiseDefenseOpp != 0)
             {
-                stats.iVMKRgAtP6 = (float)Math.Round(flopRaiseDefenseFolds / flopRaiseDefenseOpp * 100, 1);
+                stats.Metric25 = (float)Math.Round(flopRaiseDefenseFolds / flopRaiseDefenseOpp * 100, 1);
             }
 
             double stealOpportunities = calculator.CountStealOpportunities();
             double stealAttempts = calculator.CountStealAttempts();
             if (stealOpportunities != 0)
             {
-                stats.wGHKPpkD1Y = (float)Math.Round(stealAttempts / stealOpportunities * 100, 1);
+                stats.Metric26 = (float)Math.Round(stealAttempts / stealOpportunities * 100, 1);
             }
 
             double openOppUtg = calculator.CountPreflopOpenOppUtg();
             double raiseFirstInUtg = calculator.CountRaiseFirstInUtg();
             if (openOppUtg != 0)
             {
-                stats.x5VK5Svi1c = (float)Math.Round(raiseFirstInUtg / openOppUtg * 100, 1);
+                stats.Metric27 = (float)Math.Round(raiseFirstInUtg / openOppUtg * 100, 1);
             }
 
             double openOppHj = calculator.CountPreflopOpenOppHj();
             double raiseFirstInHj = calculator.CountRaiseFirstInHj();
             if (openOppHj != 0)
             {
-                stats.aoYKHWNRwa = (float)Math.Round(raiseFirstInHj / openOppHj * 100, 1);
+                stats.Metric28 = (float)Math.Round(raiseFirstInHj / openOppHj * 100, 1);
             }
 
             double openOppCo = calculator.CountPreflopOpenOppCo();
             double raiseFirstInCo = calculator.CountRaiseFirstInCo();
             if (openOppCo != 0)
             {
-                stats.z8ZKhG22Z6 = (float)Math.Round(raiseFirstInCo / openOppCo * 100, 1);
+                stats.Metric29 = (float)Math.Round(raiseFirstInCo / openOppCo * 100, 1);
             }
 
             double openOppBu = calculator.CountPreflopOpenOppBu();
             double raiseFirstInBu = calculator.CountRaiseFirstInBu();
             if (openOppBu != 0)
             {
-                stats.YU4KDvANsR = (float)Math.Round(raiseFirstInBu / openOppBu * 100, 1);
+                stats.Metric30 = (float)Math.Round(raiseFirstInBu / openOppBu * 100, 1);
             }
 
             double openOppSb = calculator.CountPreflopOpenOppSb();
             double raiseFirstInSb = calculator.CountRaiseFirstInSb();
             if (openOppSb != 0)
             {
-                stats.PqtKCptT9r = (float)Math.Round(raiseFirstInSb / openOppSb * 100, 1);
+                stats.Metric31 = (float)Math.Round(raiseFirstInSb / openOppSb * 100, 1);
             }
 
-            if (stats.x5VK5Svi1c != 0)
+            if (stats.Metric27 != 0)
             {
                 // Button open rate divided by UTG open rate, as a plain ratio with two decimals.
                 // For example, 45 over 15 gives 3.0.
-                stats.S71Kb9rCxw = (float)Math.Round(stats.YU4KDvANsR / stats.x5VK5Svi1c, 2);
+                stats.Metric32 = (float)Math.Round(stats.Metric30 / stats.Metric27, 2);
             }
 
             var callAmountOnRiver = calculator.SumCallAmountOnRiver();
@@ -239,14 +244,14 @@ namespace HandStatistics
             {
                 // Amount won per unit called on the river, with two decimals. For example, winning
                 // 150 after calling 100 gives 1.5.
-                stats.pI2KE52MJe = (float)Math.Round(wonAmountOnRiverCall / callAmountOnRiver, 2);
+                stats.Metric33 = (float)Math.Round(wonAmountOnRiverCall / callAmountOnRiver, 2);
             }
 
             double threeBetDefenseCalls = calculator.CountThreeBetDefenseCalls();
             double threeBetDefenseOpp = calculator.CountThreeBetDefenseOpp();
             if (threeBetDefenseOpp != 0)
             {
-                stats.ibyKS7tkWg = (float)Math.Round(threeBetDefenseCalls / threeBetDefenseOpp * 100, 1);
+                stats.Metric34 = (float)Math.Round(threeBetDefenseCalls / threeBetDefenseOpp * 100, 1);
             }
 
             double stealDefenseOppSb = calculator.CountStealDefenseOppSb();
@@ -257,29 +262,29 @@ namespace HandStatistics
             double bbStealFolds = calculator.CountBbStealFolds();
             if (stealDefenseOppSb != 0)
             {
-                stats.dkrKIgW2On = (float)Math.Round((sbStealRaises / stealDefenseOppSb) * 100, 1);
+                stats.Metric35 = (float)Math.Round((sbStealRaises / stealDefenseOppSb) * 100, 1);
             }
 
             if (stealDefenseOppBb != 0)
             {
-                stats.nkuK7q1jNO = (float)Math.Round((bbStealRaises / stealDefenseOppBb) * 100, 1);
+                stats.Metric36 = (float)Math.Round((bbStealRaises / stealDefenseOppBb) * 100, 1);
             }
 
             if (stealDefenseOppSb != 0)
             {
-                stats.uIFKOripoV = (float)Math.Round((sbStealFolds / stealDefenseOppSb) * 100, 1);
+                stats.Metric37 = (float)Math.Round((sbStealFolds / stealDefenseOppSb) * 100, 1);
             }
 
             if (stealDefenseOppBb != 0)
             {
-                stats.QU2Km9OoKj = (float)Math.Round((bbStealFolds / stealDefenseOppBb) * 100, 1);
+                stats.Metric38 = (float)Math.Round((bbStealFolds / stealDefenseOppBb) * 100, 1);
             }
 
             double checkRaiseFlopOpp = calculator.CountCheckRaiseFlopOpp();
             double checkRaiseFlop = calculator.CountCheckRaiseFlop();
             if (checkRaiseFlopOpp != 0)
             {
-                stats.R1eKpdjgDm = (float)Math.Round(checkRaiseFlop / checkRaiseFlopOpp * 100, 1);
+                stats.Metric39 = (float)Math.Round(checkRaiseFlop / checkRaiseFlopOpp * 100, 1);
             }
 
             return stats;

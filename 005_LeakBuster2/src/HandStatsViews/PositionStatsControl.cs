@@ -106,7 +106,7 @@ namespace HandStatsViews
       // The last control built becomes the shared instance that other parts of the program reach
       // through this static field.
       PositionStatsControl.Instance = this;
-      if (DesignModeGuard.IsInDesignMode((Control) this))
+      if (DesignModeGuard.IsDesignMode((Control) this))
         return;
 
       // Everything below needs the runtime grid columns and string lookups, so it is skipped
@@ -245,7 +245,7 @@ namespace HandStatsViews
       backgroundWorker.RunWorkerAsync();
       this.isBusy = true;
       this.Cursor = Cursors.WaitCursor;
-      return this.RunAnalysis(false, this.filterDialog.GenerateGraphs, this.filterDialog.SelectedStake, false, PositionStatsControl.DefaultFilter.LimitTypeIndex, this.filterDialog.IncludeOffTableHands || this.filterDialog.OffTableOnly, PositionStatsControl.DefaultFilter.AnsweredPostflopBet, PositionStatsControl.DefaultFilter.GameType, PositionStatsControl.DefaultFilter.IsIncluded, PositionStatsControl.DefaultFilter.StartDate, PositionStatsControl.DefaultFilter.EndDate, false, (List<PlayerHandStats>) null);
+      return this.RunAnalysis(false, this.filterDialog.GenerateGraphs, this.filterDialog.SelectedStake, false, PositionStatsControl.DefaultFilter.HandCount, this.filterDialog.IncludeOffTableHands || this.filterDialog.OffTableOnly, PositionStatsControl.DefaultFilter.CashGamesOnly, PositionStatsControl.DefaultFilter.PlayerName, PositionStatsControl.DefaultFilter.AllDates, PositionStatsControl.DefaultFilter.FromDate, PositionStatsControl.DefaultFilter.ToDate, false, (List<PlayerHandStats>) null);
     }
 
         internal void EditSettings() {
@@ -291,11 +291,11 @@ namespace HandStatsViews
                 string gameType = null;
                 int limitTypeIndex = -1;
                 // A single option fills both the "included" and "MTT" flags.
-                isIncluded = includeMtts = options.IsIncluded;
-                startDate = options.StartDate;
-                endDate = options.EndDate;
-                gameType = options.GameType;
-        limitTypeIndex = options.LimitTypeIndex;
+                isIncluded = includeMtts = options.AllDates;
+                startDate = options.FromDate;
+                endDate = options.ToDate;
+                gameType = options.PlayerName;
+        limitTypeIndex = options.HandCount;
                 // A null result from the filter dialog means it was cancelled, so the grid is
                 // emptied instead of being analysed.
                 if (StepInfo.ShowCustomFilter(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
@@ -309,7 +309,7 @@ namespace HandStatsViews
             }
             catch (Exception ex)
             {
-                ErrorReporter.LogException(ex);
+                ErrorReporter.Report(ex);
             }
         }
                
@@ -327,17 +327,17 @@ namespace HandStatsViews
       // the same columns give the same table.
       ScenarioKey[] scenarios = new ScenarioKey[5]
       {
-        ScenarioKey.FirstSlot,
-        ScenarioKey.SecondSlot,
-        ScenarioKey.FifthSlot,
-        ScenarioKey.FourthSlot,
-        ScenarioKey.ThirdSlot
+        ScenarioKey.All,
+        ScenarioKey.OpenLimp,
+        ScenarioKey.OpenRaise,
+        ScenarioKey.Unopened,
+        ScenarioKey.OpenLimpHand
       };
       List<Dictionary<ScenarioKey, object[]>> valsArray = new List<Dictionary<ScenarioKey, object[]>>();
       LeakBuster.BL.IHM2PlayerHand[] sourceHands = LeakBusterModule.PTData.SelectedPlayerHands;
       // record.isSuited is passed where RunAnalysis passes offTable, and its negation where
       // RunAnalysis passes !offTable.
-      LeakBuster.BL.IHM2PlayerHand[] selectedPlayerHands = HandSelector.SelectHands(record.isSuited, stepInfo.Summary.AnsweredPostflopBet, !record.isSuited, stepInfo.Summary.IsIncluded, stepInfo.Summary.StartDate, stepInfo.Summary.EndDate, stepInfo.Summary.GameType, record.stake, stepInfo.Summary.LimitTypeIndex, sourceHands);
+      LeakBuster.BL.IHM2PlayerHand[] selectedPlayerHands = HandSelector.SelectHands(record.isSuited, stepInfo.Summary.CashGamesOnly, !record.isSuited, stepInfo.Summary.AllDates, stepInfo.Summary.FromDate, stepInfo.Summary.ToDate, stepInfo.Summary.PlayerName, record.stake, stepInfo.Summary.HandCount, sourceHands);
       for (int row = 0; row < PositionStatsControl.rowTitles.Length; ++row)
       {
         Dictionary<ScenarioKey, object[]> dictionary = new Dictionary<ScenarioKey, object[]>();
@@ -346,7 +346,7 @@ namespace HandStatsViews
           ScenarioKey scenario = scenarios[column];
           // amountWon and bigBlindsWon are passed by ref and are not reset between cells here, so
           // each call must set them itself.
-          List<LeakBuster.BL.IHM2PlayerHand> hands = PlayerHandStats.FilterHands(record.stake, PositionStatsControl.rowKeys[row], scenario, ref amountWon, ref bigBlindsWon, record.isSuited, stepInfo.Summary.AnsweredPostflopBet, stepInfo.Summary.GameType, stepInfo.Summary.IsIncluded, stepInfo.Summary.LimitTypeIndex, stepInfo.Summary.StartDate, stepInfo.Summary.EndDate, selectedPlayerHands);
+          List<LeakBuster.BL.IHM2PlayerHand> hands = PlayerHandStats.FilterHands(record.stake, PositionStatsControl.rowKeys[row], scenario, ref amountWon, ref bigBlindsWon, record.isSuited, stepInfo.Summary.CashGamesOnly, stepInfo.Summary.PlayerName, stepInfo.Summary.AllDates, stepInfo.Summary.HandCount, stepInfo.Summary.FromDate, stepInfo.Summary.ToDate, selectedPlayerHands);
           // bb/100 = big blinds won * 100 / hand count, for example 12.5 bb over 50 hands gives
           // 25. With zero hands it is 0, which avoids dividing by zero.
           double bb100 = hands.Count > 0 ? bigBlindsWon * 100.0 / (double) hands.Count : 0.0;
@@ -383,15 +383,15 @@ namespace HandStatsViews
     /// </summary>
     private static string GetScenarioTitle(ScenarioKey scenario)
     {
-      if (scenario == ScenarioKey.FirstSlot)
+      if (scenario == ScenarioKey.All)
         return StringTable.Get(740476);
-      if (scenario == ScenarioKey.SecondSlot)
+      if (scenario == ScenarioKey.OpenLimp)
         return StringTable.Get(740482);
-      if (scenario == ScenarioKey.FifthSlot)
+      if (scenario == ScenarioKey.OpenRaise)
         return StringTable.Get(740492);
-      if (scenario == ScenarioKey.FourthSlot)
+      if (scenario == ScenarioKey.Unopened)
         return StringTable.Get(740504);
-      return scenario == ScenarioKey.ThirdSlot ? StringTable.Get(740514) : "";
+      return scenario == ScenarioKey.OpenLimpHand ? StringTable.Get(740514) : "";
     }
 
     /// <summary>
@@ -436,11 +436,11 @@ namespace HandStatsViews
       {
                 ScenarioKey[] scenarios = new ScenarioKey[5]
         {
-          ScenarioKey.FirstSlot,
-          ScenarioKey.SecondSlot,
-          ScenarioKey.FifthSlot,
-          ScenarioKey.FourthSlot,
-          ScenarioKey.ThirdSlot
+          ScenarioKey.All,
+          ScenarioKey.OpenLimp,
+          ScenarioKey.OpenRaise,
+          ScenarioKey.Unopened,
+          ScenarioKey.OpenLimpHand
         };
                 // Unregistered runs fill text and colour only while row <= 5, so rows 0 through 5
                 // are shown and later rows keep only their Tag. SummaryGrid_CellMouseUp blocks
@@ -469,7 +469,7 @@ namespace HandStatsViews
             // below, and a match lets the run finish normally with the rows filled so far.
             if (DatabaseClient.IsInitialized)
               throw new Exception(StringTable.Get(740548));
-            BusyIndicator.Begin();
+            BusyIndicator.Start();
             double amountWon = 0.0;
             double bigBlindsWon = 0.0;
             double bb100 = 0.0;
@@ -511,7 +511,7 @@ namespace HandStatsViews
               this.summaryGrid.Rows[row].Cells[column + 1].Style.BackColor = bb100 < 0.0 ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
               this.summaryGrid.Rows[row].Cells[column + 1].Selected = false;
             }
-            BusyIndicator.End();
+            BusyIndicator.Stop();
             // Pumps messages so the grid repaints during the run, because this loop runs on the UI
             // thread.
             Application.DoEvents();
@@ -609,7 +609,7 @@ namespace HandStatsViews
 
                     StepInfo.SaveStepInfos(stepInfos, handStatsList, adviceSets, step2Stake, gameType, isIncludedInAnalysis, limitTypeSelectedIndex, offTable, bAnsweredPostflopBet, startDate, endDate);
           
-                    UCHeader.Instance.SavePerformanceOnLocation(false, 5, false);
+                    UCHeader.Instance.UpdateStepState(false, 5, false);
         }
         this.lastValues = valsArray;
         this.hasResults = true;
@@ -625,7 +625,7 @@ namespace HandStatsViews
         {
           this.Cursor = Cursors.Default;
           this.isBusy = false;
-          ErrorReporter.ReportException(ex, StringTable.Get(740680));
+          ErrorReporter.Report(ex, StringTable.Get(740680));
           return false;
         }
       }
@@ -641,30 +641,6 @@ namespace HandStatsViews
         this.ClearResults();
             return true;
     }
-
-        /// <summary>
-        /// Groups are 1-based (1-4), the same numbering as GetGroupForRow. Any other value gives an
-        /// empty string.
-        /// </summary>
-        internal static string GetBandTitle(int group) {
-            if (group == 1)
-            {
-                return StringTable.Get(740746);
-            }
-            if (group == 2)
-            {
-                return StringTable.Get(740792);
-            }
-            if (group == 3)
-            {
-                return StringTable.Get(740810);
-            }
-            if (group == 4)
-            {
-                return StringTable.Get(740832);
-            }
-            return "";
-        }
 
     /// <summary>
     /// Runs on the worker thread started in ShowFilterAndAnalyze. It keeps the wait form centred
@@ -973,10 +949,10 @@ namespace HandStatsViews
       if (band == RowBand.BandOne)
       {
         gapsMatchingHandLeakL1 = PositionStatsControl.CountDistinctHands(vals, RowBand.BandOne);
-        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.SecondSlot, RowBand.BandOne);
-        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.ThirdSlot, RowBand.BandOne);
-        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FourthSlot, RowBand.BandOne);
-        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FifthSlot, RowBand.BandOne);
+        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimp, RowBand.BandOne);
+        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimpHand, RowBand.BandOne);
+        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.Unopened, RowBand.BandOne);
+        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenRaise, RowBand.BandOne);
                 sGapsMatchingHandLeakL1 = StringTable.Get(740854);
         // Dictionary.Add would throw on a repeated key. The keys are different string-table
         // entries, so each rule adds one key at most.
@@ -985,8 +961,8 @@ namespace HandStatsViews
                     if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(740900), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2]
             {
-              ScenarioKey.SecondSlot,
-              ScenarioKey.ThirdSlot
+              ScenarioKey.OpenLimp,
+              ScenarioKey.OpenLimpHand
             }, RowBand.BandOne));
                     stringList.Add(StringTable.Get(740912));
         }
@@ -995,8 +971,8 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(740924), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2]
             {
-              ScenarioKey.SecondSlot,
-              ScenarioKey.FourthSlot
+              ScenarioKey.OpenLimp,
+              ScenarioKey.Unopened
             }, RowBand.BandOne));
                     stringList.Add(StringTable.Get(740936));
         }
@@ -1007,7 +983,7 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(740960), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[1]
             {
-              ScenarioKey.FifthSlot
+              ScenarioKey.OpenRaise
             }, RowBand.BandOne));
                     stringList.Add(StringTable.Get(740972));
         }
@@ -1016,11 +992,11 @@ namespace HandStatsViews
       {
                 sGapsMatchingHandLeakL1 = StringTable.Get(740984);
         gapsMatchingHandLeakL1 = PositionStatsControl.CountDistinctHands(vals, RowBand.BandTwo);
-        int firstNegativeCount = PositionStatsControl.CountNegativeValues(vals, ScenarioKey.FirstSlot, RowBand.BandTwo);
-        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.SecondSlot, RowBand.BandTwo);
-        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.ThirdSlot, RowBand.BandTwo);
-        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FourthSlot, RowBand.BandTwo);
-        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FifthSlot, RowBand.BandTwo);
+        int firstNegativeCount = PositionStatsControl.CountNegativeValues(vals, ScenarioKey.All, RowBand.BandTwo);
+        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimp, RowBand.BandTwo);
+        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimpHand, RowBand.BandTwo);
+        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.Unopened, RowBand.BandTwo);
+        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenRaise, RowBand.BandTwo);
                 if (firstNegativeCount >= 3)
                     stringList.Add(StringTable.Get(741002));
                 if (secondSum < 0.0 && thirdSum < 0.0)
@@ -1028,8 +1004,8 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741014), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2]
             {
-              ScenarioKey.SecondSlot,
-              ScenarioKey.ThirdSlot
+              ScenarioKey.OpenLimp,
+              ScenarioKey.OpenLimpHand
             }, RowBand.BandTwo));
                     stringList.Add(StringTable.Get(741026));
         }
@@ -1040,7 +1016,7 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741050), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[1]
             {
-              ScenarioKey.FifthSlot
+              ScenarioKey.OpenRaise
             }, RowBand.BandTwo));
                     stringList.Add(StringTable.Get(741062));
         }
@@ -1048,18 +1024,18 @@ namespace HandStatsViews
       else if (band == RowBand.BandThree)
       {
         gapsMatchingHandLeakL1 = PositionStatsControl.CountDistinctHands(vals, RowBand.BandThree);
-        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.SecondSlot, RowBand.BandThree);
-        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.ThirdSlot, RowBand.BandThree);
-        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FourthSlot, RowBand.BandThree);
-        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FifthSlot, RowBand.BandThree);
+        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimp, RowBand.BandThree);
+        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimpHand, RowBand.BandThree);
+        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.Unopened, RowBand.BandThree);
+        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenRaise, RowBand.BandThree);
         sGapsMatchingHandLeakL1 = StringTable.Get(741074);
         if (secondSum < 0.0 && thirdSum < 0.0)
         {
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741096), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2]
             {
-              ScenarioKey.SecondSlot,
-              ScenarioKey.ThirdSlot
+              ScenarioKey.OpenLimp,
+              ScenarioKey.OpenLimpHand
             }, RowBand.BandThree));
                     stringList.Add(StringTable.Get(741108));
         }
@@ -1068,8 +1044,8 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741120), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2]
             {
-              ScenarioKey.SecondSlot,
-              ScenarioKey.FourthSlot
+              ScenarioKey.OpenLimp,
+              ScenarioKey.Unopened
             }, RowBand.BandThree));
                     stringList.Add(StringTable.Get(741132));
         }
@@ -1078,7 +1054,7 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741144), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[1]
             {
-              ScenarioKey.FifthSlot
+              ScenarioKey.OpenRaise
             }, RowBand.BandThree));
                     stringList.Add(StringTable.Get(741156));
         }
@@ -1087,20 +1063,20 @@ namespace HandStatsViews
       {
         gapsMatchingHandLeakL1 = PositionStatsControl.CountDistinctHands(vals, RowBand.BandFour);
         sGapsMatchingHandLeakL1 = StringTable.Get(741168);
-        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.SecondSlot, RowBand.BandFour);
-        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.ThirdSlot, RowBand.BandFour);
-        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FourthSlot, RowBand.BandFour);
-        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.FifthSlot, RowBand.BandFour);
+        secondSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimp, RowBand.BandFour);
+        thirdSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenLimpHand, RowBand.BandFour);
+        fourthSum = PositionStatsControl.SumValues(vals, ScenarioKey.Unopened, RowBand.BandFour);
+        fifthSum = PositionStatsControl.SumValues(vals, ScenarioKey.OpenRaise, RowBand.BandFour);
         if (secondSum < 0.0 && thirdSum < 0.0)
         {
             if (buildL1HandsInDict)
-            categorizedHands.Add(StringTable.Get(741190), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2] { ScenarioKey.SecondSlot, ScenarioKey.ThirdSlot }, RowBand.BandFour));
+            categorizedHands.Add(StringTable.Get(741190), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2] { ScenarioKey.OpenLimp, ScenarioKey.OpenLimpHand }, RowBand.BandFour));
                     stringList.Add(StringTable.Get(741202));
         }
         if (secondSum < 0.0 && fourthSum < 0.0)
         {
             if (buildL1HandsInDict)
-            categorizedHands.Add(StringTable.Get(741214), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2] { ScenarioKey.SecondSlot, ScenarioKey.FourthSlot }, RowBand.BandFour));
+            categorizedHands.Add(StringTable.Get(741214), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[2] { ScenarioKey.OpenLimp, ScenarioKey.Unopened }, RowBand.BandFour));
                     stringList.Add(StringTable.Get(741226));
         }
         if (fifthSum < 0.0)
@@ -1108,7 +1084,7 @@ namespace HandStatsViews
             if (buildL1HandsInDict)
             categorizedHands.Add(StringTable.Get(741238), PositionStatsControl.GetCommonHands(vals, new ScenarioKey[1]
             {
-              ScenarioKey.FifthSlot
+              ScenarioKey.OpenRaise
             }, RowBand.BandFour));
                     stringList.Add(StringTable.Get(741250));
         }
@@ -1175,11 +1151,11 @@ namespace HandStatsViews
       this.bandTwoButton.On = sender.Equals((object) this.bandTwoButton);
       this.bandThreeButton.On = sender.Equals((object) this.bandThreeButton);
       this.bandFourButton.On = sender.Equals((object) this.bandFourButton);
-      BusyIndicator.Begin();
+      BusyIndicator.Start();
       Button button = sender as Button;
       RowBand band = (object) button == (object) this.bandOneButton ? RowBand.BandOne : ((object) button == (object) this.bandTwoButton ? RowBand.BandTwo : ((object) button == (object) this.bandThreeButton ? RowBand.BandThree : RowBand.BandFour));
       this.ShowAdvice(band, false);
-      BusyIndicator.End();
+      BusyIndicator.Stop();
     }
 
         /// <summary>
@@ -1283,7 +1259,7 @@ namespace HandStatsViews
         private void SummaryGrid_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
             Logger.Log(StringTable.Get(741356));
-            BusyIndicator.Begin();
+            BusyIndicator.Start();
             this.handsGrid.EnableHeadersVisualStyles = false;
             Logger.Log(StringTable.Get(741398));
             // Returns before BusyIndicator.End and before the hands grid is cleared, so the
@@ -1314,7 +1290,7 @@ namespace HandStatsViews
                 hands = tag[1] as List<LeakBuster.BL.IHM2PlayerHand>;
             this.FillHandsGrid(hands);
             this.Cursor = Cursors.Default;
-            BusyIndicator.End();
+            BusyIndicator.Stop();
             Logger.Log(StringTable.Get(741452));
         }
 
@@ -1377,7 +1353,7 @@ namespace HandStatsViews
                         case LeakBuster.BL.PositionType.Cutoff:
                             positionText = StringTable.Get(741660);
                             break;
-                        case LeakBuster.BL.PositionType.Hijack:
+                        case LeakBuster.BL.PositionType.MiddlePosition:
                             positionText = StringTable.Get(741670);
                             break;
                         case LeakBuster.BL.PositionType.SmallBlind:
@@ -1386,7 +1362,7 @@ namespace HandStatsViews
                         case LeakBuster.BL.PositionType.BigBlind:
                             positionText = StringTable.Get(741686);
                             break;
-                        case LeakBuster.BL.PositionType.UTG:
+                        case LeakBuster.BL.PositionType.EarlyPosition:
                             positionText = StringTable.Get(741694);
                             break;
                         default:
@@ -1396,7 +1372,7 @@ namespace HandStatsViews
                     // Net won in big blinds = NetAmountWon / HandBigBlindSize, for example -6 at a
                     // 2 big blind gives -3. EV difference is stored in cents and shown in units
                     // with 2 decimals. The all-in street column is empty for preflop all-ins.
-                    int rowIndex = this.handsGrid.Rows.Add((object)hm2PlayerHand.HandTimestamp, (object)hm2PlayerHand.GameTypeDescription, (object)image1, (object)hm2PlayerHand.PreflopActionsString, (object)image3, (object)hm2PlayerHand.FlopActionsString, (object)image5, (object)hm2PlayerHand.TurnActionsString, (object)image4, (object)hm2PlayerHand.RiverActionsString, (object)hm2PlayerHand.NetAmountWon, (object)(hm2PlayerHand.NetAmountWon / hm2PlayerHand.HandBigBlindSize), (object)Math.Round((double)hm2PlayerHand.EVDifferenceInCents / 100.0, 2), (object)positionText, (object)facingActionText, (object)hm2PlayerHand.Action, (object)(hm2PlayerHand.StreetWentAllIn == LeakBuster.BL.StreetType.PreFlop ? "" : hm2PlayerHand.StreetWentAllIn.ToString()), (object)hm2PlayerHand.EVEquityString, (object)hm2PlayerHand.WinningPlayerName, (object)image2, (object)hm2PlayerHand.WinningPlayerNetAmountWon);
+                    int rowIndex = this.handsGrid.Rows.Add((object)hm2PlayerHand.HandTimestamp, (object)hm2PlayerHand.GameTypeDescription, (object)image1, (object)hm2PlayerHand.PreflopActionsString, (object)image3, (object)hm2PlayerHand.FlopActionsString, (object)image5, (object)hm2PlayerHand.TurnActionsString, (object)image4, (object)hm2PlayerHand.RiverActionsString, (object)hm2PlayerHand.NetAmountWon, (object)(hm2PlayerHand.NetAmountWon / hm2PlayerHand.HandBigBlindSize), (object)Math.Round((double)hm2PlayerHand.EVDifferenceInCents / 100.0, 2), (object)positionText, (object)facingActionText, (object)hm2PlayerHand.Action, (object)(hm2PlayerHand.StreetWentAllIn == LeakBuster.BL.StreetType.Preflop ? "" : hm2PlayerHand.StreetWentAllIn.ToString()), (object)hm2PlayerHand.EVEquityString, (object)hm2PlayerHand.WinningPlayerName, (object)image2, (object)hm2PlayerHand.WinningPlayerNetAmountWon);
                     // Row colours follow the same sign rule as the summary grid: negative is red,
                     // and zero or more is green.
                     this.handsGrid.Rows[rowIndex].DefaultCellStyle.BackColor = hm2PlayerHand.NetAmountWon < 0M ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
@@ -1408,7 +1384,7 @@ namespace HandStatsViews
             catch (Exception ex)
             {
                 this.Cursor = Cursors.Default;
-                ErrorReporter.ReportException(ex, StringTable.Get(741726));
+                ErrorReporter.Report(ex, StringTable.Get(741726));
             }
         }
 
@@ -1420,7 +1396,7 @@ namespace HandStatsViews
 
         private void ExportLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            NavigationService.NavigateTo(5);
+            NavigationService.GoToStep(5);
         }
 
 

@@ -17,13 +17,13 @@ namespace Localization
 
         private static Dictionary<string, Dictionary<string, string>> translations;
 
-        public static Dictionary<string, Thresholds.GlyphMetrics> PrimaryMetrics;
+        public static Dictionary<string, LeakBuster.BL.ConfigSection> PrimaryMetrics;
 
-        public static Dictionary<string, Thresholds.GlyphMetrics> SecondaryMetrics;
+        public static Dictionary<string, LeakBuster.BL.ConfigSection> SecondaryMetrics;
 
-        public static Dictionary<string, Thresholds.GlyphMetrics> ExtendedPrimaryMetrics;
+        public static Dictionary<string, LeakBuster.BL.ConfigSection> ExtendedPrimaryMetrics;
 
-        public static Dictionary<string, Thresholds.GlyphMetrics> ExtendedSecondaryMetrics;
+        public static Dictionary<string, LeakBuster.BL.ConfigSection> ExtendedSecondaryMetrics;
 
         static Localizer()
         {
@@ -318,7 +318,7 @@ namespace Localization
             }
         }
 
-        internal static Dictionary<string, Thresholds.GlyphMetrics> GetPrimaryMetrics(ResultKind type)
+        internal static Dictionary<string, LeakBuster.BL.ConfigSection> GetPrimaryMetrics(ResultKind type)
         {
             if (type == ResultKind.Cash)
             {
@@ -327,7 +327,7 @@ namespace Localization
             return SecondaryMetrics = LoadMetrics(blueian: false, type);
         }
 
-        internal static Dictionary<string, Thresholds.GlyphMetrics> GetExtendedMetrics(ResultKind type)
+        internal static Dictionary<string, LeakBuster.BL.ConfigSection> GetExtendedMetrics(ResultKind type)
         {
             if (type == ResultKind.Cash)
             {
@@ -336,12 +336,12 @@ namespace Localization
             return ExtendedSecondaryMetrics = LoadMetrics(blueian: true, type);
         }
 
-        public static Dictionary<string, Thresholds.GlyphMetrics> LoadMetrics(bool blueian, ResultKind type)
+        public static Dictionary<string, LeakBuster.BL.ConfigSection> LoadMetrics(bool blueian, ResultKind type)
         {
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            Dictionary<string, Thresholds.GlyphMetrics> dictionary = new Dictionary<string, Thresholds.GlyphMetrics>();
+            Dictionary<string, LeakBuster.BL.ConfigSection> dictionary = new Dictionary<string, LeakBuster.BL.ConfigSection>();
             XmlDocument xmlDocument = new XmlDocument();
-            string xml = ReadEncryptedFile(Licensing2.LicenseState.hrL3kSImcW + LocalText.StringTable.jJvQsjMKLXY(660302) + ((!blueian) ? LocalText.StringTable.jJvQsjMKLXY(660308) : LocalText.StringTable.jJvQsjMKLXY(660332)), CipherKey);
+            string xml = ReadEncryptedFile(Licensing2.LicenseState.DataFolder + LocalText.StringTable.jJvQsjMKLXY(660302) + ((!blueian) ? LocalText.StringTable.jJvQsjMKLXY(660308) : LocalText.StringTable.jJvQsjMKLXY(660332)), CipherKey);
             xmlDocument.LoadXml(xml);
             List<string> keys = new List<string>(ListMetricKeys(blueian));
             int position = 0;
@@ -364,46 +364,46 @@ namespace Localization
                 {
                     string key = keys[0];
                     keys.RemoveAt(0);
-                    Thresholds.GlyphMetrics metrics = new Thresholds.GlyphMetrics();
-                    metrics.UJtECs2vgr = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660482));
-                    metrics.VmvEbwAITl = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660542));
-                    metrics.IkpELLpLGl = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660600)));
-                    metrics.py8EEoeexI = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660610)));
-                    metrics.ecREIPSgq9 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660622)));
-                    metrics.DpaE7cTs5u = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660634)));
-                    metrics.yCCEOcCnvT = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660656)));
-                    metrics.us3Emki2JS = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660676)));
-                    metrics.orFE2IhXK4 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660698)));
+                    LeakBuster.BL.ConfigSection metrics = new LeakBuster.BL.ConfigSection();
+                    metrics.AdviceHighLeakInRangeNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660482));
+                    metrics.AdviceLowLeakInRangeNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660542));
+                    metrics.LBI = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660600)));
+                    metrics.LBIH = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660610)));
+                    metrics.LBIL = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660622)));
+                    metrics.OptHigh1 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660634)));
+                    metrics.OptLow1 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660656)));
+                    metrics.OptHigh2 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660676)));
+                    metrics.OptLow2 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660698)));
                     string firstOverride = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660718));
-                    metrics.Q6mEnCdhX2 = (firstOverride.Equals("") ? metrics.DpaE7cTs5u : double.Parse(firstOverride));
+                    metrics.WrnHigh1 = (firstOverride.Equals("") ? metrics.OptHigh1 : double.Parse(firstOverride));
                     string secondOverride = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660740));
-                    metrics.X2pEvZoMub = (secondOverride.Equals("") ? metrics.yCCEOcCnvT : double.Parse(secondOverride));
+                    metrics.WrnLow1 = (secondOverride.Equals("") ? metrics.OptLow1 : double.Parse(secondOverride));
                     string thirdOverride = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660760));
-                    metrics.Pf9EVQaXLJ = (thirdOverride.Equals("") ? metrics.us3Emki2JS : double.Parse(thirdOverride));
+                    metrics.WrnHigh2 = (thirdOverride.Equals("") ? metrics.OptHigh2 : double.Parse(thirdOverride));
                     string fourthOverride = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660782));
-                    metrics.vvcEJPn9Vd = (fourthOverride.Equals("") ? metrics.orFE2IhXK4 : double.Parse(fourthOverride));
-                    metrics.r2oEppG5q2 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660802)));
-                    metrics.f8cE8vS7AI = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660824)));
-                    metrics.vOAEFiH8Qf = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660844)));
-                    metrics.g5FEAB9MGe = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660866)));
-                    metrics.jnwErqrxAE = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660886)));
-                    metrics.VViEZD75lp = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660904)));
-                    metrics.QPbEBJ3Icj = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660922)));
-                    metrics.CCcEas4YpS = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660940)));
-                    metrics.jaSElVnEgo = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660958));
-                    metrics.oYLE01Cx08 = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660984));
-                    metrics.CmxEMQRoy5 = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661022));
-                    metrics.yaCEggrJBJ = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661058));
-                    metrics.oohEcF8nWc = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661082));
-                    metrics.al4Eof0fYr = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661118));
+                    metrics.WrnLow2 = (fourthOverride.Equals("") ? metrics.OptLow2 : double.Parse(fourthOverride));
+                    metrics.ScrHigh1 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660802)));
+                    metrics.ScrLow1 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660824)));
+                    metrics.ScrHigh2 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660844)));
+                    metrics.ScrLow2 = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660866)));
+                    metrics.Multi1H = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660886)));
+                    metrics.Multi1L = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660904)));
+                    metrics.Multi2H = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660922)));
+                    metrics.Multi2L = double.Parse(SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660940)));
+                    metrics.AdviceHighNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660958));
+                    metrics.AdviceHighTitleNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(660984));
+                    metrics.AdviceHighLink = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661022));
+                    metrics.AdviceLowNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661058));
+                    metrics.AdviceLowTitleNB = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661082));
+                    metrics.AdviceLowLink = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661118));
                     string firstIds = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661152));
                     string[] idParts = firstIds.Split(',');
                     foreach (string idPart in idParts)
                     {
                         int result = 0;
-                        if (int.TryParse(idPart, out result) && !metrics.aunE1O0oTY.Contains(result))
+                        if (int.TryParse(idPart, out result) && !metrics.FiltersHigh.Contains(result))
                         {
-                            metrics.aunE1O0oTY.Add(result);
+                            metrics.FiltersHigh.Add(result);
                         }
                     }
                     string secondIds = SelectAttributeValue(xmlDocument, type, key, LocalText.StringTable.jJvQsjMKLXY(661180));
@@ -411,9 +411,9 @@ namespace Localization
                     foreach (string idPart in idParts)
                     {
                         int result2 = 0;
-                        if (int.TryParse(idPart, out result2) && !metrics.JuKEjJOdMe.Contains(result2))
+                        if (int.TryParse(idPart, out result2) && !metrics.FiltersLow.Contains(result2))
                         {
-                            metrics.JuKEjJOdMe.Add(result2);
+                            metrics.FiltersLow.Add(result2);
                         }
                     }
                     try
@@ -426,7 +426,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.iCFEzKybjX.Add(double.Parse(value));
+                                    metrics.IdealRangesValues1.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -436,7 +436,7 @@ namespace Localization
                                 {
                                     if (!string.IsNullOrEmpty(pair))
                                     {
-                                        metrics.HRAIwnyrAs.Add(new double[2]
+                                        metrics.IdealRanges1.Add(new double[2]
                                         {
                                             double.Parse(pair.Split('_')[0]),
                                             double.Parse(pair.Split('_')[1])
@@ -457,7 +457,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.flrIUrO7QU.Add(double.Parse(value));
+                                    metrics.IdealRangesValues2.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -467,7 +467,7 @@ namespace Localization
                                 {
                                     if (!string.IsNullOrEmpty(pair))
                                     {
-                                        metrics.G8QIxZCe20.Add(new double[2]
+                                        metrics.IdealRanges2.Add(new double[2]
                                         {
                                             double.Parse(pair.Split('_')[0]),
                                             double.Parse(pair.Split('_')[1])
@@ -488,7 +488,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.U7DIQdCcKB.Add(double.Parse(value));
+                                    metrics.Ranges1HValues.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -498,7 +498,7 @@ namespace Localization
                                 {
                                     if (!string.IsNullOrEmpty(pair))
                                     {
-                                        metrics.KIlIS8PMvg.Add(new double[2]
+                                        metrics.Ranges1H.Add(new double[2]
                                         {
                                             double.Parse(pair.Split('_')[0]),
                                             double.Parse(pair.Split('_')[1])
@@ -519,7 +519,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.cqAIGnTuyW.Add(double.Parse(value));
+                                    metrics.Ranges1LValues.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -529,7 +529,7 @@ namespace Localization
                                 {
                                     if (!string.IsNullOrEmpty(pair))
                                     {
-                                        metrics.jxOIkE519p.Add(new double[2]
+                                        metrics.Ranges1L.Add(new double[2]
                                         {
                                             double.Parse(pair.Split('_')[0]),
                                             double.Parse(pair.Split('_')[1])
@@ -550,7 +550,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.Ot4I9n9i2m.Add(double.Parse(value));
+                                    metrics.Ranges2HValues.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -560,7 +560,7 @@ namespace Localization
                                 {
                                     if (!string.IsNullOrEmpty(pair))
                                     {
-                                        metrics.WfyIunklL6.Add(new double[2]
+                                        metrics.Ranges2H.Add(new double[2]
                                         {
                                             double.Parse(pair.Split('_')[0]),
                                             double.Parse(pair.Split('_')[1])
@@ -581,7 +581,7 @@ namespace Localization
                             {
                                 if (!string.IsNullOrEmpty(value))
                                 {
-                                    metrics.uCII33dEte.Add(double.Parse(value));
+                                    metrics.Ranges2LValues.Add(double.Parse(value));
                                 }
                             }
                             parts = series.Substring(series.IndexOf('~') + 1).Trim().Split(',');
@@ -589,7 +589,7 @@ namespace Localization
                             {
                                 try
                                 {
-                                    metrics.wkBIq9yF2e.Add(new double[2]
+                                    metrics.Ranges2L.Add(new double[2]
                                     {
                                         double.Parse(pair.Split('_')[0]),
                                         double.Parse(pair.Split('_')[1])
@@ -606,8 +606,8 @@ namespace Localization
                     {
                         Logger.Log(ex.ToString());
                     }
-                    metrics.wFGI6DCASr = key;
-                    metrics.CajEW5jCY3 = position++;
+                    metrics.StatName = key;
+                    metrics.StatIndex = position++;
                     dictionary.Add(key, metrics);
                 }
                 catch (Exception ex)
@@ -621,7 +621,7 @@ namespace Localization
         public static string[] ListMetricKeys(bool blueian, bool capsNumsSlash = false)
         {
             XmlDocument xmlDocument = new XmlDocument();
-            string xml = ReadEncryptedFile(Licensing2.LicenseState.hrL3kSImcW + LocalText.StringTable.jJvQsjMKLXY(661486) + ((!blueian) ? LocalText.StringTable.jJvQsjMKLXY(661492) : LocalText.StringTable.jJvQsjMKLXY(661516)), CipherKey);
+            string xml = ReadEncryptedFile(Licensing2.LicenseState.DataFolder + LocalText.StringTable.jJvQsjMKLXY(661486) + ((!blueian) ? LocalText.StringTable.jJvQsjMKLXY(661492) : LocalText.StringTable.jJvQsjMKLXY(661516)), CipherKey);
             xmlDocument.LoadXml(xml);
             List<string> list = new List<string>(SelectAttributeValue(xmlDocument, ResultKind.SitAndGo, LocalText.StringTable.jJvQsjMKLXY(661546), LocalText.StringTable.jJvQsjMKLXY(661564)).Split(','));
             list.Remove(LocalText.StringTable.jJvQsjMKLXY(661580));

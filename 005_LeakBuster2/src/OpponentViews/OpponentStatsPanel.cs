@@ -60,7 +60,7 @@ namespace OpponentViews
 			this.primaryOption = true;
 			this.filterOption = true;
 			Runtime2.BusyIndicator.qgtnfrB0hd();
-			Runtime2.BusyIndicator.iljnR3lTcI();
+			Runtime2.BusyIndicator.Stop();
 			// call designer code
 			InitializeComponent();
 
@@ -168,9 +168,9 @@ namespace OpponentViews
 			// The option and date range are copied into fields because LoadOpponents reads the
 			// fields, not the dialogs.
 			this.primaryOption = this.importDialog.F122VJguPE;
-			this.filterOption = OpponentStatsPanel.FilterDialog.KxOx1WGH9h;
-			this.fromDate = OpponentStatsPanel.FilterDialog.sZ4xtXYP89;
-			this.toDate = OpponentStatsPanel.FilterDialog.CQBxo3sDQt;
+			this.filterOption = OpponentStatsPanel.FilterDialog.CashGamesOnly;
+			this.fromDate = OpponentStatsPanel.FilterDialog.FromDate;
+			this.toDate = OpponentStatsPanel.FilterDialog.ToDate;
 			this.LoadOpponents(this.importDialog.RvG2vykMUa);
 			this.Cursor = Cursors.Default;
 			this.isLoading = false;
@@ -201,7 +201,7 @@ namespace OpponentViews
 			Point pLoc = this.PointToScreen(dataGridVOpponents1.Location);
 			ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
 				pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));
-			ss.mnd2KZkXus(true);
+			ss.SetMarquee(true);
 			ss.Show();
 			ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
 				pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));
@@ -219,13 +219,13 @@ namespace OpponentViews
 		{
 			Logger.Log(LocalText.StringTable.jJvQsjMKLXY(763862) + count.ToString() + LocalText.StringTable.jJvQsjMKLXY(763898) + this.primaryOption.ToString());
 
-			Runtime2.BusyIndicator.iljnR3lTcI();
+			Runtime2.BusyIndicator.Stop();
 
 			try
 			{
 				string[] metricKeys = Localization.Localizer.ListMetricKeys(false, false);
 
-				Dictionary<string, Thresholds.GlyphMetrics> metrics = Localization.Localizer.GetPrimaryMetrics(ZalvoTra2._5.UCStep1New.ubn5xpEWV5);
+				Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(ZalvoTra2._5.UCStep1New.ubn5xpEWV5);
 
 				List<ZalvoTra2._5.Opponent> opponents = ZalvoTra2._5.Opponent.GetAllOpponents(null 
 					, count, this.primaryOption, this.filterOption, this.fromDate, this.toDate);
@@ -235,53 +235,53 @@ namespace OpponentViews
 
 				foreach (ZalvoTra2._5.Opponent opp in opponents)
 				{
-					HandRules.HandStatistics2 stats = HandStatistics.HandStatsCalculator.BuildStats(opp.AllHands);
+					PokerHandFilters.HandStatistics2 stats = HandStatistics.HandStatsCalculator.BuildStats(opp.AllHands);
 
 					int rowIndex = dataGridVOpponents1.Rows.Add(new object[] { opp.Name,
 				opp.Wins,
 				opp.Losses,
 				opp.LargestLoss,
 				opp.Amount,
-				stats.s6cK9gP7xw <= 0 ? 0 : Math.Round((double)stats.s6cK9gP7xw, 2),
-				stats.a39K3ij7TI <= 0 ? 0 : Math.Round((double)stats.a39K3ij7TI, 2),
-				stats.Gj8KwhiPyx <= 0 ? 0 : Math.Round((double)stats.Gj8KwhiPyx, 2),
-				stats.L61KxvXCIC <= 0 ? 0 : Math.Round((double)stats.L61KxvXCIC, 2),
-				stats.ibyKS7tkWg <= 0 ? 0 : Math.Round((double)stats.ibyKS7tkWg, 2),
-				stats.kHjKkjo4AL <= 0 ? 0 : Math.Round((double)stats.kHjKkjo4AL, 2),
-				stats.AoYKu1rMD4 <= 0 ? 0 : Math.Round((double)stats.AoYKu1rMD4, 2),
-				stats.umPKqM0FOp <= 0 ? 0 : Math.Round((double)stats.umPKqM0FOp, 2),
-				stats.NkvKegm9ey <= 0 ? 0 : Math.Round((double)stats.NkvKegm9ey, 2),
-				stats.wmWKyUTFdx <= 0 ? 0 : Math.Round((double)stats.wmWKyUTFdx, 2),
-				stats.KFkK6RfBkf <= 0 ? 0 : Math.Round((double)stats.KFkK6RfBkf, 2),
-				stats.Se0KKLSnpf <= 0 ? 0 : Math.Round((double)stats.Se0KKLSnpf, 2),
-				stats.vCRKY2aR7b <= 0 ? 0 : Math.Round((double)stats.vCRKY2aR7b, 2),
-				stats.TdAK4CKdgK <= 0 ? 0 : Math.Round((double)stats.TdAK4CKdgK, 2),
-				stats.EyrKsR9wXs <= 0 ? 0 : Math.Round((double)stats.EyrKsR9wXs, 2),
-				stats.eH1Ki5gPtB <= 0 ? 0 : Math.Round((double)stats.eH1Ki5gPtB, 2),
-				stats.vxCKX9n2Z7 <= 0 ? 0 : Math.Round((double)stats.vxCKX9n2Z7, 2),
-				stats.nHTKNKwSJn <= 0 ? 0 : Math.Round((double)stats.nHTKNKwSJn, 2),
-				stats.YDEKfgMY3D <= 0 ? 0 : Math.Round((double)stats.YDEKfgMY3D, 2),
-				stats.iVMKRgAtP6 <= 0 ? 0 : Math.Round((double)stats.iVMKRgAtP6, 2),
-				stats.wGHKPpkD1Y <= 0 ? 0 : Math.Round((double)stats.wGHKPpkD1Y, 2),
-				stats.x5VK5Svi1c <= 0 ? 0 : Math.Round((double)stats.x5VK5Svi1c, 2),
-				stats.aoYKHWNRwa <= 0 ? 0 : Math.Round((double)stats.aoYKHWNRwa, 2),
-				stats.z8ZKhG22Z6 <= 0 ? 0 : Math.Round((double)stats.z8ZKhG22Z6, 2),
-				stats.YU4KDvANsR <= 0 ? 0 : Math.Round((double)stats.YU4KDvANsR, 2),
-				stats.PqtKCptT9r <= 0 ? 0 : Math.Round((double)stats.PqtKCptT9r, 2),
-				stats.S71Kb9rCxw <= 0 ? 0 : Math.Round((double)stats.S71Kb9rCxw, 2),
-				stats.pI2KE52MJe <= 0 ? 0 : Math.Round((double)stats.pI2KE52MJe, 2),
-				stats.dkrKIgW2On <= 0 ? 0 : Math.Round((double)stats.dkrKIgW2On, 2),
-				stats.nkuK7q1jNO <= 0 ? 0 : Math.Round((double)stats.nkuK7q1jNO, 2),
-				stats.uIFKOripoV <= 0 ? 0 : Math.Round((double)stats.uIFKOripoV, 2),
-				stats.QU2Km9OoKj <= 0 ? 0 : Math.Round((double)stats.QU2Km9OoKj, 2),
-				stats.wo5Kn6hBnl <= 0 ? 0 : Math.Round((double)stats.wo5Kn6hBnl, 2),
-				stats.Yj6Kv5PEnp <= 0 ? 0 : Math.Round((double)stats.Yj6Kv5PEnp, 2),
-				stats.ihgKVkxd3m <= 0 ? 0 : Math.Round((double)stats.ihgKVkxd3m, 2),
-				stats.DBJKJFpUYO <= 0 ? 0 : Math.Round((double)stats.DBJKJFpUYO, 2) });
+				stats.Metric02 <= 0 ? 0 : Math.Round((double)stats.Metric02, 2),
+				stats.Metric03 <= 0 ? 0 : Math.Round((double)stats.Metric03, 2),
+				stats.Metric04 <= 0 ? 0 : Math.Round((double)stats.Metric04, 2),
+				stats.Metric05 <= 0 ? 0 : Math.Round((double)stats.Metric05, 2),
+				stats.Metric34 <= 0 ? 0 : Math.Round((double)stats.Metric34, 2),
+				stats.Metric08 <= 0 ? 0 : Math.Round((double)stats.Metric08, 2),
+				stats.Metric09 <= 0 ? 0 : Math.Round((double)stats.Metric09, 2),
+				stats.Metric10 <= 0 ? 0 : Math.Round((double)stats.Metric10, 2),
+				stats.Metric12 <= 0 ? 0 : Math.Round((double)stats.Metric12, 2),
+				stats.Metric11 <= 0 ? 0 : Math.Round((double)stats.Metric11, 2),
+				stats.Metric13 <= 0 ? 0 : Math.Round((double)stats.Metric13, 2),
+				stats.Metric14 <= 0 ? 0 : Math.Round((double)stats.Metric14, 2),
+				stats.Metric15 <= 0 ? 0 : Math.Round((double)stats.Metric15, 2),
+				stats.Metric16 <= 0 ? 0 : Math.Round((double)stats.Metric16, 2),
+				stats.Metric17 <= 0 ? 0 : Math.Round((double)stats.Metric17, 2),
+				stats.Metric18 <= 0 ? 0 : Math.Round((double)stats.Metric18, 2),
+				stats.Metric19 <= 0 ? 0 : Math.Round((double)stats.Metric19, 2),
+				stats.Metric20 <= 0 ? 0 : Math.Round((double)stats.Metric20, 2),
+				stats.Metric24 <= 0 ? 0 : Math.Round((double)stats.Metric24, 2),
+				stats.Metric25 <= 0 ? 0 : Math.Round((double)stats.Metric25, 2),
+				stats.Metric26 <= 0 ? 0 : Math.Round((double)stats.Metric26, 2),
+				stats.Metric27 <= 0 ? 0 : Math.Round((double)stats.Metric27, 2),
+				stats.Metric28 <= 0 ? 0 : Math.Round((double)stats.Metric28, 2),
+				stats.Metric29 <= 0 ? 0 : Math.Round((double)stats.Metric29, 2),
+				stats.Metric30 <= 0 ? 0 : Math.Round((double)stats.Metric30, 2),
+				stats.Metric31 <= 0 ? 0 : Math.Round((double)stats.Metric31, 2),
+				stats.Metric32 <= 0 ? 0 : Math.Round((double)stats.Metric32, 2),
+				stats.Metric33 <= 0 ? 0 : Math.Round((double)stats.Metric33, 2),
+				stats.Metric35 <= 0 ? 0 : Math.Round((double)stats.Metric35, 2),
+				stats.Metric36 <= 0 ? 0 : Math.Round((double)stats.Metric36, 2),
+				stats.Metric37 <= 0 ? 0 : Math.Round((double)stats.Metric37, 2),
+				stats.Metric38 <= 0 ? 0 : Math.Round((double)stats.Metric38, 2),
+				stats.Metric21 <= 0 ? 0 : Math.Round((double)stats.Metric21, 2),
+				stats.Metric22 <= 0 ? 0 : Math.Round((double)stats.Metric22, 2),
+				stats.Metric23 <= 0 ? 0 : Math.Round((double)stats.Metric23, 2),
+				stats.Metric40 <= 0 ? 0 : Math.Round((double)stats.Metric40, 2) });
 
 					for (int i = 0; i < metricKeys.Length; i++)
 					{
-						Thresholds.GlyphMetrics metric = metrics[metricKeys[i]];
+						LeakBuster.BL.ConfigSection metric = metrics[metricKeys[i]];
 						double upper;
 						double lower;
 						double innerUpper;
@@ -290,17 +290,17 @@ namespace OpponentViews
 						// copied from the import dialog in RunAnalysis before LoadOpponents runs.
 						if (this.primaryOption)
 						{
-							upper = metric.Q6mEnCdhX2;
-							lower = metric.X2pEvZoMub;
-							innerUpper = metric.DpaE7cTs5u;
-							innerLower = metric.yCCEOcCnvT;
+							upper = metric.WrnHigh1;
+							lower = metric.WrnLow1;
+							innerUpper = metric.OptHigh1;
+							innerLower = metric.OptLow1;
 						}
 						else
 						{
-							upper = metric.Pf9EVQaXLJ;
-							lower = metric.vvcEJPn9Vd;
-							innerUpper = metric.us3Emki2JS;
-							innerLower = metric.orFE2IhXK4;
+							upper = metric.WrnHigh2;
+							lower = metric.WrnLow2;
+							innerUpper = metric.OptHigh2;
+							innerLower = metric.OptLow2;
 						}
 						// Cell i + 5 is the i-th stat, since the first five cells hold name, wins,
 						// losses, largest loss and amount. This assumes metricKeys is in the same
@@ -336,9 +336,9 @@ namespace OpponentViews
 			{
 				// Resets the flag so the wait form in bgw_DoWork can close after a failed load.
 				this.isLoading = false;
-				Diagnostics2.ErrorReporter.lF9JF1ZLS8(ex, LocalText.StringTable.jJvQsjMKLXY(763928));
+				Diagnostics2.ErrorReporter.Report(ex, LocalText.StringTable.jJvQsjMKLXY(763928));
 			}
-			Runtime2.BusyIndicator.puVnPtkTrP();
+			Runtime2.BusyIndicator.Start();
 
 			Logger.Log(LocalText.StringTable.jJvQsjMKLXY(763960));
 		}
@@ -362,7 +362,7 @@ namespace OpponentViews
 				ZalvoTra2._5.Opponent o = dataGridVOpponents1.SelectedRows[0].Tag as ZalvoTra2._5.Opponent;
 				if (o == null) 
 					return;
-				Runtime2.BusyIndicator.iljnR3lTcI();
+				Runtime2.BusyIndicator.Stop();
 				Image imgCards = null;
 				foreach (ZalvoTra.BL.HM2PlayerHand hand in o.AllHands)
 				{
@@ -413,22 +413,22 @@ namespace OpponentViews
 					string sPosition = string.Empty;
 					switch (position)
 					{
-						case ZalvoTra.BL.PositionType.BB:
+						case ZalvoTra.BL.PositionType.BigBlind:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764132);
 							break;
-						case ZalvoTra.BL.PositionType.CO:
+						case ZalvoTra.BL.PositionType.Cutoff:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764140);
 							break;
-						case ZalvoTra.BL.PositionType.HJ:
+						case ZalvoTra.BL.PositionType.MiddlePosition:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764150);
 							break;
-						case ZalvoTra.BL.PositionType.SB:
+						case ZalvoTra.BL.PositionType.SmallBlind:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764158);
 							break;
-						case ZalvoTra.BL.PositionType.BTN:
+						case ZalvoTra.BL.PositionType.Button:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764166);
 							break;
-						case ZalvoTra.BL.PositionType.UTG:
+						case ZalvoTra.BL.PositionType.EarlyPosition:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764174);
 							break;
 						default:
@@ -458,7 +458,7 @@ namespace OpponentViews
 				sPosition,
 				sVsFacingBetType,
 				hand.Action,
-				hand.StreetWentAllIn== ZalvoTra.BL.StreetType.NotSet ? string.Empty : hand.StreetWentAllIn.ToString(),
+				hand.StreetWentAllIn== ZalvoTra.BL.StreetType.NoStreetType ? string.Empty : hand.StreetWentAllIn.ToString(),
 				
 				hand.EVEquityString,
 				hand.WinningPlayerName,
@@ -476,9 +476,9 @@ namespace OpponentViews
 			}
 			catch (Exception ex2)
 			{
-				Diagnostics2.ErrorReporter.lF9JF1ZLS8(ex2, LocalText.StringTable.jJvQsjMKLXY(764206));
+				Diagnostics2.ErrorReporter.Report(ex2, LocalText.StringTable.jJvQsjMKLXY(764206));
 			}
-			Runtime2.BusyIndicator.puVnPtkTrP();
+			Runtime2.BusyIndicator.Start();
 		}
 
 		void dataGridView2_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -487,11 +487,11 @@ namespace OpponentViews
 			if (e.RowIndex == -1)
 				return;
 
-			CollectionUtilities.ArrayMatching.aCqIHeOTxP(dataGridView2.Rows[e.RowIndex].Tag as ZalvoTra.BL.HM2PlayerHand);
+			CollectionUtilities.ArrayMatching.ShowHandReplay(dataGridView2.Rows[e.RowIndex].Tag as ZalvoTra.BL.HM2PlayerHand);
 		}
 		internal void ClearFilters()
 		{
-			FilterDialog.mLBx71Lnmd();
+			FilterDialog.Reset();
 		}
 		/// <summary> 
 		/// Clean up any resources being used.

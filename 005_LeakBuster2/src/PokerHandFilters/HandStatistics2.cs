@@ -8,7 +8,6 @@ namespace PokerHandFilters {
     using System.Threading;
     using CollectionUtilities;
     using FilterRules;
-    using HandEvaluation;
     using HandHistoryAnalysis;
     using HandSelection;
     using HandStatistics;
@@ -251,22 +250,22 @@ namespace PokerHandFilters {
             return null;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static List<HandStatistics2> GetHandsByPosition(bool firstOption, bool secondOption, bool thirdOption, DateTime startDate, DateTime endDate, string filterText, int filterValue, Stake stake, out HandSetEvaluator.ResultKind result)
+        internal static List<HandStatistics2> GetHandsByPosition(bool firstOption, bool secondOption, bool thirdOption, DateTime startDate, DateTime endDate, string filterText, int filterValue, Stake stake, out ResultKind result)
         {
             // The arguments are reordered for SelectHands. The third flag is always the negation
             // of firstOption, and stake is passed before filterValue. HandSetEvaluator.Evaluate
             // sees the same selected array that is later grouped.
-            IHM2PlayerHand[] hands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, LeakBuster2._5.LeakBusterModule.PTData.SelectedPlayerHands);
+            IHM2PlayerHand[] hands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, LeakBusterModule.PTData.SelectedPlayerHands);
             result = HandSetEvaluator.Evaluate(hands);
             // The list order fixes the order of the result: index 0 is SB, then BB, UTG, UTG1, MP1
             // and CO. Hands at any other position are left out of every entry.
             List<PositionType> positions = new List<PositionType>();
-            positions.Add(PositionType.SB);
-            positions.Add(PositionType.BB);
-            positions.Add(PositionType.UTG);
-            positions.Add(PositionType.UTG1);
-            positions.Add(PositionType.MP1);
-            positions.Add(PositionType.CO);
+            positions.Add(PositionType.SmallBlind);
+            positions.Add(PositionType.BigBlind);
+            positions.Add(PositionType.EarlyPosition);
+            positions.Add(PositionType.EarlyPosition);
+            positions.Add(PositionType.MiddlePosition);
+            positions.Add(PositionType.Cutoff);
             // This replaces the culture on the calling thread, and the change stays after the
             // method returns. Later formatting, parsing and culture-sensitive string tests on this
             // thread use en-gb. SelectHands above still ran under the caller's culture.
@@ -293,15 +292,15 @@ namespace PokerHandFilters {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static HandStatistics2 GetFilteredHands(bool firstOption, bool secondOption, bool thirdOption, DateTime startDate, DateTime endDate, string filterText, int filterValue, Stake stake)
         {
-            HandSetEvaluator.ResultKind result;
+            ResultKind result;
             // The evaluation status is computed and then discarded. Use GetFilteredHandsWithStatus
             // when the caller needs it.
             return HandStatistics2.GetFilteredHandsWithStatus(firstOption, secondOption, thirdOption, startDate, endDate, filterText, filterValue, stake, out result);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static HandStatistics2 GetFilteredHandsWithStatus(bool firstOption, bool secondOption, bool thirdOption, DateTime startDate, DateTime endDate, string filterText, int filterValue, Stake stake, out HandSetEvaluator.ResultKind result)
+        internal static HandStatistics2 GetFilteredHandsWithStatus(bool firstOption, bool secondOption, bool thirdOption, DateTime startDate, DateTime endDate, string filterText, int filterValue, Stake stake, out ResultKind result)
         {
-            IHM2PlayerHand[] hands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, LeakBuster2._5.LeakBusterModule.PTData.SelectedPlayerHands);
+            IHM2PlayerHand[] hands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, LeakBusterModule.PTData.SelectedPlayerHands);
             // The status is computed from the full selected set before the statistics are built.
             // It has the same culture side effect as GetHandsByPosition.
             result = HandSetEvaluator.Evaluate(hands);
@@ -615,10 +614,10 @@ namespace PokerHandFilters {
         {
             // Returns only -1, 0, 3, 4, 5 or 7. Callers that test for 1 or 2 can match only
             // through 0.
-            if (hand.PreflopActionFacingPlayer == PreflopActionFacingPlayerType.Fold) {
+            if (hand.PreflopActionFacingPlayer == PreflopActionFacingPlayerType.FoldedToPlayerInBigBlind) {
                 return 0;
             }
-            if (hand.PreflopActionFacingPlayer == PreflopActionFacingPlayerType.ThreeBet) {
+            if (hand.PreflopActionFacingPlayer == PreflopActionFacingPlayerType.TwoOrMoreRaisers) {
                 return 7;
             }
             if (hand.PreflopActionFacingPlayer == PreflopActionFacingPlayerType.FourBet) {
@@ -673,7 +672,7 @@ namespace PokerHandFilters {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BlockingCollection<IHM2PlayerHand> SelectHandsForFilter(int filterNumber, bool firstOption, bool secondOption, bool thirdOption, int filterValue, DateTime startDate, DateTime endDate, string filterText, Stake stake)
         {
-            IHM2PlayerHand[] allHands = LeakBuster2._5.LeakBusterModule.PTData.SelectedPlayerHands;
+            IHM2PlayerHand[] allHands = LeakBusterModule.PTData.SelectedPlayerHands;
             // Hands are sorted ascending by NetAmountWon. OrderBy is stable, so hands with equal
             // amounts keep the order SelectHands gave them.
             List<IHM2PlayerHand> orderedHands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, allHands).ToArray<IHM2PlayerHand>().OrderBy<IHM2PlayerHand, decimal>(hand => hand.NetAmountWon).ToList<IHM2PlayerHand>();
@@ -695,7 +694,7 @@ namespace PokerHandFilters {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<BlockingCollection<HM2PlayerHand>> PartitionHandsByFilter(int filterCount, bool firstOption, bool secondOption, bool thirdOption, int filterValue, DateTime startDate, DateTime endDate, string filterText, Stake stake)
         {
-            IHM2PlayerHand[] allHands = LeakBuster2._5.LeakBusterModule.PTData.SelectedPlayerHands;
+            IHM2PlayerHand[] allHands = LeakBusterModule.PTData.SelectedPlayerHands;
             // Same selection and ordering as SelectHandsForFilter. The foreach below casts each
             // element to HM2PlayerHand.
             List<IHM2PlayerHand> orderedHands = HandSelector.SelectHands(firstOption, secondOption, !firstOption, thirdOption, startDate, endDate, filterText, stake, filterValue, allHands).ToArray<IHM2PlayerHand>().OrderBy<IHM2PlayerHand, decimal>(hand => hand.NetAmountWon).ToList<IHM2PlayerHand>();
@@ -1084,7 +1083,7 @@ namespace PokerHandFilters {
         internal static int GetHighestFlopRank(IHM2PlayerHand hand)
         {
             int highest = 0;
-            int[] flopCards = hand.FlopCardsAsIntArray;
+            short[] flopCards = hand.FlopCardsAsIntArray;
             for (int index = 0; index < flopCards.Length; index++)
             {
                 int card = flopCards[index];
@@ -1263,18 +1262,18 @@ namespace PokerHandFilters {
         {
             // The position comes from PlayerHandStats.GetPosition rather than hand.Position. It
             // must be SB or BB before the hole cards are checked.
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SB, PositionType.BB }) && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "", "", "" }) && hand.DidThreeBet;
+            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "", "", "" }) && hand.DidThreeBet;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesBlindThreeBetSetA(IHM2PlayerHand hand)
         {
             // The position test comes first, and DidThreeBet is checked before the hole-card list.
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SB, PositionType.BB }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
+            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesBlindThreeBetSetB(IHM2PlayerHand hand)
         {
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SB, PositionType.BB }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
+            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesCalledThreeBetRange(IHM2PlayerHand hand)

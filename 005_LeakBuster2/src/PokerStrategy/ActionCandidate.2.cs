@@ -9,7 +9,7 @@ namespace PokerStrategy
             // A hand qualifies only if its hole-card string matches one of the listed entries
             // exactly, the player four-bet, and the all-in street value is not 1. Hands that went
             // all-in on that street are left out.
-            return CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[]
+            return CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
             {
                 LocalText.StringTable.GetString(778154), LocalText.StringTable.GetString(778162), LocalText.StringTable.GetString(778170), LocalText.StringTable.GetString(778178), LocalText.StringTable.GetString(778186),
                 LocalText.StringTable.GetString(778194), LocalText.StringTable.GetString(778202), LocalText.StringTable.GetString(778210), LocalText.StringTable.GetString(778218), LocalText.StringTable.GetString(778228),
@@ -65,12 +65,12 @@ namespace PokerStrategy
             // Both candidates are built from the same stake, options, filter, period and limit, so
             // their expected values are compared over the same set of hands and differ only in the
             // predicate.
-            ActionCandidate primary = CreateGroup(new ActionCandidate.HandPredicate(IsPrimaryActionHand), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
+            ActionCandidate primary = CreateGroup(new ActionCandidate.HandPredicate(IsFourBetCandidate), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
             primary.Label = label;
             primary.Category = category;
             // Each candidate is evaluated under its own key before the comparison below, so
             // ExpectedValue must be set by EvaluateCandidate before it is read.
-            EvaluateCandidate(primary, primaryKey);
+            AddMessage(primary, primaryKey);
 
             Logger.LogAdvanced(LocalText.StringTable.GetString(780118));
             ActionCandidate fourBet = CreateGroup(new ActionCandidate.HandPredicate(IsFourBetHand), stake, firstOption, secondOption, thirdOption, filter, fourthOption, startDate, endDate, limit);
@@ -78,7 +78,7 @@ namespace PokerStrategy
             // either can be returned to the caller without relabelling.
             fourBet.Label = label;
             fourBet.Category = category;
-            EvaluateCandidate(fourBet, fourBetKey);
+            AddMessage(fourBet, fourBetKey);
 
             Logger.Log(LocalText.StringTable.GetString(780148));
 
@@ -110,7 +110,7 @@ namespace PokerStrategy
         {
             // All three tests must hold: a listed hole-card string, a called preflop three-bet,
             // and not being in position on the flop.
-            return CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[]
+            return CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
             {
                 LocalText.StringTable.GetString(780214), LocalText.StringTable.GetString(780222), LocalText.StringTable.GetString(780230),
                 LocalText.StringTable.GetString(780238), LocalText.StringTable.GetString(780246), LocalText.StringTable.GetString(780254)
@@ -141,7 +141,7 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             // blind gives 2000000 / 100 = 20000, well above 130; a 100-cent stack gives 100. The
             // multiplication is done in long before the decimal cast, so it can overflow only for
             // stacks beyond the long range divided by 100.
-            return (decimal)(hand.EffectiveStackSizeInCents * 100L) / hand.HandBigBlindSize > 130m && hand.CalledPreflopThreeBet && CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[]
+            return (decimal)(hand.EffectiveStackSizeInCents * 100L) / hand.HandBigBlindSize > 130m && hand.CalledPreflopThreeBet && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
             {
                 LocalText.StringTable.GetString(780384), LocalText.StringTable.GetString(780392), LocalText.StringTable.GetString(780400),
                 LocalText.StringTable.GetString(780408), LocalText.StringTable.GetString(780416), LocalText.StringTable.GetString(780424)
@@ -154,10 +154,10 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         {
             // The first three-bettor's position is boxed to object, so the match against the four
             // positions relies on equality of the boxed values rather than reference identity.
-            return CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FirstThreebetPositionType, new object[]
+            return CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FirstThreebetPositionType, new object[]
             {
                 LeakBuster.BL.PositionType.Cutoff, LeakBuster.BL.PositionType.Button, LeakBuster.BL.PositionType.SmallBlind, LeakBuster.BL.PositionType.BigBlind
-            }) && CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[]
+            }) && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
             {
                 LocalText.StringTable.GetString(780432), LocalText.StringTable.GetString(780440), LocalText.StringTable.GetString(780448),
                 LocalText.StringTable.GetString(780456), LocalText.StringTable.GetString(780464), LocalText.StringTable.GetString(780472)

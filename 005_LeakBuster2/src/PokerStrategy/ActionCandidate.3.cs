@@ -24,7 +24,7 @@ namespace PokerStrategy
 
             ActionCandidate soiled = CreateGroup(new HandPredicate(IsCalledThreeBetHand), stake, optionA, optionB, optionC, filter, optionD, startDate, endDate, count);
             soiled.Label = label;
-            SetDescription(soiled, calledText);
+            AddMessage(soiled, calledText);
 
             // The other three groups are only built when the called-three-bet group loses on
             // average.
@@ -32,19 +32,19 @@ namespace PokerStrategy
             {
                 ActionCandidate btn = CreateGroup(new HandPredicate(PassesStep8Filter), stake, optionA, optionB, optionC, filter, optionD, startDate, endDate, count);
                 btn.Label = label;
-                SetDescription(btn, step8Text);
+                AddMessage(btn, step8Text);
                 // Each group gets its own copy of the called group's action list, so changing one
                 // list leaves the others unchanged.
                 btn.Actions = new List<PlayerHandStats>(soiled.Actions);
 
                 ActionCandidate bb = CreateGroup(new HandPredicate(IsDeepStackThreeBetCall), stake, optionA, optionB, optionC, filter, optionD, startDate, endDate, count);
                 bb.Label = label;
-                SetDescription(bb, deepStackText);
+                AddMessage(bb, deepStackText);
                 bb.Actions = new List<PlayerHandStats>(soiled.Actions);
 
                 ActionCandidate sb = CreateGroup(new HandPredicate(IsFoldedToThreeBetHand), stake, optionA, optionB, optionC, filter, optionD, startDate, endDate, count);
                 sb.Label = label;
-                SetDescription(sb, foldedText);
+                AddMessage(sb, foldedText);
                 sb.Actions = new List<PlayerHandStats>(soiled.Actions);
 
                 if (btn.ExpectedValue < 0.0)
@@ -94,7 +94,7 @@ namespace PokerStrategy
 
             // The hole cards must be in the list, and the hand must have called a preflop
             // three-bet and been out of position on the flop.
-            return CollectionUtilities.ArrayMatching.Contains(hand.HoleCardString, premiumHands.ToArray())
+            return CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, premiumHands.ToArray())
                 && hand.CalledPreflopThreeBet && !PlayerHandStats.IsInPositionOnFlop(hand);
         }
     }

@@ -17,7 +17,7 @@ namespace PokerStrategy
             // hole cards are in the listed set, the player called a preflop three-bet, and the
             // player is out of position on the flop. The stack ratio is 100 * cents / big blind;
             // for example 5000 cents against a big blind of 100 gives 50.
-            return (100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize >= 0.01 && 100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize < 85 && CollectionUtilities.ArrayMatching.Contains(hand.HoleCardString, new string[]{
+            return (100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize >= 0.01 && 100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize < 85 && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]{
                 LocalText.StringTable.Get(782160), LocalText.StringTable.Get(782168), LocalText.StringTable.Get(782176), LocalText.StringTable.Get(782184),
                 LocalText.StringTable.Get(782192), LocalText.StringTable.Get(782200), LocalText.StringTable.Get(782208), LocalText.StringTable.Get(782216),
                 LocalText.StringTable.Get(782226), LocalText.StringTable.Get(782236), LocalText.StringTable.Get(782246), LocalText.StringTable.Get(782256),
@@ -73,13 +73,13 @@ namespace PokerStrategy
             item1.Category = category;
             // Evaluate is called only after Label and Category are set; keep that order if
             // Evaluate reads them.
-            Evaluate(item1, firstKey);
+            AddMessage(item1, firstKey);
             // The same stake, filters and dates as the first group, so the two expected values are
             // comparable.
             ActionCandidate item2 = CreateGroup(new HandPredicate(IsThreeBetSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
             item2.Label = label;
             item2.Category = category;
-            Evaluate(item2, secondKey);
+            AddMessage(item2, secondKey);
             // Any negative expected value counts as a leak; exactly zero is treated as not losing.
             if (item1.ExpectedValue < 0)
             {
@@ -99,7 +99,7 @@ namespace PokerStrategy
         {
             // Matches an unraised pot opened from the cutoff with one of the listed hole-card
             // strings, where the player both put money in voluntarily and raised preflop.
-            return (HandRules.HandStatistics2.PreflopRaisersBefore(hand) == 0 && HandHistoryAnalysis.PlayerHandStats.GetPosition(hand) == PositionType.CO && CollectionUtilities.ArrayMatching.Contains(hand.HoleCardString, new string[]{
+            return (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 0 && HandHistoryAnalysis.PlayerHandStats.GetPosition(hand) == PositionType.Cutoff && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]{
                 LocalText.StringTable.Get(784018), LocalText.StringTable.Get(784028), LocalText.StringTable.Get(784038), LocalText.StringTable.Get(784048),
                 LocalText.StringTable.Get(784058), LocalText.StringTable.Get(784068), LocalText.StringTable.Get(784078), LocalText.StringTable.Get(784088),
                 LocalText.StringTable.Get(784098), LocalText.StringTable.Get(784108), LocalText.StringTable.Get(784118), LocalText.StringTable.Get(784128),
@@ -112,11 +112,11 @@ namespace PokerStrategy
             // flop made-hand value from the listed set and a flop continuation bet made. The hand
             // values are boxed and compared as objects, so FlopMadeHandValueInt must box to the
             // same type as the int literals to match.
-            return (HandRules.HandStatistics2.PreflopRaisersBefore(hand) == 0 && HandHistoryAnalysis.PlayerHandStats.GetPosition(hand) == PositionType.CO && CollectionUtilities.ArrayMatching.Contains(hand.HoleCardString, new string[]{
+            return (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 0 && HandHistoryAnalysis.PlayerHandStats.GetPosition(hand) == PositionType.Cutoff && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]{
                 LocalText.StringTable.Get(784178), LocalText.StringTable.Get(784188), LocalText.StringTable.Get(784198), LocalText.StringTable.Get(784208),
                 LocalText.StringTable.Get(784218), LocalText.StringTable.Get(784228), LocalText.StringTable.Get(784238), LocalText.StringTable.Get(784248),
                 LocalText.StringTable.Get(784258), LocalText.StringTable.Get(784268), LocalText.StringTable.Get(784278), LocalText.StringTable.Get(784288),
-                LocalText.StringTable.Get(784298), LocalText.StringTable.Get(784308), LocalText.StringTable.Get(784318), LocalText.StringTable.Get(784328)}) && CollectionUtilities.ArrayMatching.Contains((object)hand.FlopMadeHandValueInt, new object[]{10, 11, 0, 30, 31, 32}) && (hand.DidVPIP && hand.DidPFR && hand.FlopContinuationBetMade));
+                LocalText.StringTable.Get(784298), LocalText.StringTable.Get(784308), LocalText.StringTable.Get(784318), LocalText.StringTable.Get(784328)}) && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[]{10, 11, 0, 30, 31, 32}) && (hand.DidVPIP && hand.DidPFR && hand.FlopContinuationBetMade));
         }
         /// <summary>
         /// Checks the open-raise spot from the cutoff and, only if that loses, the following flop
@@ -134,7 +134,7 @@ namespace PokerStrategy
             ActionCandidate item1 = CreateGroup(new HandPredicate(IsOpenRaiseSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
             item1.Label = label;
             item1.Category = category;
-            Evaluate(item1, firstKey);
+            AddMessage(item1, firstKey);
             // The flop group is built only when the open-raise group already loses, so a winning
             // or break-even open never yields a result, whatever the flop play shows.
             if(item1.ExpectedValue < 0)
@@ -142,7 +142,7 @@ namespace PokerStrategy
                 ActionCandidate item2 = CreateGroup(new HandPredicate(IsFlopCBetSpot), stake, flag1, flag2, flag3, filter, flag4, fromDate, toDate, number);
                 item2.Label = label;
                 item2.Category = category;
-                Evaluate(item2, secondKey);
+                AddMessage(item2, secondKey);
                 // When both lose, the flop continuation-bet group is returned, as the more
                 // specific spot; otherwise the losing open-raise group is returned.
                 return item2.ExpectedValue < 0 ? item2 : item1;

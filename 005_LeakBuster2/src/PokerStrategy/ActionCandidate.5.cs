@@ -24,7 +24,7 @@ namespace PokerStrategy
             // The label is set before evaluation, and the fallback gets the same label, so either
             // result is reported under one name.
             primary.Label = label;
-            EvaluateCandidate(primary, primaryQuery);
+            AddMessage(primary, primaryQuery);
             // Only a negative expected value yields a finding; zero or positive ends here with
             // null, so the continuation-bet check is never built or evaluated for a profitable
             // preflop group.
@@ -32,7 +32,7 @@ namespace PokerStrategy
             {
                 ActionCandidate fallback = CreateGroup(new HandPredicate(IsFlopContinuationBetSpot), e, h, i, m, o, p, s, t, x);
                 fallback.Label = label;
-                EvaluateCandidate(fallback, fallbackQuery);
+                AddMessage(fallback, fallbackQuery);
                 // The fallback wins only when it is also negative; otherwise the preflop group is
                 // still returned, so any negative primary always produces a finding.
                 if (fallback.ExpectedValue < 0)
@@ -52,18 +52,18 @@ namespace PokerStrategy
         {
             // Only raise levels 1 and 2 qualify; a hand with any other level is rejected before
             // position or cards are checked.
-            if (HandRules.HandStatistics2.GetPreflopRaiseLevel(e) == 1 || HandRules.HandStatistics2.GetPreflopRaiseLevel(e) == 2)
+            if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(e) == 1 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(e) == 2)
             {
                 // All three checks must hold: position is cutoff, button or small blind, the hole
                 // cards exactly match one entry of the table, and the player voluntarily put money
                 // in. The result is then whether the player raised preflop, so a qualifying hand
                 // that only called still returns false.
-                if (CollectionUtilities.ArrayMatching.ContainsValue(HandHistoryAnalysis.PlayerHandStats.GetPosition(e), new object[] {
-PositionType.CutOff,
+                if (CollectionUtilities.ArrayMatching.IsOneOf(HandHistoryAnalysis.PlayerHandStats.GetPosition(e), new object[] {
+PositionType.Cutoff,
 PositionType.Button,
 PositionType.SmallBlind
 }
-) && CollectionUtilities.ArrayMatching.ContainsValue(e.HoleCardString, new string[] {
+) && CollectionUtilities.ArrayMatching.IsOneOf(e.HoleCardString, new string[] {
 LocalText.StringTable.GetString(784784),
 LocalText.StringTable.GetString(784794),
 LocalText.StringTable.GetString(784804),

@@ -15,9 +15,9 @@ namespace PokerStrategy
         internal static bool IsFlopContinuationBetSpot(IHM2PlayerHand hand)
         {
             // Only hands that reached the flop with one or two players count.
-            if ((HandRules.HandStatistics2.GetFlopPlayerCount(hand) == 1 || HandRules.HandStatistics2.GetFlopPlayerCount(hand) == 2)
-                    && CollectionUtilities.ArrayMatching.IsAnyOf((object)HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.LowJack, PositionType.Highjack, PositionType.Cutoff })
-                    && CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[] { "AA", "KK", "QQ", "JJ", "TT", "99", "88", "77", "66", "55",
+            if ((PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 1 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 2)
+                    && CollectionUtilities.ArrayMatching.IsOneOf((object)HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.MiddlePosition, PositionType.MiddlePosition, PositionType.Cutoff })
+                    && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[] { "AA", "KK", "QQ", "JJ", "TT", "99", "88", "77", "66", "55",
                         "AK", "AQ", "AJ", "AT", "A9", "A8", "A7", "A6", "A5", "A4", "A3", "A2",
                         "KQ", "KJ", "KT", "K9", "K8", "K7", "K6", "K5", "K4", "K3", "K2",
                         "QJ", "QT", "Q9", "Q8", "Q7", "Q6", "Q5", "Q4", "Q3", "Q2",
@@ -28,7 +28,7 @@ namespace PokerStrategy
                         "76", "75",
                         "65", "64",
                         "54" })
-                    && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
+                    && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
                     && hand.DidVPIP
                     && hand.DidPFR)
             {
@@ -70,7 +70,7 @@ namespace PokerStrategy
 			// sees it.
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasFlopBetFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // Only the hand count is checked here, not the expected value. A group with at least
             // one hand is returned even if it wins money, and an empty group gives null.
@@ -98,7 +98,7 @@ namespace PokerStrategy
 			string filterName = "cbet_med";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasFlopCallFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             if (candidate.Actions.Count > 0)
             {
@@ -113,10 +113,10 @@ namespace PokerStrategy
         {
             // A river value from the list alone is not enough. All three street action codes must
             // also equal 11.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
-                && HandRules.HandStatistics2.GetStreetAction(hand, 1) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 2) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 3) == 11)
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)
                 return true;
             return false;
         }
@@ -126,11 +126,11 @@ namespace PokerStrategy
         {
             // Every listed test must pass. The last three require street action code 11 on streets
             // 1, 2 and 3.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
-                && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
-                && HandRules.HandStatistics2.GetStreetAction(hand, 1) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 2) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 3) == 11)
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
+                && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)
                 return true;
             return false;
         }
@@ -146,7 +146,7 @@ namespace PokerStrategy
             string secondFilterName = "WTSD_trend";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(IsRiverMonsterHand), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             if (candidate.ExpectedValue < 0)
             {
@@ -160,7 +160,7 @@ namespace PokerStrategy
 				candidate.Category = "Cbet_low_WTSD_trend";
 				secondCandidate.Category = candidate.Category;
 
-				Evaluate(secondCandidate, secondFilterName);
+				AddMessage(secondCandidate, secondFilterName);
                 // The second group wins only if it also loses money. Otherwise the first group is
                 // returned, carrying the same category set just above.
                 if (secondCandidate.ExpectedValue < 0)
@@ -190,7 +190,7 @@ namespace PokerStrategy
             string filterName = "cbet_low_trend";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasNegativeScoreFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // This group is returned only when it loses money, whatever its hand count. Zero
             // expected value counts as not losing.
@@ -219,7 +219,7 @@ namespace PokerStrategy
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasDrawFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
 
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // As with the plain bet search, any non-empty group is returned regardless of expected
             // value.
@@ -256,7 +256,7 @@ namespace PokerStrategy
             string secondFilterName = "CBet_med_facing_split";
 			ActionCandidate candidate = CreateGroup(new ActionCandidate.HandPredicate(HasRiverFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 			candidate.Label = label;
-			Evaluate(candidate, filterName);
+			AddMessage(candidate, filterName);
 
             // The second search runs only when the first group loses money. A zero or positive
             // expected value returns null without building the second group.
@@ -264,7 +264,7 @@ namespace PokerStrategy
             {
 				ActionCandidate secondCandidate = CreateGroup(new ActionCandidate.HandPredicate(HasReplacementFlag), stake, option1, option2, option3, playerName, useDates, fromDate, toDate, limit);
 				secondCandidate.Label = label;
-				Evaluate(secondCandidate, secondFilterName);                
+				AddMessage(secondCandidate, secondFilterName);                
                 // The narrower second group replaces the first only when it holds at most a fifth
                 // as many hands. For example, 100 hands in the first group lets a second group of
                 // 20 or fewer be returned, while 21 keeps the first. When both groups are empty, 0

@@ -23,17 +23,17 @@ namespace PokerStrategy
             // Every group built here gets the same table label. Only the appended description
             // tells the groups apart once they are returned.
             madeHandFiltersFound.Label = TableName;
-            AppendDescription(madeHandFiltersFound, MadeHandstring);
+            AddMessage(madeHandFiltersFound, MadeHandstring);
             // The two follow-up groups are only built when the check-flag group loses, which saves
             // two extra CreateGroup passes when it does not. A non-negative result here, including
             // exactly zero, always yields null.
             if (madeHandFiltersFound.ExpectedValue < 0) {
                 ActionCandidate drawMadeHandFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasTurnFlag), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
                 drawMadeHandFiltersFound.Label = TableName;
-                AppendDescription(drawMadeHandFiltersFound, DrawMadeHandstring);
+                AddMessage(drawMadeHandFiltersFound, DrawMadeHandstring);
                 ActionCandidate overPairFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasRaiseFlag), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
                 overPairFiltersFound.Label = TableName;
-                AppendDescription(overPairFiltersFound, OverPairString);
+                AddMessage(overPairFiltersFound, OverPairString);
                 // When both follow-up groups are negative, the raise-flag group is preferred over
                 // the turn-flag group. The order of these checks decides which leak is reported.
                 if (drawMadeHandFiltersFound.ExpectedValue < 0 && overPairFiltersFound.ExpectedValue < 0) {
@@ -86,10 +86,10 @@ namespace PokerStrategy
             string DrawMadeHandstring = LocalText.StringTable.Get(788932);
             ActionCandidate madeHandFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasStep8FilterFirst), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
             madeHandFiltersFound.Label = TableName;
-            AppendDescription(madeHandFiltersFound, MadeHandstring);
+            AddMessage(madeHandFiltersFound, MadeHandstring);
             ActionCandidate drawMadeHandFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasStep8FilterSecond), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
             drawMadeHandFiltersFound.Label = TableName;
-            AppendDescription(drawMadeHandFiltersFound, DrawMadeHandstring);
+            AddMessage(drawMadeHandFiltersFound, DrawMadeHandstring);
             // A group is flagged on expected value alone only when exactly one of the two is
             // negative. If both are negative or both are non-negative, the choice falls through to
             // the blinds-won comparison below.
@@ -162,16 +162,16 @@ namespace PokerStrategy
             string BoardThreePairedString = LocalText.StringTable.Get(789218);
             ActionCandidate overPairFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasStep8FilterThird), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
             overPairFiltersFound.Label = TableName;
-            AppendDescription(overPairFiltersFound, OverPairString);
+            AddMessage(overPairFiltersFound, OverPairString);
             // The paired-board groups are only built when the overpair group has negative expected
             // value. A zero or positive overpair result always gives null.
             if (overPairFiltersFound.ExpectedValue < 0) {
                 ActionCandidate boardTwoPairedFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasStep8FilterFourth), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
                 boardTwoPairedFiltersFound.Label = TableName;
-                AppendDescription(boardTwoPairedFiltersFound, BoardTwoPairedString);
+                AddMessage(boardTwoPairedFiltersFound, BoardTwoPairedString);
                 ActionCandidate boardThreePairedFiltersFound = CreateGroup(new ActionCandidate.HandPredicate(HasStep8FilterFifth), nilOr0Or1, bb, limp, except, posString, isIp, dateStart, dateEnd, tournamentId);
                 boardThreePairedFiltersFound.Label = TableName;
-                AppendDescription(boardThreePairedFiltersFound, BoardThreePairedString);
+                AddMessage(boardThreePairedFiltersFound, BoardThreePairedString);
                 // When both paired-board groups are negative, the three-paired group wins. When
                 // only the two-paired group is negative, that one is returned.
                 if (boardTwoPairedFiltersFound.ExpectedValue < 0 && boardThreePairedFiltersFound.ExpectedValue < 0) {
@@ -196,14 +196,14 @@ namespace PokerStrategy
             // Only these six made-hand codes qualify, and only when the player voluntarily put
             // money in. The int is boxed so IsAnyOf can compare it against the object array by
             // value.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
                 // Only pots with exactly three or four preflop bets qualify. GetPreflopBetCount is
                 // called twice, so it must return the same value for the same hand.
-                if (HandRules.HandStatistics2.GetPreflopBetCount(hand) == 3 || HandRules.HandStatistics2.GetPreflopBetCount(hand) == 4) {
+                if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
                     if (hand.PreflopActionsString.StartsWith(LocalText.StringTable.Get(789230))) {
                         // All four conditions must hold. This final check tests the position code
                         // taken with argument 1 against the single code 11.
-                        return HandRules.HandStatistics2.GetPositionCode(hand, 1) == 11;
+                        return PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11;
                     }
                 }
             }
@@ -253,10 +253,10 @@ namespace PokerStrategy
             // This applies the same made-hand, VPIP, bet-count and position test as
             // IsFlopMadeRaiseSpot, plus a requirement that the hole cards appear in the list
             // above. The preflop prefix string is read from a different table entry.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
-                if (HandRules.HandStatistics2.GetPreflopBetCount(hand) == 3 || HandRules.HandStatistics2.GetPreflopBetCount(hand) == 4) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+                if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
                     if (hand.PreflopActionsString.StartsWith(LocalText.StringTable.Get(790772))) {
-                        return HandRules.HandStatistics2.GetPositionCode(hand, 1) == 11;
+                        return PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11;
                     }
                 }
             }

@@ -1,8 +1,7 @@
 using System;
 using LeakBuster2._5;
-using StringTable = LocalText.StringTable;
 using ArrayMatching = CollectionUtilities.ArrayMatching;
-using HandStatistics2 = HandRules.HandStatistics2;
+using HandStatistics2 = PokerHandFilters.HandStatistics2;
 using Localizer = Localization.Localizer;
 
 namespace PokerStrategy
@@ -12,9 +11,9 @@ namespace PokerStrategy
         private static void RaiseLog(string message)
         {
             // With no handler attached, the message is dropped silently.
-            if (logHandler != null)
+            if (changedHandler != null)
             {
-                logHandler(message, null);
+                changedHandler(message, null);
             }
         }
 
@@ -49,15 +48,15 @@ namespace PokerStrategy
                     // always takes the low-equity advice.
                     if (equity >= 6d)
                     {
-                        SetAdviceWithValue(premiumGroup, highEquityAdvice, equity.ToString());
+                        AddMessageWithArgument(premiumGroup, highEquityAdvice, equity.ToString());
                     }
                     else
                     {
-                        SetAdviceWithValue(premiumGroup, lowEquityAdvice, equity.ToString());
+                        AddMessageWithArgument(premiumGroup, lowEquityAdvice, equity.ToString());
                     }
                     return premiumGroup;
                 }
-                SetAdvice(madeHandGroup, madeHandAdvice);
+                AddMessage(madeHandGroup, madeHandAdvice);
                 return madeHandGroup;
             }
 
@@ -69,11 +68,11 @@ namespace PokerStrategy
                 double equity = Math.Round(GetEquity(stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end), 2);
                 if (equity >= 6d)
                 {
-                    SetAdviceWithValue(premiumGroup, highEquityAdvice, equity.ToString());
+                    AddMessageWithArgument(premiumGroup, highEquityAdvice, equity.ToString());
                 }
                 else
                 {
-                    SetAdviceWithValue(premiumGroup, lowEquityAdvice, equity.ToString());
+                    AddMessageWithArgument(premiumGroup, lowEquityAdvice, equity.ToString());
                 }
                 return premiumGroup;
             }
@@ -87,7 +86,7 @@ namespace PokerStrategy
         {
             // Statistics come from the shared hand calculation over the same date range, filter
             // and stakes.
-            var statistics = HandStatistics2.Calculate(completedTournaments, includeVillains, true, start, end, filter, -1, stakes);
+            var statistics = HandStatistics2.GetFilteredHands(completedTournaments, includeVillains, true, start, end, filter, -1, stakes);
 
             if (statistics != null)
             {
@@ -102,7 +101,7 @@ namespace PokerStrategy
             // The hand matches only if the flop made-hand value is one of the listed codes, the
             // player voluntarily put money in, called a preflop three-bet, and the action code for
             // index 1 is 11.
-            return ArrayMatching.Contains(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetActionCode(handHistory, 1) == 11;
+            return ArrayMatching.IsOneOf(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetStreetActionCode(handHistory, 1) == 11;
         }
 
         /// <summary>
@@ -112,7 +111,7 @@ namespace PokerStrategy
         /// </summary>
         public static bool HasStrongHoleCards(LeakBuster.BL.IHM2PlayerHand handHistory)
         {
-            return ArrayMatching.Contains(handHistory.HoleCardString, new string[]
+            return ArrayMatching.IsOneOf(handHistory.HoleCardString, new string[]
                     {
                         StringTable.Get(790960), StringTable.Get(790968), StringTable.Get(790976), StringTable.Get(790984), StringTable.Get(790992), StringTable.Get(791000), StringTable.Get(791008), StringTable.Get(791016),
                         StringTable.Get(791026), StringTable.Get(791036), StringTable.Get(791046), StringTable.Get(791056), StringTable.Get(791066), StringTable.Get(791076), StringTable.Get(791086), StringTable.Get(791096),
@@ -131,8 +130,8 @@ namespace PokerStrategy
                         StringTable.Get(792306), StringTable.Get(792316), StringTable.Get(792326), StringTable.Get(792336), StringTable.Get(792346), StringTable.Get(792356), StringTable.Get(792366), StringTable.Get(792376), StringTable.Get(792386), StringTable.Get(792396),
                         StringTable.Get(792406), StringTable.Get(792416), StringTable.Get(792426), StringTable.Get(792436), StringTable.Get(792446), StringTable.Get(792456), StringTable.Get(792466), StringTable.Get(792476), StringTable.Get(792486)
                     })
-                && ArrayMatching.Contains(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 })
-                && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetActionCode(handHistory, 1) == 11;
+                && ArrayMatching.IsOneOf(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 })
+                && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetStreetActionCode(handHistory, 1) == 11;
         }
 
         /// <summary>
@@ -148,11 +147,11 @@ namespace PokerStrategy
             var holeCardAdvice = StringTable.Get(792654);
 
             var madeHandGroup = CreateGroup(new HandPredicate(IsThreeBetMadeHand), stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end, colId);
-            SetAdvice(madeHandGroup, madeHandAdvice);
+            AddMessage(madeHandGroup, madeHandAdvice);
             madeHandGroup.Label = title;
 
             var holeCardGroup = CreateGroup(new HandPredicate(HasStrongHoleCards), stakes, completedTables, completedTournaments, includeVillains, filter, heroOnly, start, end, colId);
-            SetAdvice(holeCardGroup, holeCardAdvice);
+            AddMessage(holeCardGroup, holeCardAdvice);
             holeCardGroup.Label = title;
 
             if (madeHandGroup.ExpectedValue < 0d)

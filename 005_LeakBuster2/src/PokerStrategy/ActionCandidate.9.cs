@@ -81,8 +81,8 @@ namespace PokerStrategy
         {
             return hand.FlopMadeHandValueInt == 20
                 && hand.DidVPIP
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetOpponentCode(hand, 1), 28, 33)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetHandCode(hand), 11, 10, 9, 8);
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1), 28, 33)
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetHighestFlopRank(hand), 11, 10, 9, 8);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -91,8 +91,8 @@ namespace PokerStrategy
             return hand.FlopMadeHandValueInt == 20
                 && hand.DidVPIP
                 && !HandHistoryAnalysis.PlayerHandStats.IsInPositionOnFlop(hand)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetOpponentCode(hand, 1), 28, 33)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetHandCode(hand), 11, 10, 9, 8);
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1), 28, 33)
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetHighestFlopRank(hand), 11, 10, 9, 8);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -116,7 +116,7 @@ namespace PokerStrategy
             // number before formatting.
             if (LessInfo_IPOP_QQQ.AverageEquity > 50)
             {
-                ActionCandidate.AddFormattedMessage(LessInfo_IPOP_QQQ, LocalText.StringTable.Get(793384)
+                ActionCandidate.AddMessageWithArgument(LessInfo_IPOP_QQQ, LocalText.StringTable.Get(793384)
                     , System.Math.Round(LessInfo_IPOP_QQQ.AverageEquity).ToString());
             }
 
@@ -127,7 +127,7 @@ namespace PokerStrategy
 
             if (LessInfo_IPOP_QQQ_NOT_AllInVPIP.AverageEquity > 50)
             {
-                ActionCandidate.AddFormattedMessage(LessInfo_IPOP_QQQ_NOT_AllInVPIP, LocalText.StringTable.Get(793396)
+                ActionCandidate.AddMessageWithArgument(LessInfo_IPOP_QQQ_NOT_AllInVPIP, LocalText.StringTable.Get(793396)
                     , System.Math.Round(LessInfo_IPOP_QQQ_NOT_AllInVPIP.AverageEquity).ToString());
             }
 
@@ -185,8 +185,8 @@ namespace PokerStrategy
             return (hand.FlopMadeHandValueInt == 21 || hand.FlopMadeHandValueInt == 22)
                 && hand.DidVPIP
                 && !HandHistoryAnalysis.PlayerHandStats.IsInPositionOnFlop(hand)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetOpponentCode(hand, 1), 28, 33)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetHandCode(hand), 11, 10, 9, 8);
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1), 28, 33)
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetHighestFlopRank(hand), 11, 10, 9, 8);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -196,8 +196,8 @@ namespace PokerStrategy
                 && hand.DidVPIP
                 && !HandHistoryAnalysis.PlayerHandStats.IsInPositionOnFlop(hand)
                 && hand.StreetWentAllInAsInt == 2
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetOpponentCode(hand, 1), 28, 33)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetHandCode(hand), 11, 10, 9, 8);
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1), 28, 33)
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetHighestFlopRank(hand), 11, 10, 9, 8);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -231,12 +231,12 @@ namespace PokerStrategy
                     // The equity goes into the message unrounded, unlike the check group, which
                     // rounds it first.
                     if (LessInfo_IPOP_WithHU.AverageEquity <= 40)
-                        ActionCandidate.AddFormattedMessage
+                        ActionCandidate.AddMessageWithArgument
                             (LessInfo_IPOP_WithHU
                             , LocalText.StringTable.Get(793782)
                             , LessInfo_IPOP_WithHU.AverageEquity.ToString());
                     else
-                        ActionCandidate.AddFormattedMessage
+                        ActionCandidate.AddMessageWithArgument
                             (LessInfo_IPOP_WithHU
                             , LocalText.StringTable.Get(793794)
                             , LessInfo_IPOP_WithHU.AverageEquity.ToString());
@@ -264,8 +264,8 @@ namespace PokerStrategy
         {
             return (hand.FlopMadeHandValueInt == 21 || hand.FlopMadeHandValueInt == 22)
                 && hand.DidVPIP
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetOpponentCode(hand, 1), 28, 33)
-                && CollectionUtilities.ArrayMatching.IsOneOf(HandRules.HandStatistics2.GetHandCode(hand), 11, 10, 9, 8);
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1), 28, 33)
+                && CollectionUtilities.ArrayMatching.IsOneOf(PokerHandFilters.HandStatistics2.GetHighestFlopRank(hand), 11, 10, 9, 8);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -307,7 +307,7 @@ namespace PokerStrategy
             {
                 result.Add(SelectRaiseOption(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
                 result.Add(ChooseCounterLine(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
-                result.Add(EvaluateRaiseLeak(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
+                result.Add(SelectPairedBoardOption(stake, preflopFold, chkRaised, preflopBet, hiLowValue, useFilteredHands, sDate, eDate, HandType));
             }
             else if (preflopActionsTaken == 3)
             {
@@ -352,7 +352,7 @@ namespace PokerStrategy
                 foreach (var hand in HandSelection.HandSelector.SelectHands(
                     chkRaised, preflopBet, !chkRaised
                     , useFilteredHands, sDate, eDate, hiLowValue, stake
-                    , HandType, LeakBuster2._5.LeakBusterModule.PTData.SelectedPlayerHands))
+                    , HandType, LeakBusterModule.PTData.SelectedPlayerHands))
                 {
                     if (cond(hand))
                     {
@@ -367,10 +367,10 @@ namespace PokerStrategy
                         // sizes.
                         sRes.ExpectedValue += (double)hand.NetAmountWon;
 
-                        // Only hands whose all-in equity field is non-empty count toward the
-                        // equity average. EquityCount can therefore be smaller than Actions.Count,
-                        // and a group can have hands but an AverageEquity of 0.
-                        if (!hand.EquityPCTWhenAllin.Equals(""))
+                        // Only hands with an all-in equity count toward the equity average.
+                        // EquityCount can therefore be smaller than Actions.Count, and a group
+                        // can have hands but an AverageEquity of 0.
+                        if (hand.EquityPCTWhenAllin != 0)
                         {
                             sRes.EquityCount++;
                             sRes.TotalEquity += hand.EquityPCTWhenAllin;

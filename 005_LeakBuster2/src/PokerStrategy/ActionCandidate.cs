@@ -31,6 +31,9 @@ using System.Threading;
 
             internal List<string> Tags;
 
+            // The ids of the group's hands, when it was read back from the saved report without them.
+            internal List<string> HandIds;
+
             /// <summary>
             /// Backing delegate for Changed. It is static, so every subscriber is shared by all
             /// instances and stays referenced until it unsubscribes.
@@ -116,7 +119,7 @@ using System.Threading;
                 // The cheaper DidFourBet and all-in tests therefore never skip the lookups. To
                 // change which hands qualify, edit the list entries; the two flag tests stay
                 // separate.
-                return CollectionUtilities.ArrayMatching.MatchesAny(hand.HoleCardString, new string[]
+                return CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
                 {
 				LocalText.StringTable.GetString(776570),
 				LocalText.StringTable.GetString(776578),

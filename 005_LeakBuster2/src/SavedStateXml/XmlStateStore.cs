@@ -61,16 +61,16 @@ namespace SavedStateXml
             if (element.GetElementsByTagName(LocalText.StringTable.jJvQsjMKLXY(715406)).Count > 0)
             {
                 XmlElement xmlElement = (XmlElement)element.GetElementsByTagName(LocalText.StringTable.jJvQsjMKLXY(715430))[0];
-                result.XcexcCZAtL = xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715454));
+                result.PlayerName = xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715454));
                 // bool.Parse accepts the "True"/"False" text that bool.ToString writes in
                 // UpsertSettingsRecord.
-                result.LJPxg1sl6I = bool.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715474)));
-                result.F1QxT4RFBC = int.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715502)));
-                result.KxOx1WGH9h = bool.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715524)));
+                result.AllDates = bool.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715474)));
+                result.HandCount = int.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715502)));
+                result.CashGamesOnly = bool.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715524)));
                 // The dates are parsed with the current culture, so they must be written in a form
                 // that culture reads back.
-                result.sZ4xtXYP89 = DateTime.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715540)));
-                result.CQBxo3sDQt = DateTime.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715558)));
+                result.FromDate = DateTime.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715540)));
+                result.ToDate = DateTime.Parse(xmlElement.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715558)));
             }
 
             return result;
@@ -685,7 +685,7 @@ namespace SavedStateXml
             // record and the caller both say all dates, the from/to values are ignored; otherwise
             // both dates must equal the saved ones exactly, even if the caller asked for all
             // dates.
-            return settings.XcexcCZAtL.Equals(text) && settings.F1QxT4RFBC.Equals(count) && settings.KxOx1WGH9h.Equals(option) && ((settings.LJPxg1sl6I == allDates && settings.LJPxg1sl6I) || (settings.sZ4xtXYP89.Equals(fromDate) && settings.CQBxo3sDQt.Equals(toDate)));
+            return settings.PlayerName.Equals(text) && settings.HandCount.Equals(count) && settings.CashGamesOnly.Equals(option) && ((settings.AllDates == allDates && settings.AllDates) || (settings.FromDate.Equals(fromDate) && settings.ToDate.Equals(toDate)));
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ using Licensing2;
 using FilterDialogs;
 using LeakBuster2._5;
 using Localization;
-using HandRules;
+using PokerHandFilters;
 using PokerLeakReview;
 using LeakBuster2._5.UCStep7;
 using SavedStateXml;

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Collections.Generic;
 using LeakBuster2._5;
-using ReplayedHand;
 
 namespace StakeAdvice
 {

@@ -6,8 +6,8 @@ using System.Drawing;
 using DevComponents.DotNetBar;
 using hsUCtHCSpYAp45Ks7x;
 using DevComponents.DotNetBar.Controls;
-using HandRules;
-using Thresholds;
+using PokerHandFilters;
+using LeakBuster.BL;
 using znIhsmMGAZjMiOjPtVA;
 using System.Runtime.CompilerServices;
 using ReportModels;
@@ -28,8 +28,8 @@ namespace StatPreviewForms
                 HandStatistics2 stats = new HandStatistics2();
                 // Columns 4 and 9 are parsed for every row, before the name filter. A null or
                 // non-numeric cell here throws, even for rows that would be skipped.
-                stats.AKVKGL7xSb = float.Parse(row.Cells[4].Value.ToString());
-                stats.c02yrNJaxp = float.Parse(row.Cells[9].Value.ToString());
+                stats.Metric01 = float.Parse(row.Cells[4].Value.ToString());
+                stats.Rate4 = float.Parse(row.Cells[9].Value.ToString());
                 if (row.Cells[0].Value != null && row.Cells[1].Value != null)
                 {
                     // The grid name is trimmed and lowercased, but the name passed in is only
@@ -43,13 +43,13 @@ namespace StatPreviewForms
                         {
                             try
                             {
-                                stats.hFvyjIOyuk = DateTime.Parse(row.Cells[5].Value.ToString());
+                                stats.HandDate = DateTime.Parse(row.Cells[5].Value.ToString());
                             }
                             catch (Exception)
                             {
                                 // A date that cannot be parsed becomes DateTime.Now. Two such rows
                                 // in one pass can collide in the duplicate check and be dropped.
-                                stats.hFvyjIOyuk = DateTime.Now;
+                                stats.HandDate = DateTime.Now;
                             }
                             // Stat columns start at column 11 and map in order to the 33 fields
                             // below. A column beyond index 32 is read but not stored.
@@ -65,135 +65,135 @@ namespace StatPreviewForms
                                     float.TryParse(row.Cells[column].Value.ToString(), out value);
                                     if (statIndex == 0)
                                     {
-                                        stats.s6cK9gP7xw = value;
+                                        stats.Metric02 = value;
                                     }
                                     else if (statIndex == 1)
                                     {
-                                        stats.a39K3ij7TI = value;
+                                        stats.Metric03 = value;
                                     }
                                     else if (statIndex == 2)
                                     {
-                                        stats.Gj8KwhiPyx = value;
+                                        stats.Metric04 = value;
                                     }
                                     else if (statIndex == 3)
                                     {
-                                        stats.L61KxvXCIC = value;
+                                        stats.Metric05 = value;
                                     }
                                     else if (statIndex == 4)
                                     {
-                                        stats.ibyKS7tkWg = value;
+                                        stats.Metric34 = value;
                                     }
                                     else if (statIndex == 5)
                                     {
-                                        stats.kHjKkjo4AL = value;
+                                        stats.Metric08 = value;
                                     }
                                     else if (statIndex == 6)
                                     {
-                                        stats.AoYKu1rMD4 = value;
+                                        stats.Metric09 = value;
                                     }
                                     else if (statIndex == 7)
                                     {
-                                        stats.umPKqM0FOp = value;
+                                        stats.Metric10 = value;
                                     }
                                     else if (statIndex == 8)
                                     {
-                                        stats.NkvKegm9ey = value;
+                                        stats.Metric12 = value;
                                     }
                                     else if (statIndex == 9)
                                     {
-                                        stats.wmWKyUTFdx = value;
+                                        stats.Metric11 = value;
                                     }
                                     else if (statIndex == 10)
                                     {
-                                        stats.KFkK6RfBkf = value;
+                                        stats.Metric13 = value;
                                     }
                                     else if (statIndex == 11)
                                     {
-                                        stats.Se0KKLSnpf = value;
+                                        stats.Metric14 = value;
                                     }
                                     else if (statIndex == 12)
                                     {
-                                        stats.vCRKY2aR7b = value;
+                                        stats.Metric15 = value;
                                     }
                                     else if (statIndex == 13)
                                     {
-                                        stats.TdAK4CKdgK = value;
+                                        stats.Metric16 = value;
                                     }
                                     else if (statIndex == 14)
                                     {
-                                        stats.EyrKsR9wXs = value;
+                                        stats.Metric17 = value;
                                     }
                                     else if (statIndex == 15)
                                     {
-                                        stats.eH1Ki5gPtB = value;
+                                        stats.Metric18 = value;
                                     }
                                     else if (statIndex == 16)
                                     {
-                                        stats.vxCKX9n2Z7 = value;
+                                        stats.Metric19 = value;
                                     }
                                     else if (statIndex == 17)
                                     {
-                                        stats.nHTKNKwSJn = value;
+                                        stats.Metric20 = value;
                                     }
                                     else if (statIndex == 18)
                                     {
-                                        stats.YDEKfgMY3D = value;
+                                        stats.Metric24 = value;
                                     }
                                     else if (statIndex == 19)
                                     {
-                                        stats.iVMKRgAtP6 = value;
+                                        stats.Metric25 = value;
                                     }
                                     else if (statIndex == 20)
                                     {
-                                        stats.wGHKPpkD1Y = value;
+                                        stats.Metric26 = value;
                                     }
                                     else if (statIndex == 21)
                                     {
-                                        stats.x5VK5Svi1c = value;
+                                        stats.Metric27 = value;
                                     }
                                     else if (statIndex == 22)
                                     {
-                                        stats.aoYKHWNRwa = value;
+                                        stats.Metric28 = value;
                                     }
                                     else if (statIndex == 23)
                                     {
-                                        stats.z8ZKhG22Z6 = value;
+                                        stats.Metric29 = value;
                                     }
                                     else if (statIndex == 24)
                                     {
-                                        stats.YU4KDvANsR = value;
+                                        stats.Metric30 = value;
                                     }
                                     else if (statIndex == 25)
                                     {
-                                        stats.PqtKCptT9r = value;
+                                        stats.Metric31 = value;
                                     }
                                     else if (statIndex == 26)
                                     {
-                                        stats.S71Kb9rCxw = value;
+                                        stats.Metric32 = value;
                                     }
                                     else if (statIndex == 27)
                                     {
-                                        stats.pI2KE52MJe = value;
+                                        stats.Metric33 = value;
                                     }
                                     else if (statIndex == 28)
                                     {
-                                        stats.dkrKIgW2On = value;
+                                        stats.Metric35 = value;
                                     }
                                     else if (statIndex == 29)
                                     {
-                                        stats.nkuK7q1jNO = value;
+                                        stats.Metric36 = value;
                                     }
                                     else if (statIndex == 30)
                                     {
-                                        stats.uIFKOripoV = value;
+                                        stats.Metric37 = value;
                                     }
                                     else if (statIndex == 31)
                                     {
-                                        stats.QU2Km9OoKj = value;
+                                        stats.Metric38 = value;
                                     }
                                     else if (statIndex == 32)
                                     {
-                                        stats.R1eKpdjgDm = value;
+                                        stats.Metric39 = value;
                                     }
                                 }
                             }
@@ -206,14 +206,14 @@ namespace StatPreviewForms
             List<HandStatistics2> duplicates = new List<HandStatistics2>();
             foreach (HandStatistics2 item in results)
             {
-                if (seenDates.Contains(item.hFvyjIOyuk))
+                if (seenDates.Contains(item.HandDate))
                 {
                     duplicates.Add(item);
                     continue;
                 }
                 else
                 {
-                    seenDates.Add(item.hFvyjIOyuk);
+                    seenDates.Add(item.HandDate);
                 }
             }
             // Only the second and later rows with the same date are removed. The first row read
@@ -231,7 +231,7 @@ namespace StatPreviewForms
                 int minIndex = index;
                 for (int other = index + 1; other < results.Count; other++)
                 {
-                    if (results[other].hFvyjIOyuk < results[minIndex].hFvyjIOyuk)
+                    if (results[other].HandDate < results[minIndex].HandDate)
                     {
                         minIndex = other;
                     }
@@ -257,19 +257,19 @@ namespace StatPreviewForms
             {
                 foreach (RankedPlayer player in group)
                 {
-                    GlyphMetrics metrics = player.hNPdxCZnhN;
+                    ConfigSection metrics = player.hNPdxCZnhN;
                     // Entries in primary mode whose two thresholds are both exactly 0 have no
                     // usable range and are left out of the output.
-                    if (metrics.RlvIXML32T && metrics.DpaE7cTs5u == metrics.yCCEOcCnvT && metrics.yCCEOcCnvT == 0d) { continue; }
+                    if (metrics.RlvIXML32T && metrics.OptHigh1 == metrics.OptLow1 && metrics.OptLow1 == 0d) { continue; }
                     AdviceEntry row = new AdviceEntry();
                     row.IsVisible = metrics.OsgIslXclI;
                     row.IsFlagged = metrics.cEAIicNgmj;
                     row.oTHlanlCZh = metrics.XQ1I4uAGJu;
-                    row.Id = metrics.wFGI6DCASr;
+                    row.Id = metrics.StatName;
                     row.Weight = metrics.tOmIKG76ZP;
                     // Required means the weight is above the upper threshold of the mode in use:
                     // the first field when in primary mode, the second otherwise.
-                    row.IsRequired = (metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.DpaE7cTs5u || !metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.us3Emki2JS);
+                    row.IsRequired = (metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.OptHigh1 || !metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.OptHigh2);
                     row.TextKey = metrics.Ev6If9UQZB;
                     row.AdviceKey = metrics.D2mINLpoU4;
                     row.Name = metrics.TrFIR4n77T;
@@ -281,17 +281,17 @@ namespace StatPreviewForms
         #endregion
         #region UpdateEntryState
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateEntryState(GlyphMetrics metrics, bool primary)
+        private void UpdateEntryState(ConfigSection metrics, bool primary)
         {
             // The mode is stored on the metrics, because BuildStatRows reads it later to pick the
             // matching threshold.
             metrics.RlvIXML32T = primary;
-            double first = primary ? metrics.r2oEppG5q2 : metrics.vOAEFiH8Qf;
-            double second = primary ? metrics.f8cE8vS7AI : metrics.g5FEAB9MGe;
-            double upper = primary ? metrics.DpaE7cTs5u : metrics.us3Emki2JS;
-            double lower = primary ? metrics.yCCEOcCnvT : metrics.orFE2IhXK4;
-            string nnString = (primary ? metrics.jnwErqrxAE : metrics.QPbEBJ3Icj).ToString();
-            nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.VViEZD75lp : metrics.CCcEas4YpS);
+            double first = primary ? metrics.ScrHigh1 : metrics.ScrHigh2;
+            double second = primary ? metrics.ScrLow1 : metrics.ScrLow2;
+            double upper = primary ? metrics.OptHigh1 : metrics.OptHigh2;
+            double lower = primary ? metrics.OptLow1 : metrics.OptLow2;
+            string nnString = (primary ? metrics.Multi1H : metrics.Multi2H).ToString();
+            nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.Multi1L : metrics.Multi2L);
 
             int rating = _.Mainf.gmMYoSDWOU((float)metrics.tOmIKG76ZP, (float)first, (float)second, nnString);
             metrics.lFOIY0Xtt3 = rating;
@@ -339,86 +339,86 @@ namespace StatPreviewForms
                 // lies outside [lower, upper] or when the in-range text is empty.
                 if (metrics.tOmIKG76ZP >= lower && metrics.tOmIKG76ZP <= upper)
                 {
-                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.UJtECs2vgr : metrics.zC9Ieb9Rxr ? metrics.VmvEbwAITl : "";
+                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.AdviceHighLeakInRangeNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowLeakInRangeNB : "";
                 }
                 if (metrics.D2mINLpoU4 == null || metrics.D2mINLpoU4.Equals(""))
                 {
-                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.jaSElVnEgo : metrics.zC9Ieb9Rxr ? metrics.yaCEggrJBJ : "";
+                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.AdviceHighNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowNB : "";
                 }
 
-                metrics.Ev6If9UQZB = metrics.YYaIy8gI6E ? metrics.oYLE01Cx08 : metrics.zC9Ieb9Rxr ? metrics.oohEcF8nWc : "";
-                metrics.TrFIR4n77T = metrics.YYaIy8gI6E ? metrics.CmxEMQRoy5 : metrics.zC9Ieb9Rxr ? metrics.al4Eof0fYr : "";
+                metrics.Ev6If9UQZB = metrics.YYaIy8gI6E ? metrics.AdviceHighTitleNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowTitleNB : "";
+                metrics.TrFIR4n77T = metrics.YYaIy8gI6E ? metrics.AdviceHighLink : metrics.zC9Ieb9Rxr ? metrics.AdviceLowLink : "";
 
             }
         }
         #endregion
         #region ComputeScore
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private float ComputeScore(GlyphMetrics metrics)
+        private float ComputeScore(ConfigSection metrics)
         {
             try
             {
                 // Lists shorter than expected are replaced with zero-filled ones of 3 or 4 pairs.
                 // The companion value list is reset at the same time, so indexing below does not
                 // go out of range. Data that was already there is discarded.
-                if (metrics.HRAIwnyrAs.Count < 3)
+                if (metrics.IdealRanges1.Count < 3)
                 {
-                    metrics.HRAIwnyrAs = new List<double[]>();
-                    metrics.iCFEzKybjX = new List<double>();
+                    metrics.IdealRanges1 = new List<double[]>();
+                    metrics.IdealRangesValues1 = new List<double>();
                     for (int i = 0; i < 3; i++)
                     {
-                        metrics.HRAIwnyrAs.Add(new double[] { 0, 0 });
-                        metrics.iCFEzKybjX.Add(0.0);
+                        metrics.IdealRanges1.Add(new double[] { 0, 0 });
+                        metrics.IdealRangesValues1.Add(0.0);
                     }
                 }
-                if (metrics.G8QIxZCe20.Count < 3)
+                if (metrics.IdealRanges2.Count < 3)
                 {
-                    metrics.G8QIxZCe20 = new List<double[]>();
-                    metrics.flrIUrO7QU = new List<double>();
+                    metrics.IdealRanges2 = new List<double[]>();
+                    metrics.IdealRangesValues2 = new List<double>();
                     for (int i = 0; i < 3; i++)
                     {
-                        metrics.G8QIxZCe20.Add(new double[] { 0, 0 });
-                        metrics.flrIUrO7QU.Add(0.0);
+                        metrics.IdealRanges2.Add(new double[] { 0, 0 });
+                        metrics.IdealRangesValues2.Add(0.0);
                     }
                 }
-                if (metrics.KIlIS8PMvg.Count < 4)
+                if (metrics.Ranges1H.Count < 4)
                 {
-                    metrics.KIlIS8PMvg = new List<double[]>();
-                    metrics.U7DIQdCcKB = new List<double>();
+                    metrics.Ranges1H = new List<double[]>();
+                    metrics.Ranges1HValues = new List<double>();
                     for (int i = 0; i < 4; i++)
                     {
-                        metrics.KIlIS8PMvg.Add(new double[] { 0, 0 });
-                        metrics.U7DIQdCcKB.Add(0.0);
+                        metrics.Ranges1H.Add(new double[] { 0, 0 });
+                        metrics.Ranges1HValues.Add(0.0);
                     }
                 }
-                if (metrics.WfyIunklL6.Count < 4)
+                if (metrics.Ranges2H.Count < 4)
                 {
-                    metrics.WfyIunklL6 = new List<double[]>();
-                    metrics.Ot4I9n9i2m = new List<double>();
+                    metrics.Ranges2H = new List<double[]>();
+                    metrics.Ranges2HValues = new List<double>();
                     for (int i = 0; i < 4; i++)
                     {
-                        metrics.WfyIunklL6.Add(new double[] { 0, 0 });
-                        metrics.Ot4I9n9i2m.Add(0.0);
+                        metrics.Ranges2H.Add(new double[] { 0, 0 });
+                        metrics.Ranges2HValues.Add(0.0);
                     }
                 }
-                if (metrics.jxOIkE519p.Count < 4)
+                if (metrics.Ranges1L.Count < 4)
                 {
-                    metrics.jxOIkE519p = new List<double[]>();
-                    metrics.cqAIGnTuyW = new List<double>();
+                    metrics.Ranges1L = new List<double[]>();
+                    metrics.Ranges1LValues = new List<double>();
                     for (int i = 0; i < 4; i++)
                     {
-                        metrics.jxOIkE519p.Add(new double[] { 0, 0 });
-                        metrics.cqAIGnTuyW.Add(0.0);
+                        metrics.Ranges1L.Add(new double[] { 0, 0 });
+                        metrics.Ranges1LValues.Add(0.0);
                     }
                 }
-                if (metrics.wkBIq9yF2e.Count < 4)
+                if (metrics.Ranges2L.Count < 4)
                 {
-                    metrics.wkBIq9yF2e = new List<double[]>();
-                    metrics.uCII33dEte = new List<double>();
+                    metrics.Ranges2L = new List<double[]>();
+                    metrics.Ranges2LValues = new List<double>();
                     for (int i = 0; i < 4; i++)
                     {
-                        metrics.wkBIq9yF2e.Add(new double[] { 0, 0 });
-                        metrics.uCII33dEte.Add(0.0);
+                        metrics.Ranges2L.Add(new double[] { 0, 0 });
+                        metrics.Ranges2LValues.Add(0.0);
                     }
                 }
 
@@ -500,23 +500,23 @@ namespace StatPreviewForms
         #endregion
         #region ShowEntry
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ShowEntry(GlyphMetrics metrics)
+        private void ShowEntry(ConfigSection metrics)
         {
             H8NmSfomJa = metrics;
 
             OnEntryLoaded(metrics);
 
             itemsList.Items.Clear();
-            foreach (int index in metrics.aunE1O0oTY)
+            foreach (int index in metrics.FiltersHigh)
             {
                 // The stored indices are 1-based, hence index - 1. An index of 0 throws.
                 itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
             }
             // The second list adds only the indices not already in the first, so no item is listed
             // twice.
-            foreach (int index in metrics.JuKEjJOdMe)
+            foreach (int index in metrics.FiltersLow)
             {
-                if (!metrics.aunE1O0oTY.Contains(index))
+                if (!metrics.FiltersHigh.Contains(index))
                 {
                     itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
                 }
@@ -547,20 +547,20 @@ namespace StatPreviewForms
                 {
                     overviewPanel.Visible = !metrics.sZjL1N2eXD().Equals("");
                     SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
-                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+                    overviewPanel.Tag = metrics.AdviceHighLink;
                 }
                 else if (metrics.zC9Ieb9Rxr)
                 {
                     overviewPanel.Visible = !metrics.BUaEU0vNK4().Equals("");
                     SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
-                    overviewPanel.Tag = metrics.al4Eof0fYr;
+                    overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
             else
             {
                 // Both panels appear only when both texts exist and their targets differ.
                 // Otherwise the single non-empty text goes into the overview panel.
-                if (!metrics.sZjL1N2eXD().Equals("") && !metrics.BUaEU0vNK4().Equals("") && !metrics.CmxEMQRoy5.Equals(metrics.al4Eof0fYr))
+                if (!metrics.sZjL1N2eXD().Equals("") && !metrics.BUaEU0vNK4().Equals("") && !metrics.AdviceHighLink.Equals(metrics.AdviceLowLink))
                 {
                     overviewPanel.Show();
                     secondaryPanel.Show();
@@ -569,22 +569,22 @@ namespace StatPreviewForms
                     overviewPanel.Height = height1;
 
                     SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
-                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+                    overviewPanel.Tag = metrics.AdviceHighLink;
 
                     SetPanelText(secondaryPanel, metrics.BUaEU0vNK4());
-                    secondaryPanel.Tag = metrics.al4Eof0fYr;
+                    secondaryPanel.Tag = metrics.AdviceLowLink;
                 }
                 else if (!metrics.sZjL1N2eXD().Equals(""))
                 {
                     overviewPanel.Show();
                     SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
-                    overviewPanel.Tag = metrics.CmxEMQRoy5;
+                    overviewPanel.Tag = metrics.AdviceHighLink;
                 }
                 else if (!metrics.BUaEU0vNK4().Equals(""))
                 {
                     overviewPanel.Show();
                     SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
-                    overviewPanel.Tag = metrics.al4Eof0fYr;
+                    overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
 
@@ -682,7 +682,7 @@ namespace StatPreviewForms
         #endregion
         #region OnEntryLoaded
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnEntryLoaded(GlyphMetrics metrics)
+        private void OnEntryLoaded(ConfigSection metrics)
         {
         }
         #endregion
@@ -773,7 +773,7 @@ namespace StatPreviewForms
             }
 
             // Navigation to the next step happens only after the data check passed.
-            Hj4OxhYzbiwtaMTh8qO.NavigationService.cqPJ1U0O2L(3);
+            Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(3);
         }
         #endregion
         #region OnRunClick

@@ -202,19 +202,19 @@ namespace StatPreviewForms
         num7 += 23;
         foreach (RankedPlayer player in playerList)
         {
-          Thresholds.GlyphMetrics metrics = player.hNPdxCZnhN;
+          LeakBuster.BL.ConfigSection metrics = player.hNPdxCZnhN;
           num12 = num8;
           for (int index = 0; index < strArray1.Length; ++index)
           {
             // Column 2 shows one of two value pairs joined by a separator, chosen by RlvIXML32T.
-            string str3 = metrics.RlvIXML32T ? metrics.DpaE7cTs5u + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.yCCEOcCnvT : metrics.us3Emki2JS + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.orFE2IhXK4;
+            string str3 = metrics.RlvIXML32T ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
             string str4;
             switch (index)
             {
               case 0:
-                // This throws if wFGI6DCASr does not contain the separator, because IndexOf
+                // This throws if StatName does not contain the separator, because IndexOf
                 // returns -1 and Substring rejects a negative length.
-                str4 = metrics.wFGI6DCASr.Substring(0, metrics.wFGI6DCASr.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
+                str4 = metrics.StatName.Substring(0, metrics.StatName.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
                 break;
               case 1:
                 str4 = Math.Round(metrics.tOmIKG76ZP, 2).ToString();
@@ -306,7 +306,7 @@ namespace StatPreviewForms
     private void OnRefreshRequested(object sender, EventArgs e) => this.StartStatsLoad();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void RefreshHost() => Filters.mLBx71Lnmd();
+    internal void RefreshHost() => Filters.Reset();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal void ShowNotice() => ((Control) this.mainGroup).Show();

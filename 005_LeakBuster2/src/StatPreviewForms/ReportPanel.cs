@@ -23,25 +23,25 @@ namespace StatPreviewForms
 		internal void StartStatsLoad()
 		{
 			bool pickStake;
-			bool filterByDate = Filters.FilterByDate;
+			bool filterByDate = Filters.AllDates;
 			DateTime fromDate = Filters.FromDate;
 			DateTime toDate = Filters.ToDate;
 			string playerName = Filters.PlayerName;
-			int limitId = Filters.LimitId;
+			int limitId = Filters.HandCount;
 			if (FilterDialog.ShowDialog() == DialogResult.OK)
 			{
 				pickStake = FilterDialog.PickStake;
 				fromDate = Filters.FromDate;
 				toDate = Filters.ToDate;
-				filterByDate = Filters.FilterByDate;
+				filterByDate = Filters.AllDates;
 				playerName = Filters.PlayerName;
-				limitId = Filters.LimitId;
+				limitId = Filters.HandCount;
 			}
 			else
 			{
 				return;
 			}
-			bool compareMode = Filters.CompareMode;
+			bool compareMode = Filters.CashGamesOnly;
 			bool sixMax = true;
 			LeakBuster2._5.Stake stake = null;
 			if (!pickStake)
@@ -95,7 +95,7 @@ namespace StatPreviewForms
 			// Centres the dialog on this panel. Screen origin (100,50), panel 600x400 and dialog
 			// 200x100 give (300,200).
 			waitForm.Location = new Point(origin.X + Width / 2 - waitForm.Width / 2, origin.Y + Height / 2 - waitForm.Height / 2);
-			waitForm.SetMode((bool)e.Argument);
+			waitForm.SetMarquee((bool)e.Argument);
 			waitForm.Show();
 			// Set again after Show, so the dialog ends up centred whatever position Show gives it.
 			waitForm.Location = new Point(origin.X + Width / 2 - waitForm.Width / 2, origin.Y + Height / 2 - waitForm.Height / 2);
@@ -115,7 +115,7 @@ namespace StatPreviewForms
 		{
 			try
 			{
-				bool compareMode = options.CompareMode;
+				bool compareMode = options.CashGamesOnly;
 				StatSnapshot snapshot = StatSnapshot.LoadSnapshot(false, false, sixMax, stake, true);
 				if (snapshot == null)
 				{
@@ -191,7 +191,7 @@ namespace StatPreviewForms
 			{
 				ResultKind status;
 				List<HandStatistics2> handStats = new List<HandStatistics2>();
-				Dictionary<string, GlyphMetrics> metrics;
+				Dictionary<string, ConfigSection> metrics;
 				int majorCount, minorCount, costCount;
 				double totalCost;
 				List<List<RankedPlayer>> groups;
@@ -225,12 +225,12 @@ namespace StatPreviewForms
 						now = DateTime.Now;
 						emptySnapshot.Timestamp = date + separator + now.ToShortTimeString();
 						StatSnapshot.Save(emptySnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
-						LeakBuster2._5.UCHeader.Instance.UpdateState(false, 3, false);
+						LeakBuster2._5.UCHeader.Instance.UpdateStepState(false, 3, false);
 						Logger.Log("ReportPanel_InitCharts: returning stats array == nothing, unsuccessful init");
 						this.Focus();
 						if (!quiet)
 						{
-							NoDataNotifier.Notify();
+							NoDataNotifier.Show();
 						}
 						return;
 					}
@@ -288,7 +288,7 @@ namespace StatPreviewForms
 							string key = rows[row][0].ToString();
 							// Throws KeyNotFoundException if the key plus suffix is not in
 							// metrics. The catch below then ends the whole display.
-							GlyphMetrics metric = metrics[key + suffixes[group]];
+							ConfigSection metric = metrics[key + suffixes[group]];
 							// Negative values are clamped to 0. For example, -3.5 becomes 0.
 							metric.Value = (float)rows[row][1] < 0f ? 0f : (float)rows[row][1];
 							UpdateEntryState(metric, sixMax);
@@ -483,7 +483,7 @@ namespace StatPreviewForms
 					savedSnapshot.Total = totalHands;
 					savedSnapshot.Weight = profitableHands;
 					StatSnapshot.Save(savedSnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
-					LeakBuster2._5.UCHeader.Instance.UpdateState(false, 3, false);
+					LeakBuster2._5.UCHeader.Instance.UpdateStepState(false, 3, false);
 					Thread.CurrentThread.CurrentCulture = previousCulture;
 				}
 				if (ordered[0].Count > 0)
@@ -502,7 +502,7 @@ namespace StatPreviewForms
 			}
 			catch (Exception ex)
 			{
-				ErrorReporter.ReportFrom(ex, "ReportPanel_InitCharts");
+				ErrorReporter.Report(ex, "ReportPanel_InitCharts");
 			}
 			Logger.Log("ReportPanel_InitCharts: End");
 			// Cleared on every path that reaches here, including after caught errors, so the wait

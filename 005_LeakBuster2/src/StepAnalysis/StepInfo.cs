@@ -155,10 +155,10 @@ namespace StepAnalysis {
                     return null;
                 }
                 FilterDialogs.DisplayOptions options = XmlStateStore.ReadSettings(elementsByTagName);
-                filterEnabled = options.FilterEnabled;
+                filterEnabled = options.AllDates;
                 handCount = options.HandCount;
-                startDate = options.StartDate;
-                endDate = options.EndDate;
+                startDate = options.FromDate;
+                endDate = options.ToDate;
                 playerName = options.PlayerName;
                 info.Summary = options;
                 // The step element's name is a fixed prefix with the index appended, so index 2
@@ -250,16 +250,16 @@ namespace StepAnalysis {
                             PositionStatsControl.RowBand band;
                             switch (i) {
                                 case 1:
-                                    band = PositionStatsControl.RowBand.Step1;
+                                    band = PositionStatsControl.RowBand.BandOne;
                                     break;
                                 case 2:
-                                    band = PositionStatsControl.RowBand.Step2;
+                                    band = PositionStatsControl.RowBand.BandTwo;
                                     break;
                                 case 3:
-                                    band = PositionStatsControl.RowBand.Step3;
+                                    band = PositionStatsControl.RowBand.BandThree;
                                     break;
                                 default:
-                                    band = PositionStatsControl.RowBand.Step4;
+                                    band = PositionStatsControl.RowBand.BandFour;
                                     break;
                             }
                             record.context = new StepInfo {

@@ -111,7 +111,7 @@ namespace App.Lookup
 				MessageBox.Show("Please Enter Hits", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			NavigationService.cqPJ1U0O2L(2);
+			NavigationService.GoToStep(2);
 		}
 
 		private void OnNextClick(object sender, EventArgs e)
@@ -140,7 +140,7 @@ namespace App.Lookup
 			{
 				graphics.DrawString(LeakBuster2.@_.Mainf.instance.GetRegisteredMail(), mailFont, Brushes.White, 350f, 89f);
 			}
-			List<Thresholds.GlyphMetrics> rows = new List<Thresholds.GlyphMetrics>();
+			List<LeakBuster.BL.ConfigSection> rows = new List<LeakBuster.BL.ConfigSection>();
 			foreach (RankedPlayer item in PrimaryEntries)
 			{
 				rows.Add(item.hNPdxCZnhN);
@@ -224,7 +224,7 @@ namespace App.Lookup
 					y += 23;
 				}
 			}
-			foreach (Thresholds.GlyphMetrics row in rows)
+			foreach (LeakBuster.BL.ConfigSection row in rows)
 			{
 				x = tableLeft;
 				column = 0;
@@ -232,7 +232,7 @@ namespace App.Lookup
 				{
 					// The flag on the row chooses which pair of fields is shown as the "old ->
 					// new" text.
-					string change = (row.RlvIXML32T ? (row.DpaE7cTs5u + " -> " + row.yCCEOcCnvT) : (row.us3Emki2JS + " -> " + row.orFE2IhXK4));
+					string change = (row.RlvIXML32T ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
 					string cell;
 					switch (l)
 					{
@@ -250,7 +250,7 @@ namespace App.Lookup
 						cell = Math.Round(row.tOmIKG76ZP, 2).ToString();
 						break;
 					case 0:
-						cell = row.wFGI6DCASr;
+						cell = row.StatName;
 						break;
 					}
 					string cellText = cell;
@@ -296,7 +296,7 @@ namespace App.Lookup
 
 		internal void NavigateForward()
 		{
-			Navigator.mLBx71Lnmd();
+			Navigator.Reset();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -46,7 +46,7 @@ namespace App.Lookup
                     // IsUpdating must be cleared on every exit from the load path: the rethrow
                     // below, the empty-data return, and the end of the method.
                     IsUpdating = true;
-                    HandRules.HandStatistics2 stats = null;
+                    PokerHandFilters.HandStatistics2 stats = null;
                     try
                     {
                         // The parameter string is only written to the log; the load call receives
@@ -75,7 +75,7 @@ namespace App.Lookup
                             parameters += LocalText.StringTable.Get(734516);
                         }
                         Logger.Log(LocalText.StringTable.Get(734530) + parameters);
-                        stats = HandRules.HandStatistics2.Load(isSixMax, isVariant, useHistory, fromDate, toDate, filter, handLimit, stake, out kind);
+                        stats = PokerHandFilters.HandStatistics2.Load(isSixMax, isVariant, useHistory, fromDate, toDate, filter, handLimit, stake, out kind);
                     }
                     catch (Exception ex)
                     {
@@ -93,7 +93,7 @@ namespace App.Lookup
                         CharacterStats.StatSnapshot emptySnapshot = new CharacterStats.StatSnapshot();
                         emptySnapshot.Timestamp = DateTime.Now.ToShortDateString() + LocalText.StringTable.Get(734634) + DateTime.Now.ToShortTimeString();
                         CharacterStats.StatSnapshot.Save(emptySnapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
-                        UCHeader.Instance.Refresh(false, 2, false);
+                        UCHeader.Instance.UpdateStepState(false, 2, false);
                         Logger.Log(LocalText.StringTable.Get(734640));
                         Focus();
                         if (!isBackground)
@@ -121,7 +121,7 @@ namespace App.Lookup
                 ResultsPanel.Show();
                 ((Control)DetailsPanel).Show();
                 GaugePanel.Controls.Clear();
-                Dictionary<string, Thresholds.GlyphMetrics> metrics = Localization.Localizer.GetPrimaryMetrics(kind);
+                Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(kind);
                 int majorCount = 0;
                 int minorCount = 0;
                 int pointsCount = 0;
@@ -132,7 +132,7 @@ namespace App.Lookup
                     // A row's name must exist as a key in metrics. An unknown name throws here and
                     // stops the whole display through the outer catch.
                     string name = statRows[rowIndex][0].ToString();
-                    Thresholds.GlyphMetrics metric = metrics[name];
+                    LeakBuster.BL.ConfigSection metric = metrics[name];
                     // Negative values are clamped to zero before grading, so a raw -3.5 is graded
                     // as 0.
                     metric.Value = (((float)statRows[rowIndex][1] < 0f) ? 0f : ((float)statRows[rowIndex][1]));
@@ -172,34 +172,34 @@ namespace App.Lookup
                 }
                 // The overall section and each section read below must be keys in metrics, or
                 // GetConfigSection throws.
-                Thresholds.GlyphMetrics overall = GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Overall);
+                LeakBuster.BL.ConfigSection overall = GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Overall);
                 if (overall.IsApplicable())
                 {
                     // These checks are not exclusive. When several match, the last matching one
                     // sets the advice.
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsNotLow())
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow())
                     {
                         overall.Advice = LocalText.StringTable.Get(734738);
                     }
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsNotLow() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsNotLow())
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow())
                     {
                         overall.Advice = LocalText.StringTable.Get(734750);
                     }
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsLow)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsLow)
                     {
                         overall.Advice = LocalText.StringTable.Get(734762);
                     }
                     // This check and the next share the same pattern and differ only in kind,
                     // Standard or Extended.
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Standard)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Standard)
                     {
                         overall.Advice = LocalText.StringTable.Get(734774);
                     }
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Extended)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Extended)
                     {
                         overall.Advice = LocalText.StringTable.Get(734786);
                     }
-                    if (GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.First).IsNotHigh() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, HandRules.HandStatistics2.SectionKey.Third).IsLow)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsLow)
                     {
                         overall.Advice = LocalText.StringTable.Get(734798);
                     }
@@ -366,7 +366,7 @@ namespace App.Lookup
                     // of statRows.
                     snapshot.Stats = BuildStatEntries(AllEntries);
                     CharacterStats.StatSnapshot.Save(snapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
-                    UCHeader.Instance.Refresh(false, 2, false);
+                    UCHeader.Instance.UpdateStepState(false, 2, false);
                 }
                 // Selecting the first entry opens the most severe visible leak, because AllEntries
                 // is ordered by severity.
@@ -385,9 +385,9 @@ namespace App.Lookup
             IsUpdating = false;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal Thresholds.GlyphMetrics GetConfigSection(Dictionary<string, Thresholds.GlyphMetrics> configSections, HandRules.HandStatistics2.SectionKey key)
+        internal LeakBuster.BL.ConfigSection GetConfigSection(Dictionary<string, LeakBuster.BL.ConfigSection> configSections, PokerHandFilters.HandStatistics2.SectionKey key)
         {
-            return configSections[HandRules.HandStatistics2.GetSectionName(key)];
+            return configSections[PokerHandFilters.HandStatistics2.GetSectionName(key)];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Image GetGradeImage(double points, bool isVariant)
@@ -446,7 +446,7 @@ namespace App.Lookup
             return LeakBuster2._5.Properties.Resources.grade_circled_a_plus_pt_res;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void LoadPreviousStats(HandRules.HandStatistics2 stats, bool useHistory, bool isSixMax, bool isVariant, string filter, LeakBuster2._5.Stake stake)
+        private void LoadPreviousStats(PokerHandFilters.HandStatistics2 stats, bool useHistory, bool isSixMax, bool isVariant, string filter, LeakBuster2._5.Stake stake)
         {
             if (!useHistory)
             {
@@ -492,7 +492,7 @@ namespace App.Lookup
             DateTime end = DateTime.Now;
             // A given stake decides six-max through its own flag; otherwise the isSixMax argument
             // is used.
-            HandRules.HandStatistics2 previous = HandRules.HandStatistics2.LoadRange((stake == null) ? isSixMax : stake.Is6Max, isVariant, useHistory, start, end, LocalText.StringTable.Get(735020), -1, stake);
+            PokerHandFilters.HandStatistics2 previous = PokerHandFilters.HandStatistics2.LoadRange((stake == null) ? isSixMax : stake.Is6Max, isVariant, useHistory, start, end, LocalText.StringTable.Get(735020), -1, stake);
             if (previous == null)
             {
                 return;

@@ -193,7 +193,7 @@ namespace LeakBuster2._5
 						{
 							// Verbose output is enabled for every leak when registered; otherwise
 							// only for the chipleader and short-stack positions.
-							leakRecord.isVerbose = (LicenseState.Registered || step4Infos.Position == PositionType.Chipleader || step4Infos.Position == PositionType.ShortStack);
+							leakRecord.isVerbose = (LicenseState.Registered || step4Infos.Position == PositionType.EarlyPosition || step4Infos.Position == PositionType.MiddlePosition);
 						}
 						list.AddRange(list2);
 					}

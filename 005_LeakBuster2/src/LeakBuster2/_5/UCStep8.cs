@@ -166,7 +166,7 @@ namespace LeakBuster2._5
 
             // StartAnalysis removes this handler before adding it again, so this subscription and
             // later ones never stack up to more than one.
-            ActionCandidate.AllAnalysisProgress += new EventHandler(OnStep8_AllAnalysisProgress);
+            ActionCandidate.Changed += new EventHandler(OnStep8_AllAnalysisProgress);
             replayer = new Replayer.UCReplayer();
             replayer.Dock = DockStyle.Fill;
 
@@ -401,10 +401,10 @@ namespace LeakBuster2._5
             CreateAllInEquityChart(filter.AverageEquity);
             // Hands can arrive as ids only. They are loaded on the first click and HandsEV is
             // cleared so the load happens once.
-            if (filter.Actions.Count == 0 && filter.HandsEV != null)
+            if (filter.Actions.Count == 0 && filter.HandIds != null)
             {
-                filter.Actions = PlayerHandStats.LoadHandsByIds(filter.HandsEV);
-                filter.HandsEV = null;
+                filter.Actions = PlayerHandStats.LoadHandsByIds(filter.HandIds);
+                filter.HandIds = null;
             }
             FillHandRows(filter.Actions);
         }
@@ -600,10 +600,10 @@ namespace LeakBuster2._5
                         case PositionType.Cutoff:
                             position = "CO";
                             break;
-                        case PositionType.Early:
+                        case PositionType.EarlyPosition:
                             position = "EP";
                             break;
-                        case PositionType.Middle:
+                        case PositionType.MiddlePosition:
                             position = "MP";
                             break;
                         case PositionType.SmallBlind:
@@ -616,7 +616,7 @@ namespace LeakBuster2._5
 
                     // The values must follow the column order set in Columns.AddRange. EV
                     // difference arrives in cents; 1234 becomes 12.34.
-                    int rowIndex = resultGv.Rows.Add(new object[] { hand.HandTimestamp, hand.GameTypeDescription, holeCards, hand.PreflopActionsString, flopCards, hand.FlopActionsString, turnCard, hand.TurnActionsString, riverCard, hand.RiverActionsString, hand.NetAmountWon, hand.NetAmountWon / hand.HandBigBlindSize, Math.Round((double)hand.EVDifferenceInCents / 100d, 2), position, facing, hand.Action, hand.StreetWentAllIn == StreetType.None ? "" : hand.StreetWentAllIn.ToString(), hand.EVEquityString, hand.WinningPlayerName, winnerCards, hand.WinningPlayerNetAmountWon });
+                    int rowIndex = resultGv.Rows.Add(new object[] { hand.HandTimestamp, hand.GameTypeDescription, holeCards, hand.PreflopActionsString, flopCards, hand.FlopActionsString, turnCard, hand.TurnActionsString, riverCard, hand.RiverActionsString, hand.NetAmountWon, hand.NetAmountWon / hand.HandBigBlindSize, Math.Round((double)hand.EVDifferenceInCents / 100d, 2), position, facing, hand.Action, hand.StreetWentAllIn == StreetType.NoStreetType ? "" : hand.StreetWentAllIn.ToString(), hand.EVEquityString, hand.WinningPlayerName, winnerCards, hand.WinningPlayerNetAmountWon });
                     // Losing hands get a red row and winning or break-even hands a green one.
                     resultGv.Rows[rowIndex].DefaultCellStyle.BackColor = hand.NetAmountWon < decimal.Zero ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
                     resultGv.Rows[rowIndex].Cells["colNetWon"].Style.ForeColor = hand.NetAmountWon < decimal.Zero ? Color.DarkRed : Color.DarkGreen;
@@ -627,7 +627,7 @@ namespace LeakBuster2._5
             catch (Exception ex)
             {
                 this.Cursor = Cursors.Default;
-                ErrorReporter.ReportWithMessage(ex, "Error displaying hands");
+                ErrorReporter.Report(ex, "Error displaying hands");
             }
         }
 
@@ -696,9 +696,9 @@ namespace LeakBuster2._5
         {
             // -1 means all hands. 10k is checked by default.
             int handCount = rb10k.GetChecked() ? 10000 : rb50k.GetChecked() ? 50000 : rb100k.GetChecked() ? 100000 : -1;
-            StartAnalysis(savedData, postHandAnalysis, _runAnalysisPopup.SelectedPlayerStake,
-                                        Filters.EvOnly, _runAnalysisPopup.ExcludeVillain, Filters.WinningsOnly,
-                                        Filters.PlayerName, Filters.EvOnly,
+            StartAnalysis(savedData, postHandAnalysis, _runAnalysisPopup.SelectedStake,
+                                        Filters.AllDates, _runAnalysisPopup.ExcludeVillain, Filters.CashGamesOnly,
+                                        Filters.PlayerName, Filters.AllDates,
                                         Filters.FromDate, Filters.ToDate, handCount);
 
         }
@@ -712,12 +712,12 @@ namespace LeakBuster2._5
                 #endregion
 
                 //Reset event handler
-                ActionCandidate.AllAnalysisProgress -= OnStep8_AllAnalysisProgress;
+                ActionCandidate.Changed -= OnStep8_AllAnalysisProgress;
                 #region DEV log
                 Logger.LogAdvanced("Add event handler");
                 #endregion
                 //Add event handler
-                ActionCandidate.AllAnalysisProgress += OnStep8_AllAnalysisProgress;
+                ActionCandidate.Changed += OnStep8_AllAnalysisProgress;
 
                 // A post-hand analysis reuses savedData and shows no progress popup.
                 if (!postHandAnalysis)
@@ -746,7 +746,7 @@ namespace LeakBuster2._5
                         foreach (ActionCandidate filter in postHandAnalysis ? savedData[i] : ActionCandidate.GetGroupsByStage(i, playerStake, exclude, ev, winningsOnly, opponentName, exclude2, from, to, handCount))
                         {
                             // Groups with neither loaded hands nor hand ids are skipped.
-                            if (filter == null || (filter.Actions.Count == 0 && (filter.HandsEV == null || filter.HandsEV.Count == 0)))
+                            if (filter == null || (filter.Actions.Count == 0 && (filter.HandIds == null || filter.HandIds.Count == 0)))
                                 continue;
 
                             //Store filter result
@@ -782,7 +782,7 @@ namespace LeakBuster2._5
                 if (!postHandAnalysis)
                 {
                     LeakReportExporter.ExportReport(filterData, ev, winningsOnly, exclude, playerStake, exclude2, handCount, from, to, opponentName);
-                    UCHeader.Instance.SelectAnalysis(false, 8, false);
+                    UCHeader.Instance.UpdateStepState(false, 8, false);
                 }
                 // Setting -1 first forces SelectedIndexChanged to fire even when the new index
                 // equals the old one. It picks the first round with results, or preflop if none
@@ -822,14 +822,14 @@ namespace LeakBuster2._5
             LeakReportExporter exporter = record.context as LeakReportExporter;
             List<PlayerHandStats> hands = new List<PlayerHandStats>();
 
-            PTData.FilteredSelectedHands = HandSelector.SelectHands(record.isSuited, exporter.Header.WinningsOnly, !record.isSuited, false, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.PlayerName, record.stake, exporter.Header.HandCount, PTData.SelectedPlayerHands);
+            PTData.FilteredSelectedHands = HandSelector.SelectHands(record.isSuited, exporter.Header.CashGamesOnly, !record.isSuited, false, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.PlayerName, record.stake, exporter.Header.HandCount, PTData.SelectedPlayerHands);
             try
             {
                 //Process filter results
                 for (int i = 0; i <= 3; i++)
-                    foreach (ActionCandidate target in ActionCandidate.GetGroupsByStage(i, record.stake, false, record.isSuited, exporter.Header.WinningsOnly, exporter.Header.PlayerName, exporter.Header.EvOnly, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.HandCount))
+                    foreach (ActionCandidate target in ActionCandidate.GetGroupsByStage(i, record.stake, false, record.isSuited, exporter.Header.CashGamesOnly, exporter.Header.PlayerName, exporter.Header.AllDates, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.HandCount))
                     {
-                        if (target == null || (target.Actions.Count == 0 && (target.HandsEV == null || target.HandsEV.Count == 0)))
+                        if (target == null || (target.Actions.Count == 0 && (target.HandIds == null || target.HandIds.Count == 0)))
                             continue;
 
                         bool stilldone = false;

@@ -159,7 +159,9 @@ namespace LeakBuster.BL
         OmahaFLZoom,
         OmahaHiLowPLZoom,
         OmahaHiLoFLZoom,
-        OmahaHiLoNLZoom
+        OmahaHiLoNLZoom,
+        SevenCardTripleDraw_PL,
+        Seven_Card_Stud_PL
 	}
     #endregion
 }

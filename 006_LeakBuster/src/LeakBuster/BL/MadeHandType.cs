@@ -83,6 +83,8 @@ namespace LeakBuster.BL
         /// </summary>
         [Description("Two Pair on Board")]
         TwoPairsOnBoard = 49,
+
+        Completed54 = 54,
         
         //Three of a Kind
         [Description("Three of a Kind - Set - High Set")]

@@ -25,6 +25,9 @@ namespace LeakBuster.BL
         BehindLimpers = 7,
         Raiser = 4,
         RaiserPlusCallers = 5,
-        TwoOrMoreRaisers = 6
+        TwoOrMoreRaisers = 6,
+        FourBet = 8,
+        FiveBet = 9,
+        CBetAgainstOnePlayer = 10
     }
 }

@@ -1,0 +1,15 @@
+namespace N1RTdrLsWxLekD3LM1
+{
+    /// <summary>
+    /// A switch kept per step (GaugeResultPage.Flags, StartupRunner.StepTypes).
+    /// </summary>
+    internal class FlagSet
+    {
+        internal bool Value;
+
+        internal FlagSet(bool value)
+        {
+            Value = value;
+        }
+    }
+}
