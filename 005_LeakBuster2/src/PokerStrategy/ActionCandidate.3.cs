@@ -94,7 +94,7 @@ namespace PokerStrategy
 
             // The hole cards must be in the list, and the hand must have called a preflop
             // three-bet and been out of position on the flop.
-            return CollectionUtilities.ArrayMatching.Contains(hand.HoleCardString, premiumHands.ToArray())
+            return CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, premiumHands.ToArray())
                 && hand.CalledPreflopThreeBet && !PlayerHandStats.IsInPositionOnFlop(hand);
         }
     }

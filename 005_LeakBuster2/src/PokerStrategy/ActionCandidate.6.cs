@@ -15,9 +15,9 @@ namespace PokerStrategy
         internal static bool IsFlopContinuationBetSpot(IHM2PlayerHand hand)
         {
             // Only hands that reached the flop with one or two players count.
-            if ((HandRules.HandStatistics2.GetFlopPlayerCount(hand) == 1 || HandRules.HandStatistics2.GetFlopPlayerCount(hand) == 2)
-                    && CollectionUtilities.ArrayMatching.IsAnyOf((object)HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.LowJack, PositionType.Highjack, PositionType.Cutoff })
-                    && CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, new string[] { "AA", "KK", "QQ", "JJ", "TT", "99", "88", "77", "66", "55",
+            if ((PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 1 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 2)
+                    && CollectionUtilities.ArrayMatching.IsOneOf((object)HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.MiddlePosition, PositionType.MiddlePosition, PositionType.Cutoff })
+                    && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[] { "AA", "KK", "QQ", "JJ", "TT", "99", "88", "77", "66", "55",
                         "AK", "AQ", "AJ", "AT", "A9", "A8", "A7", "A6", "A5", "A4", "A3", "A2",
                         "KQ", "KJ", "KT", "K9", "K8", "K7", "K6", "K5", "K4", "K3", "K2",
                         "QJ", "QT", "Q9", "Q8", "Q7", "Q6", "Q5", "Q4", "Q3", "Q2",
@@ -28,7 +28,7 @@ namespace PokerStrategy
                         "76", "75",
                         "65", "64",
                         "54" })
-                    && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
+                    && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
                     && hand.DidVPIP
                     && hand.DidPFR)
             {
@@ -113,10 +113,10 @@ namespace PokerStrategy
         {
             // A river value from the list alone is not enough. All three street action codes must
             // also equal 11.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
-                && HandRules.HandStatistics2.GetStreetAction(hand, 1) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 2) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 3) == 11)
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)
                 return true;
             return false;
         }
@@ -126,11 +126,11 @@ namespace PokerStrategy
         {
             // Every listed test must pass. The last three require street action code 11 on streets
             // 1, 2 and 3.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
-                && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
-                && HandRules.HandStatistics2.GetStreetAction(hand, 1) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 2) == 11
-                && HandRules.HandStatistics2.GetStreetAction(hand, 3) == 11)
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
+                && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
+                && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)
                 return true;
             return false;
         }

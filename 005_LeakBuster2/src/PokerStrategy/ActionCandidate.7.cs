@@ -196,14 +196,14 @@ namespace PokerStrategy
             // Only these six made-hand codes qualify, and only when the player voluntarily put
             // money in. The int is boxed so IsAnyOf can compare it against the object array by
             // value.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
                 // Only pots with exactly three or four preflop bets qualify. GetPreflopBetCount is
                 // called twice, so it must return the same value for the same hand.
-                if (HandRules.HandStatistics2.GetPreflopBetCount(hand) == 3 || HandRules.HandStatistics2.GetPreflopBetCount(hand) == 4) {
+                if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
                     if (hand.PreflopActionsString.StartsWith(LocalText.StringTable.Get(789230))) {
                         // All four conditions must hold. This final check tests the position code
                         // taken with argument 1 against the single code 11.
-                        return HandRules.HandStatistics2.GetPositionCode(hand, 1) == 11;
+                        return PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11;
                     }
                 }
             }
@@ -253,10 +253,10 @@ namespace PokerStrategy
             // This applies the same made-hand, VPIP, bet-count and position test as
             // IsFlopMadeRaiseSpot, plus a requirement that the hole cards appear in the list
             // above. The preflop prefix string is read from a different table entry.
-            if (CollectionUtilities.ArrayMatching.IsAnyOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsAnyOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
-                if (HandRules.HandStatistics2.GetPreflopBetCount(hand) == 3 || HandRules.HandStatistics2.GetPreflopBetCount(hand) == 4) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+                if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
                     if (hand.PreflopActionsString.StartsWith(LocalText.StringTable.Get(790772))) {
-                        return HandRules.HandStatistics2.GetPositionCode(hand, 1) == 11;
+                        return PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11;
                     }
                 }
             }

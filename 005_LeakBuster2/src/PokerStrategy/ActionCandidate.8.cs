@@ -1,8 +1,7 @@
 using System;
 using LeakBuster2._5;
-using StringTable = LocalText.StringTable;
 using ArrayMatching = CollectionUtilities.ArrayMatching;
-using HandStatistics2 = HandRules.HandStatistics2;
+using HandStatistics2 = PokerHandFilters.HandStatistics2;
 using Localizer = Localization.Localizer;
 
 namespace PokerStrategy
@@ -87,7 +86,7 @@ namespace PokerStrategy
         {
             // Statistics come from the shared hand calculation over the same date range, filter
             // and stakes.
-            var statistics = HandStatistics2.Calculate(completedTournaments, includeVillains, true, start, end, filter, -1, stakes);
+            var statistics = HandStatistics2.GetFilteredHands(completedTournaments, includeVillains, true, start, end, filter, -1, stakes);
 
             if (statistics != null)
             {
@@ -102,7 +101,7 @@ namespace PokerStrategy
             // The hand matches only if the flop made-hand value is one of the listed codes, the
             // player voluntarily put money in, called a preflop three-bet, and the action code for
             // index 1 is 11.
-            return ArrayMatching.Contains(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetActionCode(handHistory, 1) == 11;
+            return ArrayMatching.IsOneOf(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetStreetActionCode(handHistory, 1) == 11;
         }
 
         /// <summary>
@@ -112,7 +111,7 @@ namespace PokerStrategy
         /// </summary>
         public static bool HasStrongHoleCards(LeakBuster.BL.IHM2PlayerHand handHistory)
         {
-            return ArrayMatching.Contains(handHistory.HoleCardString, new string[]
+            return ArrayMatching.IsOneOf(handHistory.HoleCardString, new string[]
                     {
                         StringTable.Get(790960), StringTable.Get(790968), StringTable.Get(790976), StringTable.Get(790984), StringTable.Get(790992), StringTable.Get(791000), StringTable.Get(791008), StringTable.Get(791016),
                         StringTable.Get(791026), StringTable.Get(791036), StringTable.Get(791046), StringTable.Get(791056), StringTable.Get(791066), StringTable.Get(791076), StringTable.Get(791086), StringTable.Get(791096),
@@ -131,8 +130,8 @@ namespace PokerStrategy
                         StringTable.Get(792306), StringTable.Get(792316), StringTable.Get(792326), StringTable.Get(792336), StringTable.Get(792346), StringTable.Get(792356), StringTable.Get(792366), StringTable.Get(792376), StringTable.Get(792386), StringTable.Get(792396),
                         StringTable.Get(792406), StringTable.Get(792416), StringTable.Get(792426), StringTable.Get(792436), StringTable.Get(792446), StringTable.Get(792456), StringTable.Get(792466), StringTable.Get(792476), StringTable.Get(792486)
                     })
-                && ArrayMatching.Contains(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 })
-                && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetActionCode(handHistory, 1) == 11;
+                && ArrayMatching.IsOneOf(handHistory.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 })
+                && handHistory.DidVPIP && handHistory.CalledPreflopThreeBet && HandStatistics2.GetStreetActionCode(handHistory, 1) == 11;
         }
 
         /// <summary>

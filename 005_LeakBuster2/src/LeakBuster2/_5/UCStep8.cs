@@ -600,10 +600,10 @@ namespace LeakBuster2._5
                         case PositionType.Cutoff:
                             position = "CO";
                             break;
-                        case PositionType.Early:
+                        case PositionType.EarlyPosition:
                             position = "EP";
                             break;
-                        case PositionType.Middle:
+                        case PositionType.MiddlePosition:
                             position = "MP";
                             break;
                         case PositionType.SmallBlind:
@@ -616,7 +616,7 @@ namespace LeakBuster2._5
 
                     // The values must follow the column order set in Columns.AddRange. EV
                     // difference arrives in cents; 1234 becomes 12.34.
-                    int rowIndex = resultGv.Rows.Add(new object[] { hand.HandTimestamp, hand.GameTypeDescription, holeCards, hand.PreflopActionsString, flopCards, hand.FlopActionsString, turnCard, hand.TurnActionsString, riverCard, hand.RiverActionsString, hand.NetAmountWon, hand.NetAmountWon / hand.HandBigBlindSize, Math.Round((double)hand.EVDifferenceInCents / 100d, 2), position, facing, hand.Action, hand.StreetWentAllIn == StreetType.None ? "" : hand.StreetWentAllIn.ToString(), hand.EVEquityString, hand.WinningPlayerName, winnerCards, hand.WinningPlayerNetAmountWon });
+                    int rowIndex = resultGv.Rows.Add(new object[] { hand.HandTimestamp, hand.GameTypeDescription, holeCards, hand.PreflopActionsString, flopCards, hand.FlopActionsString, turnCard, hand.TurnActionsString, riverCard, hand.RiverActionsString, hand.NetAmountWon, hand.NetAmountWon / hand.HandBigBlindSize, Math.Round((double)hand.EVDifferenceInCents / 100d, 2), position, facing, hand.Action, hand.StreetWentAllIn == StreetType.NoStreetType ? "" : hand.StreetWentAllIn.ToString(), hand.EVEquityString, hand.WinningPlayerName, winnerCards, hand.WinningPlayerNetAmountWon });
                     // Losing hands get a red row and winning or break-even hands a green one.
                     resultGv.Rows[rowIndex].DefaultCellStyle.BackColor = hand.NetAmountWon < decimal.Zero ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
                     resultGv.Rows[rowIndex].Cells["colNetWon"].Style.ForeColor = hand.NetAmountWon < decimal.Zero ? Color.DarkRed : Color.DarkGreen;
@@ -627,7 +627,7 @@ namespace LeakBuster2._5
             catch (Exception ex)
             {
                 this.Cursor = Cursors.Default;
-                ErrorReporter.ReportWithMessage(ex, "Error displaying hands");
+                ErrorReporter.Report(ex, "Error displaying hands");
             }
         }
 
@@ -696,9 +696,9 @@ namespace LeakBuster2._5
         {
             // -1 means all hands. 10k is checked by default.
             int handCount = rb10k.GetChecked() ? 10000 : rb50k.GetChecked() ? 50000 : rb100k.GetChecked() ? 100000 : -1;
-            StartAnalysis(savedData, postHandAnalysis, _runAnalysisPopup.SelectedPlayerStake,
-                                        Filters.EvOnly, _runAnalysisPopup.ExcludeVillain, Filters.WinningsOnly,
-                                        Filters.PlayerName, Filters.EvOnly,
+            StartAnalysis(savedData, postHandAnalysis, _runAnalysisPopup.SelectedStake,
+                                        Filters.AllDates, _runAnalysisPopup.ExcludeVillain, Filters.CashGamesOnly,
+                                        Filters.PlayerName, Filters.AllDates,
                                         Filters.FromDate, Filters.ToDate, handCount);
 
         }
@@ -782,7 +782,7 @@ namespace LeakBuster2._5
                 if (!postHandAnalysis)
                 {
                     LeakReportExporter.ExportReport(filterData, ev, winningsOnly, exclude, playerStake, exclude2, handCount, from, to, opponentName);
-                    UCHeader.Instance.SelectAnalysis(false, 8, false);
+                    UCHeader.Instance.UpdateStepState(false, 8, false);
                 }
                 // Setting -1 first forces SelectedIndexChanged to fire even when the new index
                 // equals the old one. It picks the first round with results, or preflop if none
@@ -822,12 +822,12 @@ namespace LeakBuster2._5
             LeakReportExporter exporter = record.context as LeakReportExporter;
             List<PlayerHandStats> hands = new List<PlayerHandStats>();
 
-            PTData.FilteredSelectedHands = HandSelector.SelectHands(record.isSuited, exporter.Header.WinningsOnly, !record.isSuited, false, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.PlayerName, record.stake, exporter.Header.HandCount, PTData.SelectedPlayerHands);
+            PTData.FilteredSelectedHands = HandSelector.SelectHands(record.isSuited, exporter.Header.CashGamesOnly, !record.isSuited, false, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.PlayerName, record.stake, exporter.Header.HandCount, PTData.SelectedPlayerHands);
             try
             {
                 //Process filter results
                 for (int i = 0; i <= 3; i++)
-                    foreach (ActionCandidate target in ActionCandidate.GetGroupsByStage(i, record.stake, false, record.isSuited, exporter.Header.WinningsOnly, exporter.Header.PlayerName, exporter.Header.EvOnly, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.HandCount))
+                    foreach (ActionCandidate target in ActionCandidate.GetGroupsByStage(i, record.stake, false, record.isSuited, exporter.Header.CashGamesOnly, exporter.Header.PlayerName, exporter.Header.AllDates, exporter.Header.FromDate, exporter.Header.ToDate, exporter.Header.HandCount))
                     {
                         if (target == null || (target.Actions.Count == 0 && (target.HandIds == null || target.HandIds.Count == 0)))
                             continue;
