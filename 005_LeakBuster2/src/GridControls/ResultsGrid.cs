@@ -42,6 +42,9 @@ namespace GridControls
             }
         }
 
+        // The headers of the selected cells are drawn like the others either way.
+        internal bool HighlightSelectedColumnHeaders { get; set; }
+
         // A selected cell keeps its own colours.
         internal bool HideCellSelection
         {

@@ -307,7 +307,7 @@ namespace HandAnalysis {
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void OnPanelShown(Object sender, System.EventArgs args) {
-			if (DesignModeGuard.IsDesignMode(this)) {
+			if (Utilities.DesignModeGuard.IsDesignMode(this)) {
 				return;
 			}
 			// Loads the default ActionRadio view once, on first display. DoEvents lets the panel

@@ -16,7 +16,7 @@ namespace HandAnalysis
         {
             if (CurrentPromotion.AllDates)
             {
-                qxQcorS2C7 = new DateTime(1970, 1, 10);
+                selectedAt = new DateTime(1970, 1, 10);
                 // Tomorrow as the end keeps everything dated today inside the range.
                 lastRefreshed = DateTime.Today.AddDays(1);
 
@@ -24,7 +24,7 @@ namespace HandAnalysis
             }
             else
             {
-                qxQcorS2C7 = CurrentPromotion.FromDate;
+                selectedAt = CurrentPromotion.FromDate;
                 lastRefreshed = CurrentPromotion.ToDate;
 
 
@@ -36,7 +36,7 @@ namespace HandAnalysis
             // otherwise 6pt.
             TitleCaption.Font = new Font(TitleCaption.Font.FontFamily, _length < 30 ? 7 : _length < 40 ? 6.5f : 6, FontStyle.Bold);
 
-            BiocDTtpYN();
+            ReloadView();
         }
 
         private void OnDetailsClick(object sender, EventArgs e)

@@ -58,6 +58,7 @@ namespace HandAnalysis {
         // The index and results are stored before any label work, so a later failure in this
         // method still leaves them recorded.
         savedIndex = index;
+        savedPrimaryResult = amount;
         savedBbResult = bbResult;
         savedSecondaryResult = secondResult;
         savedTertiaryResult = thirdResult;
@@ -253,19 +254,19 @@ namespace HandAnalysis {
                     // Unlisted preflop situations show as an empty string rather than an enum
                     // name.
                     switch (hand.PreflopActionFacingPlayer) {
-                    case LeakBuster.BL.PreflopActionFacingPlayerType.FourBetPlus:
+                    case LeakBuster.BL.PreflopActionFacingPlayerType.FourBet:
                         preflopText =
                             StringTable.Get(751298);
                         break;
-                    case LeakBuster.BL.PreflopActionFacingPlayerType.Limpers:
+                    case LeakBuster.BL.PreflopActionFacingPlayerType.BehindLimpers:
                         preflopText =
                             StringTable.Get(751330);
                         break;
-                    case LeakBuster.BL.PreflopActionFacingPlayerType.Raise:
+                    case LeakBuster.BL.PreflopActionFacingPlayerType.Raiser:
                         preflopText =
                             StringTable.Get(751350);
                         break;
-                    case LeakBuster.BL.PreflopActionFacingPlayerType.ThreeBet:
+                    case LeakBuster.BL.PreflopActionFacingPlayerType.TwoOrMoreRaisers:
                         preflopText =
                             StringTable.Get(751386);
                         break;
@@ -364,7 +365,7 @@ namespace HandAnalysis {
             // The tooltip shows the text after the first line break, skipping the two characters
             // of the Windows newline. Labels with a single line get no tooltip.
             if (label.Text.Contains(Environment.NewLine)) {
-                handToolTip.SetToolTip(label,
+                toolTip.SetToolTip(label,
                                       UCHeader.ShowBB100
                                           ? (label.Text.Substring(label.Text.IndexOf(Environment.NewLine) + 2) +
                                              StringTable.Get(751534))

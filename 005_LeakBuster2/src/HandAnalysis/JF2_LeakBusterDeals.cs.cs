@@ -17,6 +17,7 @@ namespace HandAnalysis
         private double savedSecondaryResult;
         private double savedTertiaryResult;
         private double savedPrimaryResult;
+        private double savedQuaternaryResult;
         private int savedIndex = 0;
         private bool analysisLoaded;
         private bool initialLoadPending;
@@ -122,6 +123,7 @@ namespace HandAnalysis
             // setting the first index, so the selection only raises the handler once the tiles are
             // being built.
             Selector.SelectedIndexChanged -= new System.EventHandler(this.OnStakeSelectionChanged);
+            BuildTiles();
         }
 
         internal void RefreshDisplay()
@@ -130,8 +132,7 @@ namespace HandAnalysis
             SubtitleCaption.Text = string.Format(Localization.Localizer.Translate(LocalText.StringTable.Get(745174)), LocalText.StringTable.Get(745186));
             HeaderLabel.Text = Localization.Localizer.Translate(LocalText.StringTable.Get(745192));
             // Recomputes with the values saved from the last selection and empty hand lists.
-            // savedPrimaryResult is passed in two argument positions.
-            ComputeFilteredHands(savedIndex, savedPrimaryResult, savedBbResult, savedSecondaryResult, savedTertiaryResult, savedPrimaryResult, new List<HandHistoryAnalysis.PlayerHandStats>(), new List<HandHistoryAnalysis.PlayerHandStats>());
+            ComputeFilteredHands(savedIndex, savedPrimaryResult, savedBbResult, savedSecondaryResult, savedTertiaryResult, savedQuaternaryResult, new List<HandHistoryAnalysis.PlayerHandStats>(), new List<HandHistoryAnalysis.PlayerHandStats>());
             // A null Tag means no promotion is applied, so the default caption is built from fixed
             // pieces. Otherwise CurrentPromotion must already be set, because it is recalculated
             // before its Title is read.
@@ -188,8 +189,8 @@ namespace HandAnalysis
                     lbl.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                     lbl.MouseEnter += new System.EventHandler(this.OnLabelMouseEnter);
                     lbl.MouseLeave += new System.EventHandler(this.OnHandMouseLeave);
-                    lbl.MouseDown += new System.Windows.Forms.MouseEventHandler(OnHandMouseUp);
-                    lbl.MouseUp += new System.Windows.Forms.MouseEventHandler(OnHandMouseRelease);
+                    lbl.MouseDown += new System.Windows.Forms.MouseEventHandler(OnHandMouseDown);
+                    lbl.MouseUp += new System.Windows.Forms.MouseEventHandler(OnHandMouseUp);
                     lbl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnHandClicked);
                     // The next four lists gain one item per tile in the same order, so one index
                     // refers to the same hand in handEntries, entryTexts, entryKeys and

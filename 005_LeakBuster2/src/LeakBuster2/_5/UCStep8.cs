@@ -7,9 +7,10 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using LeakBuster.BL;
 using LeakBusterModule;
-using NordeVio.LeakBusterX.UI;
+using PTData = LeakBusterModule.PTData;
 using Localization;
 using PokerStrategy;
 using PokerLeakReview;
@@ -568,16 +569,16 @@ namespace LeakBuster2._5
                     string facing = "";
                     switch (hand.PreflopActionFacingPlayer)
                     {
-                        case PreflopActionFacingPlayerType.FourBetPlus:
+                        case PreflopActionFacingPlayerType.FourBet:
                             facing = "Facing 4-Bet+";
                             break;
-                        case PreflopActionFacingPlayerType.OneRaiser:
+                        case PreflopActionFacingPlayerType.Raiser:
                             facing = "1 Raiser";
                             break;
-                        case PreflopActionFacingPlayerType.RaiserAndCallers:
+                        case PreflopActionFacingPlayerType.RaiserPlusCallers:
                             facing = "Raiser + Callers";
                             break;
-                        case PreflopActionFacingPlayerType.ThreeBet:
+                        case PreflopActionFacingPlayerType.TwoOrMoreRaisers:
                             facing = "Facing 3-Bet";
                             break;
                         case PreflopActionFacingPlayerType.Unopened:
