@@ -59,14 +59,14 @@ namespace OpponentViews
 		{
 			this.primaryOption = true;
 			this.filterOption = true;
-			Runtime2.BusyIndicator.qgtnfrB0hd();
+			Runtime2.BusyIndicator.Start();
 			Runtime2.BusyIndicator.Stop();
 			// call designer code
 			InitializeComponent();
 
 			// Set after InitializeComponent, because the grid only exists once the designer code
 			// has run.
-			dataGridVOpponents1.eD4pRtgLHy = true;
+			dataGridVOpponents1.CustomStyle = true;
 			OpponentStatsPanel.Instance = this;
 		}
 		internal void LocalizeHeaders()
@@ -159,11 +159,11 @@ namespace OpponentViews
 			Application.DoEvents();
 			System.ComponentModel.BackgroundWorker bgw = new System.ComponentModel.BackgroundWorker();
 			bgw.DoWork += new System.ComponentModel.DoWorkEventHandler(bgw_DoWork);
-			bgw.RunWorkerAsync();
 			// isLoading keeps the wait-form loop in bgw_DoWork running. It must become false on
 			// every exit path, including when LoadOpponents throws internally; otherwise that loop
 			// never ends.
 			this.isLoading = true;
+			bgw.RunWorkerAsync();
 			this.Cursor = Cursors.WaitCursor;
 			// The option and date range are copied into fields because LoadOpponents reads the
 			// fields, not the dialogs.
@@ -225,15 +225,15 @@ namespace OpponentViews
 			{
 				string[] metricKeys = Localization.Localizer.ListMetricKeys(false, false);
 
-				Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(ZalvoTra2._5.UCStep1New.ubn5xpEWV5);
+				Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(LeakBuster2._5.UCStep1New.ubn5xpEWV5);
 
-				List<ZalvoTra2._5.Opponent> opponents = ZalvoTra2._5.Opponent.GetAllOpponents(null 
+				List<LeakBuster2._5.Opponent> opponents = LeakBuster2._5.Opponent.GetAllOpponents(null 
 					, count, this.primaryOption, this.filterOption, this.fromDate, this.toDate);
 
 				dataGridVOpponents1.Rows.Clear();
 				dataGridView2.Rows.Clear();
 
-				foreach (ZalvoTra2._5.Opponent opp in opponents)
+				foreach (LeakBuster2._5.Opponent opp in opponents)
 				{
 					PokerHandFilters.HandStatistics2 stats = HandStatistics.HandStatsCalculator.BuildStats(opp.AllHands);
 
@@ -277,7 +277,7 @@ namespace OpponentViews
 				stats.Metric21 <= 0 ? 0 : Math.Round((double)stats.Metric21, 2),
 				stats.Metric22 <= 0 ? 0 : Math.Round((double)stats.Metric22, 2),
 				stats.Metric23 <= 0 ? 0 : Math.Round((double)stats.Metric23, 2),
-				stats.Metric40 <= 0 ? 0 : Math.Round((double)stats.Metric40, 2) });
+				stats.Metric39 <= 0 ? 0 : Math.Round((double)stats.Metric39, 2) });
 
 					for (int i = 0; i < metricKeys.Length; i++)
 					{
@@ -359,12 +359,12 @@ namespace OpponentViews
 			try
 			{
 				dataGridView2.Rows.Clear();
-				ZalvoTra2._5.Opponent o = dataGridVOpponents1.SelectedRows[0].Tag as ZalvoTra2._5.Opponent;
+				LeakBuster2._5.Opponent o = dataGridVOpponents1.SelectedRows[0].Tag as LeakBuster2._5.Opponent;
 				if (o == null) 
 					return;
 				Runtime2.BusyIndicator.Stop();
 				Image imgCards = null;
-				foreach (ZalvoTra.BL.HM2PlayerHand hand in o.AllHands)
+				foreach (LeakBuster.BL.HM2PlayerHand hand in o.AllHands)
 				{
 					imgCards = HandHistoryAnalysis.PlayerHandStats.RenderHand(new string[] { hand.HoleCardsAsIntArray[0].ToString(), hand.HoleCardsAsIntArray[1].ToString() });
 
@@ -388,19 +388,19 @@ namespace OpponentViews
 
 					string sVsFacingBetType = string.Empty;
 					switch (hand.PreflopActionFacingPlayer)					{																			
-						case ZalvoTra.BL.PreflopActionFacingPlayerType.BLIND:
+						case LeakBuster.BL.PreflopActionFacingPlayerType.Unopened:
 							sVsFacingBetType = LocalText.StringTable.jJvQsjMKLXY(764000);
 							break;
-						case ZalvoTra.BL.PreflopActionFacingPlayerType.OPEN:
+						case LeakBuster.BL.PreflopActionFacingPlayerType.Raiser:
 							sVsFacingBetType = LocalText.StringTable.jJvQsjMKLXY(764032);
 							break;
-						case ZalvoTra.BL.PreflopActionFacingPlayerType._3B:
+						case LeakBuster.BL.PreflopActionFacingPlayerType.TwoOrMoreRaisers:
 							sVsFacingBetType = LocalText.StringTable.jJvQsjMKLXY(764052);
 							break;
-						case ZalvoTra.BL.PreflopActionFacingPlayerType._4B:
+						case LeakBuster.BL.PreflopActionFacingPlayerType.FourBet:
 							sVsFacingBetType = LocalText.StringTable.jJvQsjMKLXY(764088);
 							break;
-						case ZalvoTra.BL.PreflopActionFacingPlayerType._5B:
+						case LeakBuster.BL.PreflopActionFacingPlayerType.FiveBet:
 							sVsFacingBetType = LocalText.StringTable.jJvQsjMKLXY(764112);
 							break;
 
@@ -409,26 +409,26 @@ namespace OpponentViews
 							break;
 
 					}
-					ZalvoTra.BL.PositionType position = HandHistoryAnalysis.PlayerHandStats.eign8kIND4(hand);
+					LeakBuster.BL.PositionType position = HandHistoryAnalysis.PlayerHandStats.GetPosition(hand);
 					string sPosition = string.Empty;
 					switch (position)
 					{
-						case ZalvoTra.BL.PositionType.BigBlind:
+						case LeakBuster.BL.PositionType.BigBlind:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764132);
 							break;
-						case ZalvoTra.BL.PositionType.Cutoff:
+						case LeakBuster.BL.PositionType.Cutoff:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764140);
 							break;
-						case ZalvoTra.BL.PositionType.MiddlePosition:
+						case LeakBuster.BL.PositionType.MiddlePosition:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764150);
 							break;
-						case ZalvoTra.BL.PositionType.SmallBlind:
+						case LeakBuster.BL.PositionType.SmallBlind:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764158);
 							break;
-						case ZalvoTra.BL.PositionType.Button:
+						case LeakBuster.BL.PositionType.Button:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764166);
 							break;
-						case ZalvoTra.BL.PositionType.EarlyPosition:
+						case LeakBuster.BL.PositionType.EarlyPosition:
 							sPosition = LocalText.StringTable.jJvQsjMKLXY(764174);
 							break;
 						default:
@@ -458,7 +458,7 @@ namespace OpponentViews
 				sPosition,
 				sVsFacingBetType,
 				hand.Action,
-				hand.StreetWentAllIn== ZalvoTra.BL.StreetType.NoStreetType ? string.Empty : hand.StreetWentAllIn.ToString(),
+				hand.StreetWentAllIn== LeakBuster.BL.StreetType.NoStreetType ? string.Empty : hand.StreetWentAllIn.ToString(),
 				
 				hand.EVEquityString,
 				hand.WinningPlayerName,
@@ -487,7 +487,7 @@ namespace OpponentViews
 			if (e.RowIndex == -1)
 				return;
 
-			CollectionUtilities.ArrayMatching.ShowHandReplay(dataGridView2.Rows[e.RowIndex].Tag as ZalvoTra.BL.HM2PlayerHand);
+			CollectionUtilities.ArrayMatching.ShowHandReplay(dataGridView2.Rows[e.RowIndex].Tag as LeakBuster.BL.HM2PlayerHand);
 		}
 		internal void ClearFilters()
 		{

@@ -198,28 +198,27 @@ namespace LeakBuster2._5
             // Example: groups at -100 with 2 hands and -300 with 2 hands give (-200 - 600) / 4 =
             // -200, which scores 8.
             double avgnet = netwon / total;
-            // Averages at or below -1100 keep a score of 0. The first band checks for values above
-            // -50, not -51.
+            // Averages below -1100 keep a score of 0.
             double vpipGPA = 0;
             if (avgnet > -50)
                 vpipGPA = 10;
-            else if (avgnet <= -51 && avgnet >= -150)
+            else if (avgnet >= -150)
                 vpipGPA = 9;
-            else if (avgnet <= -151 && avgnet >= -200)
+            else if (avgnet >= -200)
                 vpipGPA = 8;
-            else if (avgnet <= -201 && avgnet >= -250)
+            else if (avgnet >= -250)
                 vpipGPA = 7;
-            else if (avgnet <= -251 && avgnet >= -350)
+            else if (avgnet >= -350)
                 vpipGPA = 6;
-            else if (avgnet <= -351 && avgnet >= -450)
+            else if (avgnet >= -450)
                 vpipGPA = 5;
-            else if (avgnet <= -451 && avgnet >= -600)
+            else if (avgnet >= -600)
                 vpipGPA = 4;
-            else if (avgnet <= -601 && avgnet >= -750)
+            else if (avgnet >= -750)
                 vpipGPA = 3;
-            else if (avgnet <= -751 && avgnet >= -900)
+            else if (avgnet >= -900)
                 vpipGPA = 2;
-            else if (avgnet <= -901 && avgnet >= -1100)
+            else if (avgnet >= -1100)
                 vpipGPA = 1;
             // The per-round divisor is 5 for preflop, 7 for flop, 3 for turn and 4 for river.
             // Fewer leak groups in a round means a higher grade.
@@ -243,7 +242,7 @@ namespace LeakBuster2._5
             else if (gpa >= 70 && gpa <= 100)
                 image = LeakBuster2._5.Properties.Resources.grade_circled_b_plus_pt_res;
             else if (gpa >= 60 && gpa <= 100)
-                image = LeakBuster2._5.Properties.Resources.grade_circled_a_pt_res;
+                image = LeakBuster2._5.Properties.Resources.grade_circled_b_pt_res;
             else if (gpa >= 50 && gpa <= 100)
                 image = LeakBuster2._5.Properties.Resources.grade_circled_b_minus_pt_res;
             else if (gpa >= 45 && gpa <= 100)
@@ -857,6 +856,7 @@ namespace LeakBuster2._5
                 foreach (var hand in hands)
                     retHands.Add(hand.sourceHand);
 
+                PTData.FilteredSelectedHands = null;
                 return retHands;
             }
             catch (Exception ex)
