@@ -44,7 +44,7 @@ namespace BitSets {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
 		public static KeyTable GetDigits() {
-			return rGTigfcaKk;
+			return SharedTable02;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
@@ -119,7 +119,7 @@ namespace BitSets {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
 		public static KeyTable GetFaces() {
-			return TT9ixLbluf;
+			return SharedTable17;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
@@ -147,13 +147,13 @@ namespace BitSets {
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable DeduplicateByBucket(KeyTable source) {
-			// 169 slots, one per value returned by Td9PY9NEXS; the first key seen in a bucket
+			// 169 slots, one per value returned by CellCodec.GetIndex; the first key seen in a bucket
 			// wins, so later keys in the same bucket are dropped and the result keeps source order
 			// within each bucket. Empty buckets stay 0 and are still passed to the new table, so
 			// the result always holds 169 entries.
 			ulong[] buckets = new ulong[169];
 			foreach (ulong value in source) {
-				int bucket = (int)YTT4t6bOH0L9Grj2Om.CellCodec.Td9PY9NEXS(value);
+				int bucket = (int)YTT4t6bOH0L9Grj2Om.CellCodec.GetIndex(value);
 				// A zero slot counts as unused, so a key whose value is 0 never claims its bucket
 				// and a later key in that bucket can take it.
 				if (buckets[bucket] == 0ul) {
@@ -538,6 +538,9 @@ namespace BitSets {
 				}
 			}
 			return true;
+		}
+		public static bool operator !=(KeyTable left, KeyTable right) {
+			return !(left == right);
 		}
 	}
 }

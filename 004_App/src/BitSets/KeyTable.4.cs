@@ -10,6 +10,24 @@ namespace BitSets
 {
     internal partial class KeyTable : global::System.Collections.Generic.IEnumerable<ulong>, global::System.Collections.IEnumerable
     {
+        public IEnumerator<ulong> GetEnumerator()
+        {
+            return new ListValueEnumerator(0) { Owner = this };
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        /// <summary>
+        /// For each cell, the first hand that holds every card of includeMask and none of excludeMask.
+        /// </summary>
+        public static IEnumerable<ulong> FirstOfEachCell(ulong includeMask, ulong excludeMask)
+        {
+            return new MaskEnumerator(-2) { IncludeMask = includeMask, ExcludeMask = excludeMask };
+        }
+
         /// <summary>
         /// Yields, for each precomputed block, the first key that contains all required cards and
         /// none of the excluded ones.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using YTT4t6bOH0L9Grj2Om;
 namespace BitSets
@@ -44,6 +45,100 @@ namespace BitSets
         private static readonly KeyTable SharedTable16;
         private static readonly KeyTable SharedTable17;
         private static readonly KeyTable SharedTable18;
+
+        /// <summary>The kind of a two-card hand; Groups holds the hands of each kind, in this order.</summary>
+        public enum GeneralCategory { Pair, Suited, Offsuit }
+
+        static KeyTable()
+        {
+            // One entry per CellCodec cell in every per-cell table.
+            ScriptNames = CellCodec.Names;
+            CellMasks = CellCodec.Blocks;
+            int cells = ScriptNames.Length;
+            NumericValues = new double[cells];
+            DigitValues = new int[cells];
+            WhiteSpaceFlags = new bool[cells];
+            MirroredFlags = new bool[cells];
+            List<ulong>[] groups = { new List<ulong>(), new List<ulong>(), new List<ulong>() };
+            for (int index = 0; index < cells; index++)
+            {
+                // Share of all 1326 hands, high-card rank (2..14), pair, suited.
+                NumericValues[index] = CellMasks[index].Length / 1326.0;
+                DigitValues[index] = "23456789TJQKA".IndexOf(ScriptNames[index][0]) + 2;
+                WhiteSpaceFlags[index] = ScriptNames[index].Length == 2;
+                MirroredFlags[index] = ScriptNames[index].EndsWith("s");
+                groups[WhiteSpaceFlags[index] ? 0 : MirroredFlags[index] ? 1 : 2].AddRange(CellMasks[index]);
+            }
+            Groups = Array.ConvertAll(groups, list => list.ToArray());
+            categoryByCodePoint = new Dictionary<ulong, GeneralCategory>();
+            scriptIndexByName = new Dictionary<string, int>();
+            ScriptsByName = new Dictionary<string, CellCodec.CellIndex>();
+            Aliases = new Dictionary<string, string>();
+            // The shared tables, each read from its getter's name (ranks 0..12 are 2..A, high >= low).
+            SharedTable01 = Where((high, low, suited) => true);
+            SharedTable02 = Where((high, low, suited) => high <= 7);
+            SharedTable03 = Where((high, low, suited) => high >= 8);
+            SharedTable04 = Where((high, low, suited) => low >= 6);
+            SharedTable05 = Where((high, low, suited) => high <= 5);
+            SharedTable06 = Where((high, low, suited) => high == 12);
+            SharedTable07 = Where((high, low, suited) => high < 12);
+            SharedTable08 = Where((high, low, suited) => suited);
+            SharedTable09 = Where((high, low, suited) => !suited && high != low);
+            SharedTable10 = Where((high, low, suited) => high == 8 || low == 8);
+            SharedTable11 = Where((high, low, suited) => high - low == 1);
+            SharedTable12 = SuitedIn(2);
+            SharedTable13 = SuitedIn(3);
+            SharedTable14 = SuitedIn(0);
+            SharedTable15 = SuitedIn(1);
+            SharedTable16 = Where((high, low, suited) => low >= 8);
+            SharedTable17 = Where((high, low, suited) => low >= 9 && high <= 11);
+            SharedTable18 = Where((high, low, suited) => high == low);
+        }
+
+        private static KeyTable Where(Func<int, int, bool, bool> test)
+        {
+            KeyTable result = new KeyTable();
+            foreach (ulong[] block in CellMasks)
+            {
+                foreach (ulong hand in block)
+                {
+                    int first = -1, second = -1;
+                    for (int bit = 0; bit < 64; bit++)
+                    {
+                        if ((hand >> bit & 1UL) != 0)
+                        {
+                            if (first < 0) first = bit; else second = bit;
+                        }
+                    }
+                    if (test(Math.Max(first % 16, second % 16), Math.Min(first % 16, second % 16), first / 16 == second / 16))
+                    {
+                        result.codePoints.Add(hand);
+                    }
+                }
+            }
+            return result;
+        }
+
+        // Both cards of the suit (0..3 = c, d, h, s).
+        private static KeyTable SuitedIn(int suit)
+        {
+            return SharedTable01 - ~(0x1FFFUL << (suit * 16));
+        }
+
+        private bool GFBIH8jKfw(ulong value)
+        {
+            return codePoints.Contains(value);
+        }
+
+        private int giyiUlHgTB()
+        {
+            return codePoints.Count;
+        }
+
+        private ulong qZKiAiWRYb(int index)
+        {
+            return codePoints[index];
+        }
 
         public static KeyTable.GeneralCategory GetCategory(ulong codePoint)
         {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using LB_Equity_Calculator;
-using LB_Equity_Calculator.Properties;
 using System.ServiceModel;
 using Bootstrap;
 using SwhgXoAbe4fFDBcub5V;

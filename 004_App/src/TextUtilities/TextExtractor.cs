@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
-using LB_Equity_Calculator;
-using LB_Equity_Calculator.Properties;
 using System.ServiceModel;
 using Bootstrap;
 using SwhgXoAbe4fFDBcub5V;
