@@ -69,6 +69,13 @@ namespace App.Tests
         }
     }
 
+    /// <summary>Tests that open windows or controls run apart from the other tests' windows.</summary>
+    [CollectionDefinition("Windows", DisableParallelization = true)]
+    public class WindowsCollection
+    {
+    }
+
+    [Collection("Windows")]
     public class ErrorDialogTests
     {
         [Fact]
@@ -99,6 +106,82 @@ namespace App.Tests
             }
             Assert.Contains("hand could not be read", shown);
             Assert.Contains(shown, ErrorLog.TempList);
+        }
+    }
+
+    [Collection("Windows")]
+    public class HandExportTests
+    {
+        internal const string Hand = @"PokerStars Hand #1001: Hold'em No Limit ($0.50/$1.00 USD) - 2017/01/01 12:00:00 ET
+Table 'Alpha' 6-max Seat #1 is the button
+Seat 1: Alice ($100 in chips)
+Seat 2: Bob ($100 in chips)
+Seat 3: Hero ($39 in chips)
+Bob: posts small blind $0.50
+Hero: posts big blind $1
+*** HOLE CARDS ***
+Dealt to Hero [Ah Kd]
+Alice: raises $2 to $3
+Bob: folds
+Hero: calls $2
+*** FLOP *** [2c 7d Jh]
+Hero: checks
+Alice: bets $5
+Hero: raises $31 to $36 and is all-in
+Alice: calls $31
+*** TURN *** [2c 7d Jh] [Qs]
+*** RIVER *** [2c 7d Jh Qs] [3c]
+*** SHOW DOWN ***
+Hero: shows [Ah Kd] (high card Ace)
+Alice: shows [Jc Jd] (three of a kind, Jacks)
+Alice collected $80.50 from pot
+*** SUMMARY ***
+Total pot $80.50 | Rake $0
+Board [2c 7d Jh Qs 3c]";
+
+        [Fact]
+        public void KnownHandExportsToTaggedTextAndRtf()
+        {
+            string text = HandHistoryExport.HandReportExporter.FormatHand(Hand);
+            Assert.Contains("<name>PokerStars Hand #1001</name>", text);
+            Assert.Contains("<highlight>Alice: <bb>100</bb></highlight>", text);
+            Assert.Contains("Hand: <card>A<suit>h</suit></card> <card>K<suit>d</suit></card>", text);
+            Assert.Contains("<street1><name>Flop: </name> - Bet 5 BB, then <card>2<suit>c</suit></card> <card>7<suit>d</suit></card> <card>J<suit>h</suit></card>" + Environment.NewLine, text);
+            Assert.Contains("<street2><name>Turn: </name> - Bet 77 BB", text);
+            Assert.Contains("<street3><name>River: </name> - Bet 77 BB", text);
+            Assert.Contains("<card>3<suit>c</suit></card>" + Environment.NewLine, text);
+            // The action labels are hidden strings; the hero's name is not shown.
+            Assert.Contains("Player name unknown: " + StringTable.YRbBRh3si7(264132) + " 36 (allin), <winner>Alice: " + StringTable.YRbBRh3si7(264098) + " 31</winner>", text);
+            Assert.Contains("Alice: (Showdown) <card>J<suit>c</suit></card> <card>J<suit>d</suit></card>", text);
+            Assert.EndsWith("Alice wins: <bb>80.5</bb>", text);
+            foreach (string tag in new[] { "card", "bb", "suit", "winner", "name" })
+            {
+                Assert.Equal(text.Split(new[] { "<" + tag + ">" }, StringSplitOptions.None).Length, text.Split(new[] { "</" + tag + ">" }, StringSplitOptions.None).Length);
+            }
+
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".rtf");
+            Assert.True(HandHistoryExport.HandReportExporter.SaveHandToRtf(Hand, new List<string> { null, "flop note", null, null }, file));
+            string rtf = System.IO.File.ReadAllText(file);
+            Assert.StartsWith(@"{\rtf1", rtf);
+            // The suit letters are red (colour 1 of the table).
+            Assert.Contains(@"\red255\green0\blue0;", rtf);
+            Assert.Matches(@"A\\cf1 ?h\\cf0", rtf);
+            using (var box = new RichTextBox())
+            {
+                box.LoadFile(file);
+                Assert.StartsWith("Open Card Free EV Calc", box.Text);
+                Assert.Contains("Hand: <card>Ah</card> <card>Kd</card>", box.Text);
+                Assert.Contains("<street_comments>flop note", box.Text);
+                Assert.DoesNotContain("suit>", box.Text);
+                Assert.DoesNotContain("pict", box.Text);
+            }
+            System.IO.File.Delete(file);
+        }
+
+        [Fact]
+        public void HandWithoutTheHerosCardsGivesNoReport()
+        {
+            Assert.Equal("", HandHistoryExport.HandReportExporter.FormatHand(Hand.Replace("Dealt to Hero [Ah Kd]", "")));
         }
     }
 }

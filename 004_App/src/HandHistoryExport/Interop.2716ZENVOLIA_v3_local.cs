@@ -43,7 +43,7 @@ namespace HandHistoryExport
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string FormatCard(string e)
 		{
-			string text = ((e[1] == 'h') ? "s" : ((e[1] == 's') ? "d" : ((e[1] == 'd') ? "c" : "h")));
+			string text = e[1].ToString();
 			return e[0] + "<suit>" + text + "</suit>";
 		}
 
@@ -112,7 +112,7 @@ namespace HandHistoryExport
 					result_object.numericValues.Add(text2, item2.Amount);
 				}
 				list.Add("");
-				list.Add("Hand: <card>" + FormatCard(hero.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(hero.Notation.Substring(2, 2)));
+				list.Add("Hand: <card>" + FormatCard(hero.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(hero.Notation.Substring(2, 2)) + "</card>");
 				result_object.pairValues[0] = hero.Notation.Substring(0, 2);
 				result_object.pairValues[1] = hero.Notation.Substring(2, 2);
 				list.Add("");
@@ -131,19 +131,19 @@ namespace HandHistoryExport
 						switch (i)
 						{
 						case 2:
-							text3 = "<street3><name>Flop: </name>";
+							text3 = "<street2><name>Turn: </name>";
 							break;
 						case 1:
-							text3 = "<street1><name>Preflop: </name>";
+							text3 = "<street1><name>Flop: </name>";
 							break;
 						default:
-							text3 = "<street2><name>Pre: </name>";
+							text3 = "<street3><name>River: </name>";
 							break;
 						}
 						string text4 = string.Concat(new object[4] { text3, " - Bet ", num, " BB, then " });
 						// Appends the 4th card from street 2 on and the 5th from street 3 on, so
 						// each line shows the whole board so far.
-						text4 = text4 + FormatCard(handHistory.BoardCards[0]) + " <card>" + FormatCard(handHistory.BoardCards[1]) + "</card> <card>" + FormatCard(handHistory.BoardCards[2]) + ((i >= 2) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[3])) : "") + ((i >= 3) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[4])) : "");
+						text4 = text4 + "<card>" + FormatCard(handHistory.BoardCards[0]) + "</card> <card>" + FormatCard(handHistory.BoardCards[1]) + "</card> <card>" + FormatCard(handHistory.BoardCards[2]) + ((i >= 2) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[3])) : "") + ((i >= 3) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[4])) : "") + "</card>";
 						list.Add(text4);
 						if (i == 1)
 						{
@@ -216,7 +216,7 @@ namespace HandHistoryExport
 					// Only players who are not locked and have known cards get a showdown line.
 					if (item4.Notation != null && !item4.IsLocked)
 					{
-						list.Add(item4.GetDisplayName(handHistory) + ": (Showdown) <card>" + FormatCard(item4.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(item4.Notation.Substring(2, 2)));
+						list.Add(item4.GetDisplayName(handHistory) + ": (Showdown) <card>" + FormatCard(item4.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(item4.Notation.Substring(2, 2)) + "</card>");
 						list.Add("");
 						result_object.groupedValues.Add(item4.GetDisplayName(handHistory), new string[2]
 						{
@@ -227,8 +227,8 @@ namespace HandHistoryExport
 				}
 				foreach (Measurement item5 in handHistory.WinningActions)
 				{
-					list.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback);
-					result_object.itemList.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback);
+					list.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback + "</bb>");
+					result_object.itemList.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback + "</bb>");
 				}
 				// The final Trim removes the trailing newline and any blank lines at the ends.
 				string text7 = "";
@@ -327,14 +327,20 @@ namespace HandHistoryExport
 			// RTF. The colour stays on the letters.
 			while ((num = rtb.Find("<suit>", num, RichTextBoxFinds.None)) != -1)
 			{
-				int num2 = rtb.Find("</suit>", num, RichTextBoxFinds.None) + 8;
+				int num2 = rtb.Find("</suit>", num, RichTextBoxFinds.None) + 7;
 				rtb.Select(num, num2 - num);
 				rtb.SelectionColor = Color.Red;
 				num = num2;
 			}
 			// The tags are stripped only after the loop, so the positions from Find stay valid
-			// during colouring.
-			rtb.Rtf = rtb.Rtf.Replace("<suit>", "").Replace("</suit>", "");
+			// during colouring. Each suit letter is followed by the placeholder of its image, written
+			// as the RTF source escapes it, for InsertSuitImages.
+			string rtf = rtb.Rtf;
+			foreach (string suit in new string[4] { "spade", "heart", "club", "diamond" })
+			{
+				rtf = rtf.Replace(suit[0] + "</suit>", suit[0] + "</suit>\\{\\\\pict" + suit + "\\}");
+			}
+			rtb.Rtf = rtf.Replace("<suit>", "").Replace("</suit>", "");
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -352,7 +358,12 @@ namespace HandHistoryExport
 					// again. All placeholder texts are removed afterwards.
 					num += 2;
 				}
-				rtb.Rtf = rtb.Rtf.Replace(text, "");
+				// Removed through the control, as the RTF source may escape the braces or not.
+				while ((num = rtb.Find(text, 0, RichTextBoxFinds.None)) != -1)
+				{
+					rtb.Select(num, text.Length);
+					rtb.SelectedText = "";
+				}
 			}
 		}
 
@@ -370,7 +381,7 @@ namespace HandHistoryExport
 		static HandReportExporter()
 		{
 			headerLine = "Open Card Free EV Calc © 2014-2017 <url>http://www.equity-tools.example</url>" + Environment.NewLine;
-			rtfPrefix = "\\rtf1\\ansi\\deff0 ";
+			rtfPrefix = headerLine.Replace("<url>", "").Replace("</url>", "");
 		}
 	}
 }

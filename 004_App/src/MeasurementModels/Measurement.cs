@@ -76,28 +76,28 @@ namespace MeasurementModels
 				MarkerKind currentKind = this.kind;
 				switch (currentKind)
 				{
-				case MarkerKind.HoursPerWeek:
+				case MarkerKind.Ante:
 					this.Label = StringTable.YRbBRh3si7(264038);
 					break;
-				case MarkerKind.DaysPerMonth:
+				case MarkerKind.SmallBlind:
 					this.Label = StringTable.YRbBRh3si7(264046);
 					break;
-				case MarkerKind.WeeksPerMonth:
+				case MarkerKind.BigBlind:
 					this.Label = StringTable.YRbBRh3si7(264054);
 					break;
-				case MarkerKind.WeeksPerYear:
+				case MarkerKind.Fold:
 					this.Label = StringTable.YRbBRh3si7(264068);
 					break;
-				case MarkerKind.MonthsPerYear:
+				case MarkerKind.Check:
 					this.Label = StringTable.YRbBRh3si7(264084);
 					break;
-				case MarkerKind.DaysPerYear:
+				case MarkerKind.Call:
 					this.Label = StringTable.YRbBRh3si7(264098);
 					break;
-				case MarkerKind.HoursPerYear:
+				case MarkerKind.Bet:
 					this.Label = StringTable.YRbBRh3si7(264120);
 					break;
-				case MarkerKind.Bonused:
+				case MarkerKind.Raise:
 					this.Label = StringTable.YRbBRh3si7(264132);
 					break;
 				default:

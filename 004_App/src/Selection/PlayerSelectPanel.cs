@@ -70,7 +70,7 @@ namespace Selection {
             }
             // Restores the default caption so a best-N count from an earlier selection does not
             // remain visible.
-            Risk.Text="View all hit overlap";
+            Risk.Text="Equity spread";
 
             // light up the appropriate widget
             Label selectedLabel = null;
