@@ -219,7 +219,7 @@ namespace HandDisplay
             // 
             // firstCardPicture
             // 
-            this.firstCardPicture.Image = global::JaldaVio.Properties.Resources._2h;
+            this.firstCardPicture.Image = global::JaldaVio.Properties.Resources.TwoOfHearts;
             this.firstCardPicture.Location = new System.Drawing.Point(213, 3);
             this.firstCardPicture.Name = StringTable.YRbBRh3si7(307496);
             this.firstCardPicture.Size = new System.Drawing.Size(18, 22);
@@ -230,7 +230,7 @@ namespace HandDisplay
             // 
             // secondCardPicture
             // 
-            this.secondCardPicture.Image = global::JaldaVio.Properties.Resources._2h;
+            this.secondCardPicture.Image = global::JaldaVio.Properties.Resources.TwoOfHearts;
             this.secondCardPicture.Location = new System.Drawing.Point(232, 3);
             this.secondCardPicture.Name = StringTable.YRbBRh3si7(307518);
             this.secondCardPicture.Size = new System.Drawing.Size(18, 22);

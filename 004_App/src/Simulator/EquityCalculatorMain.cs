@@ -676,7 +676,7 @@ namespace Simulator
 						return -1;
 					}
 					d = allCards;
-					RemoveFrontCharacters(ref h, "|");
+					RemoveFrontCharacters(ref h, "/");
 				}
 				float weight = 1.0f;
 				// A weight is written as "(NN*" before a hand and is read as a percentage. For
