@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BitSets;
 using Xunit;
@@ -76,40 +77,6 @@ namespace App.Tests
     }
 
     [Collection("Windows")]
-    public class ErrorDialogTests
-    {
-        [Fact]
-        public void ShowErrorDisplaysAndLogsTheException()
-        {
-            var error = new InvalidOperationException("hand could not be read");
-            string shown = null;
-            EventHandler closeWhenShown = (sender, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is ErrorReporting.ExceptionDialog && form.Visible)
-                    {
-                        shown = form.Controls["txtExceptionDetail"].Text;
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            Application.Idle += closeWhenShown;
-            try
-            {
-                ErrorReporting.ExceptionDialog.ShowError(error);
-            }
-            finally
-            {
-                Application.Idle -= closeWhenShown;
-            }
-            Assert.Contains("hand could not be read", shown);
-            Assert.Contains(shown, ErrorLog.TempList);
-        }
-    }
-
-    [Collection("Windows")]
     public class HandExportTests
     {
         internal const string Hand = @"PokerStars Hand #1001: Hold'em No Limit ($0.50/$1.00 USD) - 2017/01/01 12:00:00 ET
@@ -182,6 +149,125 @@ Board [2c 7d Jh Qs 3c]";
         public void HandWithoutTheHerosCardsGivesNoReport()
         {
             Assert.Equal("", HandHistoryExport.HandReportExporter.FormatHand(Hand.Replace("Dealt to Hero [Ah Kd]", "")));
+        }
+    }
+
+    [Collection("Windows")]
+    public class MainWindowViewsTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
+
+        /// <summary>Runs the action; the first visible window of type T is read and closed.</summary>
+        private static string WhenShown<T>(Action action, Func<T, string> read) where T : Form
+        {
+            string seen = null;
+            EventHandler onIdle = (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null && seen == null)
+                {
+                    seen = read(form);
+                    form.Close();
+                }
+            };
+            Application.Idle += onIdle;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Application.Idle -= onIdle;
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void ChosenViewChartsEachPlayersFigure()
+        {
+            using (var main = new JaldaVio.FrmMain())
+            {
+                main.Show();
+                var views = Field<List<HandDisplay.HandView>>(main, "views");
+                string[] hands = { "AsAh", "KsKh", "QsQh" };
+                for (int i = 0; i < hands.Length; i++)
+                {
+                    views[i].GetHand().Entries.Add(hands[i]);
+                }
+                List<double[]> results = Simulator.EquityCalculatorMain.CalculateEquity("#@#%!^!@5SJKDEDFVGFBVGBVGFC%$#@#$%#$0", views.ConvertAll(v => v.GetHand().BuildEntryString(true, true)), "2c7d9h");
+                typeof(JaldaVio.FrmMain).GetMethod("ShowResults", Private).Invoke(main, new object[] { results, null });
+
+                var panel = Field<Selection.PlayerSelectPanel>(main, "selectPanel");
+                var chart = Field<Charting.BarChartControl>(main, "chart");
+                ZedGraph.GraphPane pane = chart.Controls.OfType<ZedGraph.ZedGraphControl>().Single().GraphPane;
+                MethodInfo click = typeof(Selection.PlayerSelectPanel).GetMethod("OnClicked", Private);
+                Action<string> choose = label => click.Invoke(panel, new object[] { Field<Label>(panel, label), new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Func<double[]> bars = () => Enumerable.Range(0, pane.CurveList[0].Points.Count).Select(i => pane.CurveList[0].Points[i].Y).ToArray();
+
+                choose("lblNet");
+                Assert.True(chart.Visible);
+                Assert.Equal(new[] { "Player 1", "Player 2", "Player 3" }, pane.XAxis.Scale.TextLabels);
+                Assert.Equal(results.Take(3).Select(r => Math.Round(r[0])).ToArray(), bars());
+                Assert.Equal(System.Drawing.Color.DarkRed, Field<Label>(panel, "lblNet").BackColor);
+
+                // "Equity spread" asks for N and shows the best N equities.
+                string asked = WhenShown<aShNXe5O6qJtW2ONjQm.ValuePickerDialog>(() => choose("Risk"), dialog =>
+                {
+                    dialog.EqCountToShow = 2;
+                    dialog.DialogResult = DialogResult.OK;
+                    return dialog.Text;
+                });
+                Assert.NotNull(asked);
+                Assert.Equal(new[] { "Player 1", "Player 2" }, pane.XAxis.Scale.TextLabels);
+                Assert.Equal("View best 2 equities", Field<Label>(panel, "Risk").Text);
+                Assert.Equal(System.Drawing.Color.Black, Field<Label>(panel, "lblNet").BackColor);
+
+                // No code computes the risks: the chart stays empty, and the best-N caption is reset.
+                choose("lblLc");
+                Assert.Empty(bars());
+                Assert.Equal("Equity spread", Field<Label>(panel, "Risk").Text);
+            }
+        }
+
+        [Fact]
+        public void ExportEntryWritesRtfAndHtmlOfTheHand()
+        {
+            string rtf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".rtf");
+            string html = System.IO.Path.ChangeExtension(rtf, ".html");
+            using (var main = new JaldaVio.FrmMain())
+            {
+                main.ExportHandHistory(HandExportTests.Hand, rtf);
+                Form actions = Application.OpenForms.Cast<Form>().Single(f => f.Text == "PokerStars Hand #1001");
+                // One line per seat and per action.
+                Assert.Equal(3 + 9, actions.Controls[0].Controls.OfType<Views.PlayerPanel>().Count());
+                actions.Close();
+            }
+            using (var box = new RichTextBox())
+            {
+                box.LoadFile(rtf);
+                Assert.Contains("Hand: <card>Ah</card> <card>Kd</card>", box.Text);
+            }
+            string page = System.IO.File.ReadAllText(html);
+            Assert.Contains("<title>PokerStars Hand #1001</title>", page);
+            Assert.Contains("<td style=\"width:110px\">Alice</td><td style=\"width:50px;\">100%</td><td style=\"width:50px;\">100%</td><td style=\"width:50px;\">0%</td><td style=\"width:50px;\">0%</td>", page);
+            Assert.Contains("<td style=\"width:110px\">Hero</td><td style=\"width:50px;\">0%</td><td style=\"width:50px;\">0%</td><td style=\"width:50px;\">0%</td><td style=\"width:50px;\">100%</td>", page);
+            Assert.Contains("<td style=\"width:110px\">Bob</td>", page);
+            Assert.EndsWith("</tbody></table><br />" + Environment.NewLine + "</body>" + Environment.NewLine + "</html>" + Environment.NewLine, page.Replace("\r\n", Environment.NewLine));
+            System.IO.File.Delete(rtf);
+            System.IO.File.Delete(html);
+        }
+
+        [Fact]
+        public void ErrorInTheWindowShowsTheErrorDialog()
+        {
+            using (var main = new JaldaVio.FrmMain())
+            {
+                string shown = WhenShown<ErrorReporting.ExceptionDialog>(() => main.ExportHandHistory("no hand here", System.IO.Path.GetTempFileName()), dialog => dialog.Controls["txtExceptionDetail"].Text);
+                Assert.Contains("no hand history", shown);
+                Assert.Contains(shown, ErrorLog.TempList);
+            }
         }
     }
 }

@@ -13,7 +13,7 @@ namespace JaldaVio
     /// The program's main window: the equity calculator with one hand panel per player, the board,
     /// and Start/Stop.
     /// </summary>
-    public class FrmMain : FrmDPI
+    public partial class FrmMain : FrmDPI
     {
         /// <summary>The running main window, reached by the hand panels.</summary>
         internal static FrmMain Fw4WxiaaKP;
@@ -46,6 +46,7 @@ namespace JaldaVio
                 this.views.Add(view);
                 this.playersPanel.Controls.Add(view);
             }
+            InitializeViews();
         }
 
         /// <summary>
@@ -143,6 +144,7 @@ namespace JaldaVio
             {
                 QYMW2udjIB(true);
                 this.statusLabel.Text = error.Message;
+                ErrorReporting.ExceptionDialog.ShowError(error);
                 return;
             }
             for (int i = 0; i < this.views.Count; i++)
@@ -160,6 +162,7 @@ namespace JaldaVio
                 this.views[i].UpdateProgress();
                 this.views[i].SetStatsVisible(true);
             }
+            ShowChart();
         }
 
         private void SetRunning(bool running)
