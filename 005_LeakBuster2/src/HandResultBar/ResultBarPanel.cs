@@ -80,7 +80,7 @@ namespace HandResultBar
             for (int i = 0; i < _HandsOfCurrentPos.Count; i++)
             {
                 if (_HandsOfCurrentPos[i].bb100Total >= 0) break;
-                val = _HandsOfCurrentPos[i].NetAmountWon;
+                val += _HandsOfCurrentPos[i].NetAmountWon;
             }
             return val;
         }
@@ -91,7 +91,7 @@ namespace HandResultBar
             for (int i = 0; i < _HandsOfCurrentPos.Count; i++)
             {
                 if (_HandsOfCurrentPos[i].bb100Total >= 0) break;
-                val = _HandsOfCurrentPos[i].bb100Total;
+                val += _HandsOfCurrentPos[i].bb100Total;
                 index++;
             }
             return ((val*100) / index);

@@ -359,6 +359,7 @@ namespace PokerStrategy
                         var h = new HandHistoryAnalysis.PlayerHandStats();
 
                         h.sourceHand = hand;
+                        h.PokerHand_ID = hand.GameNumber;
 
                         totalNetBBWon += (double)hand.NetBigBlindsWon;
 

@@ -65,7 +65,7 @@ namespace ReportExport
 
 				XmlStateStore.UpsertSettingsRecord(doc, stake_el, userName, ringOnly, count, fieldType, startDate, endDate);
 
-				XmlElement leaks_el = XmlStateStore.AppendChildElement(doc, stake_el, "Leaks");
+				XmlElement leaks_el = XmlStateStore.AppendChildElement(doc, stake_el, "leaks");
 				
 				
 				// Stored losing leaks are read before the new ones are written. Their base values
@@ -98,7 +98,7 @@ namespace ReportExport
 						}
 
 						AppendElement(doc, leakEl, "leak_id", "Leak_Id", leak.AverageEquity);
-						AppendElement(doc, leakEl, "No of Hands", "No_of_Hands", leak.Actions.Count);
+						AppendElement(doc, leakEl, "no_of_hands", "No_of_Hands", leak.Actions.Count);
 						AppendElement(doc, leakEl, "total_mbbs", "Total_Mbbs", leak.BlindsWonPercent);
 
 						if (otherLeaks != null)
@@ -126,10 +126,9 @@ namespace ReportExport
 							handIdString += handKey.PokerHand_ID + ", ";
 						}
 
-						// Only the trailing space is cut, so the string keeps a final comma. For
-						// example, "12, 34, " becomes "12, 34,".
+						// The trailing separator is cut: "12, 34, " becomes "12, 34".
 						if (handIdString.EndsWith(", "))
-							handIdString = handIdString.Substring(0, handIdString.Length-1);
+							handIdString = handIdString.Substring(0, handIdString.Length-2);
 
 						AppendElement(doc, leakEl, "Hand_Ids", "Hand_ids", handIdString);
 					}
@@ -244,7 +243,7 @@ namespace ReportExport
 
 				for (int i1 = 0; i1 <= 3; i1 ++)
 				{
-					XmlElement boundEl = XmlStateStore.FindElementByAttributes(leak, "filter", "bound", i1);
+					XmlElement boundEl = XmlStateStore.FindElementByAttributes(leak, "filter", "Bound", i1);
 					if (boundEl == null)
 						return null;
 					foreach (XmlElement leakEl in boundEl.ChildNodes)
@@ -265,7 +264,7 @@ namespace ReportExport
 						// Each numeric field is parsed with Double.Parse or Int32.Parse using the
 						// current culture. It must therefore match how ToString wrote it on the
 						// same machine.
-						leakdata.AverageEquity = Double.Parse(XmlStateStore.GetAttributeValueByKey(leakEl, "id_prefix", "EmailId"));
+						leakdata.AverageEquity = Double.Parse(XmlStateStore.GetAttributeValueByKey(leakEl, "leak_id", "Leak_Id"));
 						leakdata.BlindsWonPercent = Double.Parse(XmlStateStore.GetAttributeValueByKey(leakEl, "total_mbbs", "Total_Mbbs"));
 						leakdata.Rank = Double.Parse(XmlStateStore.GetAttributeValueByKey(leakEl, "monty", "Monty"));
 						leakdata.EquityCount = Int32.Parse(XmlStateStore.GetAttributeValueByKey(leakEl, "with_hero", "With_Hero"));
@@ -275,11 +274,10 @@ namespace ReportExport
 						leakdata.Category = XmlStateStore.GetAttributeValueByKey(leakEl, "bet_size_percent", "Bet_Size_Percent");
 						
 						leakdata.HandIds = new List<string>();
-						// Splitting keeps the leading spaces and the empty last entry left by the
-						// trailing comma. For example, "12, 34," gives "12", " 34" and "".
-						foreach (string handId in XmlStateStore.GetAttributeValueByKey(leakEl, "Hand_ids", "Hand_ids").Split(new char[] {','}))
+						// "12, 34" gives "12" and "34".
+						foreach (string handId in XmlStateStore.GetAttributeValueByKey(leakEl, "Hand_Ids", "Hand_ids").Split(new char[] {','}))
 						{
-							leakdata.HandIds.Add(handId);
+							leakdata.HandIds.Add(handId.Trim());
 						}
 						
 						outerList[i1].Add(leakdata);
@@ -332,11 +330,11 @@ namespace ReportExport
 				}
 
 				// A write gets or creates the leak_info child, while a read only looks up an
-				// existing leaks element. On any failure, null is returned.
+				// existing one. On any failure, null is returned.
 				if(create)
 					return XmlStateStore.GetOrCreateChild(doc, stake_el, "leak_info", false);
 				else
-					return (XmlElement)stake_el.GetElementsByTagName("leaks")[0];
+					return (XmlElement)stake_el.GetElementsByTagName("leak_info")[0];
 			}
 			catch (Exception)
 			{

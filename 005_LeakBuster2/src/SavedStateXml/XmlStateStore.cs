@@ -217,8 +217,8 @@ namespace SavedStateXml
 
         /// <summary>
         /// Matches an element whose key attribute and value attribute both equal the given strings;
-        /// a null value is compared as an empty string. An element lacking either attribute throws
-        /// and ends the search with null.
+        /// a null value is compared as an empty string. An element lacking either attribute does not
+        /// match.
         /// </summary>
         internal static XmlElement FindElementByAttributes(XmlElement parent, string tagName, string key, object value)
         {
@@ -232,7 +232,7 @@ namespace SavedStateXml
                 foreach (XmlElement item in parent.GetElementsByTagName(tagName))
                 {
                     // Ordinal string equality is used, so the match is case sensitive.
-                    if (item.Attributes[LocalText.StringTable.jJvQsjMKLXY(715930)].Value == key && item.Attributes[LocalText.StringTable.jJvQsjMKLXY(715942)].Value == ((value == null) ? "" : value.ToString()))
+                    if (item.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715930)) == key && item.GetAttribute(LocalText.StringTable.jJvQsjMKLXY(715942)) == ((value == null) ? "" : value.ToString()))
                     {
                         return item;
                     }

@@ -58,7 +58,7 @@ namespace Selections
                 {
                     // The second attribute holds at least four comma-separated numbers. Each is
                     // rounded to two decimals.
-                    string[] ss = n.Attributes[1].Value.ToString().Split(',');
+                    string[] ss = n.Attributes[1].Value.ToString().Split(';');
                     double oneRaise = Math.Round(double.Parse(ss[0]), 2);
                     double betSize = Math.Round(double.Parse(ss[1]), 2);
                     double oneFold = Math.Round(double.Parse(ss[2]), 2);
@@ -112,7 +112,7 @@ namespace Selections
                     }
                     // These fields are comma-separated and need at least five of them, because
                     // indexes 3 and 4 are read.
-                    string[] ss = n.Attributes[1].Value.ToString().Split(',');
+                    string[] ss = n.Attributes[1].Value.ToString().Split(';');
                     double zrr = double.Parse(ss[3]);
                     double zhr = double.Parse(ss[4]);
                     lc.baseValue = zrr;

@@ -195,7 +195,8 @@ namespace StepAnalysis {
                     return null;
                 }
                 info.Amount5 = Math.Round(num, 2);
-                if (!double.TryParse(xmlElement2.ChildNodes[0].Attributes[0].Value, out num)) {
+                // The first amount carries the previous rate before its own (SaveStepInfos).
+                if (!double.TryParse(xmlElement2.ChildNodes[0].Attributes[1].Value, out num)) {
                     return null;
                 }
                 info.Rate1 = Math.Round(num, 2);

@@ -190,7 +190,7 @@ namespace LeakBuster2._5
                                 :
                                     ""
                             ) +
-                            (s.Is6Max ? "" : "Full Ring");
+                            (s.Is6Max ? "" : " Full Ring");
 
                         s.GameTypeID = stakeID;
 
