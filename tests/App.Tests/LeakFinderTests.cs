@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LeakBuster.BL;
+using LeakBuster.BL.Enums;
+using PokerStrategy;
+using Xunit;
+
+namespace App.Tests
+{
+    /// <summary>
+    /// Part 005's leak finder (step 8) and its screens: group building and choice over hands built
+    /// here, handed in as the filtered selection the way UCStep8 publishes it.
+    /// </summary>
+    [Collection("PTData")]
+    public class LeakFinderTests
+    {
+        static HM2PlayerHand Hand(string flag, decimal net, decimal netBB, short equity = 0)
+        {
+            var hand = new HM2PlayerHand { NetAmountWon = net, NetBigBlindsWon = netBB, EquityPCTWhenAllin = equity };
+            hand.Step8Filters[flag] = true;
+            return hand;
+        }
+
+        static List<ActionCandidate> Stage(int stage, params IHM2PlayerHand[] hands)
+        {
+            // The hand store reads through the chosen tracker database's repository, even when it hands
+            // back the filtered selection.
+            if (LBSettings.CurrentDB == null)
+                LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
+            LeakBusterModule.PTData.FilteredSelectedHands = hands;
+            try
+            {
+                return ActionCandidate.GetGroupsByStage(stage, null, false, false, false, "1 Table NLHE", false, DateTime.MinValue, DateTime.MaxValue, -1);
+            }
+            finally
+            {
+                LeakBusterModule.PTData.FilteredSelectedHands = null;
+            }
+        }
+
+        [Fact]
+        public void Group_SumsTheMatchingHandsAndTheirBigBlindsPer100()
+        {
+            var groups = Stage(3, Hand("cbet_low", 5m, 2.5m, 40), Hand("cbet_low", -12m, -6m, 60), Hand("cbet_low", -3m, -1.5m), Hand("cbet_med", 100m, 50m));
+
+            // Stage 3 runs its four builders in order; the second is the flop c-bet group.
+            Assert.Equal(4, groups.Count);
+            ActionCandidate flopBets = groups[1];
+            Assert.Equal(3, flopBets.Actions.Count);
+            Assert.Equal(-10d, flopBets.ExpectedValue);
+            Assert.Equal(-5d * 100 / 3, flopBets.BlindsWonPercent, 6);
+            // Only the two all-in hands count toward the equity average.
+            Assert.Equal(2d, flopBets.EquityCount);
+            Assert.Equal(50d, flopBets.AverageEquity);
+            Assert.Equal("a_cbet_low", flopBets.Label);
+            Assert.Equal("cbet_low", flopBets.Messages.Single().Key);
+            // The call group holds the other hand; a winning group with hands is still shown.
+            Assert.Equal(100d, groups[3].ExpectedValue);
+        }
+
+        [Fact]
+        public void Group_IsChosenBySignAndByCount()
+        {
+            // Sign: the negative-score group is reported only while it loses money.
+            Assert.Null(Stage(3, Hand("cbet_low_trend", 4m, 2m))[0]);
+            Assert.Equal(-4d, Stage(3, Hand("cbet_low_trend", -4m, -2m))[0].ExpectedValue);
+            // Count: an empty group gives no result.
+            Assert.Null(Stage(3, Hand("cbet_low_trend", -4m, -2m))[1]);
+
+            // Stage 1's split group: when the broad group loses, the narrower one is chosen only if
+            // it holds at most a fifth of the broad group's hands.
+            var broad = Enumerable.Range(0, 5).Select(i => (IHM2PlayerHand)Hand("cbet_low_facing_split", -1m, -1m)).ToList();
+            ActionCandidate narrowChosen = Stage(1, broad.Concat(new[] { Hand("cbet_med_facing_split", 1m, 1m) }).ToArray())[5];
+            Assert.Equal("CBet_med_facing_split", narrowChosen.Messages.Single().Key);
+            ActionCandidate broadChosen = Stage(1, broad.Concat(new[] { Hand("cbet_med_facing_split", 1m, 1m), Hand("cbet_med_facing_split", 1m, 1m) }).ToArray())[5];
+            Assert.Equal("CBet_low_facing_split", broadChosen.Messages.Single().Key);
+            Assert.Equal(5, broadChosen.Actions.Count);
+        }
+
+        [Fact]
+        public void Stages_RaiseOneProgressEventPerBuilder()
+        {
+            var seen = new List<string>();
+            EventHandler handler = (sender, e) => seen.Add(sender.ToString());
+            ActionCandidate.Changed += handler;
+            try
+            {
+                for (int stage = 0; stage <= 3; stage++)
+                    Stage(stage);
+            }
+            finally
+            {
+                ActionCandidate.Changed -= handler;
+            }
+            // UCStep8 fills its bar from 19 events, one per builder of the four stages.
+            Assert.Equal(19, seen.Count);
+            Assert.Contains("a_cbet_low", seen);
+        }
+    }
+}
