@@ -99,3 +99,50 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    /// <summary>
+    /// The header's complete analysis runs the steps in the window in turn and shows their
+    /// progress.
+    /// </summary>
+    [Collection("PTData")]
+    public class CompleteAnalysisTests
+    {
+        [Fact]
+        public void CompleteAnalysis_RunsStep6PassByPassWithProgress()
+        {
+            if (LBSettings.CurrentDB == null)
+                LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
+            var header = new LeakBuster2._5.UCHeader();
+            var step6 = new HandAnalysis.HandAnalysisControl();
+            var progress = new List<string>();
+            bool runningSeen = true;
+            foreach (var label in header.Controls.OfType<System.Windows.Forms.Label>())
+                label.TextChanged += (s, e) => { progress.Add(((System.Windows.Forms.Label)s).Text); runningSeen &= header.RunningCompleteAnalysis || ((System.Windows.Forms.Label)s).Text == ""; };
+            // A step that cannot save its result shows the error dialog; it is closed as it comes.
+            var closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<ErrorReporting.ExceptionDialog>().ToList()) f.Close(); };
+            closer.Start();
+            LeakBusterModule.PTData.FilteredSelectedHands = new IHM2PlayerHand[0];
+            try
+            {
+                header.RunCompleteAnalysis(null);
+            }
+            finally
+            {
+                LeakBusterModule.PTData.FilteredSelectedHands = null;
+                closer.Stop();
+            }
+
+            // One progress line per situation, 1 to 12 in the order of the step's passes.
+            var passes = progress.Where(p => p != "").ToList();
+            Assert.Equal(12, passes.Count);
+            for (int i = 0; i < 12; i++)
+                Assert.Contains(HandAnalysis.HandAnalysisControl.GetPeriodLabel(i + 1), passes[i]);
+            Assert.True(runningSeen);
+            Assert.False(header.RunningCompleteAnalysis);
+            Assert.Equal("", progress.Last());
+        }
+    }
+}

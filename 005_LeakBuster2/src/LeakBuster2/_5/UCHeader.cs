@@ -10,7 +10,7 @@ namespace LeakBuster2._5
     /// is marked), the table size and the bb/100-or-money choice the steps read, the progress text of
     /// a complete analysis, and the licence state.
     /// </summary>
-    public class UCHeader : UserControl
+    public partial class UCHeader : UserControl
     {
         internal static UCHeader Instance;
 
@@ -29,6 +29,7 @@ namespace LeakBuster2._5
         private CheckBox bb100CheckBox;
         private Label progressLabel;
         private Label licenceLabel;
+        private Button completeAnalysisButton;
 
         public UCHeader()
         {
@@ -94,6 +95,7 @@ namespace LeakBuster2._5
             this.bb100CheckBox = new CheckBox();
             this.progressLabel = new Label();
             this.licenceLabel = new Label();
+            this.completeAnalysisButton = new Button();
             this.SuspendLayout();
             this.stepPanel.Location = new Point(0, 0);
             this.stepPanel.Size = new Size(720, 32);
@@ -120,11 +122,16 @@ namespace LeakBuster2._5
             this.licenceLabel.Location = new Point(894, 8);
             this.licenceLabel.Size = new Size(100, 18);
             this.progressLabel.Location = new Point(4, 36);
-            this.progressLabel.Size = new Size(990, 18);
+            this.progressLabel.Size = new Size(880, 18);
             this.Controls.Add(this.stepPanel);
             this.Controls.Add(this.tableSizeComboBox);
             this.Controls.Add(this.bb100CheckBox);
             this.Controls.Add(this.licenceLabel);
+            this.completeAnalysisButton.Location = new Point(894, 30);
+            this.completeAnalysisButton.Size = new Size(100, 24);
+            this.completeAnalysisButton.Text = "Complete analysis";
+            this.completeAnalysisButton.Click += new EventHandler(this.OnCompleteAnalysisClick);
+            this.Controls.Add(this.completeAnalysisButton);
             this.Controls.Add(this.progressLabel);
             this.Size = new Size(1000, 58);
             this.ResumeLayout(false);
