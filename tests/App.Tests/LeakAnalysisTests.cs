@@ -179,3 +179,70 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    /// <summary>
+    /// The leak-analysis window: start behind the licence gate, its steps, navigation and the
+    /// header's step state. The window reads and writes the program's settings, as the part-006
+    /// tests do, so it runs in their collection (one at a time) and with their settings folder.
+    /// </summary>
+    [Collection("Test collection for App.Tests.LeakBusterTests")]
+    public class LeakAnalysisWindowTests
+    {
+        static LeakAnalysisWindowTests()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(LeakBusterTests).TypeHandle);
+        }
+
+        [Fact]
+        public void Window_StartsUnregisteredWithItsStepsAndMovesBetweenThem()
+        {
+            // The database settings come from a tester's file here, not from the tracker's configuration.
+            string config = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N") + ".xml");
+            var database = new DBInfo(LeakBuster.BL.Enums.PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "tracker", Pass = "tracker", Database = "trackerdb", IsDefault = true };
+            using (var writer = new StreamWriter(config))
+                new System.Xml.Serialization.XmlSerializer(typeof(DBInfo)).Serialize(writer, database);
+            LeakBuster2._.Mainf.HEMConfigPathForTester = config;
+            try
+            {
+                Window_StartsWithTheTestersDatabase();
+            }
+            finally
+            {
+                LeakBuster2._.Mainf.HEMConfigPathForTester = null;
+                File.Delete(config);
+            }
+        }
+
+        static void Window_StartsWithTheTestersDatabase()
+        {
+            using (var window = new LeakBuster2._.Mainf())
+            {
+                window.Show();
+                Application.DoEvents();
+
+                Assert.False(Licensing2.LicenseState.Registered);
+                Assert.Equal("trackerdb", LBSettings.CurrentDB.Database);
+                Assert.Equal("trackerdb", Licensing2.LicenseState.aWj3STwCRJ);
+                Assert.Equal(1, window.CurrentStep);
+                Assert.True(UCStep1New.Instance.Visible);
+                Assert.False(UCStep7.hQIDsa3VP8.Visible);
+
+                // A step moves on to the one after it; a step not in the window is not shown.
+                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(6);
+                Assert.Equal(7, window.CurrentStep);
+                Assert.True(UCStep7.hQIDsa3VP8.Visible);
+                Assert.False(UCStep1New.Instance.Visible);
+                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(2);
+                Assert.Equal(7, window.CurrentStep);
+
+                UCHeader.Instance.UpdateStepState(false, 4, false);
+                Assert.True(UCHeader.Instance.IsStepDone(4));
+                Assert.False(UCHeader.Instance.IsStepDone(5));
+                UCHeader.Instance.Txt89JbmU6();
+                Assert.False(UCHeader.Instance.IsStepDone(4));
+            }
+        }
+    }
+}

@@ -25,6 +25,8 @@ namespace ReportModels
         internal int Priority;		
         internal Double Weight;
         internal Boolean IsDefault;
+        // The entry's gap ("gap" in the snapshot; read back beside MaxValue, "per").
+        internal Double Gap;
 
         internal string GetText()
         {

@@ -264,7 +264,7 @@ namespace StatPreviewForms
                     AdviceEntry row = new AdviceEntry();
                     row.IsVisible = metrics.OsgIslXclI;
                     row.IsFlagged = metrics.cEAIicNgmj;
-                    row.oTHlanlCZh = metrics.XQ1I4uAGJu;
+                    row.Gap = metrics.XQ1I4uAGJu;
                     row.Id = metrics.StatName;
                     row.Weight = metrics.tOmIKG76ZP;
                     // Required means the weight is above the upper threshold of the mode in use:

@@ -224,7 +224,7 @@ namespace StatPreviewForms
 						string separator = "\n";
 						now = DateTime.Now;
 						emptySnapshot.Timestamp = date + separator + now.ToShortTimeString();
-						StatSnapshot.Save(emptySnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
+						StatSnapshot.SaveNonAllInData(emptySnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
 						LeakBuster2._5.UCHeader.Instance.UpdateStepState(false, 3, false);
 						Logger.Log("ReportPanel_InitCharts: returning stats array == nothing, unsuccessful init");
 						this.Focus();
@@ -482,7 +482,7 @@ namespace StatPreviewForms
 					savedSnapshot.Stats = BuildStatRows(ordered);
 					savedSnapshot.Total = totalHands;
 					savedSnapshot.Weight = profitableHands;
-					StatSnapshot.Save(savedSnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
+					StatSnapshot.SaveNonAllInData(savedSnapshot, false, stake, playerName, filterByDate, limitId, sixMax, compareMode, fromDate, toDate);
 					LeakBuster2._5.UCHeader.Instance.UpdateStepState(false, 3, false);
 					Thread.CurrentThread.CurrentCulture = previousCulture;
 				}

@@ -92,7 +92,7 @@ namespace App.Lookup
                         IsUpdating = false;
                         CharacterStats.StatSnapshot emptySnapshot = new CharacterStats.StatSnapshot();
                         emptySnapshot.Timestamp = DateTime.Now.ToShortDateString() + LocalText.StringTable.Get(734634) + DateTime.Now.ToShortTimeString();
-                        CharacterStats.StatSnapshot.Save(emptySnapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
+                        CharacterStats.StatSnapshot.SaveNonAllInData(emptySnapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
                         UCHeader.Instance.UpdateStepState(false, 2, false);
                         Logger.Log(LocalText.StringTable.Get(734640));
                         Focus();
@@ -365,7 +365,7 @@ namespace App.Lookup
                     // The stored statistics follow the display order of AllEntries, not the order
                     // of statRows.
                     snapshot.Stats = BuildStatEntries(AllEntries);
-                    CharacterStats.StatSnapshot.Save(snapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
+                    CharacterStats.StatSnapshot.SaveNonAllInData(snapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
                     UCHeader.Instance.UpdateStepState(false, 2, false);
                 }
                 // Selecting the first entry opens the most severe visible leak, because AllEntries
@@ -508,7 +508,7 @@ namespace App.Lookup
                 ReportModels.AdviceEntry entry = new ReportModels.AdviceEntry();
                 entry.Id = currentRows[index][0].ToString();
                 entry.MaxValue = (float)previousRows[index][1];
-                entry.CurrentValue = (float)currentRows[index][1];
+                entry.Gap = (float)currentRows[index][1];
                 entries.Add(entry);
             }
             // The comparison is saved under the current total, which becomes the baseline for the

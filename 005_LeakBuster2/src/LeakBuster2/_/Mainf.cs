@@ -1,17 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml.Serialization;
+using LeakBuster.BL;
+using LeakBuster.BL.Env;
 using LeakBuster2._5;
 
 namespace LeakBuster2._
 {
     /// <summary>
-    /// The leak-analysis window: the step header above the step screens, one shown at a time.
+    /// The leak-analysis window: the step header above the step screens, one shown at a time. On
+    /// start it shows the splash screen while it checks the licence, loads the tracker database
+    /// settings and creates the steps.
     /// </summary>
     public class Mainf : Form
     {
         internal static Mainf instance;
+
+        // A database settings file (a serialized DBInfo) that replaces the tracker's own
+        // configuration, for testers (FrmTest).
+        internal static string HEMConfigPathForTester;
 
         private UCHeader header;
         private Panel stepPanel;
@@ -23,6 +33,93 @@ namespace LeakBuster2._
         {
             instance = this;
             InitializeComponent();
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            using (SplashForm splash = new SplashForm())
+            {
+                splash.Show();
+                splash.ReportProgress(100, "licence");
+                splash.Refresh();
+                LicenseGate.LicenseChecker.CheckLicenseStatus();
+                header.Ab0po3bMo3();
+                splash.ReportProgress(400, "database settings");
+                splash.Refresh();
+                try
+                {
+                    LoadDatabaseConfig();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log("Mainf.LoadDatabaseConfig: " + ex);
+                }
+                splash.ReportProgress(700, "steps");
+                splash.Refresh();
+                CreateSteps();
+                splash.ReportProgress(1000, "steps");
+            }
+            ShowStep(1);
+        }
+
+        // The step screens that are in the build, each created once (each sets its Instance).
+        private void CreateSteps()
+        {
+            AddStep(1, new UCStep1New());
+            AddStep(7, new UCStep7());
+        }
+
+        // Chooses the tracker database the screens read: the tester's settings file when one is
+        // named, else the default database of the tracker's configuration (PokerTracker 4, else 3).
+        internal static void LoadDatabaseConfig()
+        {
+            DBInfo database = null;
+            if (!string.IsNullOrEmpty(HEMConfigPathForTester))
+            {
+                using (StreamReader reader = new StreamReader(HEMConfigPathForTester))
+                {
+                    database = (DBInfo)new XmlSerializer(typeof(DBInfo)).Deserialize(reader);
+                }
+            }
+            else
+            {
+                List<DBInfo> databases = AppEnv.Instance.Pt4Config.AllDatabases;
+                if (databases.Count == 0)
+                {
+                    databases = AppEnv.Instance.Pt3Config.AllDatabases;
+                }
+                database = databases.Find(d => d.IsDefault);
+            }
+            if (database == null)
+            {
+                return;
+            }
+            LBSettings.CurrentDB = database;
+            Licensing2.LicenseState.zkV39MHl9U = database.HostName;
+            Licensing2.LicenseState.Dby33OB0FK = database.Port;
+            Licensing2.LicenseState.w3Y3wryqGg = database.UserId;
+            Licensing2.LicenseState.poQ3xm6AmG = database.Pass;
+            Licensing2.LicenseState.aWj3STwCRJ = database.Database;
+        }
+
+        // The licensee named by the validated licence; empty while unregistered.
+        internal string GetRegisteredMail()
+        {
+            if (!Licensing2.LicenseState.Registered || LicenseGate.LicenseChecker.CurrentLicense == null)
+            {
+                return "";
+            }
+            return LicenseGate.LicenseChecker.CurrentLicense.RegistrationInfo["Licensed to"] ?? "";
+        }
+
+        // Runs step 7's item of that name: step 7 is shown with the item chosen.
+        internal void RunFilter(string name)
+        {
+            if (UCStep7.hQIDsa3VP8 != null && UCStep7.hQIDsa3VP8.SelectItem(name))
+            {
+                ShowStep(7);
+            }
         }
 
         // Adds a step screen under its number.
