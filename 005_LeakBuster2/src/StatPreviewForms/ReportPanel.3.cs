@@ -45,7 +45,7 @@ namespace StatPreviewForms
           // Each list is copied only up to its first player with neither flag set. Later players
           // are dropped even if they qualify, so the lists are expected to be sorted with flagged
           // players first.
-          if (player.hNPdxCZnhN.OsgIslXclI || player.hNPdxCZnhN.cEAIicNgmj)
+          if (player.hNPdxCZnhN.IsLeak || player.hNPdxCZnhN.IsPotentialLeak)
             source[source.Count - 1].Add(player);
           else
             break;
@@ -206,8 +206,8 @@ namespace StatPreviewForms
           num12 = num8;
           for (int index = 0; index < strArray1.Length; ++index)
           {
-            // Column 2 shows one of two value pairs joined by a separator, chosen by RlvIXML32T.
-            string str3 = metrics.RlvIXML32T ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
+            // Column 2 shows one of two value pairs joined by a separator, chosen by Is6Max.
+            string str3 = metrics.Is6Max ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
             string str4;
             switch (index)
             {
@@ -217,13 +217,13 @@ namespace StatPreviewForms
                 str4 = metrics.StatName.Substring(0, metrics.StatName.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
                 break;
               case 1:
-                str4 = Math.Round(metrics.tOmIKG76ZP, 2).ToString();
+                str4 = Math.Round(metrics.CurrentValue, 2).ToString();
                 break;
               case 2:
                 str4 = str3;
                 break;
               case 4:
-                str4 = metrics.XQ1I4uAGJu.ToString();
+                str4 = metrics.Score.ToString();
                 break;
               default:
                 str4 = "";
@@ -234,17 +234,17 @@ namespace StatPreviewForms
             graphics.FillRectangle((Brush) new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             graphics.DrawRectangle(Pens.Black, num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             // Column 3 draws an icon instead of text. The larger 16x15 image is used when
-            // OsgIslXclI is set, otherwise a 13x13 one, centred in the 23 pixel row.
+            // IsLeak is set, otherwise a 13x13 one, centred in the 23 pixel row.
             if (index != 3)
             {
               graphics.DrawString(str4, font1, Brushes.Black, new PointF((float) num12 + ((float) (numArray1[index] / 2) - sizeF3.Width / 2f), (float) num7));
             }
             else
             {
-              Image drop = metrics.OsgIslXclI ? (Image) Resources.drop : (Image) Resources.smallDrop;
+              Image drop = metrics.IsLeak ? (Image) Resources.drop : (Image) Resources.smallDrop;
               int width1 = 13;
               int width2 = 13;
-              if (metrics.OsgIslXclI)
+              if (metrics.IsLeak)
               {
                 width1 = 16;
                 width2 = 15;

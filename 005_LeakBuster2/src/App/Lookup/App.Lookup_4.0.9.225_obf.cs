@@ -232,7 +232,7 @@ namespace App.Lookup
 				{
 					// The flag on the row chooses which pair of fields is shown as the "old ->
 					// new" text.
-					string change = (row.RlvIXML32T ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
+					string change = (row.Is6Max ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
 					string cell;
 					switch (l)
 					{
@@ -241,13 +241,13 @@ namespace App.Lookup
 						cell = "";
 						break;
 					case 4:
-						cell = row.XQ1I4uAGJu.ToString();
+						cell = row.Score.ToString();
 						break;
 					case 2:
 						cell = change;
 						break;
 					case 1:
-						cell = Math.Round(row.tOmIKG76ZP, 2).ToString();
+						cell = Math.Round(row.CurrentValue, 2).ToString();
 						break;
 					case 0:
 						cell = row.StatName;
@@ -260,10 +260,10 @@ namespace App.Lookup
 					graphics.DrawRectangle(Pens.Black, x - 5, y - 5, widths[column] + 10, 23);
 					if (l == 3)
 					{
-						Image dropImage = (row.OsgIslXclI ? Resources.drop : Resources.smallDrop);
+						Image dropImage = (row.IsLeak ? Resources.drop : Resources.smallDrop);
 						int dropWidth = 13;
 						int dropHeight = 13;
-						if (row.OsgIslXclI)
+						if (row.IsLeak)
 						{
 							dropWidth = 16;
 							dropHeight = 15;
