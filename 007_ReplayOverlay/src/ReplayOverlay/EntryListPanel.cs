@@ -60,10 +60,10 @@ namespace ReplayOverlay
                     this.Width = label2.Right + 5;
                 // Heights are read after AutoSize has set them, so rows stack 2 px apart.
                 top = top + label1.Height + 2;
-                if ((index + 1)%3 == 0)
+                if (index < 3)
                 {
-                    // Height is only updated when a column fills, so a trailing partial column
-                    // never shrinks it; with no entries the panel stays 3 by 50.
+                    // The first column is the tallest, so Height follows its last row; with no
+                    // entries the panel stays 3 by 50.
                     this.Height = label1.Bottom + 10;
                 }
             }

@@ -101,7 +101,7 @@ namespace Replayer
 
 		internal SeatEntry FindRemote(int nIndex)
 		{
-			foreach (SeatEntry f in m_currentFragments)
+			foreach (SeatEntry f in m_currentFragments ?? new List<SeatEntry>())
 			{
 				// Entries of these two action types never match, even when their number equals
 				// nIndex.
@@ -122,7 +122,7 @@ namespace Replayer
 		{
 			m_currentFragments = value;
 			// Each numbered panel is enabled only while an entry with its number exists; a null
-			// list makes FindRemote throw.
+			// list disables all four.
 			picBtnFR.Enabled = FindRemote(0) != null;
 			picBtnPrevious.Enabled = FindRemote(1) != null;
 			picBtnNext.Enabled = FindRemote(2) != null;
@@ -230,8 +230,9 @@ namespace Replayer
 			}
 			picPlayPause_Click(picNext, null);
 			// Set after the step, because the step's UpdateUI shows the play image while the timer
-			// is still stopped on the first tick.
-			picPlayPause.Image = Resources.pbPause;
+			// is still stopped on the first tick; a step that reached MaxValue keeps the play image.
+			if (picPlayPause.Enabled)
+				picPlayPause.Image = Resources.pbPause;
 		}
 
 		private void picFR_Click(object sender, EventArgs e)
@@ -241,9 +242,8 @@ namespace Replayer
 			SeatEntry fragment = FindRemote(sender == picBtnFR ? 0 : sender == picBtnFF ? 3 : sender == picBtnNext ? 2 : 1);
 			if (fragment != null)
 			{
-				// CurrentValue becomes the entry's position in the whole list, skipped entries
-				// included, so it is not the number that was searched for.
-				CurrentValue = GetRemotes().IndexOf(fragment);
+				// CurrentValue becomes the number that was searched for.
+				CurrentValue = fragment.dLVR9mZXZ;
 				UpdateUI();
 				if (ButtonPressed != null)
 				{

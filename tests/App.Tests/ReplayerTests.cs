@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ReplayEvents;
+using ReplayModel;
+using ReplayOverlay;
+using Replayer;
+using Xunit;
+
+namespace App.Tests
+{
+    public class ReplayerTests
+    {
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        static void Click(Control c) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+
+        static string[] Shown(UCReplayer r) => Field<ListBox>(r, "lstLines").Items.Cast<string>().ToArray();
+
+        static List<SeatEntry> Lines() => new List<SeatEntry>
+        {
+            new SeatEntry(0, SeatEntry.ActionType.SecKeyDownDT, "seat"),
+            new SeatEntry(0, SeatEntry.ActionType.Deal, "hole"),
+            new SeatEntry(0, SeatEntry.ActionType.Act, "raise"),
+            new SeatEntry(1, SeatEntry.ActionType.Deal, "flop"),
+            new SeatEntry(1, SeatEntry.ActionType.Act, "bet"),
+            new SeatEntry(2, SeatEntry.ActionType.SecKeyPlayed, "wins"),
+        };
+
+        [Fact]
+        public void NumberedPanelsJumpToTheirStreet()
+        {
+            var r = new UCReplayer();
+            r.LoadEntries(Lines(), new List<ReplayEntry>());
+            var remote = Field<UCNewRemote>(r, "remote");
+            // Street 2 holds only a result line, which the panels skip.
+            Assert.Equal(new[] { true, true, false, false },
+                new[] { "picBtnFR", "picBtnPrevious", "picBtnNext", "picBtnFF" }.Select(n => Field<Control>(remote, n).Enabled));
+
+            Click(Field<Control>(remote, "picBtnPrevious"));
+            Assert.Equal(1, remote.CurrentValue);
+            Assert.Equal(new[] { "seat", "hole", "raise", "flop", "bet" }, Shown(r));
+
+            Click(Field<Control>(remote, "picBtnFR"));
+            Assert.Equal(0, remote.CurrentValue);
+            Assert.Equal(new[] { "seat", "hole", "raise" }, Shown(r));
+        }
+
+        [Fact]
+        public void NoHandLeavesAnEmptyReplayWithTheRemoteOff()
+        {
+            var r = new UCReplayer();
+            r.LoadEntries(Lines(), null);
+            r.LoadEntries(null, null);
+            var remote = Field<UCNewRemote>(r, "remote");
+            Assert.Empty(Shown(r));
+            Assert.False(Field<Control>(remote, "picBtnFR").Enabled);
+            Assert.False(Field<Control>(remote, "picNext").Enabled);
+            Assert.False(Field<Control>(remote, "picPlayPause").Enabled);
+        }
+
+        [Fact]
+        public void EntryListLaysOutColumnsOfThree()
+        {
+            var panel = new EntryListPanel();
+            for (int n = 1; n <= 7; n++)
+            {
+                var entries = Enumerable.Range(0, n).Select(i => new ReplayEntry { Name = "p" + i, IsMarked = i == 1, Cards = new[] { "Ah", "Kd" } }).ToList();
+                panel.LoadEntries(new EntryListEventArgs(entries, 0));
+                Label[] labels = panel.Controls.Cast<Label>().ToArray();
+                Assert.Equal(2 * n, labels.Length);
+                for (int i = 0; i < n; i++)
+                {
+                    Label code = labels[2 * i], name = labels[2 * i + 1];
+                    Assert.Equal("AhKd", code.Text);
+                    Assert.Equal("p" + i + (i == 1 ? "#5200" : ""), name.Text);
+                    Assert.Equal(code.Left + 40, name.Left);
+                    Assert.Equal(i % 3 == 0 ? 9 : labels[2 * i - 2].Bottom + 2, code.Top);
+                    if (i >= 3)
+                        Assert.Equal(labels.Take(2 * (i / 3) * 3).Max(l => l.Right) + 5 + 30, code.Left);
+                }
+                Assert.Equal(labels[2 * Math.Min(n, 3) - 2].Bottom + 10, panel.Height);
+                Assert.Equal(labels.Max(l => l.Right) + 5, panel.Width);
+            }
+        }
+    }
+}
