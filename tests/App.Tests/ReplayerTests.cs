@@ -32,6 +32,42 @@ namespace App.Tests
         };
 
         [Fact]
+        public void RemoteStepsThroughTheHand()
+        {
+            var r = new UCReplayer();
+            r.LoadEntries(Lines(), new List<ReplayEntry>());
+            var remote = Field<UCNewRemote>(r, "remote");
+            Control next = Field<Control>(remote, "picNext"), previous = Field<Control>(remote, "picPrevious"),
+                first = Field<Control>(remote, "picFR"), last = Field<Control>(remote, "picFF"), play = Field<Control>(remote, "picPlayPause");
+            Assert.Equal(new[] { "seat", "hole", "raise" }, Shown(r));
+            Assert.False(previous.Enabled);
+
+            Click(next);
+            Assert.Equal(new[] { "seat", "hole", "raise", "flop", "bet" }, Shown(r));
+            Click(previous);
+            Assert.Equal(0, remote.CurrentValue);
+            Click(last);
+            Assert.Equal(6, Shown(r).Length);
+            Assert.False(next.Enabled);
+            Click(first);
+            Assert.Equal(3, Shown(r).Length);
+
+            // Play steps at once, then once a tick, and stops at the last street.
+            var timer = Field<Timer>(remote, "timer");
+            var tick = typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance);
+            Click(play);
+            Assert.Equal(1, remote.CurrentValue);
+            Assert.True(timer.Enabled);
+            tick.Invoke(timer, new object[] { EventArgs.Empty });
+            Assert.Equal(2, remote.CurrentValue);
+            Assert.False(play.Enabled);
+            tick.Invoke(timer, new object[] { EventArgs.Empty });
+            Assert.False(timer.Enabled);
+            Assert.Equal(2, remote.CurrentValue);
+            Assert.Equal(6, Shown(r).Length);
+        }
+
+        [Fact]
         public void NumberedPanelsJumpToTheirStreet()
         {
             var r = new UCReplayer();
