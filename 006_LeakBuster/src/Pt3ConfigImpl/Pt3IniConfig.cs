@@ -90,15 +90,15 @@ namespace Pt3ConfigImpl
                 Logger.Log("PokerTracker 3 configuration path is: " + (pokerSystemDataPath ?? "Not found!"));
                 if (pokerSystemDataPath == null)
                     return null;
-                string configPath = pokerSystemDataPath.EndsWith("\\") ? pokerSystemDataPath : pokerSystemDataPath + "\\cnfgtool.ini";
+                string configPath = pokerSystemDataPath + (pokerSystemDataPath.EndsWith("\\") ? "" : "\\") + "cnfgtool.ini";
                 if (System.IO.File.Exists(configPath))
                 {
                     Logger.Log("A valid PokerTracker 3 configuration file found at:" + configPath);
                     // The found path is stored in the settings file. This lets the settings lookup
                     // at the end of GetPokerSystemDataPath find it on a later run.
-                    LBSettings lbs = new LBSettings().ReadFromXmlFile();
+                    LBSettings lbs = new LBSettings().LoadOrDefault();
                     lbs.PT3ConfigPath = configPath;
-                    lbs.SaveToXmlFile();
+                    lbs.Save();
                     return configPath;
                 }
             }
@@ -287,7 +287,7 @@ namespace Pt3ConfigImpl
                 {
                     // Last resort: reuse the path stored in the settings file by an earlier
                     // successful GetConfigPath.
-                    LBSettings lbs = new LBSettings().ReadFromXmlFile();
+                    LBSettings lbs = new LBSettings().LoadOrDefault();
 
                     if (lbs.PT3ConfigPath != null && lbs.PT3ConfigPath.Length > 0 && System.IO.File.Exists(lbs.PT3ConfigPath))
                     {
@@ -309,7 +309,10 @@ namespace Pt3ConfigImpl
             }
             else
             {
-                // Guarantees a trailing backslash, even when the path names a file.
+                // The folder of a found file (the tracker's program or its config file), with a
+                // trailing backslash.
+                if (System.IO.File.Exists(_3ExePutsExePath))
+                    _3ExePutsExePath = System.IO.Path.GetDirectoryName(_3ExePutsExePath);
                 if (!_3ExePutsExePath.EndsWith(@"\"))
                     _3ExePutsExePath = _3ExePutsExePath + (_3ExePutsExePath.EndsWith("\\") ? "" : "\\");
             }
