@@ -31,40 +31,78 @@ namespace App.Tests
             new SeatEntry(2, SeatEntry.ActionType.SecKeyPlayed, "wins"),
         };
 
+        const string Hand = @"PokerStars Hand #5550001: Hold'em No Limit ($0.25/$0.50 USD) - 2024/03/02 20:15:00 ET
+Table 'Vega' 6-max Seat #1 is the button
+Seat 1: Ann ($50 in chips)
+Seat 2: Ben ($50 in chips)
+Ann: posts small blind $0.25
+Ben: posts big blind $0.50
+*** HOLE CARDS ***
+Dealt to Ann [Tc Th]
+Ann: raises $1 to $1.50
+Ben: calls $1
+*** FLOP *** [2d 7s Jc]
+Ben: checks
+Ann: bets $2
+Ben: calls $2
+*** TURN *** [2d 7s Jc] [Kh]
+Ben: checks
+Ann: checks
+*** RIVER *** [2d 7s Jc Kh] [3c]
+Ben: bets $4
+Ann: calls $4
+*** SHOW DOWN ***
+Ben: shows [Ks Qd] (a pair of Kings)
+Ann: mucks hand
+Ben collected $14.50 from pot
+*** SUMMARY ***
+Total pot $15 | Rake $0.50
+Board [2d 7s Jc Kh 3c]
+Seat 1: Ann (button) (small blind) mucked [Tc Th]
+Seat 2: Ben (big blind) showed [Ks Qd] and won ($14.50)";
+
+        static string[] Cards(UCReplayer r) =>
+            Field<EntryListPanel>(r, "entryList").Controls.Cast<Label>().Select(l => l.Text).ToArray();
+
         [Fact]
-        public void RemoteStepsThroughTheHand()
+        public void RemoteStepsThroughAConvertedHand()
         {
             var r = new UCReplayer();
-            r.LoadEntries(Lines(), new List<ReplayEntry>());
+            // The standardized history as HM2PlayerHand.GetStandardizedHandHistory gives it.
+            r.LoadHand(HHConverters.HandConverter.Convert(Hand).ToString());
             var remote = Field<UCNewRemote>(r, "remote");
             Control next = Field<Control>(remote, "picNext"), previous = Field<Control>(remote, "picPrevious"),
                 first = Field<Control>(remote, "picFR"), last = Field<Control>(remote, "picFF"), play = Field<Control>(remote, "picPlayPause");
-            Assert.Equal(new[] { "seat", "hole", "raise" }, Shown(r));
+            Assert.Equal(3, remote.MaxValue);
+            Assert.Equal("Ben Calls 1", Shown(r).Last());
+            Assert.Equal(new[] { "TcTh", "Ann#5200", "", "Ben" }, Cards(r));
             Assert.False(previous.Enabled);
 
             Click(next);
-            Assert.Equal(new[] { "seat", "hole", "raise", "flop", "bet" }, Shown(r));
+            Assert.Equal("Ben Calls 2", Shown(r).Last());
             Click(previous);
-            Assert.Equal(0, remote.CurrentValue);
+            Assert.Equal("Ben Calls 1", Shown(r).Last());
             Click(last);
-            Assert.Equal(6, Shown(r).Length);
+            Assert.Equal(3, remote.CurrentValue);
+            Assert.Contains("Ben Shows KsQd", Shown(r));
+            Assert.Equal(new[] { "TcTh", "Ann#5200", "KsQd", "Ben" }, Cards(r));
             Assert.False(next.Enabled);
             Click(first);
-            Assert.Equal(3, Shown(r).Length);
+            Assert.Equal(0, remote.CurrentValue);
+            Assert.Equal("", Cards(r)[2]);
 
-            // Play steps at once, then once a tick, and stops at the last street.
+            // Play steps at once, then once a tick, and stops at the river.
             var timer = Field<Timer>(remote, "timer");
             var tick = typeof(Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance);
             Click(play);
             Assert.Equal(1, remote.CurrentValue);
             Assert.True(timer.Enabled);
-            tick.Invoke(timer, new object[] { EventArgs.Empty });
-            Assert.Equal(2, remote.CurrentValue);
-            Assert.False(play.Enabled);
-            tick.Invoke(timer, new object[] { EventArgs.Empty });
+            for (int i = 0; i < 3; i++)
+                tick.Invoke(timer, new object[] { EventArgs.Empty });
             Assert.False(timer.Enabled);
-            Assert.Equal(2, remote.CurrentValue);
-            Assert.Equal(6, Shown(r).Length);
+            Assert.Equal(3, remote.CurrentValue);
+            Assert.False(play.Enabled);
+            Assert.Equal("KsQd", Cards(r)[2]);
         }
 
         [Fact]
@@ -87,11 +125,12 @@ namespace App.Tests
         }
 
         [Fact]
-        public void NoHandLeavesAnEmptyReplayWithTheRemoteOff()
+        public void HandWithoutHistoryLeavesAnEmptyReplayWithTheRemoteOff()
         {
             var r = new UCReplayer();
-            r.LoadEntries(Lines(), null);
-            r.LoadEntries(null, null);
+            r.LoadHand(HHConverters.HandConverter.Convert(Hand).ToString());
+            // The history query is a hidden string, so the data layer gives no history.
+            LeakBuster2._5.FrmReplayer.LoadHand(new LeakBuster.BL.HM2PlayerHand { HandID = 1 }, r, null);
             var remote = Field<UCNewRemote>(r, "remote");
             Assert.Empty(Shown(r));
             Assert.False(Field<Control>(remote, "picBtnFR").Enabled);
