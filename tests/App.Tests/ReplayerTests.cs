@@ -139,6 +139,21 @@ Seat 2: Ben (big blind) showed [Ks Qd] and won ($14.50)";
         }
 
         [Fact]
+        public void ScreensOpenTheReplayInAWindowOfItsOwn()
+        {
+            CollectionUtilities.ArrayMatching.ShowHandReplay(new LeakBuster.BL.HM2PlayerHand { HandID = 1 });
+            var frm = Application.OpenForms.OfType<LeakBuster2._5.FrmReplayer>().Single();
+            try
+            {
+                Assert.Empty(Shown(Field<UCReplayer>(frm, "replayer")));
+            }
+            finally
+            {
+                frm.Close();
+            }
+        }
+
+        [Fact]
         public void EntryListLaysOutColumnsOfThree()
         {
             var panel = new EntryListPanel();

@@ -44,10 +44,10 @@ namespace CollectionUtilities
             label.Font = new Font(label.Font.FontFamily, size, label.Font.Style);
         }
 
-        // Replays the hand. The replayer (Replayer.UCReplayer / FrmReplayer) is not in the build yet,
-        // so this opens nothing.
+        // Replays the hand in a replayer window of its own.
         internal static void ShowHandReplay(IHM2PlayerHand hand)
         {
+            LeakBuster2._5.FrmReplayer.LoadHand(hand, null, null);
         }
     }
 }
