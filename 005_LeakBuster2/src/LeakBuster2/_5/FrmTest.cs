@@ -7,6 +7,7 @@ using System.Diagnostics;
 using Utilities;
 using HandHistoryAnalysis;
 using Licensing2;
+using LeakBuster2._;
 
 namespace LeakBuster2._5
 {
@@ -31,16 +32,6 @@ namespace LeakBuster2._5
             // up this file.
             Mainf.HEMConfigPathForTester = @"testserver.example.databaseConfig.xml";
             Mainf.LoadDatabaseConfig();
-        }
-    }
-
-    public partial class FrmTestSimpleStep1 : Form
-    {
-        public FrmTestSimpleStep1()
-        {
-            InitializeComponent();
-            
-            ucOldPayOptions.Initialize(true , null);
         }
     }
 
