@@ -14,7 +14,6 @@ namespace App.Tests
     /// Part 005's shared rules: hand selection, stakes, the filter record, the licence gate and the
     /// encrypted store.
     /// </summary>
-    [Collection("PTData")]
     public class LeakAnalysisTests
     {
         static readonly DateTime From = new DateTime(2020, 1, 1);

@@ -18,7 +18,6 @@ namespace App.Tests
     /// Part 006 against the stand-in tracker database (stubs/trackerdb, started by .ci/run or
     /// stubs/trackerdb/start.sh). The settings folder is moved to a temporary ApplicationData.
     /// </summary>
-    [Collection("PTData")]
     public class LeakBusterTests
     {
         static readonly string TrackerDir;

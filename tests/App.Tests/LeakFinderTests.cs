@@ -6,13 +6,16 @@ using LeakBuster.BL.Enums;
 using PokerStrategy;
 using Xunit;
 
+// The tests share static state (the hand store, the chosen database, the step screens' instances)
+// and Mono's Windows Forms driver is not thread-safe, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace App.Tests
 {
     /// <summary>
     /// Part 005's leak finder (step 8) and its screens: group building and choice over hands built
     /// here, handed in as the filtered selection the way UCStep8 publishes it.
     /// </summary>
-    [Collection("PTData")]
     public class LeakFinderTests
     {
         static HM2PlayerHand Hand(string flag, decimal net, decimal netBB, short equity = 0)
@@ -106,16 +109,16 @@ namespace App.Tests
     /// The header's complete analysis runs the steps in the window in turn and shows their
     /// progress.
     /// </summary>
-    [Collection("PTData")]
     public class CompleteAnalysisTests
     {
         [Fact]
-        public void CompleteAnalysis_RunsStep6PassByPassWithProgress()
+        public void CompleteAnalysis_RunsSteps6And8InTurnWithProgress()
         {
             if (LBSettings.CurrentDB == null)
                 LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
             var header = new LeakBuster2._5.UCHeader();
             var step6 = new HandAnalysis.HandAnalysisControl();
+            var step8 = new LeakBuster2._5.UCStep8();
             var progress = new List<string>();
             bool runningSeen = true;
             foreach (var label in header.Controls.OfType<System.Windows.Forms.Label>())
@@ -135,11 +138,13 @@ namespace App.Tests
                 closer.Stop();
             }
 
-            // One progress line per situation, 1 to 12 in the order of the step's passes.
+            // Step 6 first, one progress line per situation in the order of its passes; then step 8,
+            // one line per leak builder of the preflop round, the only one an unregistered user gets.
             var passes = progress.Where(p => p != "").ToList();
-            Assert.Equal(12, passes.Count);
+            Assert.Equal(12 + 5, passes.Count);
             for (int i = 0; i < 12; i++)
                 Assert.Contains(HandAnalysis.HandAnalysisControl.GetPeriodLabel(i + 1), passes[i]);
+            Assert.All(passes.Skip(12), p => Assert.EndsWith("%", p));
             Assert.True(runningSeen);
             Assert.False(header.RunningCompleteAnalysis);
             Assert.Equal("", progress.Last());

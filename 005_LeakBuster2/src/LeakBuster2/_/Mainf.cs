@@ -67,7 +67,13 @@ namespace LeakBuster2._
         private void CreateSteps()
         {
             AddStep(1, new UCStep1New());
+            AddStep(6, new HandAnalysis.HandAnalysisControl());
             AddStep(7, new UCStep7());
+            AddStep(8, new UCStep8());
+            OpponentViews.OpponentStatsPanel opponents = new OpponentViews.OpponentStatsPanel();
+            opponents.InitializeColumns();
+            opponents.LocalizeHeaders();
+            AddStep(UCHeader.OpponentsStep, opponents);
         }
 
         // Chooses the tracker database the screens read: the tester's settings file when one is

@@ -103,13 +103,18 @@ namespace LeakBuster2._5
             for (int i = 0; i < StepCount; i++)
             {
                 Button button = new Button();
-                button.Size = new Size(80, 26);
+                button.Size = new Size(74, 26);
                 button.Tag = i + 1;
                 button.Text = "Step " + (i + 1);
                 button.Click += new EventHandler(this.OnStepClick);
                 this.stepButtons[i] = button;
                 this.stepPanel.Controls.Add(button);
             }
+            Button opponentsButton = new Button();
+            opponentsButton.Size = new Size(74, 26);
+            opponentsButton.Text = "Opponents";
+            opponentsButton.Click += new EventHandler(this.OnOpponentsClick);
+            this.stepPanel.Controls.Add(opponentsButton);
             this.tableSizeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.tableSizeComboBox.Items.AddRange(new object[] { "6-Max", "9-Max" });
             this.tableSizeComboBox.SelectedIndex = 0;
@@ -122,13 +127,13 @@ namespace LeakBuster2._5
             this.licenceLabel.Location = new Point(894, 8);
             this.licenceLabel.Size = new Size(100, 18);
             this.progressLabel.Location = new Point(4, 36);
-            this.progressLabel.Size = new Size(880, 18);
+            this.progressLabel.Size = new Size(866, 18);
             this.Controls.Add(this.stepPanel);
             this.Controls.Add(this.tableSizeComboBox);
             this.Controls.Add(this.bb100CheckBox);
             this.Controls.Add(this.licenceLabel);
-            this.completeAnalysisButton.Location = new Point(894, 30);
-            this.completeAnalysisButton.Size = new Size(100, 24);
+            this.completeAnalysisButton.Location = new Point(876, 30);
+            this.completeAnalysisButton.Size = new Size(118, 24);
             this.completeAnalysisButton.Text = "Complete analysis";
             this.completeAnalysisButton.Click += new EventHandler(this.OnCompleteAnalysisClick);
             this.Controls.Add(this.completeAnalysisButton);

@@ -1,13 +1,24 @@
 using System;
-using LeakBuster2._5;
+using Hj4OxhYzbiwtaMTh8qO;
 
 namespace LeakBuster2._5
 {
     public partial class UCHeader
     {
+        // The window's number for the opponents view, after the eight steps.
+        internal const int OpponentsStep = StepCount + 1;
+
         private void OnCompleteAnalysisClick(object sender, EventArgs e)
         {
             RunCompleteAnalysis(null);
+        }
+
+        // Shows the opponents view and runs its analysis; it is refused while unregistered.
+        private void OnOpponentsClick(object sender, EventArgs e)
+        {
+            NavigationService.ShowStep(OpponentsStep);
+            if (OpponentViews.OpponentStatsPanel.Instance != null && !OpponentViews.OpponentStatsPanel.Instance.RunAnalysis(false) && !Licensing2.LicenseState.Registered)
+                new RegisterDialog().ShowDialog();
         }
 
         /// <summary>
@@ -26,6 +37,11 @@ namespace LeakBuster2._5
                 {
                     FilterDialogs.DisplayOptions filter = HandAnalysis.HandAnalysisControl.CurrentPromotion;
                     HandAnalysis.HandAnalysisControl.Instance.RunAllAnalyses(stake, sixMax, filter.CashGamesOnly, filter.HandCount, filter.PlayerName, filter.FromDate, filter.ToDate);
+                }
+                if (UCStep8.Instance != null)
+                {
+                    FilterDialogs.DisplayOptions filter = UCStep8.Filters;
+                    UCStep8.Instance.AnalyzeStake(stake, filter.PlayerName, filter.AllDates, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate);
                 }
             }
             finally
