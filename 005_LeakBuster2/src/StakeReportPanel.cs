@@ -11,6 +11,18 @@ using LeakBuster2;
 using LeakBuster2._5;
 using Localization;
 using PokerLeakReview;
+using LocalText;
+using Licensing2;
+using Diagnostics2;
+using Runtime2;
+using GridControls;
+using ToggleButtons;
+using CollectionUtilities;
+using FilterDialogs;
+using Utilities;
+using Hj4OxhYzbiwtaMTh8qO;
+
+namespace kHEtwMt38KxvYG79Y3;
 
 internal class StakeReportPanel : UserControl
 {

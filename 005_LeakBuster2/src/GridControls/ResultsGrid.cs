@@ -49,6 +49,10 @@ namespace GridControls
             set { hideCellSelection = value; }
         }
 
+        // Whether the headers of selected columns are drawn highlighted; a plain DataGridView never
+        // highlights them, so only the setting is kept.
+        internal bool HighlightSelectedColumnHeaders { get; set; }
+
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {
             base.OnCellFormatting(e);

@@ -10,8 +10,6 @@ using LeakBuster2._5;
 
 using GridControls;
 using Runtime2;
-using ybJk8NMEZiy5qWKylNJ;
-using hV9PkX9uGcFuTpGyAg;
 using Localization;
 using LocalText;
 using Licensing2;
@@ -22,11 +20,12 @@ using PokerLeakReview;
 using Diagnostics2;
 using Database;
 using CollectionUtilities;
-using ignG5PMKEkdMloZvlMV;
-using H05NgnYeGxPG8S79dZg;
 using BXXfy1YHEpPUAE1ycut;
 using kdGyPtNRcew5e9Znjc;
 using Hj4OxhYzbiwtaMTh8qO;
+using ToggleButtons;
+using StepAnalysis;
+using Utilities;
 
 namespace HandStatsViews
 {
@@ -298,7 +297,7 @@ namespace HandStatsViews
         limitTypeIndex = options.HandCount;
                 // A null result from the filter dialog means it was cancelled, so the grid is
                 // emptied instead of being analysed.
-                if (StepInfo.ShowCustomFilter(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
+                if (StepInfo.ReadStepInfo(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
         {
           this.ClearResults();
         }
@@ -1325,16 +1324,16 @@ namespace HandStatsViews
                     string facingActionText;
                     switch (hm2PlayerHand.PreflopActionFacingPlayer)
                     {
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.AllIn:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.TwoOrMoreRaisers:
                             facingActionText = StringTable.Get(741520);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.Limp:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.BehindLimpers:
                             facingActionText = StringTable.Get(741552);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.MinRaise:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.RaiserPlusCallers:
                             facingActionText = StringTable.Get(741572);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.Raise:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.Raiser:
                             facingActionText = StringTable.Get(741608);
                             break;
                         case LeakBuster.BL.PreflopActionFacingPlayerType.Unopened:

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using DevComponents.DotNetBar;
-using hsUCtHCSpYAp45Ks7x;
 using DevComponents.DotNetBar.Controls;
 using PokerHandFilters;
 using LeakBuster.BL;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using CharacterStats;
 using Localization;
 using ReportModels;
+using FilterDialogs;
 
 namespace StatPreviewForms
 {
