@@ -31,7 +31,13 @@ namespace PokerHandFilters
             RiverBucket,
             PositionGroup,
             ActionSequence,
-            None
+            None,
+            // The sections of the overall advice of the statistics page (GaugeResultPage).
+            Overall,
+            First,
+            Second,
+            Third,
+            Fourth
         }
     }
 }

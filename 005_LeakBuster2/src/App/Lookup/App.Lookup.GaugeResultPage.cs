@@ -15,7 +15,7 @@ namespace App.Lookup
 		/// </summary>
 		static GaugeResultPage()
 		{
-			TmatYKZ0RK = new List<string>(new string[]
+			FreeStatNames = new List<string>(new string[]
 			{
 				LocalText.StringTable.Get(739672),
 				LocalText.StringTable.Get(739686),

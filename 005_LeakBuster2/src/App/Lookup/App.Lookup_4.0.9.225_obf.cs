@@ -7,6 +7,8 @@ using DevComponents.DotNetBar;
 using LeakBuster2._5;
 using LeakBuster2._5.Properties;
 using ZedGraph;
+using Hj4OxhYzbiwtaMTh8qO;
+using znIhsmMGAZjMiOjPtVA;
 
 namespace App.Lookup
 {
@@ -143,11 +145,11 @@ namespace App.Lookup
 			List<LeakBuster.BL.ConfigSection> rows = new List<LeakBuster.BL.ConfigSection>();
 			foreach (RankedPlayer item in PrimaryEntries)
 			{
-				rows.Add(item.hNPdxCZnhN);
+				rows.Add(item.Metrics);
 			}
 			foreach (RankedPlayer item2 in SecondaryEntries)
 			{
-				rows.Add(item2.hNPdxCZnhN);
+				rows.Add(item2.Metrics);
 			}
 			// Draws a black strip over the bottom 5 pixels of the picture.
 			graphics.FillRectangle(Brushes.Black, 0, report.Height - 5, report.Width, report.Height - 5);
@@ -232,7 +234,7 @@ namespace App.Lookup
 				{
 					// The flag on the row chooses which pair of fields is shown as the "old ->
 					// new" text.
-					string change = (row.RlvIXML32T ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
+					string change = (row.Is6Max ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
 					string cell;
 					switch (l)
 					{
@@ -241,13 +243,13 @@ namespace App.Lookup
 						cell = "";
 						break;
 					case 4:
-						cell = row.XQ1I4uAGJu.ToString();
+						cell = row.Score.ToString();
 						break;
 					case 2:
 						cell = change;
 						break;
 					case 1:
-						cell = Math.Round(row.tOmIKG76ZP, 2).ToString();
+						cell = Math.Round(row.CurrentValue, 2).ToString();
 						break;
 					case 0:
 						cell = row.StatName;
@@ -260,10 +262,10 @@ namespace App.Lookup
 					graphics.DrawRectangle(Pens.Black, x - 5, y - 5, widths[column] + 10, 23);
 					if (l == 3)
 					{
-						Image dropImage = (row.OsgIslXclI ? Resources.drop : Resources.smallDrop);
+						Image dropImage = (row.IsLeak ? Resources.drop : Resources.smallDrop);
 						int dropWidth = 13;
 						int dropHeight = 13;
-						if (row.OsgIslXclI)
+						if (row.IsLeak)
 						{
 							dropWidth = 16;
 							dropHeight = 15;

@@ -8,6 +8,7 @@ using System.Globalization;
 using LeakBuster2;
 using LeakBuster2._5;
 using System.Linq;
+using znIhsmMGAZjMiOjPtVA;
 
 namespace App.Lookup
 {
@@ -75,7 +76,7 @@ namespace App.Lookup
                             parameters += LocalText.StringTable.Get(734516);
                         }
                         Logger.Log(LocalText.StringTable.Get(734530) + parameters);
-                        stats = PokerHandFilters.HandStatistics2.Load(isSixMax, isVariant, useHistory, fromDate, toDate, filter, handLimit, stake, out kind);
+                        stats = PokerHandFilters.HandStatistics2.GetFilteredHandsWithStatus(isSixMax, isVariant, useHistory, fromDate, toDate, filter, handLimit, stake, out kind);
                     }
                     catch (Exception ex)
                     {
@@ -102,13 +103,13 @@ namespace App.Lookup
                         }
                         return;
                     }
-                    total = stats.Total;
+                    total = stats.Count;
                     // This runs while stats is still the freshly loaded object, before its rows
                     // are read for display.
                     LoadPreviousStats(stats, useHistory, isSixMax, isVariant, filter, stake);
-                    statRows = stats.GetRows(false);
-                    weight = stats.Weight;
-                    level = stats.Level;
+                    statRows = stats.BuildFrequencyRows(false);
+                    weight = stats.Rate1;
+                    level = stats.Metric02;
                 }
                 DrawGauge(total);
                 GaugePanel.BorderStyle = BorderStyle.None;
@@ -135,37 +136,37 @@ namespace App.Lookup
                     LeakBuster.BL.ConfigSection metric = metrics[name];
                     // Negative values are clamped to zero before grading, so a raw -3.5 is graded
                     // as 0.
-                    metric.Value = (((float)statRows[rowIndex][1] < 0f) ? 0f : ((float)statRows[rowIndex][1]));
-                    ApplyThresholds(metric, isSixMax);
-                    // This override runs after ApplyThresholds so that it wins. In variant mode
+                    metric.CurrentValue = (((float)statRows[rowIndex][1] < 0f) ? 0f : ((float)statRows[rowIndex][1]));
+                    StatPreviewForms.ReportPanel.UpdateEntryState(metric, isSixMax);
+                    // This override runs after the grading so that it wins. In variant mode
                     // this statistic scores nothing, counts as no leak and is sorted with the
                     // hidden entries.
                     if (isVariant && name.Equals(LocalText.StringTable.Get(734710)))
                     {
-                        metric.Points = 0.0;
-                        metric.IsMajorLeak = (metric.IsMinorLeak = false);
-                        metric.IsExcluded = true;
+                        metric.Score = 0.0;
+                        metric.IsLeak = (metric.IsPotentialLeak = false);
+                        metric.ShouldHide = true;
                     }
                     RankedPlayer player = new RankedPlayer(metric);
                     // An entry is hidden when it is not one of the free statistics and the license
                     // is not registered. It is still counted and scored below.
-                    player.IsHidden = (!FreeStatNames.Contains(name) && !Licensing2.LicenseState.Registered);
+                    player.IsLocked = (!FreeStatNames.Contains(name) && !Licensing2.LicenseState.Registered);
                     players.Add(player);
                     // Only non-zero points are counted, so the average shown later covers scored
                     // statistics only. For example, points of 4, 0 and 6 give an average of 10 / 2
                     // = 5.
-                    if (metric.Points != 0.0)
+                    if (metric.Score != 0.0)
                     {
-                        points += metric.Points;
+                        points += metric.Score;
                         pointsCount++;
                     }
                     // Major takes precedence, so an entry marked as both major and minor is
                     // counted once, as major.
-                    if (metric.IsMajorLeak)
+                    if (metric.IsLeak)
                     {
                         majorCount++;
                     }
-                    else if (metric.IsMinorLeak)
+                    else if (metric.IsPotentialLeak)
                     {
                         minorCount++;
                     }
@@ -173,35 +174,35 @@ namespace App.Lookup
                 // The overall section and each section read below must be keys in metrics, or
                 // GetConfigSection throws.
                 LeakBuster.BL.ConfigSection overall = GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Overall);
-                if (overall.IsApplicable())
+                if (!overall.ShouldHide)
                 {
                     // These checks are not exclusive. When several match, the last matching one
                     // sets the advice.
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow())
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceLow && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734738);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734738);
                     }
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow())
+                    if (!GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceLow && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734750);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734750);
                     }
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsLow)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734762);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734762);
                     }
                     // This check and the next share the same pattern and differ only in kind,
                     // Standard or Extended.
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Standard)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow && kind == ResultKind.Standard)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734774);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734774);
                     }
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsNotLow() && kind == ResultKind.Extended)
+                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow && kind == ResultKind.Extended)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734786);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734786);
                     }
-                    if (GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).IsNotHigh() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).IsHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).IsNotLow() && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).IsLow)
+                    if (!GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.First).ShowingAdviceHigh && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Second).ShowingAdviceHigh && !GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Fourth).ShowingAdviceLow && GetConfigSection(metrics, PokerHandFilters.HandStatistics2.SectionKey.Third).ShowingAdviceLow)
                     {
-                        overall.Advice = LocalText.StringTable.Get(734798);
+                        overall.CurrentAdviceNB = LocalText.StringTable.Get(734798);
                     }
                 }
                 PrimaryEntries = new List<RankedPlayer>();
@@ -211,15 +212,15 @@ namespace App.Lookup
                 foreach (RankedPlayer entry in players)
                 {
                     // Hidden and excluded entries go to the end whatever their leak flags say.
-                    if (entry.IsHidden || entry.Metrics.IsExcluded)
+                    if (entry.IsLocked || entry.Metrics.ShouldHide)
                     {
                         hidden.Add(entry);
                     }
-                    else if (entry.Metrics.IsMajorLeak)
+                    else if (entry.Metrics.IsLeak)
                     {
                         PrimaryEntries.Add(entry);
                     }
-                    else if (entry.Metrics.IsMinorLeak)
+                    else if (entry.Metrics.IsPotentialLeak)
                     {
                         SecondaryEntries.Add(entry);
                     }
@@ -242,7 +243,7 @@ namespace App.Lookup
                         int lowest = first;
                         for (int next = first + 1; next < group.Count; next++)
                         {
-                            if (group[next].Metrics.Points < group[lowest].Metrics.Points)
+                            if (group[next].Metrics.Score < group[lowest].Metrics.Score)
                             {
                                 lowest = next;
                             }
@@ -262,7 +263,7 @@ namespace App.Lookup
                         int best = first;
                         for (int next = first + 1; next < group.Count; next++)
                         {
-                            if (group[next].Metrics.Points == group[best].Metrics.Points && group[next].Metrics.Priority > group[best].Metrics.Priority)
+                            if (group[next].Metrics.Score == group[best].Metrics.Score && group[next].Metrics.LISScore > group[best].Metrics.LISScore)
                             {
                                 best = next;
                             }
@@ -364,7 +365,7 @@ namespace App.Lookup
                     snapshot.Total = total;
                     // The stored statistics follow the display order of AllEntries, not the order
                     // of statRows.
-                    snapshot.Stats = BuildStatEntries(AllEntries);
+                    snapshot.Stats = StatPreviewForms.ReportPanel.BuildStatRows(new List<List<RankedPlayer>> { AllEntries });
                     CharacterStats.StatSnapshot.Save(snapshot, true, stake, filter, useHistory, handLimit, isSixMax, isVariant, fromDate, toDate);
                     UCHeader.Instance.UpdateStepState(false, 2, false);
                 }
@@ -387,7 +388,7 @@ namespace App.Lookup
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal LeakBuster.BL.ConfigSection GetConfigSection(Dictionary<string, LeakBuster.BL.ConfigSection> configSections, PokerHandFilters.HandStatistics2.SectionKey key)
         {
-            return configSections[PokerHandFilters.HandStatistics2.GetSectionName(key)];
+            return configSections[PokerHandFilters.HandStatistics2.GetSituationName(key)];
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Image GetGradeImage(double points, bool isVariant)
@@ -467,7 +468,7 @@ namespace App.Lookup
                     // The method returns when too few hands have been added. For example, a saved
                     // total of 25000 and a current total of 30000 give 5000, which is below 10000,
                     // so nothing is stored.
-                    if (stats.Total - savedTotal < minHands)
+                    if (stats.Count - savedTotal < minHands)
                     {
                         return;
                     }
@@ -492,13 +493,13 @@ namespace App.Lookup
             DateTime end = DateTime.Now;
             // A given stake decides six-max through its own flag; otherwise the isSixMax argument
             // is used.
-            PokerHandFilters.HandStatistics2 previous = PokerHandFilters.HandStatistics2.LoadRange((stake == null) ? isSixMax : stake.Is6Max, isVariant, useHistory, start, end, LocalText.StringTable.Get(735020), -1, stake);
+            PokerHandFilters.HandStatistics2 previous = PokerHandFilters.HandStatistics2.GetFilteredHands((stake == null) ? isSixMax : stake.Is6Max, isVariant, useHistory, start, end, LocalText.StringTable.Get(735020), -1, stake);
             if (previous == null)
             {
                 return;
             }
-            List<object[]> previousRows = previous.GetRows(false);
-            List<object[]> currentRows = stats.GetRows(false);
+            List<object[]> previousRows = previous.BuildFrequencyRows(false);
+            List<object[]> currentRows = stats.BuildFrequencyRows(false);
             List<ReportModels.AdviceEntry> entries = new List<ReportModels.AdviceEntry>();
             // Rows are paired by index, so both loads must list statistics in the same order, and
             // currentRows needs at least as many rows as previousRows. The Id comes from the
@@ -513,7 +514,7 @@ namespace App.Lookup
             }
             // The comparison is saved under the current total, which becomes the baseline for the
             // next hand-count check.
-            CharacterStats.StatSnapshot.SaveStatEntries(entries, isSixMax, stats.Total, stake);
+            CharacterStats.StatSnapshot.SaveStatEntries(entries, isSixMax, stats.Count, stake);
         }
     }
 }
