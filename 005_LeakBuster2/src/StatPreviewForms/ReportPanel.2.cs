@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using DevComponents.DotNetBar;
+using hsUCtHCSpYAp45Ks7x;
 using DevComponents.DotNetBar.Controls;
 using PokerHandFilters;
 using LeakBuster.BL;
@@ -22,7 +23,7 @@ namespace StatPreviewForms
         internal static List<HandStatistics2> ReadMeasurementsFromGrid(string name, bool primary)
         {
             List<HandStatistics2> results = new List<HandStatistics2>();
-            foreach (DataGridViewRow row in Instance.HistoryView.pOWYiMxK1f.Rows)
+            foreach (DataGridViewRow row in Instance.HistoryView.Grid.Rows)
             {
                 HandStatistics2 stats = new HandStatistics2();
                 // Columns 4 and 9 are parsed for every row, before the name filter. A null or
@@ -53,7 +54,7 @@ namespace StatPreviewForms
                             // Stat columns start at column 11 and map in order to the 33 fields
                             // below. A column beyond index 32 is read but not stored.
                             int firstStatColumn = 11;
-                            for (int column = firstStatColumn; column < Instance.HistoryView.pOWYiMxK1f.Columns.Count; column++)
+                            for (int column = firstStatColumn; column < Instance.HistoryView.Grid.Columns.Count; column++)
                             {
                                 if (row.Cells[column].Value != null)
                                 {
@@ -247,7 +248,7 @@ namespace StatPreviewForms
         #endregion
         #region BuildStatRows
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private List<AdviceEntry> BuildStatRows(
+        internal static List<AdviceEntry> BuildStatRows(
             List<List<RankedPlayer>> orderedStatPreviews
             )
         {
@@ -256,22 +257,22 @@ namespace StatPreviewForms
             {
                 foreach (RankedPlayer player in group)
                 {
-                    ConfigSection metrics = player.hNPdxCZnhN;
+                    ConfigSection metrics = player.Metrics;
                     // Entries in primary mode whose two thresholds are both exactly 0 have no
                     // usable range and are left out of the output.
-                    if (metrics.RlvIXML32T && metrics.OptHigh1 == metrics.OptLow1 && metrics.OptLow1 == 0d) { continue; }
+                    if (metrics.Is6Max && metrics.OptHigh1 == metrics.OptLow1 && metrics.OptLow1 == 0d) { continue; }
                     AdviceEntry row = new AdviceEntry();
-                    row.IsVisible = metrics.OsgIslXclI;
-                    row.IsFlagged = metrics.cEAIicNgmj;
-                    row.oTHlanlCZh = metrics.XQ1I4uAGJu;
+                    row.IsVisible = metrics.IsLeak;
+                    row.IsFlagged = metrics.IsPotentialLeak;
+                    row.Gap = metrics.Score;
                     row.Id = metrics.StatName;
-                    row.Weight = metrics.tOmIKG76ZP;
+                    row.Weight = metrics.CurrentValue;
                     // Required means the weight is above the upper threshold of the mode in use:
                     // the first field when in primary mode, the second otherwise.
-                    row.IsRequired = (metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.OptHigh1 || !metrics.RlvIXML32T && metrics.tOmIKG76ZP > metrics.OptHigh2);
-                    row.TextKey = metrics.Ev6If9UQZB;
-                    row.AdviceKey = metrics.D2mINLpoU4;
-                    row.Name = metrics.TrFIR4n77T;
+                    row.IsRequired = (metrics.Is6Max && metrics.CurrentValue > metrics.OptHigh1 || !metrics.Is6Max && metrics.CurrentValue > metrics.OptHigh2);
+                    row.TextKey = metrics.CurrentAdviceTitleNB;
+                    row.AdviceKey = metrics.CurrentAdviceNB;
+                    row.Name = metrics.CurrentAdviceLink;
                     rows.Add(row);
                 }
             }
@@ -280,11 +281,11 @@ namespace StatPreviewForms
         #endregion
         #region UpdateEntryState
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateEntryState(ConfigSection metrics, bool primary)
+        internal static void UpdateEntryState(ConfigSection metrics, bool primary)
         {
             // The mode is stored on the metrics, because BuildStatRows reads it later to pick the
             // matching threshold.
-            metrics.RlvIXML32T = primary;
+            metrics.Is6Max = primary;
             double first = primary ? metrics.ScrHigh1 : metrics.ScrHigh2;
             double second = primary ? metrics.ScrLow1 : metrics.ScrLow2;
             double upper = primary ? metrics.OptHigh1 : metrics.OptHigh2;
@@ -292,68 +293,68 @@ namespace StatPreviewForms
             string nnString = (primary ? metrics.Multi1H : metrics.Multi2H).ToString();
             nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.Multi1L : metrics.Multi2L);
 
-            int rating = _.Mainf.gmMYoSDWOU((float)metrics.tOmIKG76ZP, (float)first, (float)second, nnString);
-            metrics.lFOIY0Xtt3 = rating;
+            int rating = LeakBuster2._.Mainf.gmMYoSDWOU((float)metrics.CurrentValue, (float)first, (float)second, nnString);
+            metrics.LISScore = rating;
 
             float score = ComputeScore(metrics);
-            metrics.XQ1I4uAGJu = score;
+            metrics.Score = score;
 
             // The flag thresholds depend on the rating. With a rating under 8, a score under 8.5
             // flags the entry and a score under 7 marks it visible. With a rating of 8 or more,
             // the cut-offs are 7 and 5.
-            if (metrics.lFOIY0Xtt3 < 8 && metrics.XQ1I4uAGJu < 8.5)
+            if (metrics.LISScore < 8 && metrics.Score < 8.5)
             {
-                metrics.cEAIicNgmj = true;
+                metrics.IsPotentialLeak = true;
             }
-            if (metrics.lFOIY0Xtt3 < 8 && metrics.XQ1I4uAGJu < 7)
+            if (metrics.LISScore < 8 && metrics.Score < 7)
             {
-                metrics.OsgIslXclI = true;
+                metrics.IsLeak = true;
             }
-            if (metrics.lFOIY0Xtt3 >= 8 && metrics.XQ1I4uAGJu < 7)
+            if (metrics.LISScore >= 8 && metrics.Score < 7)
             {
-                metrics.cEAIicNgmj = true;
+                metrics.IsPotentialLeak = true;
             }
-            if (metrics.lFOIY0Xtt3 >= 8 && metrics.XQ1I4uAGJu < 5)
+            if (metrics.LISScore >= 8 && metrics.Score < 5)
             {
-                metrics.OsgIslXclI = true;
+                metrics.IsLeak = true;
             }
             // The two marks are exclusive. Visible takes priority, so an entry that qualifies for
             // both keeps only the visible mark.
-            if (metrics.cEAIicNgmj && metrics.OsgIslXclI)
+            if (metrics.IsPotentialLeak && metrics.IsLeak)
             {
-                metrics.cEAIicNgmj = false;
+                metrics.IsPotentialLeak = false;
             }
 
-            if (metrics.OsgIslXclI || metrics.cEAIicNgmj)
+            if (metrics.IsLeak || metrics.IsPotentialLeak)
             {
                 // The midpoint decides the direction. For example, lower 10 and upper 30 give 20.
                 // A weight of 25 sets the above-middle flag, and a weight of exactly 20 sets
                 // neither, so all texts chosen below become "".
                 double middle = lower + ((upper - lower) / 2d);
 
-                metrics.YYaIy8gI6E = metrics.tOmIKG76ZP > middle;
-                metrics.zC9Ieb9Rxr = metrics.tOmIKG76ZP < middle;
+                metrics.ShowingAdviceHigh = metrics.CurrentValue > middle;
+                metrics.ShowingAdviceLow = metrics.CurrentValue < middle;
 
                 // The in-range text is tried first. The out-of-range text is used when the weight
                 // lies outside [lower, upper] or when the in-range text is empty.
-                if (metrics.tOmIKG76ZP >= lower && metrics.tOmIKG76ZP <= upper)
+                if (metrics.CurrentValue >= lower && metrics.CurrentValue <= upper)
                 {
-                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.AdviceHighLeakInRangeNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowLeakInRangeNB : "";
+                    metrics.CurrentAdviceNB = metrics.ShowingAdviceHigh ? metrics.AdviceHighLeakInRangeNB : metrics.ShowingAdviceLow ? metrics.AdviceLowLeakInRangeNB : "";
                 }
-                if (metrics.D2mINLpoU4 == null || metrics.D2mINLpoU4.Equals(""))
+                if (metrics.CurrentAdviceNB == null || metrics.CurrentAdviceNB.Equals(""))
                 {
-                    metrics.D2mINLpoU4 = metrics.YYaIy8gI6E ? metrics.AdviceHighNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowNB : "";
+                    metrics.CurrentAdviceNB = metrics.ShowingAdviceHigh ? metrics.AdviceHighNB : metrics.ShowingAdviceLow ? metrics.AdviceLowNB : "";
                 }
 
-                metrics.Ev6If9UQZB = metrics.YYaIy8gI6E ? metrics.AdviceHighTitleNB : metrics.zC9Ieb9Rxr ? metrics.AdviceLowTitleNB : "";
-                metrics.TrFIR4n77T = metrics.YYaIy8gI6E ? metrics.AdviceHighLink : metrics.zC9Ieb9Rxr ? metrics.AdviceLowLink : "";
+                metrics.CurrentAdviceTitleNB = metrics.ShowingAdviceHigh ? metrics.AdviceHighTitleNB : metrics.ShowingAdviceLow ? metrics.AdviceLowTitleNB : "";
+                metrics.CurrentAdviceLink = metrics.ShowingAdviceHigh ? metrics.AdviceHighLink : metrics.ShowingAdviceLow ? metrics.AdviceLowLink : "";
 
             }
         }
         #endregion
         #region ComputeScore
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private float ComputeScore(ConfigSection metrics)
+        private static float ComputeScore(ConfigSection metrics)
         {
             try
             {
@@ -421,23 +422,23 @@ namespace StatPreviewForms
                     }
                 }
 
-                double firstAverage = (metrics.NLAEKamEVx()[0] + metrics.NLAEKamEVx()[1] + metrics.NLAEKamEVx()[2]) / 3d;
-                double secondAverage = (metrics.jPGE4vltIU()[0] + metrics.jPGE4vltIU()[1] + metrics.jPGE4vltIU()[2]) / 3d;
+                double firstAverage = (metrics.IdealRangesValues[0] + metrics.IdealRangesValues[1] + metrics.IdealRangesValues[2]) / 3d;
+                double secondAverage = (metrics.RangesHValues[0] + metrics.RangesHValues[1] + metrics.RangesHValues[2]) / 3d;
 
                 List<double[]> ranges = new List<double[]>();
                 // The first range list is reversed before the others are appended. rangeValues is
                 // built the same way, so ranges[i] and rangeValues[i] stay paired. Changing the
                 // order of one list without the other breaks the lookup.
-                ranges.AddRange(metrics.gVVEy7P2vo());
+                ranges.AddRange(metrics.RangesL);
                 ranges.Reverse();
-                ranges.AddRange(metrics.DyJEkHf1wa());
-                ranges.AddRange(metrics.zQUEq9SXKO());
+                ranges.AddRange(metrics.IdealRanges);
+                ranges.AddRange(metrics.RangesH);
 
                 List<double> rangeValues = new List<double>();
-                rangeValues.AddRange(metrics.twoEiM2O9e());
+                rangeValues.AddRange(metrics.RangesLValues);
                 rangeValues.Reverse();
-                rangeValues.AddRange(metrics.NLAEKamEVx());
-                rangeValues.AddRange(metrics.jPGE4vltIU());
+                rangeValues.AddRange(metrics.IdealRangesValues);
+                rangeValues.AddRange(metrics.RangesHValues);
 
                 List<double[]> bands = new List<double[]>();
                 // The band width is 30% of the first average, taken as an absolute value. For
@@ -458,7 +459,7 @@ namespace StatPreviewForms
                 double matchedValue = double.NaN;
                 for (int i2 = 0; i2 < ranges.Count; i2++)
                 {
-                    if (metrics.tOmIKG76ZP >= ranges[i2][0] && metrics.tOmIKG76ZP <= ranges[i2][1])
+                    if (metrics.CurrentValue >= ranges[i2][0] && metrics.CurrentValue <= ranges[i2][1])
                     {
                         matchedValue = rangeValues[i2];
                         break;
@@ -486,7 +487,7 @@ namespace StatPreviewForms
                 if (pkt < 1) { pkt = 1; }
                 // The final score is the average of the band score and the rating. For example,
                 // band 6 and rating 9 give 7.5.
-                pkt = (pkt + (float)metrics.lFOIY0Xtt3) / 2f;
+                pkt = (pkt + (float)metrics.LISScore) / 2f;
                 if (pkt < 1) { pkt = 1; }
 
                 return pkt;
@@ -529,7 +530,7 @@ namespace StatPreviewForms
             int height3 = nextArrow.Height;
             int height1 = secondaryPanel.Height;
 
-            summaryLabel.Text = metrics.umrE5rupuR();
+            summaryLabel.Text = metrics.CurrentAdvice;
 
             // Both panels are hidden first, so each branch below only has to show what it uses.
             secondaryPanel.Hide();
@@ -542,16 +543,16 @@ namespace StatPreviewForms
             // here.
             if (!showExtended)
             {
-                if (metrics.YYaIy8gI6E)
+                if (metrics.ShowingAdviceHigh)
                 {
-                    overviewPanel.Visible = !metrics.sZjL1N2eXD().Equals("");
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    overviewPanel.Visible = !metrics.AdviceHighTitle.Equals("");
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
                 }
-                else if (metrics.zC9Ieb9Rxr)
+                else if (metrics.ShowingAdviceLow)
                 {
-                    overviewPanel.Visible = !metrics.BUaEU0vNK4().Equals("");
-                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    overviewPanel.Visible = !metrics.AdviceLowTitle.Equals("");
+                    SetPanelText(overviewPanel, metrics.AdviceLowTitle);
                     overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
@@ -559,7 +560,7 @@ namespace StatPreviewForms
             {
                 // Both panels appear only when both texts exist and their targets differ.
                 // Otherwise the single non-empty text goes into the overview panel.
-                if (!metrics.sZjL1N2eXD().Equals("") && !metrics.BUaEU0vNK4().Equals("") && !metrics.AdviceHighLink.Equals(metrics.AdviceLowLink))
+                if (!metrics.AdviceHighTitle.Equals("") && !metrics.AdviceLowTitle.Equals("") && !metrics.AdviceHighLink.Equals(metrics.AdviceLowLink))
                 {
                     overviewPanel.Show();
                     secondaryPanel.Show();
@@ -567,22 +568,22 @@ namespace StatPreviewForms
                     overviewPanel.Location = location2;
                     overviewPanel.Height = height1;
 
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
 
-                    SetPanelText(secondaryPanel, metrics.BUaEU0vNK4());
+                    SetPanelText(secondaryPanel, metrics.AdviceLowTitle);
                     secondaryPanel.Tag = metrics.AdviceLowLink;
                 }
-                else if (!metrics.sZjL1N2eXD().Equals(""))
+                else if (!metrics.AdviceHighTitle.Equals(""))
                 {
                     overviewPanel.Show();
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
                 }
-                else if (!metrics.BUaEU0vNK4().Equals(""))
+                else if (!metrics.AdviceLowTitle.Equals(""))
                 {
                     overviewPanel.Show();
-                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    SetPanelText(overviewPanel, metrics.AdviceLowTitle);
                     overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
@@ -717,7 +718,7 @@ namespace StatPreviewForms
             // being cleared.
             if ((sender as ListBox).SelectedIndex >= 0)
             {
-                _.Mainf.instance.RunFilter(itemsList.Text);
+                LeakBuster2._.Mainf.instance.RunFilter(itemsList.Text);
             }
         }
         #endregion
@@ -735,7 +736,7 @@ namespace StatPreviewForms
                 tag = LocalText.StringTable.jJvQsjMKLXY(669212);
             }
 
-            _.Mainf.nFPYc5HWT8(tag);
+            LeakBuster2._.Mainf.nFPYc5HWT8(tag);
         }
         #endregion
         #region ValidateAndRun
@@ -753,7 +754,7 @@ namespace StatPreviewForms
                 // outer list passes, even when every inner list is empty.
                 for (int i = 0; i < groups.Count; i++)
                 {
-                    if (groups.Count > 0)
+                    if (groups[i].Count > 0)
                     {
                         hasData = true;
                         break;

@@ -23,11 +23,11 @@ namespace StatPreviewForms
       if (periodLists.Count <= index)
         return;
       List<RankedPlayer> players = periodLists[index];
-      this.vjvOeytEfF(players);
+      this.ShowEntries(players);
       // The first player, when there is one, is shown as the selected player. An empty period
       // clears the display instead.
       if (players.Count > 0)
-        this.H1TO48IajG(players[0], null);
+        this.SelectEntry(players[0], null);
       else
         this.ClearDisplay();
     }
@@ -45,7 +45,7 @@ namespace StatPreviewForms
           // Each list is copied only up to its first player with neither flag set. Later players
           // are dropped even if they qualify, so the lists are expected to be sorted with flagged
           // players first.
-          if (player.hNPdxCZnhN.OsgIslXclI || player.hNPdxCZnhN.cEAIicNgmj)
+          if (player.Metrics.IsLeak || player.Metrics.IsPotentialLeak)
             source[source.Count - 1].Add(player);
           else
             break;
@@ -77,7 +77,7 @@ namespace StatPreviewForms
       if (!Licensing2.LicenseState.Registered)
       {
         if (index <= 1)
-          result = !ExcludedNames.Contains(entry.Substring(0, entry.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669526))).Trim());
+          result = !App.Lookup.GaugeResultPage.FreeStatNames.Contains(entry.Substring(0, entry.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669526))).Trim());
         else
           result = true;
       }
@@ -140,7 +140,7 @@ namespace StatPreviewForms
       graphics.DrawRectangle(Pens.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
       graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669568), font1, Brushes.White, new PointF((float) (x + 70), (float) (num6 - 6)));
       graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 35)));
-      graphics.DrawString(this.IbimrK0NQg.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 35)));
+      graphics.DrawString(this.infoLabelOne.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 35)));
       graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 60)));
       graphics.DrawString(this.infoLabelTwo.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 60)));
       graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 85)));
@@ -202,12 +202,12 @@ namespace StatPreviewForms
         num7 += 23;
         foreach (RankedPlayer player in playerList)
         {
-          LeakBuster.BL.ConfigSection metrics = player.hNPdxCZnhN;
+          LeakBuster.BL.ConfigSection metrics = player.Metrics;
           num12 = num8;
           for (int index = 0; index < strArray1.Length; ++index)
           {
             // Column 2 shows one of two value pairs joined by a separator, chosen by RlvIXML32T.
-            string str3 = metrics.RlvIXML32T ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
+            string str3 = metrics.Is6Max ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
             string str4;
             switch (index)
             {
@@ -217,13 +217,13 @@ namespace StatPreviewForms
                 str4 = metrics.StatName.Substring(0, metrics.StatName.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
                 break;
               case 1:
-                str4 = Math.Round(metrics.tOmIKG76ZP, 2).ToString();
+                str4 = Math.Round(metrics.CurrentValue, 2).ToString();
                 break;
               case 2:
                 str4 = str3;
                 break;
               case 4:
-                str4 = metrics.XQ1I4uAGJu.ToString();
+                str4 = metrics.Score.ToString();
                 break;
               default:
                 str4 = "";
@@ -241,10 +241,10 @@ namespace StatPreviewForms
             }
             else
             {
-              Image drop = metrics.OsgIslXclI ? (Image) Resources.drop : (Image) Resources.smallDrop;
+              Image drop = metrics.IsLeak ? (Image) Resources.drop : (Image) Resources.smallDrop;
               int width1 = 13;
               int width2 = 13;
-              if (metrics.OsgIslXclI)
+              if (metrics.IsLeak)
               {
                 width1 = 16;
                 width2 = 15;
@@ -264,34 +264,34 @@ namespace StatPreviewForms
     {
       this.HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
       this.HistoryView.lxbKzhUDRc();
-      this.HistoryView.iYHKj1dZSq(false, App.Lookup.GaugeResultPage.GridDefaults.lBdte4Zs4g.pOWYiMxK1f);
-      this.HistoryView.pOWYiMxK1f.Columns.Clear();
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669888), LocalText.StringTable.jJvQsjMKLXY(669896));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669942), LocalText.StringTable.jJvQsjMKLXY(669950));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669972), LocalText.StringTable.jJvQsjMKLXY(669980));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670002), LocalText.StringTable.jJvQsjMKLXY(670010));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670032), LocalText.StringTable.jJvQsjMKLXY(670040));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670062), LocalText.StringTable.jJvQsjMKLXY(670070));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670092), LocalText.StringTable.jJvQsjMKLXY(670100));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670122), LocalText.StringTable.jJvQsjMKLXY(670130));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670152), LocalText.StringTable.jJvQsjMKLXY(670160));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670174), LocalText.StringTable.jJvQsjMKLXY(670184));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670198), LocalText.StringTable.jJvQsjMKLXY(670208));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670222), LocalText.StringTable.jJvQsjMKLXY(670232));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670246), LocalText.StringTable.jJvQsjMKLXY(670256));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670270), LocalText.StringTable.jJvQsjMKLXY(670280));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670294), LocalText.StringTable.jJvQsjMKLXY(670308));
+      this.HistoryView.iYHKj1dZSq(false, App.Lookup.GaugeResultPage.GridDefaults.HistoryView.Grid);
+      this.HistoryView.Grid.Columns.Clear();
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669888), LocalText.StringTable.jJvQsjMKLXY(669896));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669942), LocalText.StringTable.jJvQsjMKLXY(669950));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669972), LocalText.StringTable.jJvQsjMKLXY(669980));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670002), LocalText.StringTable.jJvQsjMKLXY(670010));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670032), LocalText.StringTable.jJvQsjMKLXY(670040));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670062), LocalText.StringTable.jJvQsjMKLXY(670070));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670092), LocalText.StringTable.jJvQsjMKLXY(670100));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670122), LocalText.StringTable.jJvQsjMKLXY(670130));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670152), LocalText.StringTable.jJvQsjMKLXY(670160));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670174), LocalText.StringTable.jJvQsjMKLXY(670184));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670198), LocalText.StringTable.jJvQsjMKLXY(670208));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670222), LocalText.StringTable.jJvQsjMKLXY(670232));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670246), LocalText.StringTable.jJvQsjMKLXY(670256));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670270), LocalText.StringTable.jJvQsjMKLXY(670280));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670294), LocalText.StringTable.jJvQsjMKLXY(670308));
       // A format can be set only on a column that has already been added. This lookup therefore
       // has to come after the matching Add call.
-      this.HistoryView.pOWYiMxK1f.Columns[LocalText.StringTable.jJvQsjMKLXY(670320)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670334);
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670340), LocalText.StringTable.jJvQsjMKLXY(670354));
-      this.HistoryView.pOWYiMxK1f.Columns[LocalText.StringTable.jJvQsjMKLXY(670366)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670380);
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670386), LocalText.StringTable.jJvQsjMKLXY(670396));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670410), LocalText.StringTable.jJvQsjMKLXY(670420));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670454), LocalText.StringTable.jJvQsjMKLXY(670464));
-      this.HistoryView.pOWYiMxK1f.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670478), LocalText.StringTable.jJvQsjMKLXY(670488));
+      this.HistoryView.Grid.Columns[LocalText.StringTable.jJvQsjMKLXY(670320)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670334);
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670340), LocalText.StringTable.jJvQsjMKLXY(670354));
+      this.HistoryView.Grid.Columns[LocalText.StringTable.jJvQsjMKLXY(670366)].DefaultCellStyle.Format = LocalText.StringTable.jJvQsjMKLXY(670380);
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670386), LocalText.StringTable.jJvQsjMKLXY(670396));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670410), LocalText.StringTable.jJvQsjMKLXY(670420));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670454), LocalText.StringTable.jJvQsjMKLXY(670464));
+      this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(670478), LocalText.StringTable.jJvQsjMKLXY(670488));
       // Column widths are sized to fit once all columns have been added.
-      this.HistoryView.pOWYiMxK1f.AutoResizeColumns();
+      this.HistoryView.Grid.AutoResizeColumns();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

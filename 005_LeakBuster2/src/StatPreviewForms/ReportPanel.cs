@@ -10,6 +10,15 @@ using CharacterStats;
 using Localization;
 using ReportModels;
 using FilterDialogs;
+using LeakBuster.BL;
+using PokerHandFilters;
+using znIhsmMGAZjMiOjPtVA;
+using CollectionUtilities;
+using Runtime2;
+using Diagnostics2;
+using Licensing2;
+using LeakBuster2._5;
+using BXXfy1YHEpPUAE1ycut;
 
 namespace StatPreviewForms
 {
@@ -31,7 +40,7 @@ namespace StatPreviewForms
 			int limitId = Filters.HandCount;
 			if (FilterDialog.ShowDialog() == DialogResult.OK)
 			{
-				pickStake = FilterDialog.PickStake;
+				pickStake = FilterDialog.SelectedStake != null;
 				fromDate = Filters.FromDate;
 				toDate = Filters.ToDate;
 				filterByDate = Filters.AllDates;
@@ -206,7 +215,7 @@ namespace StatPreviewForms
 				{
 					try
 					{
-						handStats = HandStatistics2.Load(sixMax, compareMode, filterByDate, fromDate, toDate, playerName, limitId, stake, out status);
+						handStats = HandStatistics2.GetHandsByPosition(sixMax, compareMode, filterByDate, fromDate, toDate, playerName, limitId, stake, out status);
 					}
 					catch (Exception ex)
 					{
@@ -282,8 +291,8 @@ namespace StatPreviewForms
 					if (fromSnapshot || handStats.Count >= group + 1)
 					{
 						HandStatistics2 stats = fromSnapshot ? null : handStats[group];
-						int hands = fromSnapshot ? snapshot.Total : stats.HandCount;
-						List<object[]> rows = fromSnapshot ? savedStatsArray[group] : stats.GetStats(true);
+						int hands = fromSnapshot ? snapshot.Total : stats.Count;
+						List<object[]> rows = fromSnapshot ? savedStatsArray[group] : stats.BuildFrequencyRows(true);
 						for (int row = 0; row < rows.Count; row++)
 						{
 							string key = rows[row][0].ToString();
@@ -291,33 +300,33 @@ namespace StatPreviewForms
 							// metrics. The catch below then ends the whole display.
 							ConfigSection metric = metrics[key + suffixes[group]];
 							// Negative values are clamped to 0. For example, -3.5 becomes 0.
-							metric.Value = (float)rows[row][1] < 0f ? 0f : (float)rows[row][1];
+							metric.CurrentValue = (float)rows[row][1] < 0f ? 0f : (float)rows[row][1];
 							UpdateEntryState(metric, sixMax);
 							// A group with no hands keeps its rows but carries no severity or
 							// cost.
 							if (hands == 0)
 							{
-								metric.IsMajor = false;
-								metric.IsMinor = false;
-								metric.Cost = 0d;
+								metric.IsLeak = false;
+								metric.IsPotentialLeak = false;
+								metric.Score = 0d;
 							}
-							if (!metric.IsDefault || metric.Deviation != 0d || metric.Offset != 0d)
+							if (!metric.ShouldHide || metric.OptHigh != 0d || metric.OptLow != 0d)
 							{
 								RankedPlayer player = new RankedPlayer(metric);
 								// Unregistered users see only groups 0 and 1 unlocked, and only
 								// for keys not in ExcludedNames.
-								player.IsLocked = !LicenseState.Registered && (group > 1 || !ExcludedNames.Contains(key));
+								player.IsLocked = !LicenseState.Registered && (group > 1 || !App.Lookup.GaugeResultPage.FreeStatNames.Contains(key));
 								groups[group].Add(player);
-								if (metric.Cost != 0d)
+								if (metric.Score != 0d)
 								{
-									totalCost += metric.Cost;
+									totalCost += metric.Score;
 									costCount++;
 								}
-								if (metric.IsMajor)
+								if (metric.IsLeak)
 								{
 									majorCount++;
 								}
-								else if (metric.IsMinor)
+								else if (metric.IsPotentialLeak)
 								{
 									minorCount++;
 								}
@@ -333,11 +342,11 @@ namespace StatPreviewForms
 							{
 								locked.Add(player);
 							}
-							else if (player.Metrics.IsMajor)
+							else if (player.Metrics.IsLeak)
 							{
 								major.Add(player);
 							}
-							else if (player.Metrics.IsMinor)
+							else if (player.Metrics.IsPotentialLeak)
 							{
 								minor.Add(player);
 							}
@@ -357,7 +366,7 @@ namespace StatPreviewForms
 								int lowest = first;
 								for (int next = first + 1; next < bucket.Count; next++)
 								{
-									if (bucket[next].Metrics.Cost < bucket[lowest].Metrics.Cost)
+									if (bucket[next].Metrics.Score < bucket[lowest].Metrics.Score)
 									{
 										lowest = next;
 									}
@@ -378,7 +387,7 @@ namespace StatPreviewForms
 								int best = first;
 								for (int next = first + 1; next < bucket.Count; next++)
 								{
-									if (bucket[next].Metrics.Cost == bucket[best].Metrics.Cost && bucket[next].Metrics.Frequency > bucket[best].Metrics.Frequency)
+									if (bucket[next].Metrics.Score == bucket[best].Metrics.Score && bucket[next].Metrics.LISScore > bucket[best].Metrics.LISScore)
 									{
 										best = next;
 									}
@@ -401,9 +410,9 @@ namespace StatPreviewForms
 						ordered.Add(hands > 0 ? combined : new List<RankedPlayer>());
 						if (!fromSnapshot)
 						{
-							profitableHands += stats.ProfitableHands;
-							totalHands += stats.HandCount;
-							vpipHands += stats.VpipHands;
+							profitableHands += stats.Rate1;
+							totalHands += stats.Count;
+							vpipHands += stats.Metric02 * stats.Count / 100f;
 						}
 					}
 				}
@@ -445,7 +454,7 @@ namespace StatPreviewForms
 					// and the culture is restored afterwards. An exception before the restore
 					// leaves that culture in place.
 					CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
-					Thread.CurrentThread.CurrentCulture = HistoryStore.GetCulture();
+					Thread.CurrentThread.CurrentCulture = pOy6KbhfYoAr9TtxWo.HistoryStore.GetCulture();
 					string chartName = sixMax ? "VPIP" : "Starting Hand Chart";
 					// The 28 slots allow for 2 headers, up to 6 hand counts, up to 6 profit
 					// strings and 6 summary fields (20 in all). Unused slots stay null, and with
@@ -456,11 +465,11 @@ namespace StatPreviewForms
 					int column = 2;
 					foreach (HandStatistics2 item in handStats)
 					{
-						historyRow[column++] = item.HandCount.ToString();
+						historyRow[column++] = item.Count.ToString();
 					}
 					foreach (HandStatistics2 item in handStats)
 					{
-						historyRow[column++] = "Profitable Hands:" + item.ProfitableHands.ToString();
+						historyRow[column++] = "Profitable Hands:" + item.Rate1.ToString();
 					}
 					historyRow[column++] = DateTime.Today;
 					historyRow[column++] = DateTime.Now;
