@@ -901,9 +901,7 @@ internal class StakeReportPanel : UserControl
         if (label.Tag != null)
         {
             PlayerHandStats stats = label.Tag as PlayerHandStats;
-            // The period combo's display text is passed as the period key here, whereas
-            // RunAnalysis uses periodKeys.
-            List<PlayerHandStats> list = PlayerHandStats.GetHandsByPosition(this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.HandCount, StakeReportPanel.DateFilter.FromDate, StakeReportPanel.DateFilter.ToDate, this.periodComboBox.Text, stats.position, stats.holeCards);
+            List<PlayerHandStats> list = PlayerHandStats.GetHandsByPosition(this.selectedStake, StakeReportPanel.DateFilter.PlayerName, StakeReportPanel.DateFilter.AllDates, this.ViewModeComboBox.SelectedIndex == 0, StakeReportPanel.DateFilter.CashGamesOnly, StakeReportPanel.DateFilter.HandCount, StakeReportPanel.DateFilter.FromDate, StakeReportPanel.DateFilter.ToDate, this.periodKeys[this.periodComboBox.SelectedIndex], stats.position, stats.holeCards);
             this.handsGrid.Rows.Clear();
             foreach (PlayerHandStats hand in list)
             {
@@ -920,8 +918,10 @@ internal class StakeReportPanel : UserControl
                 this.handsGrid.Rows[index].DefaultCellStyle.BackColor = ((num < 0.0) ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189));
                 this.handsGrid.Rows[index].Height = 30;
             }
-            // Throws if no hands were found, since row 0 would not exist.
-            this.handsGrid.Rows[0].Selected = false;
+            if (this.handsGrid.Rows.Count > 0)
+            {
+                this.handsGrid.Rows[0].Selected = false;
+            }
         }
     }
 

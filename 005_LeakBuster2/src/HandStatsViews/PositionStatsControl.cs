@@ -241,8 +241,8 @@ namespace HandStatsViews
       // set right after it starts and cleared at the end of RunAnalysis.
       BackgroundWorker backgroundWorker = new BackgroundWorker();
       backgroundWorker.DoWork += new DoWorkEventHandler(this.ShowWaitForm);
-      backgroundWorker.RunWorkerAsync();
       this.isBusy = true;
+      backgroundWorker.RunWorkerAsync(new Rectangle(this.PointToScreen(this.Location), this.Size));
       this.Cursor = Cursors.WaitCursor;
       return this.RunAnalysis(false, this.filterDialog.GenerateGraphs, this.filterDialog.SelectedStake, false, PositionStatsControl.DefaultFilter.HandCount, this.filterDialog.IncludeOffTableHands || this.filterDialog.OffTableOnly, PositionStatsControl.DefaultFilter.CashGamesOnly, PositionStatsControl.DefaultFilter.PlayerName, PositionStatsControl.DefaultFilter.AllDates, PositionStatsControl.DefaultFilter.FromDate, PositionStatsControl.DefaultFilter.ToDate, false, (List<PlayerHandStats>) null);
     }
@@ -648,14 +648,16 @@ namespace HandStatsViews
     private void ShowWaitForm(object sender, DoWorkEventArgs e)
     {
       WaitForm waitForm = new WaitForm(true);
-      Point point = this.PointToScreen(this.Location);
-      waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+      // The control's screen area is read on the UI thread and handed in.
+      Rectangle area = (Rectangle) e.Argument;
+      Point point = area.Location;
+      waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
       waitForm.SetMarquee(true);
       waitForm.Show();
-      waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+      waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
       while (this.isBusy)
       {
-        waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+        waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
         Application.DoEvents();
       }
       waitForm.Close();
@@ -1258,11 +1260,9 @@ namespace HandStatsViews
         private void SummaryGrid_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
             Logger.Log(StringTable.Get(741356));
-            BusyIndicator.Start();
             this.handsGrid.EnableHeadersVisualStyles = false;
             Logger.Log(StringTable.Get(741398));
-            // Returns before BusyIndicator.End and before the hands grid is cleared, so the
-            // previous list stays on screen.
+            // Returns before the hands grid is cleared, so the previous list stays on screen.
             if (e.ColumnIndex < 0 || e.RowIndex < 0 || this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag == null)
                 return;
             this.handsGrid.Rows.Clear();
@@ -1270,6 +1270,7 @@ namespace HandStatsViews
             // visible-row limit in RunAnalysis.
             if (e.RowIndex >= 6 && !LicenseState.Registered)
                 return;
+            BusyIndicator.Start();
             this.Cursor = Cursors.WaitCursor;
             object[] tag = (object[])this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
             bool flag = (bool)tag[3];

@@ -80,7 +80,8 @@ namespace StatPreviewForms
 			Application.DoEvents();
 			BackgroundWorker worker = new BackgroundWorker();
 			worker.DoWork += RunWaitDialog;
-			worker.RunWorkerAsync(false);
+			isBusy = true;
+			worker.RunWorkerAsync(new object[] { false, new Rectangle(PointToScreen(Location), Size) });
 			BusyIndicator.Start();
 			// Runs on the UI thread. The worker's wait dialog keeps polling isBusy, which
 			// DisplayStats sets on entry and clears on every exit path.
@@ -101,14 +102,17 @@ namespace StatPreviewForms
 		private void RunWaitDialog(object sender, DoWorkEventArgs e)
 		{
 			WaitForm waitForm = new WaitForm(false);
-			Point origin = PointToScreen(Location);
+			// The panel's screen area is read on the UI thread and handed in with the mode.
+			object[] arguments = (object[])e.Argument;
+			Rectangle area = (Rectangle)arguments[1];
+			Point origin = area.Location;
 			// Centres the dialog on this panel. Screen origin (100,50), panel 600x400 and dialog
 			// 200x100 give (300,200).
-			waitForm.Location = new Point(origin.X + Width / 2 - waitForm.Width / 2, origin.Y + Height / 2 - waitForm.Height / 2);
-			waitForm.SetMarquee((bool)e.Argument);
+			waitForm.Location = new Point(origin.X + area.Width / 2 - waitForm.Width / 2, origin.Y + area.Height / 2 - waitForm.Height / 2);
+			waitForm.SetMarquee((bool)arguments[0]);
 			waitForm.Show();
 			// Set again after Show, so the dialog ends up centred whatever position Show gives it.
-			waitForm.Location = new Point(origin.X + Width / 2 - waitForm.Width / 2, origin.Y + Height / 2 - waitForm.Height / 2);
+			waitForm.Location = new Point(origin.X + area.Width / 2 - waitForm.Width / 2, origin.Y + area.Height / 2 - waitForm.Height / 2);
 			while (isBusy)
 			{
 				Application.DoEvents();

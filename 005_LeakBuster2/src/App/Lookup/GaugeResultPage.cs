@@ -346,7 +346,7 @@ namespace App.Lookup
                         }
                         else
                         {
-                            row.Add(Math.Round((float)statRows[statIndex][1], 2).ToString().Replace(LocalText.StringTable.Get(734910), LocalText.StringTable.Get(734916)));
+                            row.Add(Math.Round((float)statRows[statIndex][1], 2).ToString().Replace(LocalText.StringTable.Get(734898), LocalText.StringTable.Get(734916)));
                         }
                     }
                     // Inserting at index 0 keeps the newest run at the top of the history grid.
