@@ -84,9 +84,11 @@ namespace StakeAdvice
                     blindL.Source = SavedStateXml.XmlStateStore.ReadSettings((XmlElement)node);
                      
                     curOpt.context = blindL;
-                    // Every child of the entry is taken as one advice note, in document order.
+                    // Every advice child of the entry is one advice note, in document order; the
+                    // settings record beside them is not.
                     foreach (XmlNode phNode in node.ChildNodes)
-                        curOpt.adviceNotes.Add(phNode.InnerText);
+                        if (phNode.Name == LocalText.StringTable.Get(728940))
+                            curOpt.adviceNotes.Add(phNode.InnerText);
                     curOpt.variant = 6;
                     optimumBuyins.Add(curOpt);
 
@@ -116,13 +118,15 @@ namespace StakeAdvice
                     optimumBuyinsRoot = SavedStateXml.XmlStateStore.FindGameTypeElement(xmlDoc, sx);
                 foreach (XmlNode blindNode in ((XmlElement)optimumBuyinsRoot.GetElementsByTagName(LocalText.StringTable.Get(728698))[0]).GetElementsByTagName(LocalText.StringTable.Get(728712)))
                 {
-                    // Each child must have a numeric first attribute; one that fails to parse
-                    // makes the whole method return an empty list.
+                    // Each advice child must have a numeric first attribute; one that fails to
+                    // parse makes the whole method return an empty list. The settings record
+                    // beside them is skipped.
                     foreach (XmlNode innNode in blindNode.ChildNodes)
-                        bl.Add(new object[] {
-                            Double.Parse(innNode.Attributes[0].Value),
-                            (Localization.Localizer.Translate((string)(innNode.InnerText)))
-                        });
+                        if (innNode.Name == LocalText.StringTable.Get(728940))
+                            bl.Add(new object[] {
+                                Double.Parse(innNode.Attributes[0].Value),
+                                (Localization.Localizer.Translate((string)(innNode.InnerText)))
+                            });
                 }
                 // Selection sort on the level value, ascending. It is not stable, so texts with
                 // equal levels may not keep document order. Example: levels 3, 1, 2 come out as 1,
@@ -227,7 +231,10 @@ namespace StakeAdvice
                     // existing entry.
                     SavedStateXml.XmlStateStore.UpsertSettingsRecord(xmlDoc, thisBuyinNode, gameType4Max, sixMax, limit, hu, startDate, endDate);
 
-                    // adding the advices
+                    // adding the advices, in place of those of an earlier save
+                    for (int i = thisBuyinNode.ChildNodes.Count - 1; i >= 0; i--)
+                        if (thisBuyinNode.ChildNodes[i].Name == LocalText.StringTable.Get(728940))
+                            thisBuyinNode.RemoveChild(thisBuyinNode.ChildNodes[i]);
                     foreach (Object[] ao in allAdvices)
                     {
                         XmlElement blindNode = (XmlElement)(xmlDoc.CreateElement(LocalText.StringTable.Get(728940)));
