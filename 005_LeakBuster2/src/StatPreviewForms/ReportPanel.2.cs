@@ -422,23 +422,23 @@ namespace StatPreviewForms
                     }
                 }
 
-                double firstAverage = (metrics.IdealRangesValues[0] + metrics.IdealRangesValues[1] + metrics.IdealRangesValues[2]) / 3d;
-                double secondAverage = (metrics.RangesHValues[0] + metrics.RangesHValues[1] + metrics.RangesHValues[2]) / 3d;
+                double firstAverage = (metrics.RangesHValues[0] + metrics.RangesHValues[1] + metrics.RangesHValues[2]) / 3d;
+                double secondAverage = (metrics.RangesLValues[0] + metrics.RangesLValues[1] + metrics.RangesLValues[2]) / 3d;
 
                 List<double[]> ranges = new List<double[]>();
                 // The first range list is reversed before the others are appended. rangeValues is
                 // built the same way, so ranges[i] and rangeValues[i] stay paired. Changing the
                 // order of one list without the other breaks the lookup.
-                ranges.AddRange(metrics.RangesL);
-                ranges.Reverse();
                 ranges.AddRange(metrics.IdealRanges);
+                ranges.Reverse();
                 ranges.AddRange(metrics.RangesH);
+                ranges.AddRange(metrics.RangesL);
 
                 List<double> rangeValues = new List<double>();
-                rangeValues.AddRange(metrics.RangesLValues);
-                rangeValues.Reverse();
                 rangeValues.AddRange(metrics.IdealRangesValues);
+                rangeValues.Reverse();
                 rangeValues.AddRange(metrics.RangesHValues);
+                rangeValues.AddRange(metrics.RangesLValues);
 
                 List<double[]> bands = new List<double[]>();
                 // The band width is 30% of the first average, taken as an absolute value. For

@@ -206,7 +206,7 @@ namespace StatPreviewForms
           num12 = num8;
           for (int index = 0; index < strArray1.Length; ++index)
           {
-            // Column 2 shows one of two value pairs joined by a separator, chosen by RlvIXML32T.
+            // Column 2 shows one of two value pairs joined by a separator, chosen by Is6Max.
             string str3 = metrics.Is6Max ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
             string str4;
             switch (index)
@@ -234,7 +234,7 @@ namespace StatPreviewForms
             graphics.FillRectangle((Brush) new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             graphics.DrawRectangle(Pens.Black, num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             // Column 3 draws an icon instead of text. The larger 16x15 image is used when
-            // OsgIslXclI is set, otherwise a 13x13 one, centred in the 23 pixel row.
+            // IsLeak is set, otherwise a 13x13 one, centred in the 23 pixel row.
             if (index != 3)
             {
               graphics.DrawString(str4, font1, Brushes.Black, new PointF((float) num12 + ((float) (numArray1[index] / 2) - sizeF3.Width / 2f), (float) num7));
