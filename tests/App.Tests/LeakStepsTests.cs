@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using HandHistoryAnalysis;
 using HandResultBar;
 using HandStatsViews;
@@ -157,6 +159,99 @@ namespace App.Tests
             Assert.Equal(new[] { "2" }, PlayerHandStats.FilterHands(null, "AKo,QQ", PositionStatsControl.ScenarioKey.OpenLimpHand, ref total, ref avg, true, false, "", false, 0, From, To, hands).Select(h => h.GameNumber).ToArray());
             Assert.Equal(new[] { "1" }, PlayerHandStats.FilterHands(null, "AKo,QQ", PositionStatsControl.ScenarioKey.Unopened, ref total, ref avg, true, false, "", false, 0, From, To, hands).Select(h => h.GameNumber).ToArray());
             Assert.Equal(new[] { "2" }, PlayerHandStats.FilterHands(null, "AKo,QQ", PositionStatsControl.ScenarioKey.OpenRaise, ref total, ref avg, true, false, "", false, 0, From, To, hands).Select(h => h.GameNumber).ToArray());
+        }
+
+        // Runs an action and closes each message box it shows; returns how many it showed.
+        static int MessageBoxesShownBy(Action action)
+        {
+            int shown = 0;
+            var timer = new Timer { Interval = 20 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    form.Close();
+                    shown++;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return shown;
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        [Fact]
+        public void PositionStats_BandAdviceFollowsTheScenarioSums()
+        {
+            HM2PlayerHand shared = Hand("1", "AKo", -4m);
+            HM2PlayerHand limpOnly = Hand("2", "QQ", -2m);
+            // Twelve rows of five scenarios; a cell is { amount won, hands } or empty.
+            var vals = new List<Dictionary<PositionStatsControl.ScenarioKey, object[]>>();
+            for (int row = 0; row < 12; row++)
+            {
+                var cells = new Dictionary<PositionStatsControl.ScenarioKey, object[]>();
+                foreach (PositionStatsControl.ScenarioKey key in Enum.GetValues(typeof(PositionStatsControl.ScenarioKey)))
+                {
+                    cells[key] = null;
+                }
+                vals.Add(cells);
+            }
+            vals[0][PositionStatsControl.ScenarioKey.OpenLimp] = new object[] { -6.0, new List<IHM2PlayerHand> { shared, limpOnly } };
+            vals[3][PositionStatsControl.ScenarioKey.OpenLimpHand] = new object[] { -4.0, new List<IHM2PlayerHand> { shared } };
+            MethodInfo findLeaks = typeof(PositionStatsControl).GetMethod("FindLeaks", BindingFlags.Static | BindingFlags.NonPublic);
+
+            object[] args = { vals, PositionStatsControl.RowBand.BandOne, false, 0, null, null, true };
+            var advice = (List<string>)findLeaks.Invoke(null, args);
+            // Limping and raising after a limp both lose in band one: that advice alone.
+            Assert.Equal(new[] { LocalText.StringTable.Get(740912) }, advice);
+            Assert.Equal(2, (int)args[3]);
+            var hands = (Dictionary<string, List<IHM2PlayerHand>>)args[5];
+            Assert.Equal(new[] { shared }, hands[LocalText.StringTable.Get(740900)]);
+
+            // Limping loses while the other two win: the advice without hands.
+            vals[3][PositionStatsControl.ScenarioKey.OpenLimpHand] = new object[] { 4.0, new List<IHM2PlayerHand> { shared } };
+            vals[4][PositionStatsControl.ScenarioKey.Unopened] = new object[] { 2.0, new List<IHM2PlayerHand>() };
+            args = new object[] { vals, PositionStatsControl.RowBand.BandOne, false, 0, null, null, true };
+            Assert.Equal(new[] { LocalText.StringTable.Get(740948) }, (List<string>)findLeaks.Invoke(null, args));
+            Assert.Empty((Dictionary<string, List<IHM2PlayerHand>>)args[5]);
+
+            // Band two is row 9 alone: a losing open raise there is its leak.
+            args = new object[] { vals, PositionStatsControl.RowBand.BandTwo, false, 0, null, null, true };
+            Assert.Empty((List<string>)findLeaks.Invoke(null, args));
+            vals[9][PositionStatsControl.ScenarioKey.OpenRaise] = new object[] { -1.0, new List<IHM2PlayerHand> { limpOnly } };
+            args = new object[] { vals, PositionStatsControl.RowBand.BandTwo, false, 0, null, null, true };
+            Assert.Equal(new[] { LocalText.StringTable.Get(741062) }, (List<string>)findLeaks.Invoke(null, args));
+        }
+
+        [Fact]
+        public void StakeReport_PeriodChoiceFillsEachPositionsBar()
+        {
+            new LeakBuster2._5.UCHeader();
+            var panel = new kHEtwMt38KxvYG79Y3.StakeReportPanel();
+            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.PlayerName = "1 Table NLHE";
+            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.AllDates = false;
+            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.FromDate = From;
+            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.ToDate = To;
+            var hands = new IHM2PlayerHand[] { Hand("1", "AKo", -4m), Hand("2", "AKo", -8m), Hand("3", "QQ", 6m), Hand("4", "72o", -2m), Hand("5", "J2o", -6m, seat: 1) };
+
+            // Saving the report stops at the state file's hidden layout, whose error is closed here.
+            WithHands(hands, () => MessageBoxesShownBy(() => Field<ComboBox>(panel, "periodComboBox").SelectedIndex = 1));
+
+            var bars = Field<ResultBarPanel[]>(panel, "resultBars");
+            Assert.Equal(-14.0, bars[3].SumLeadingNetAmount());
+            Assert.Equal(-6.0, bars[2].SumLeadingNetAmount());
+            Assert.Equal(0.0, bars[0].SumLeadingNetAmount());
         }
     }
 }

@@ -79,6 +79,7 @@ namespace StatPreviewForms
 			FilterDialog = new FilterDialog(Filters);
 			OptionsDialog = new hsUCtHCSpYAp45Ks7x.m7HQPovuDIRLZHYwvE(true, false, true);
 			HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
+			HistoryView.lxbKzhUDRc();
 			Instance = this;
 		}
 

@@ -483,7 +483,7 @@ namespace StatPreviewForms
 					historyRow[column++] = average;
 					// Row 0 makes the newest result appear first.
 					HistoryView.Grid.Rows.Insert(0, historyRow);
-					HistoryView.Save();
+					HistoryView.RefreshLayout();
 					StatSnapshot savedSnapshot = new StatSnapshot { Status = status, Score = Math.Round(totalCost, 2) };
 					now = DateTime.Now;
 					string savedDate = now.ToShortDateString();

@@ -67,6 +67,7 @@ namespace LeakBuster2._
         private void CreateSteps()
         {
             AddStep(1, new UCStep1New());
+            AddStep(4, new kHEtwMt38KxvYG79Y3.StakeReportPanel());
             AddStep(7, new UCStep7());
         }
 
