@@ -185,9 +185,10 @@ namespace App.Tests
     /// <summary>
     /// The leak-analysis window: start behind the licence gate, its steps, navigation and the
     /// header's step state. The window reads and writes the program's settings, as the part-006
-    /// tests do, so it runs in their collection (one at a time) and with their settings folder.
+    /// tests do, so it runs with their settings folder, and alone: its charts may not be drawn
+    /// beside another test's (libgdiplus), so it is in the leak steps' collection.
     /// </summary>
-    [Collection("Test collection for App.Tests.LeakBusterTests")]
+    [Collection("Leak steps")]
     public class LeakAnalysisWindowTests
     {
         static LeakAnalysisWindowTests()
@@ -234,7 +235,7 @@ namespace App.Tests
                 Assert.Equal(7, window.CurrentStep);
                 Assert.True(UCStep7.hQIDsa3VP8.Visible);
                 Assert.False(UCStep1New.Instance.Visible);
-                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(2);
+                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(9);
                 Assert.Equal(7, window.CurrentStep);
 
                 UCHeader.Instance.UpdateStepState(false, 4, false);

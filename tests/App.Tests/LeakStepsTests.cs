@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using App.Lookup;
+using StatPreviewForms;
+using znIhsmMGAZjMiOjPtVA;
 using HandHistoryAnalysis;
 using HandResultBar;
 using HandStatsViews;
@@ -13,8 +16,8 @@ using Xunit;
 
 namespace App.Tests
 {
-    // The leak-analysis steps read the one hand store (PTData) and the step header's statics: these
-    // tests run alone, not beside other classes that set the same store.
+    // The leak-analysis steps read the one hand store (PTData) and the step header's statics, and
+    // draw charts (libgdiplus may not measure text on two threads at once): these tests run alone.
     [CollectionDefinition("Leak steps", DisableParallelization = true)]
     public class LeakStepsCollection
     {
@@ -192,6 +195,49 @@ namespace App.Tests
         }
 
         [Fact]
+        public void Gauge_ScoresTheHandCountOnItsThreePieces()
+        {
+            new LeakBuster2._5.UCStep1New();
+            var page = new GaugeResultPage();
+            var scores = new Dictionary<int, string>
+            {
+                { 25000, "35" }, { 75000, "75" }, { 150000, "90" }, { 200000, "100" }, { 900000, "100" }, { -10, "0" },
+            };
+            foreach (var pair in scores)
+            {
+                page.DrawGauge(pair.Key);
+                Assert.Equal("Leak-O-Meter Score: " + pair.Value + " out of 100", Field<Label>(page, "PercentLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void NextRefusesWithoutALeakAndGoesOnWithOne()
+        {
+            var window = new LeakBuster2._.Mainf();
+            window.AddStep(3, new Panel());
+            window.AddStep(4, new Panel());
+            var page = new GaugeResultPage();
+
+            Assert.Equal(1, MessageBoxesShownBy(page.Proceed));
+            Assert.NotEqual(3, window.CurrentStep);
+
+            page.SecondaryEntries.Add(new RankedPlayer(new ConfigSection()));
+            Assert.Equal(0, MessageBoxesShownBy(page.Proceed));
+            Assert.Equal(3, window.CurrentStep);
+
+            // Step 3 goes on only when a group of its last run holds an entry.
+            var report = new ReportPanel();
+            ComboBox period = Field<ComboBox>(report, "periodComboBox");
+            period.Tag = new List<List<RankedPlayer>> { new List<RankedPlayer>(), new List<RankedPlayer>() };
+            Assert.Equal(1, MessageBoxesShownBy(report.ValidateAndRun));
+            Assert.Equal(3, window.CurrentStep);
+            ((List<List<RankedPlayer>>)period.Tag)[1].Add(new RankedPlayer(new ConfigSection()));
+            Assert.Equal(0, MessageBoxesShownBy(report.ValidateAndRun));
+            Assert.Equal(4, window.CurrentStep);
+            window.Dispose();
+        }
+
+        [Fact]
         public void PositionStats_BandAdviceFollowsTheScenarioSums()
         {
             HM2PlayerHand shared = Hand("1", "AKo", -4m);
@@ -235,6 +281,29 @@ namespace App.Tests
         }
 
         [Fact]
+        public void ReportCard_StatRowsCarryEachGradedEntry()
+        {
+            var sixMaxLeak = new ConfigSection { StatName = "VPIP_Patient", Is6Max = true, OptHigh1 = 30, OptLow1 = 20, OptHigh2 = 50, CurrentValue = 35, Score = 4.5, IsLeak = true };
+            var fullRingNear = new ConfigSection { StatName = "PFR_TAG", Is6Max = false, OptHigh1 = 10, OptHigh2 = 40, OptLow2 = 30, CurrentValue = 35, Score = 7, IsPotentialLeak = true };
+            var noRange = new ConfigSection { StatName = "AF_TAG", Is6Max = true, CurrentValue = 2 };
+
+            var rows = ReportPanel.BuildStatRows(new List<List<RankedPlayer>>
+            {
+                new List<RankedPlayer> { new RankedPlayer(sixMaxLeak) },
+                new List<RankedPlayer> { new RankedPlayer(noRange), new RankedPlayer(fullRingNear) },
+            });
+
+            // An entry with no six-max range is left out.
+            Assert.Equal(new[] { "VPIP_Patient", "PFR_TAG" }, rows.Select(r => r.Id).ToArray());
+            Assert.Equal(new[] { 35.0, 35.0 }, rows.Select(r => r.Weight).ToArray());
+            Assert.Equal(new[] { 4.5, 7.0 }, rows.Select(r => r.Gap).ToArray());
+            Assert.Equal(new[] { true, false }, rows.Select(r => r.IsVisible).ToArray());
+            Assert.Equal(new[] { false, true }, rows.Select(r => r.IsFlagged).ToArray());
+            // Above the upper bound of its own table size only.
+            Assert.Equal(new[] { true, false }, rows.Select(r => r.IsRequired).ToArray());
+        }
+
+        [Fact]
         public void StakeReport_PeriodChoiceFillsEachPositionsBar()
         {
             new LeakBuster2._5.UCHeader();
@@ -252,6 +321,61 @@ namespace App.Tests
             Assert.Equal(-14.0, bars[3].SumLeadingNetAmount());
             Assert.Equal(-6.0, bars[2].SumLeadingNetAmount());
             Assert.Equal(0.0, bars[0].SumLeadingNetAmount());
+        }
+
+        [Fact]
+        public void Grading_RatesAStatisticAgainstItsTableSizesThresholds()
+        {
+            // Scoring range [20, 30] and optimal range [18, 28] for six-max; other table sizes are
+            // rated against their own fields.
+            Func<double, ConfigSection> section = value => new ConfigSection
+            {
+                StatName = "VPIP", CurrentValue = value,
+                ScrHigh1 = 30, ScrLow1 = 20, Multi1H = 1, Multi1L = 2, OptHigh1 = 28, OptLow1 = 18,
+                ScrHigh2 = 100, ScrLow2 = 0, Multi2H = 1, Multi2L = 1, OptHigh2 = 90, OptLow2 = 10,
+                AdviceHighNB = "high", AdviceHighLeakInRangeNB = "high in range", AdviceLowNB = "low",
+                AdviceHighTitleNB = "high title", AdviceHighLink = "high link",
+            };
+
+            // 5 above the scoring range rates 5; with no score ranges the score is (1 + 5) / 2.
+            ConfigSection tooHigh = section(35);
+            ReportPanel.UpdateEntryState(tooHigh, true);
+            Assert.Equal(5.0, tooHigh.LISScore);
+            Assert.Equal(3.0, tooHigh.Score);
+            Assert.True(tooHigh.IsLeak);
+            Assert.False(tooHigh.IsPotentialLeak);
+            Assert.True(tooHigh.ShowingAdviceHigh);
+            Assert.Equal("high", tooHigh.CurrentAdviceNB);
+            Assert.Equal("high title", tooHigh.CurrentAdviceTitleNB);
+            Assert.Equal("high link", tooHigh.CurrentAdviceLink);
+
+            // Inside the scoring range it rates 10 and scores 5.5: a minor leak, above the middle
+            // of the optimal range and inside it.
+            ConfigSection inside = section(25);
+            ReportPanel.UpdateEntryState(inside, true);
+            Assert.Equal(10.0, inside.LISScore);
+            Assert.False(inside.IsLeak);
+            Assert.True(inside.IsPotentialLeak);
+            Assert.Equal("high in range", inside.CurrentAdviceNB);
+
+            // 4 below the range at a low multiplier of 2 rates 2.
+            ConfigSection tooLow = section(16);
+            ReportPanel.UpdateEntryState(tooLow, true);
+            Assert.Equal(2.0, tooLow.LISScore);
+            Assert.True(tooLow.ShowingAdviceLow);
+            Assert.Equal("low", tooLow.CurrentAdviceNB);
+
+            // The same value at the other table size is inside its wide range, and below the
+            // middle of its optimal range [10, 90].
+            ConfigSection fullRing = section(35);
+            ReportPanel.UpdateEntryState(fullRing, false);
+            Assert.Equal(10.0, fullRing.LISScore);
+            Assert.False(fullRing.Is6Max);
+            Assert.True(fullRing.ShowingAdviceLow);
+
+            // An unregistered licence grades only the free statistics.
+            Assert.True(GaugeResultPage.IsAvailable(GaugeResultPage.FreeStatNames[0]));
+            Assert.False(GaugeResultPage.IsAvailable("VPIP"));
         }
     }
 }

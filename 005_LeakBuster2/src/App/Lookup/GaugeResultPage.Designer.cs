@@ -185,12 +185,12 @@ namespace App.Lookup
 			this.nextButton = new Button();
 			this.closeLink = new LinkLabel();
 			this.SuspendLayout();
-			// GaugePanel holds the chart until the first result replaces it with the picture.
+			// GaugePanel marks the gauge's place until the first result; the chart is not shown
+			// itself, it draws the gauge picture (acaoKUw4Mt).
 			this.GaugePanel.BorderStyle = BorderStyle.FixedSingle;
 			this.GaugePanel.Location = new Point(10, 10);
 			this.GaugePanel.Size = new Size(300, 200);
-			this.GaugePanel.Controls.Add(this.GaugeChart);
-			this.GaugeChart.Dock = DockStyle.Fill;
+			this.GaugeChart.Size = new Size(300, 200);
 			this.acaoKUw4Mt.Location = new Point(10, 10);
 			this.acaoKUw4Mt.Size = new Size(300, 200);
 			this.acaoKUw4Mt.SizeMode = PictureBoxSizeMode.Zoom;

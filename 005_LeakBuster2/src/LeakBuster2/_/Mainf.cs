@@ -67,6 +67,8 @@ namespace LeakBuster2._
         private void CreateSteps()
         {
             AddStep(1, new UCStep1New());
+            AddStep(2, new App.Lookup.GaugeResultPage());
+            AddStep(3, new StatPreviewForms.ReportPanel());
             AddStep(4, new kHEtwMt38KxvYG79Y3.StakeReportPanel());
             AddStep(7, new UCStep7());
         }
@@ -112,6 +114,25 @@ namespace LeakBuster2._
                 return "";
             }
             return LicenseGate.LicenseChecker.CurrentLicense.RegistrationInfo["Licensed to"] ?? "";
+        }
+
+        // Opens an advice's link (a web page or a lesson file) with the system's own handler.
+        internal static void nFPYc5HWT8(string link)
+        {
+            if (!string.IsNullOrEmpty(link))
+            {
+                System.Diagnostics.Process.Start(link);
+            }
+        }
+
+        // Rates a statistic 1 to 10 against its scoring range: 10 inside [low, high], and outside
+        // it 10 less the distance times the side's multiplier ("high" + separator + "low"), so
+        // 35 against [20, 30] with a high multiplier of 0.5 rates 7.
+        internal static int gmMYoSDWOU(float value, float high, float low, string multipliers)
+        {
+            string[] parts = multipliers.Split(new string[] { LocalText.StringTable.jJvQsjMKLXY(669140) }, StringSplitOptions.None);
+            double distance = value > high ? (value - high) * double.Parse(parts[0]) : value < low ? (low - value) * double.Parse(parts[parts.Length - 1]) : 0;
+            return (int)Math.Max(1, Math.Min(10, Math.Round(10 - distance)));
         }
 
         // Runs step 7's item of that name: step 7 is shown with the item chosen.
