@@ -123,6 +123,7 @@ namespace HandStatsViews
       this.toolTip.AutomaticDelay = 100;
       this.toolTip.AutoPopDelay = 1000;
       this.toolTip.ReshowDelay = 100;
+      this.InitializeRows();
     }
 
         /// <summary>

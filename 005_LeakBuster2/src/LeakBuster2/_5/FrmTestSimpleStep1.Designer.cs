@@ -6,7 +6,7 @@ namespace LeakBuster2._5
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private Reports.ReportPanel ucOldPayOptions;
+        private StatPreviewForms.ReportPanel ucOldPayOptions;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -29,7 +29,7 @@ namespace LeakBuster2._5
         /// </summary>
         private void InitializeComponent()
         {
-            this.ucOldPayOptions = new Reports.ReportPanel();
+            this.ucOldPayOptions = new StatPreviewForms.ReportPanel();
             this.SuspendLayout();
             //
             // ucOldPayOptions
