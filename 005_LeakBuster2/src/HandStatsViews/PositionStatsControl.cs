@@ -624,6 +624,7 @@ namespace HandStatsViews
         if (!ex.Message.Equals(StringTable.Get(740664)))
         {
           this.Cursor = Cursors.Default;
+          BusyIndicator.Stop();
           this.isBusy = false;
           ErrorReporter.Report(ex, StringTable.Get(740680));
           return false;
