@@ -27,6 +27,7 @@ using H05NgnYeGxPG8S79dZg;
 using BXXfy1YHEpPUAE1ycut;
 using kdGyPtNRcew5e9Znjc;
 using Hj4OxhYzbiwtaMTh8qO;
+using StepAnalysis;
 
 namespace HandStatsViews
 {
@@ -298,7 +299,7 @@ namespace HandStatsViews
         limitTypeIndex = options.HandCount;
                 // A null result from the filter dialog means it was cancelled, so the grid is
                 // emptied instead of being analysed.
-                if (StepInfo.ShowCustomFilter(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
+                if (StepInfo.ReadStepInfo(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
         {
           this.ClearResults();
         }
