@@ -237,6 +237,10 @@ namespace App.Tests
                 Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(2);
                 Assert.Equal(7, window.CurrentStep);
 
+                // The header's view choices are the settings' (both on by default).
+                Assert.True(UCHeader.Instance.Is6Max);
+                Assert.True(UCHeader.ShowBB100);
+
                 UCHeader.Instance.UpdateStepState(false, 4, false);
                 Assert.True(UCHeader.Instance.IsStepDone(4));
                 Assert.False(UCHeader.Instance.IsStepDone(5));

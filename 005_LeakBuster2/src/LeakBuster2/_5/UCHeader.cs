@@ -2,13 +2,15 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Hj4OxhYzbiwtaMTh8qO;
+using LeakBuster.BL;
 
 namespace LeakBuster2._5
 {
     /// <summary>
     /// The step header of the leak-analysis window: one button per step (a step with a saved result
     /// is marked), the table size and the bb/100-or-money choice the steps read, the progress text of
-    /// a complete analysis, and the licence state.
+    /// a complete analysis, and the licence state. The table size and the bb/100 choice are the
+    /// program settings' GameType6Max and ResultViewBB100.
     /// </summary>
     public class UCHeader : UserControl
     {
@@ -34,6 +36,12 @@ namespace LeakBuster2._5
         {
             InitializeComponent();
             Instance = this;
+            LBSettings settings = new LBSettings().LoadOrDefault();
+            tableSizeComboBox.SelectedIndex = settings.GameType6Max ? 0 : 1;
+            bb100CheckBox.Checked = settings.ResultViewBB100;
+            ShowBB100 = settings.ResultViewBB100;
+            tableSizeComboBox.SelectedIndexChanged += new EventHandler(this.OnViewChoiceChanged);
+            bb100CheckBox.CheckedChanged += new EventHandler(this.OnViewChoiceChanged);
             Ab0po3bMo3();
         }
 
@@ -82,9 +90,13 @@ namespace LeakBuster2._5
             NavigationService.ShowStep((int)((Button)sender).Tag);
         }
 
-        private void OnShowBB100Changed(object sender, EventArgs e)
+        private void OnViewChoiceChanged(object sender, EventArgs e)
         {
             ShowBB100 = bb100CheckBox.Checked;
+            LBSettings settings = new LBSettings().LoadOrDefault();
+            settings.GameType6Max = Is6Max;
+            settings.ResultViewBB100 = ShowBB100;
+            settings.Save();
         }
 
         private void InitializeComponent()
@@ -110,13 +122,11 @@ namespace LeakBuster2._5
             }
             this.tableSizeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.tableSizeComboBox.Items.AddRange(new object[] { "6-Max", "9-Max" });
-            this.tableSizeComboBox.SelectedIndex = 0;
             this.tableSizeComboBox.Location = new Point(728, 4);
             this.tableSizeComboBox.Size = new Size(80, 21);
             this.bb100CheckBox.Location = new Point(816, 4);
             this.bb100CheckBox.Size = new Size(70, 22);
             this.bb100CheckBox.Text = "bb/100";
-            this.bb100CheckBox.CheckedChanged += new EventHandler(this.OnShowBB100Changed);
             this.licenceLabel.Location = new Point(894, 8);
             this.licenceLabel.Size = new Size(100, 18);
             this.progressLabel.Location = new Point(4, 36);
