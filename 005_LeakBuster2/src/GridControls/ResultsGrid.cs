@@ -42,15 +42,16 @@ namespace GridControls
             }
         }
 
-        // The headers of the selected cells are drawn like the others either way.
-        internal bool HighlightSelectedColumnHeaders { get; set; }
-
         // A selected cell keeps its own colours.
         internal bool HideCellSelection
         {
             get { return hideCellSelection; }
             set { hideCellSelection = value; }
         }
+
+        // Whether the headers of selected columns are drawn highlighted; a plain DataGridView never
+        // highlights them, so only the setting is kept.
+        internal bool HighlightSelectedColumnHeaders { get; set; }
 
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
         {

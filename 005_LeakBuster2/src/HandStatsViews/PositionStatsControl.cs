@@ -10,8 +10,6 @@ using LeakBuster2._5;
 
 using GridControls;
 using Runtime2;
-using ybJk8NMEZiy5qWKylNJ;
-using hV9PkX9uGcFuTpGyAg;
 using Localization;
 using LocalText;
 using Licensing2;
@@ -22,11 +20,12 @@ using PokerLeakReview;
 using Diagnostics2;
 using Database;
 using CollectionUtilities;
-using ignG5PMKEkdMloZvlMV;
-using H05NgnYeGxPG8S79dZg;
 using BXXfy1YHEpPUAE1ycut;
 using kdGyPtNRcew5e9Znjc;
 using Hj4OxhYzbiwtaMTh8qO;
+using ToggleButtons;
+using StepAnalysis;
+using Utilities;
 
 namespace HandStatsViews
 {
@@ -124,6 +123,7 @@ namespace HandStatsViews
       this.toolTip.AutomaticDelay = 100;
       this.toolTip.AutoPopDelay = 1000;
       this.toolTip.ReshowDelay = 100;
+      this.InitializeRows();
     }
 
         /// <summary>
@@ -242,8 +242,8 @@ namespace HandStatsViews
       // set right after it starts and cleared at the end of RunAnalysis.
       BackgroundWorker backgroundWorker = new BackgroundWorker();
       backgroundWorker.DoWork += new DoWorkEventHandler(this.ShowWaitForm);
-      backgroundWorker.RunWorkerAsync();
       this.isBusy = true;
+      backgroundWorker.RunWorkerAsync(new Rectangle(this.PointToScreen(this.Location), this.Size));
       this.Cursor = Cursors.WaitCursor;
       return this.RunAnalysis(false, this.filterDialog.GenerateGraphs, this.filterDialog.SelectedStake, false, PositionStatsControl.DefaultFilter.HandCount, this.filterDialog.IncludeOffTableHands || this.filterDialog.OffTableOnly, PositionStatsControl.DefaultFilter.CashGamesOnly, PositionStatsControl.DefaultFilter.PlayerName, PositionStatsControl.DefaultFilter.AllDates, PositionStatsControl.DefaultFilter.FromDate, PositionStatsControl.DefaultFilter.ToDate, false, (List<PlayerHandStats>) null);
     }
@@ -298,7 +298,7 @@ namespace HandStatsViews
         limitTypeIndex = options.HandCount;
                 // A null result from the filter dialog means it was cancelled, so the grid is
                 // emptied instead of being analysed.
-                if (StepInfo.ShowCustomFilter(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
+                if (StepInfo.ReadStepInfo(1, bChecked, oSelectedStake, ref isIncluded, ref limitTypeIndex, ref startDate, ref endDate, ref gameType, true) == null)
         {
           this.ClearResults();
         }
@@ -624,6 +624,7 @@ namespace HandStatsViews
         if (!ex.Message.Equals(StringTable.Get(740664)))
         {
           this.Cursor = Cursors.Default;
+          BusyIndicator.Stop();
           this.isBusy = false;
           ErrorReporter.Report(ex, StringTable.Get(740680));
           return false;
@@ -649,14 +650,16 @@ namespace HandStatsViews
     private void ShowWaitForm(object sender, DoWorkEventArgs e)
     {
       WaitForm waitForm = new WaitForm(true);
-      Point point = this.PointToScreen(this.Location);
-      waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+      // The control's screen area is read on the UI thread and handed in.
+      Rectangle area = (Rectangle) e.Argument;
+      Point point = area.Location;
+      waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
       waitForm.SetMarquee(true);
       waitForm.Show();
-      waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+      waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
       while (this.isBusy)
       {
-        waitForm.Location = new Point(point.X + this.Width / 2 - waitForm.Width / 2, point.Y + this.Height / 2 - waitForm.Height / 2);
+        waitForm.Location = new Point(point.X + area.Width / 2 - waitForm.Width / 2, point.Y + area.Height / 2 - waitForm.Height / 2);
         Application.DoEvents();
       }
       waitForm.Close();
@@ -1259,11 +1262,9 @@ namespace HandStatsViews
         private void SummaryGrid_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
             Logger.Log(StringTable.Get(741356));
-            BusyIndicator.Start();
             this.handsGrid.EnableHeadersVisualStyles = false;
             Logger.Log(StringTable.Get(741398));
-            // Returns before BusyIndicator.End and before the hands grid is cleared, so the
-            // previous list stays on screen.
+            // Returns before the hands grid is cleared, so the previous list stays on screen.
             if (e.ColumnIndex < 0 || e.RowIndex < 0 || this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag == null)
                 return;
             this.handsGrid.Rows.Clear();
@@ -1271,6 +1272,7 @@ namespace HandStatsViews
             // visible-row limit in RunAnalysis.
             if (e.RowIndex >= 6 && !LicenseState.Registered)
                 return;
+            BusyIndicator.Start();
             this.Cursor = Cursors.WaitCursor;
             object[] tag = (object[])this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
             bool flag = (bool)tag[3];
@@ -1325,16 +1327,16 @@ namespace HandStatsViews
                     string facingActionText;
                     switch (hm2PlayerHand.PreflopActionFacingPlayer)
                     {
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.AllIn:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.TwoOrMoreRaisers:
                             facingActionText = StringTable.Get(741520);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.Limp:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.BehindLimpers:
                             facingActionText = StringTable.Get(741552);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.MinRaise:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.RaiserPlusCallers:
                             facingActionText = StringTable.Get(741572);
                             break;
-                        case LeakBuster.BL.PreflopActionFacingPlayerType.Raise:
+                        case LeakBuster.BL.PreflopActionFacingPlayerType.Raiser:
                             facingActionText = StringTable.Get(741608);
                             break;
                         case LeakBuster.BL.PreflopActionFacingPlayerType.Unopened:

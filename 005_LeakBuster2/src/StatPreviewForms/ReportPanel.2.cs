@@ -23,7 +23,7 @@ namespace StatPreviewForms
         internal static List<HandStatistics2> ReadMeasurementsFromGrid(string name, bool primary)
         {
             List<HandStatistics2> results = new List<HandStatistics2>();
-            foreach (DataGridViewRow row in Instance.HistoryView.pOWYiMxK1f.Rows)
+            foreach (DataGridViewRow row in Instance.HistoryView.Grid.Rows)
             {
                 HandStatistics2 stats = new HandStatistics2();
                 // Columns 4 and 9 are parsed for every row, before the name filter. A null or
@@ -54,7 +54,7 @@ namespace StatPreviewForms
                             // Stat columns start at column 11 and map in order to the 33 fields
                             // below. A column beyond index 32 is read but not stored.
                             int firstStatColumn = 11;
-                            for (int column = firstStatColumn; column < Instance.HistoryView.pOWYiMxK1f.Columns.Count; column++)
+                            for (int column = firstStatColumn; column < Instance.HistoryView.Grid.Columns.Count; column++)
                             {
                                 if (row.Cells[column].Value != null)
                                 {
@@ -248,7 +248,7 @@ namespace StatPreviewForms
         #endregion
         #region BuildStatRows
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private List<AdviceEntry> BuildStatRows(
+        internal static List<AdviceEntry> BuildStatRows(
             List<List<RankedPlayer>> orderedStatPreviews
             )
         {
@@ -257,7 +257,7 @@ namespace StatPreviewForms
             {
                 foreach (RankedPlayer player in group)
                 {
-                    ConfigSection metrics = player.hNPdxCZnhN;
+                    ConfigSection metrics = player.Metrics;
                     // Entries in primary mode whose two thresholds are both exactly 0 have no
                     // usable range and are left out of the output.
                     if (metrics.Is6Max && metrics.OptHigh1 == metrics.OptLow1 && metrics.OptLow1 == 0d) { continue; }
@@ -281,7 +281,7 @@ namespace StatPreviewForms
         #endregion
         #region UpdateEntryState
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateEntryState(ConfigSection metrics, bool primary)
+        internal static void UpdateEntryState(ConfigSection metrics, bool primary)
         {
             // The mode is stored on the metrics, because BuildStatRows reads it later to pick the
             // matching threshold.
@@ -293,7 +293,7 @@ namespace StatPreviewForms
             string nnString = (primary ? metrics.Multi1H : metrics.Multi2H).ToString();
             nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.Multi1L : metrics.Multi2L);
 
-            int rating = _.Mainf.gmMYoSDWOU((float)metrics.CurrentValue, (float)first, (float)second, nnString);
+            int rating = LeakBuster2._.Mainf.gmMYoSDWOU((float)metrics.CurrentValue, (float)first, (float)second, nnString);
             metrics.LISScore = rating;
 
             float score = ComputeScore(metrics);
@@ -354,7 +354,7 @@ namespace StatPreviewForms
         #endregion
         #region ComputeScore
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private float ComputeScore(ConfigSection metrics)
+        private static float ComputeScore(ConfigSection metrics)
         {
             try
             {
@@ -530,7 +530,7 @@ namespace StatPreviewForms
             int height3 = nextArrow.Height;
             int height1 = secondaryPanel.Height;
 
-            summaryLabel.Text = metrics.umrE5rupuR();
+            summaryLabel.Text = metrics.CurrentAdvice;
 
             // Both panels are hidden first, so each branch below only has to show what it uses.
             secondaryPanel.Hide();
@@ -545,14 +545,14 @@ namespace StatPreviewForms
             {
                 if (metrics.ShowingAdviceHigh)
                 {
-                    overviewPanel.Visible = !metrics.sZjL1N2eXD().Equals("");
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    overviewPanel.Visible = !metrics.AdviceHighTitle.Equals("");
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
                 }
                 else if (metrics.ShowingAdviceLow)
                 {
-                    overviewPanel.Visible = !metrics.BUaEU0vNK4().Equals("");
-                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    overviewPanel.Visible = !metrics.AdviceLowTitle.Equals("");
+                    SetPanelText(overviewPanel, metrics.AdviceLowTitle);
                     overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
@@ -560,7 +560,7 @@ namespace StatPreviewForms
             {
                 // Both panels appear only when both texts exist and their targets differ.
                 // Otherwise the single non-empty text goes into the overview panel.
-                if (!metrics.sZjL1N2eXD().Equals("") && !metrics.BUaEU0vNK4().Equals("") && !metrics.AdviceHighLink.Equals(metrics.AdviceLowLink))
+                if (!metrics.AdviceHighTitle.Equals("") && !metrics.AdviceLowTitle.Equals("") && !metrics.AdviceHighLink.Equals(metrics.AdviceLowLink))
                 {
                     overviewPanel.Show();
                     secondaryPanel.Show();
@@ -568,22 +568,22 @@ namespace StatPreviewForms
                     overviewPanel.Location = location2;
                     overviewPanel.Height = height1;
 
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
 
-                    SetPanelText(secondaryPanel, metrics.BUaEU0vNK4());
+                    SetPanelText(secondaryPanel, metrics.AdviceLowTitle);
                     secondaryPanel.Tag = metrics.AdviceLowLink;
                 }
-                else if (!metrics.sZjL1N2eXD().Equals(""))
+                else if (!metrics.AdviceHighTitle.Equals(""))
                 {
                     overviewPanel.Show();
-                    SetPanelText(overviewPanel, metrics.sZjL1N2eXD());
+                    SetPanelText(overviewPanel, metrics.AdviceHighTitle);
                     overviewPanel.Tag = metrics.AdviceHighLink;
                 }
-                else if (!metrics.BUaEU0vNK4().Equals(""))
+                else if (!metrics.AdviceLowTitle.Equals(""))
                 {
                     overviewPanel.Show();
-                    SetPanelText(overviewPanel, metrics.BUaEU0vNK4());
+                    SetPanelText(overviewPanel, metrics.AdviceLowTitle);
                     overviewPanel.Tag = metrics.AdviceLowLink;
                 }
             }
@@ -718,7 +718,7 @@ namespace StatPreviewForms
             // being cleared.
             if ((sender as ListBox).SelectedIndex >= 0)
             {
-                _.Mainf.instance.RunFilter(itemsList.Text);
+                LeakBuster2._.Mainf.instance.RunFilter(itemsList.Text);
             }
         }
         #endregion
@@ -736,7 +736,7 @@ namespace StatPreviewForms
                 tag = LocalText.StringTable.jJvQsjMKLXY(669212);
             }
 
-            _.Mainf.nFPYc5HWT8(tag);
+            LeakBuster2._.Mainf.nFPYc5HWT8(tag);
         }
         #endregion
         #region ValidateAndRun
@@ -754,7 +754,7 @@ namespace StatPreviewForms
                 // outer list passes, even when every inner list is empty.
                 for (int i = 0; i < groups.Count; i++)
                 {
-                    if (groups.Count > 0)
+                    if (groups[i].Count > 0)
                     {
                         hasData = true;
                         break;
