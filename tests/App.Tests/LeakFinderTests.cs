@@ -151,3 +151,69 @@ namespace App.Tests
         }
     }
 }
+
+namespace App.Tests
+{
+    /// <summary>
+    /// Step 6: a situation's hands are summed per hole-card tile, the tile coloured by its sign, and
+    /// each played tile's hands kept for the leak records.
+    /// </summary>
+    public class HandAnalysisTests
+    {
+        static T Field<T>(object target, string name)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
+            return (T)typeof(HandAnalysis.HandAnalysisControl).GetField(name, flags).GetValue(target);
+        }
+
+        [Fact]
+        public void Situation_ColoursEachTileByItsNetAndKeepsItsHands()
+        {
+            if (LBSettings.CurrentDB == null)
+                LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
+            new LeakBuster2._5.UCHeader();
+            var step6 = new HandAnalysis.HandAnalysisControl();
+            var window = new System.Windows.Forms.Form();
+            // The pair tiles carry no suffix: their key is the rank text twice.
+            string winner = DatabaseAccess.LookupHelper.queryTexts[12] + DatabaseAccess.LookupHelper.queryTexts[12];
+            string loser = DatabaseAccess.LookupHelper.queryTexts[11] + DatabaseAccess.LookupHelper.queryTexts[11];
+            Func<string, decimal, bool, HM2PlayerHand> hand = (cards, net, threeBet) => new HM2PlayerHand { HoleCardString = cards, NetAmountWon = net, HandBigBlindSize = 1, DidThreeBet = threeBet, PositionAsInt = 0 };
+            // A stored result cannot be saved here; its error dialog is closed as it comes.
+            var closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<ErrorReporting.ExceptionDialog>().ToList()) f.Close(); };
+            closer.Start();
+            LeakBusterModule.PTData.FilteredSelectedHands = new IHM2PlayerHand[] { hand(winner, 10m, true), hand(loser, -4m, true), hand(loser, -2m, true), hand(loser, 50m, false) };
+            try
+            {
+                // Shown for the first time, the step loads situation 1 (SB vs BB, open to
+                // unregistered users), which takes every 3-bet hand.
+                window.Controls.Add(step6);
+                window.Show();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.True(Field<System.Windows.Forms.RadioButton>(step6, "ActionRadio").Checked);
+            }
+            finally
+            {
+                window.Dispose();
+                LeakBusterModule.PTData.FilteredSelectedHands = null;
+                closer.Stop();
+            }
+
+            var tiles = Field<List<BorderedLabels.BorderedLabel>>(step6, "holeCardControls");
+            Assert.Equal(169, tiles.Count);
+            var winTile = tiles.Single(t => ((DatabaseAccess.LookupHelper)t.Tag).Value == winner);
+            var loseTile = tiles.Single(t => ((DatabaseAccess.LookupHelper)t.Tag).Value == loser);
+            Assert.Equal(10d, ((DatabaseAccess.LookupHelper)winTile.Tag).Amount);
+            Assert.Equal(1, ((DatabaseAccess.LookupHelper)winTile.Tag).Index);
+            Assert.Equal(System.Drawing.Color.FromArgb(170, 215, 189).ToArgb(), winTile.BackColor.ToArgb());
+            Assert.Equal(-6d, ((DatabaseAccess.LookupHelper)loseTile.Tag).Amount);
+            Assert.Equal(2, ((DatabaseAccess.LookupHelper)loseTile.Tag).Index);
+            Assert.Equal(System.Drawing.Color.FromArgb(247, 143, 143).ToArgb(), loseTile.BackColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), tiles.First(t => t != winTile && t != loseTile).BackColor.ToArgb());
+            // Each played tile keeps its own hands under its key, for the saved leak's hands.
+            var kept = Field<Dictionary<string, List<HandHistoryAnalysis.PlayerHandStats>>>(null, "comboLookup");
+            Assert.Equal(new[] { loser, winner }.OrderBy(k => k), kept.Keys.OrderBy(k => k));
+            Assert.Equal(2, kept[loser].Count);
+        }
+    }
+}

@@ -58,6 +58,15 @@ namespace LeakBuster2._
                 splash.ReportProgress(700, "steps");
                 splash.Refresh();
                 CreateSteps();
+                try
+                {
+                    // Resets every step's filter; it stops at the first step that is not in the window.
+                    Startup.StartupRunner.RunStartupSequence();
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log("StartupRunner.RunStartupSequence: " + ex);
+                }
                 splash.ReportProgress(1000, "steps");
             }
             ShowStep(1);
