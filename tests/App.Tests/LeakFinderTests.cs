@@ -112,20 +112,23 @@ namespace App.Tests
     public class CompleteAnalysisTests
     {
         [Fact]
-        public void CompleteAnalysis_RunsSteps6And8InTurnWithProgress()
+        public void CompleteAnalysis_RunsTheStepsInTurnWithProgress()
         {
             if (LBSettings.CurrentDB == null)
                 LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
             var header = new LeakBuster2._5.UCHeader();
-            var step6 = new HandAnalysis.HandAnalysisControl();
-            var step8 = new LeakBuster2._5.UCStep8();
+            new App.Lookup.GaugeResultPage();
+            new StatPreviewForms.ReportPanel();
+            new kHEtwMt38KxvYG79Y3.StakeReportPanel();
+            new HandAnalysis.HandAnalysisControl();
+            new LeakBuster2._5.UCStep8();
             var progress = new List<string>();
             bool runningSeen = true;
             foreach (var label in header.Controls.OfType<System.Windows.Forms.Label>())
                 label.TextChanged += (s, e) => { progress.Add(((System.Windows.Forms.Label)s).Text); runningSeen &= header.RunningCompleteAnalysis || ((System.Windows.Forms.Label)s).Text == ""; };
             // A step that cannot save its result shows the error dialog; it is closed as it comes.
             var closer = new System.Windows.Forms.Timer { Interval = 20 };
-            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<ErrorReporting.ExceptionDialog>().ToList()) f.Close(); };
+            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList()) f.Close(); };
             closer.Start();
             LeakBusterModule.PTData.FilteredSelectedHands = new IHM2PlayerHand[0];
             try
@@ -138,13 +141,15 @@ namespace App.Tests
                 closer.Stop();
             }
 
-            // Step 6 first, one progress line per situation in the order of its passes; then step 8,
-            // one line per leak builder of the preflop round, the only one an unregistered user gets.
+            // Step 4 first (its four period lines read the same while the period names are hidden),
+            // then step 6, one line per situation in the order of its passes, then step 8, one line
+            // per leak builder of the preflop round, the only one an unregistered user gets.
             var passes = progress.Where(p => p != "").ToList();
-            Assert.Equal(12 + 5, passes.Count);
+            Assert.Equal(1 + 12 + 5, passes.Count);
+            Assert.Contains("#7528", passes[0]);
             for (int i = 0; i < 12; i++)
-                Assert.Contains(HandAnalysis.HandAnalysisControl.GetPeriodLabel(i + 1), passes[i]);
-            Assert.All(passes.Skip(12), p => Assert.EndsWith("%", p));
+                Assert.Contains(HandAnalysis.HandAnalysisControl.GetPeriodLabel(i + 1), passes[1 + i]);
+            Assert.All(passes.Skip(13), p => Assert.EndsWith("%", p));
             Assert.True(runningSeen);
             Assert.False(header.RunningCompleteAnalysis);
             Assert.Equal("", progress.Last());

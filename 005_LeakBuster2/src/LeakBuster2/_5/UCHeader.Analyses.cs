@@ -33,6 +33,23 @@ namespace LeakBuster2._5
             try
             {
                 bool sixMax = Is6Max;
+                if (App.Lookup.GaugeResultPage.GridDefaults != null)
+                {
+                    FilterDialogs.DisplayOptions filter = App.Lookup.GaugeResultPage.Navigator;
+                    App.Lookup.GaugeResultPage.GridDefaults.DisplayResults(true, filter.AllDates, stake != null, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate, filter.PlayerName, filter.HandCount, stake, null, null, false);
+                }
+                if (StatPreviewForms.ReportPanel.Instance != null)
+                {
+                    FilterDialogs.DisplayOptions filter = StatPreviewForms.ReportPanel.Instance.Filters;
+                    StatPreviewForms.ReportPanel.Instance.DisplayStats(true, filter.AllDates, stake != null, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate, filter.PlayerName, filter.HandCount, stake, null, null, false);
+                }
+                if (kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance != null)
+                {
+                    FilterDialogs.DisplayOptions filter = kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter;
+                    kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.AnalyzeAllPeriods(stake, filter.PlayerName, filter.AllDates, filter.HandCount, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate);
+                }
+                if (HandStatsViews.PositionStatsControl.Instance != null)
+                    HandStatsViews.PositionStatsControl.Instance.AnalyzeStake(stake, sixMax, HandStatsViews.PositionStatsControl.DefaultFilter);
                 if (HandAnalysis.HandAnalysisControl.Instance != null)
                 {
                     FilterDialogs.DisplayOptions filter = HandAnalysis.HandAnalysisControl.CurrentPromotion;
