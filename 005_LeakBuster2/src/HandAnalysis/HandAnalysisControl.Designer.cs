@@ -69,6 +69,7 @@ namespace HandAnalysis
             this.TitleCaption.Name = "TitleCaption";
             this.TitleCaption.Size = new Size(260, 25);
             this.TitleCaption.TabIndex = 0;
+            this.TitleCaption.Text = "Filter";
             this.TitleCaption.UseVisualStyleBackColor = true;
             this.TitleCaption.Click += new System.EventHandler(this.OnFilterButtonClick);
             // 
@@ -88,6 +89,7 @@ namespace HandAnalysis
             this.SubtitleCaption.Name = "SubtitleCaption";
             this.SubtitleCaption.Size = new Size(117, 25);
             this.SubtitleCaption.TabIndex = 2;
+            this.SubtitleCaption.Text = "Details";
             this.SubtitleCaption.UseVisualStyleBackColor = true;
             this.SubtitleCaption.Visible = false;
             this.SubtitleCaption.Click += new System.EventHandler(this.OnDetailsClick);

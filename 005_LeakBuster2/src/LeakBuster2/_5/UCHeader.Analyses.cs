@@ -13,6 +13,25 @@ namespace LeakBuster2._5
             RunCompleteAnalysis(null);
         }
 
+        // Opens the filter of the view shown (steps 6 and 8 and the opponents view), which reruns it.
+        private void OnFilterClick(object sender, EventArgs e)
+        {
+            if (LeakBuster2._.Mainf.instance == null)
+                return;
+            switch (LeakBuster2._.Mainf.instance.CurrentStep)
+            {
+                case 6:
+                    HandAnalysis.HandAnalysisControl.Instance.ShowFilterDialog();
+                    break;
+                case 8:
+                    UCStep8.Instance.ShowFilterSettings();
+                    break;
+                case OpponentsStep:
+                    OpponentViews.OpponentStatsPanel.Instance.ShowFilterDialog();
+                    break;
+            }
+        }
+
         // Shows the opponents view and runs its analysis; it is refused while unregistered.
         private void OnOpponentsClick(object sender, EventArgs e)
         {

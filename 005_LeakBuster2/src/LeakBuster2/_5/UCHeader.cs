@@ -127,6 +127,12 @@ namespace LeakBuster2._5
             opponentsButton.Text = "Opponents";
             opponentsButton.Click += new EventHandler(this.OnOpponentsClick);
             this.stepPanel.Controls.Add(opponentsButton);
+            Button filterButton = new Button();
+            filterButton.Location = new Point(816, 30);
+            filterButton.Size = new Size(56, 24);
+            filterButton.Text = "Filter";
+            filterButton.Click += new EventHandler(this.OnFilterClick);
+            this.Controls.Add(filterButton);
             this.tableSizeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.tableSizeComboBox.Items.AddRange(new object[] { "6-Max", "9-Max" });
             this.tableSizeComboBox.Location = new Point(728, 4);
@@ -137,7 +143,7 @@ namespace LeakBuster2._5
             this.licenceLabel.Location = new Point(894, 8);
             this.licenceLabel.Size = new Size(100, 18);
             this.progressLabel.Location = new Point(4, 36);
-            this.progressLabel.Size = new Size(866, 18);
+            this.progressLabel.Size = new Size(808, 18);
             this.Controls.Add(this.stepPanel);
             this.Controls.Add(this.tableSizeComboBox);
             this.Controls.Add(this.bb100CheckBox);
