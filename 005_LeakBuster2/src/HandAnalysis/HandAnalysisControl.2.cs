@@ -206,7 +206,7 @@ namespace HandAnalysis {
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		private void ReloadFromArgs(PokerLeakReview.LeakRecord selection) {
 			StakeAdvice.PriceRecord record = selection.context as StakeAdvice.PriceRecord;
-			BuildStatistics(true, selection, currentStake, selection.isSuited, record.Source.CashGamesOnly, record.Source.HandCount, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate);
+			BuildStatistics(true, selection, selection.stake, selection.isSuited, record.Source.CashGamesOnly, record.Source.HandCount, record.Source.PlayerName, record.Source.FromDate, record.Source.ToDate);
 			analysisLoaded = false;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
