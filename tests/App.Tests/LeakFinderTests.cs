@@ -182,7 +182,7 @@ namespace App.Tests
             // The pair tiles carry no suffix: their key is the rank text twice.
             string winner = DatabaseAccess.LookupHelper.queryTexts[12] + DatabaseAccess.LookupHelper.queryTexts[12];
             string loser = DatabaseAccess.LookupHelper.queryTexts[11] + DatabaseAccess.LookupHelper.queryTexts[11];
-            Func<string, decimal, bool, HM2PlayerHand> hand = (cards, net, threeBet) => new HM2PlayerHand { HoleCardString = cards, NetAmountWon = net, HandBigBlindSize = 1, DidThreeBet = threeBet, PositionAsInt = 0 };
+            Func<string, decimal, bool, HM2PlayerHand> hand = (cards, net, threeBet) => new HM2PlayerHand { HoleCardString = cards, NetAmountWon = net, HandBigBlindSize = 1, DidThreeBet = threeBet, PositionAsInt = 0, HoleCardsAsIntArray = new short[] { 0, 1 } };
             // A stored result cannot be saved here; its error dialog is closed as it comes.
             var closer = new System.Windows.Forms.Timer { Interval = 20 };
             closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<ErrorReporting.ExceptionDialog>().ToList()) f.Close(); };
@@ -196,6 +196,14 @@ namespace App.Tests
                 window.Show();
                 System.Windows.Forms.Application.DoEvents();
                 Assert.True(Field<System.Windows.Forms.RadioButton>(step6, "ActionRadio").Checked);
+                // A click on a tile lists its hands of the situation.
+                var losing = Field<List<BorderedLabels.BorderedLabel>>(step6, "holeCardControls").Single(t => ((DatabaseAccess.LookupHelper)t.Tag).Value == loser);
+                typeof(System.Windows.Forms.Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(losing, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 1, 1, 0) });
+                var grid = Field<System.Windows.Forms.DataGridView>(step6, "comboGrid");
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(new[] { -4m, -2m }, grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((IHM2PlayerHand)r.Tag).NetAmountWon));
+                Assert.True(losing.ShowBorder);
             }
             finally
             {
