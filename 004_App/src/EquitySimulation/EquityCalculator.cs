@@ -30,9 +30,9 @@ namespace EquitySimulation
         private static void DrawEv_Mc_Monte(Object b)
         {
             List<String> deck = new List<String>();
-            for (int i = 0; i < RankTables.Nj7logSs2h.Length; i++)
+            for (int i = 0; i < RankTables.CardRanks.Length; i++)
             {
-                deck.Add(RankTables.Nj7logSs2h[i].ToString().ToUpper() + RankTables.mFFlS4AF4s[i].ToString());
+                deck.Add(RankTables.CardRanks[i].ToString().ToUpper() + RankTables.CardSuits[i].ToString());
             }
 
             PlayerState DX = null;
@@ -40,14 +40,14 @@ namespace EquitySimulation
 
             // Every player's two hole cards leave the deck so no board can reuse a dealt card; the
             // code is read as two two-character cards.
-            foreach (string m in A.fg0kzhOs6j.Keys)
+            foreach (string m in A.Players.Keys)
             {
-                PlayerState d = (A.fg0kzhOs6j[m] as PlayerState);
-                deck.Remove(d.vwFwcqnlq5.Substring(0, 2));
-                deck.Remove(d.vwFwcqnlq5.Substring(2, 2));
+                PlayerState d = (A.Players[m] as PlayerState);
+                deck.Remove(d.HoleCards.Substring(0, 2));
+                deck.Remove(d.HoleCards.Substring(2, 2));
             }
 
-            DX = (A.fg0kzhOs6j[A.FGruwxwPfq] as PlayerState);
+            DX = (A.Players[A.HeroName] as PlayerState);
 
             // Shuffling first makes the fixed-order boards that follow a random sample of the
             // remaining cards.
@@ -60,35 +60,35 @@ namespace EquitySimulation
             {
                 set = util.zrElYNfHqX(cardCombos);
 
-                foreach (string m in A.fg0kzhOs6j.Keys)
+                foreach (string m in A.Players.Keys)
                 {
-                    PlayerState d = (A.fg0kzhOs6j[m] as PlayerState);
-                    d.RSeGQuPTH2 = HandEvaluator.EnUuaejq4c(set[0], set[1], set[2], set[3], set[4],
-                                                                    d.vwFwcqnlq5.Substring(0, 2), d.vwFwcqnlq5.Substring(2, 2)).jdOG6ICuu5;
+                    PlayerState d = (A.Players[m] as PlayerState);
+                    d.RSeGQuPTH2 = HandEvaluator.Evaluate(set[0], set[1], set[2], set[3], set[4],
+                                                                    d.HoleCards.Substring(0, 2), d.HoleCards.Substring(2, 2)).HandStrengthScore;
                 }
 
                 // Starts the best score from the hero's, then raises it to the highest among all
                 // players.
                 int theircompclass = DX.RSeGQuPTH2;
 
-                foreach (string m in A.fg0kzhOs6j.Keys)
+                foreach (string m in A.Players.Keys)
                 {
-                    PlayerState d = (A.fg0kzhOs6j[m] as PlayerState);
+                    PlayerState d = (A.Players[m] as PlayerState);
                     theircompclass = Math.Max(theircompclass, d.RSeGQuPTH2);
                 }
                 // Counts every player who holds the best score, so a tie splits the credit.
                 int customCount = 0;
-                foreach (string m in A.fg0kzhOs6j.Keys)
+                foreach (string m in A.Players.Keys)
                 {
-                    if ((A.fg0kzhOs6j[m] as PlayerState).RSeGQuPTH2 == theircompclass)
+                    if ((A.Players[m] as PlayerState).RSeGQuPTH2 == theircompclass)
                     {
                         customCount++;
                     }
                 }
 
-                foreach (string m in A.fg0kzhOs6j.Keys)
+                foreach (string m in A.Players.Keys)
                 {
-                    PlayerState d = (A.fg0kzhOs6j[m] as PlayerState);
+                    PlayerState d = (A.Players[m] as PlayerState);
 
                     // Only the hero is credited, 1/n for an n-way tie; with three tied players the
                     // hero gets 1/3 for that board.

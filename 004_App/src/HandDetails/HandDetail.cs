@@ -31,5 +31,6 @@ namespace HandDetails
 		public string Title;
 		
 		public string Note;
+		public int SuggestedAmount;
 	}
 }

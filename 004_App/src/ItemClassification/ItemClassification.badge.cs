@@ -96,6 +96,8 @@ namespace ItemClassification
         public ActionModels.ActionRecord CouponType;
         public float Ratio;
         public List<List<string>> Groups;
+        public int ActionIndex;
+        public double LossAmount;
         public ItemRecord()
         {
             Bootstrap.StartupHelper.Initialize();

@@ -32,6 +32,10 @@ namespace PokerHandStatistics
         public double Variance;
         public double StandardDeviation;
 
+        // Stats read from the hand text's stats lines, and opening rates by position; -1 means
+        // no data.
+        public double Vpip = -1, Pfr = -1, ThreeBet = -1, FoldToCbet = -1;
+        public double EarlyRate = -1, MiddleRate = -1, CutoffRate = -1, ButtonRate = -1, SmallBlindRate = -1, BigBlindRate = -1;
         public List<double> SampleResults = new List<double>();
 
         private static Hashtable resultCache = new Hashtable();

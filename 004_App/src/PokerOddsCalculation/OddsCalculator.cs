@@ -133,7 +133,7 @@ namespace PokerOddsCalculation
 
 
 
-                List<string> rankOrder = new List<string>(RankTables.OrderedRanks);
+                List<string> rankOrder = new List<string>(RankTables.RankOrder);
 
                 int highestIndex = -1;
                 // IndexOf returns -1 for a string missing from the rank list, so such cards never
@@ -168,7 +168,7 @@ namespace PokerOddsCalculation
             }
             else
             {
-                return (evaluation.Rank == Calculator.postflophand.k2Pair | evaluation.Rank == Calculator.postflophand.k3ofKind | evaluation.Rank == Calculator.postflophand.k4ofKind | evaluation.Rank == Calculator.postflophand.kFlush | evaluation.Rank == Calculator.postflophand.kFullHouse | evaluation.Rank == Calculator.postflophand.kStraight | evaluation.Rank == Calculator.postflophand.kHighCard) && evaluation.RankStrength > 0;
+                return (evaluation.Rank == Calculator.postflophand.k2Pair | evaluation.Rank == Calculator.postflophand.k3ofKind | evaluation.Rank == Calculator.postflophand.k4ofKind | evaluation.Rank == Calculator.postflophand.kFlush | evaluation.Rank == Calculator.postflophand.kFullHouse | evaluation.Rank == Calculator.postflophand.kStraight | evaluation.Rank == Calculator.postflophand.kStraightFlush) && evaluation.RankStrength > 0;
             }
 
         }
@@ -210,7 +210,7 @@ namespace PokerOddsCalculation
                 // The raw equity becomes a float inside an EquityRecord keyed the same way;
                 // duplicate keys cannot occur since they come from another Hashtable.
                 records.Add(key, new EquityRecord());
-                (records[key] as EquityRecord).Value = (float)Convert.ToDouble(equities[key]);
+                (records[key] as EquityRecord).RangeFraction = (float)Convert.ToDouble(equities[key]);
             }
 
             // Passes 1, 2 and 3 run in order, each consuming the table the previous one returned.

@@ -1,10 +1,21 @@
 using Records;
 using Runtime;
 
-namespace Tables2
+namespace Tables
 {
     class ValueTables
     {
+        /// <summary>
+        /// Which of the three range thresholds a decision uses (HandRecord.Cards): the first is
+        /// the default.
+        /// </summary>
+        internal enum Choice
+        {
+            Primary,
+            Secondary,
+            Blended
+        }
+
         /// <summary>
         /// Rows 0 to 21, two columns, read as [row, column]; row 0 is all zero. Column 0 rises by
         /// about 0.021 per row (row 10 gives 0.213), while column 1's steps shrink from 0.043 to

@@ -10,11 +10,10 @@ using CardTables;
 using Game;
 using HandEvaluation;
 using PlayerModels;
-using Resources;
 
 namespace App.Localization
 {
-	class HandAdvisor
+	partial class HandAdvisor
 	{
 		/// <summary>
 		/// Builds a new list on every call, so a caller may change the result without affecting
@@ -281,7 +280,7 @@ namespace App.Localization
 				// playable before the board is looked at.
 				if (firstCard[0].Equals(secondCard[0]))
 				{
-					if (CardTables.RankTables.Ranks.IndexOf(firstCard[0].ToString()) >= CardTables.RankTables.Ranks.IndexOf(StringTable.Get(102310)))
+					if (CardTables.RankTables.RankOrder.IndexOf(firstCard[0].ToString()) >= CardTables.RankTables.RankOrder.IndexOf(StringTable.Get(102310)))
 					{
 						return true;
 					}
@@ -320,9 +319,9 @@ namespace App.Localization
 				// inner loop stops at the first match for each card.
 				foreach (string cardRank in cardRanks)
 				{
-					for (int index = 0; index < CardTables.RankTables.RankChars.Length; index++)
+					for (int index = 0; index < CardTables.RankTables.RankNames.Length; index++)
 					{
-						string rank = CardTables.RankTables.RankChars[index].ToString();
+						string rank = CardTables.RankTables.RankNames[index].ToString();
 						if (cardRank.ToLower().Equals(rank.ToLower()))
 						{
 							if (index <= highestIndex)
@@ -339,7 +338,7 @@ namespace App.Localization
 				}
 				// highestIndex stays -1 only if no rank matched. That cannot happen with the flop
 				// present, because cardRanks then always has entries.
-				string topRank = CardTables.RankTables.RankChars[highestIndex].ToString();
+				string topRank = CardTables.RankTables.RankNames[highestIndex].ToString();
 				if (firstCard[0].ToString().ToLower().Equals(topRank.ToLower()) || secondCard[0].ToString().ToLower().Equals(topRank.ToLower()))
 				{
 					return true;
@@ -387,12 +386,12 @@ namespace App.Localization
 			// give 2652 ordered pairs but at most 1326 counted combinations.
 			Hashtable straightCombos = new Hashtable();
 			Hashtable flushCombos = new Hashtable();
-			foreach (string firstRank in CardTables.RankTables.Ranks)
+			foreach (string firstRank in CardTables.RankTables.RankOrder)
 			{
 				foreach (string firstSuit in suits)
 				{
 					string firstCard = firstRank + firstSuit;
-					foreach (string secondRank in CardTables.RankTables.Ranks)
+					foreach (string secondRank in CardTables.RankTables.RankOrder)
 					{
 						foreach (string secondSuit in suits)
 						{

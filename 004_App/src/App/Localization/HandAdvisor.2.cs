@@ -15,7 +15,7 @@ namespace App.Localization
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool HasEntryForSide(HandContext context, PlayerState player, int round)
         {
-            foreach (ActionRecord action in context.ActionsByRound[round])
+            foreach (ActionRecord action in context.StreetActions[round])
             {
                 if (action.PlayerName.Equals(player.Name) && action.ActionType.Equals(StringTable.GetString(40682)))
                 {
@@ -28,7 +28,7 @@ namespace App.Localization
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool HasEntryForKey(HandContext context, string playerName, ActionRecord record)
         {
-            foreach (ActionRecord action in GetRelevantActions(context, record))
+            foreach (ActionRecord action in GetPreviousActions(context, record))
             {
                 if (action.PlayerName.Equals(playerName) && action.ActionType.Equals(StringTable.GetString(40698)))
                 {
@@ -91,22 +91,22 @@ namespace App.Localization
             result.Ties = 0;
             result.Hands = 0;
             result.Rank = 0;
-            result.Splits = 0;
+            result.Total = 0;
             foreach (string key in record.Bets.Keys)
             {
                 // Each player's contribution plus current bet is capped at the acting player's
                 // stack.
                 result.Wins += Math.Min((int)(Convert.ToDouble(record.Contributions[(object)key]) + Convert.ToDouble(record.Bets[(object)key])), (context.Players[(object)record.PlayerName] as PlayerState).Stack);
-                if (HasPostedBlind(context, key))
+                if (HasPostedDeadMoney(context, key))
                 {
-                    result.Wins += (int)context.BlindAmount;
+                    result.Wins += (int)context.DeadMoney;
                 }
                 // The acting player is skipped here, so they never count in Splits or Rank.
                 if ((bool)record.ActivePlayers[(object)key] && !(key == record.PlayerName))
                 {
-                    if (ActsBefore(context, record.PlayerName, key))
+                    if (HasPositionOver(context, record.PlayerName, key))
                     {
-                        result.Splits++;
+                        result.Total++;
                     }
                     else
                     {

@@ -28,20 +28,20 @@ namespace App.Localization
             RowLabels.Add(new List<string>());
             RowLabels.Add(new List<string>());
             RowLabels.Add(new List<string>());
-            // The hero must be a key in fg0kzhOs6j that holds a PlayerState. Otherwise the `as`
+            // The hero must be a key in Players that holds a PlayerState. Otherwise the `as`
             // cast yields null and the later card reads throw.
-            PlayerModels.PlayerState heroState = e.fg0kzhOs6j[e.FGruwxwPfq] as PlayerModels.PlayerState;
-            foreach (string name in e.fg0kzhOs6j.Keys)
+            PlayerModels.PlayerState heroState = e.Players[e.HeroName] as PlayerModels.PlayerState;
+            foreach (string name in e.Players.Keys)
             {
                 // Opponents who pass q370ATeckD are processed with jew0rOGhLF before any action is
                 // evaluated, so their state is ready for the per-action calculations.
-                if (name != e.FGruwxwPfq && q370ATeckD(e, name))
+                if (name != e.HeroName && q370ATeckD(e, name))
                 {
                     jew0rOGhLF(e, name);
                 }
             }
             Hashtable contributions = new Hashtable();
-            foreach (string name in e.fg0kzhOs6j.Keys)
+            foreach (string name in e.Players.Keys)
             {
                 contributions.Add(name, 1);
             }
@@ -49,7 +49,7 @@ namespace App.Localization
             int earlyCount = 0;
             int stageCount = 0;
             int lateCount = 0;
-            for (int i = 0; i < e.qBwuum236J.Count; i++)
+            for (int i = 0; i < e.Actions.Count; i++)
             {
                 // Snapshot of RetryCount before this step. Later overrides (the two-card rule, the
                 // covering rule, the shortfall rule, the range rule) set RetryCount back to this
@@ -57,15 +57,15 @@ namespace App.Localization
                 // branch result instead of adding to it.
                 int baseRetry = RetryCount;
                 string verdict = "";
-                ActionModels.ActionRecord action = e.qBwuum236J[i];
-                HandCountResults.HandCountData counts = lO8bjH8jn6(e, action);
-                if (!action.CBfso40htT.Equals(StringTable.YRbBRh3si7(40746)))
+                ActionModels.ActionRecord action = e.Actions[i];
+                HandCountResults.HandCountData counts = ComputeMetrics(e, action);
+                if (!action.ActionType.Equals(StringTable.YRbBRh3si7(40746)))
                 {
-                    if (action.uCksSc56jk == e.FGruwxwPfq)
+                    if (action.PlayerName == e.HeroName)
                     {
                         ItemClassification.ItemRecord record = new ItemClassification.ItemRecord();
-                        record.veouLwFIw8 = 0;
-                        PlayerModels.PlayerState heroSeat = e.fg0kzhOs6j[e.FGruwxwPfq] as PlayerModels.PlayerState;
+                        record.ActionIndex = 0;
+                        PlayerModels.PlayerState heroSeat = e.Players[e.HeroName] as PlayerModels.PlayerState;
 
                         bool isPair = false;
                         bool isSuitedConnector = false;
@@ -73,16 +73,16 @@ namespace App.Localization
                         // Card strings are read by position: characters 0 and 2 are compared as
                         // ranks, and characters 1 and 3 decide the suited cases. A connector needs
                         // a rank gap of 1 and a gapper a gap of 2, in either order.
-                        if (heroState.vwFwcqnlq5[0] == heroSeat.vwFwcqnlq5[2])
+                        if (heroState.HoleCards[0] == heroSeat.HoleCards[2])
                         {
                             isPair = true;
                         }
-                        else if (heroState.vwFwcqnlq5[1] == heroState.vwFwcqnlq5[3])
+                        else if (heroState.HoleCards[1] == heroState.HoleCards[3])
                         {
                             // Both rank characters must be keys of TR9l7wLTab. A missing key
                             // unboxes null and throws.
-                            int firstRank = (int)CardTables.RankTables.TR9l7wLTab[heroState.vwFwcqnlq5[0].ToString()];
-                            int secondRank = (int)CardTables.RankTables.TR9l7wLTab[heroState.vwFwcqnlq5[2].ToString()];
+                            int firstRank = (int)CardTables.RankTables.RankValues[heroState.HoleCards[0].ToString()];
+                            int secondRank = (int)CardTables.RankTables.RankValues[heroState.HoleCards[2].ToString()];
                             if (firstRank == secondRank + 1 || secondRank == firstRank + 1)
                             {
                                 isSuitedConnector = true;
@@ -98,11 +98,11 @@ namespace App.Localization
                         // takes the running contributions and discount.
                         if (stageCount == 0)
                         {
-                            handRecord = vZUb7Ti0pf(e, action);
+                            handRecord = ComputeDecision(e, action);
                         }
                         else
                         {
-                            handRecord = VUfbSbmpgQ(e, action, contributions, discount);
+                            handRecord = EvaluateAgainstRanges(e, action, contributions, discount);
                         }
                         // Level-based scaling is applied only in the second stage, and before any
                         // coverage flags are computed, so the scaled Bet, Stack and Pot feed every
@@ -112,18 +112,18 @@ namespace App.Localization
                             PlayerModels.PlayerState stackerState = null;
                             // This finds the first action in the hand with the given code. If
                             // there is none, stackerState stays null and is passed on as null.
-                            foreach (ActionModels.ActionRecord item in e.qBwuum236J)
+                            foreach (ActionModels.ActionRecord item in e.Actions)
                             {
-                                if (item.CBfso40htT.Equals(StringTable.YRbBRh3si7(41018)))
+                                if (item.ActionType.Equals(StringTable.YRbBRh3si7(41018)))
                                 {
-                                    stackerState = e.fg0kzhOs6j[item.uCksSc56jk] as PlayerModels.PlayerState;
+                                    stackerState = e.Players[item.PlayerName] as PlayerModels.PlayerState;
                                     break;
                                 }
                             }
-                            string level = PlayerModels.PlayerState.JdNGeG10NV(e.TX4u69Elv6, stackerState).ToLower();
-                            // LabelTexts is indexed by player count and the hero's qwlGzBX6Jq, so
+                            string level = PlayerModels.PlayerState.GetPlayerType(e.PlayerDatabase, stackerState).ToLower();
+                            // LabelTexts is indexed by player count and the hero's Position, so
                             // both must be within the table's bounds.
-                            string heroLabel = Tables.ValueTables.LabelTexts[e.fg0kzhOs6j.Count, (e.fg0kzhOs6j[e.FGruwxwPfq] as PlayerModels.PlayerState).qwlGzBX6Jq];
+                            string heroLabel = Tables.ValueTables.LabelTexts[e.Players.Count, (e.Players[e.HeroName] as PlayerModels.PlayerState).Position];
                             if (level.Equals(StringTable.YRbBRh3si7(41034)))
                             {
                                 // Only Bet is scaled here. Example: a Bet of 0.40 times 1.45 gives
@@ -179,16 +179,16 @@ namespace App.Localization
                         int shortcutValue = 0;
                         // The extra 0.06 on Pot applies only when kdE0GGoUrr reports false. It is
                         // triggered by the first matching earlier action whose amount is exactly
-                        // twice ljfkKD3TI5. The scan stops at the hero's first action.
-                        if (!kdE0GGoUrr(e, action, out hasShortcut, out shortcutValue))
+                        // twice BigBlind. The scan stops at the hero's first action.
+                        if (!TryFindOpener(e, action, out hasShortcut, out shortcutValue))
                         {
-                            foreach (ActionModels.ActionRecord earlier in e.qBwuum236J)
+                            foreach (ActionModels.ActionRecord earlier in e.Actions)
                             {
-                                if (earlier.uCksSc56jk.Equals(e.FGruwxwPfq))
+                                if (earlier.PlayerName.Equals(e.HeroName))
                                 {
                                     break;
                                 }
-                                if (earlier.CBfso40htT.Equals(StringTable.YRbBRh3si7(43692)) && earlier.SOxsLFU6ha == e.ljfkKD3TI5 * 2d)
+                                if (earlier.ActionType.Equals(StringTable.YRbBRh3si7(43692)) && earlier.Amount == e.BigBlind * 2d)
                                 {
                                     handRecord.Pot += 0.06f;
                                     ApplyChange(StringTable.YRbBRh3si7(43708));
@@ -201,20 +201,20 @@ namespace App.Localization
                         // Seat is divided by 100 and shown with two decimals (350 becomes 3.50).
                         record.Height = handRecord.Pot * 100f;
                         record.Depth = handRecord.Seat / 100f;
-                        record.Notes = string.Format(StringTable.YRbBRh3si7(44664), n380S2cHBS(handRecord.Pot * 100f, 0, null), n380S2cHBS(handRecord.Seat / 100d, 2, null));
+                        record.Notes = string.Format(StringTable.YRbBRh3si7(44664), FormatNumber(handRecord.Pot * 100f, 0, null), FormatNumber(handRecord.Seat / 100d, 2, null));
                         // Width and Source are set only when Bet exceeds Pot. Otherwise they keep
                         // their default values.
                         if (handRecord.Bet > handRecord.Pot)
                         {
                             record.Width = handRecord.Bet * 100f;
-                            record.Source = string.Format(StringTable.YRbBRh3si7(44840), n380S2cHBS(handRecord.Bet * 100f, 0, null));
+                            record.Source = string.Format(StringTable.YRbBRh3si7(44840), FormatNumber(handRecord.Bet * 100f, 0, null));
                         }
 
                         // All three reference tables are looked up with the same key built from
                         // the hero's cards. A missing key unboxes null and throws.
-                        float floorValue = (float)Game.HandContext.uP5urHFjLC[e.s6ZkYEtJQh(heroState.vwFwcqnlq5)];
-                        float secondaryValue = (float)Game.HandContext.WosuAZ3McQ[e.s6ZkYEtJQh(heroState.vwFwcqnlq5)];
-                        float primaryValue = (float)Game.HandContext.oXqukYfTpC[e.s6ZkYEtJQh(heroState.vwFwcqnlq5)];
+                        float floorValue = (float)Game.HandContext.TopThresholds[e.NormalizeHand(heroState.HoleCards)];
+                        float secondaryValue = (float)Game.HandContext.WideThresholds[e.NormalizeHand(heroState.HoleCards)];
+                        float primaryValue = (float)Game.HandContext.TightThresholds[e.NormalizeHand(heroState.HoleCards)];
                         // The blended reference is the mean of the other two. Example: 0.30 and
                         // 0.50 give 0.40.
                         float blendedValue = (secondaryValue + primaryValue) / 2f;
@@ -228,7 +228,7 @@ namespace App.Localization
 
                         bool drawBonus = (isPair && handRecord.IsFolded)
                             || (isSuitedConnector && handRecord.IsAllIn)
-                            || (isSuitedGapper && handRecord.Yr1sK4Llco);
+                            || (isSuitedGapper && handRecord.IsWinner);
 
                         bool primaryWithinEquity = false;
                         bool blendedWithinEquity = false;
@@ -238,12 +238,12 @@ namespace App.Localization
                         // 0.50 and a contribution of 2 give 0.25, which is compared with Equity.
                         if (stageCount > 0)
                         {
-                            primaryWithinEquity = primaryValue / Convert.ToDouble(contributions[action.uCksSc56jk]) <= handRecord.Equity;
-                            blendedWithinEquity = blendedValue / Convert.ToDouble(contributions[action.uCksSc56jk]) <= handRecord.Equity;
-                            secondaryWithinEquity = secondaryValue / Convert.ToDouble(contributions[action.uCksSc56jk]) <= handRecord.Equity;
+                            primaryWithinEquity = primaryValue / Convert.ToDouble(contributions[action.PlayerName]) <= handRecord.Equity;
+                            blendedWithinEquity = blendedValue / Convert.ToDouble(contributions[action.PlayerName]) <= handRecord.Equity;
+                            secondaryWithinEquity = secondaryValue / Convert.ToDouble(contributions[action.PlayerName]) <= handRecord.Equity;
                         }
 
-                        HandEquityResults.HandEquityData equityData = zrPboNrsr0(e, action, contributions, SpawnCount, 0);
+                        HandEquityResults.HandEquityData equityData = SimulateEquity(e, action, contributions, SpawnCount, 0);
 
                         if (handRecord.Cards == Tables.ValueTables.Choice.Primary)
                         {
@@ -252,62 +252,62 @@ namespace App.Localization
                             if (equityData.Label != "")
                             {
                                 record.Weight = equityData.UpperBound * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(45468), n380S2cHBS(equityData.UpperBound * 100f, 0, null), equityData.Label);
+                                record.Title = string.Format(StringTable.YRbBRh3si7(45468), FormatNumber(equityData.UpperBound * 100f, 0, null), equityData.Label);
                             }
                             else
                             {
                                 record.Weight = equityData.UpperBound * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(45646), n380S2cHBS(equityData.UpperBound * 100f, 0, null));
+                                record.Title = string.Format(StringTable.YRbBRh3si7(45646), FormatNumber(equityData.UpperBound * 100f, 0, null));
                             }
                             // The repeat label appears only when AfobWEnZQl returns at least 3,
                             // because one is subtracted and the result must be above 1.
-                            int repeats = AfobWEnZQl(e, action) - 1;
+                            int repeats = CountActivePlayers(e, action) - 1;
                             if (repeats > 1)
                             {
-                                record.Rating = equityData.fads1Jb4We * 100f;
-                                record.Label = string.Format(StringTable.YRbBRh3si7(45872), n380S2cHBS(equityData.fads1Jb4We * 100f, 0, null), repeats);
+                                record.Rating = equityData.Maximum * 100f;
+                                record.Label = string.Format(StringTable.YRbBRh3si7(45872), FormatNumber(equityData.Maximum * 100f, 0, null), repeats);
                             }
                         }
                         else if (handRecord.Cards == Tables.ValueTables.Choice.Secondary)
                         {
                             record.Price = secondaryValue * 100f;
-                            record.Category = string.Format(StringTable.YRbBRh3si7(46114), n380S2cHBS(secondaryValue * 100f, 0, null));
+                            record.Category = string.Format(StringTable.YRbBRh3si7(46114), FormatNumber(secondaryValue * 100f, 0, null));
                             if (equityData.Label != "")
                             {
                                 record.Weight = equityData.LowerBound * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(46308), n380S2cHBS(equityData.LowerBound * 100f, 0, null), equityData.Label);
+                                record.Title = string.Format(StringTable.YRbBRh3si7(46308), FormatNumber(equityData.LowerBound * 100f, 0, null), equityData.Label);
                             }
                             else
                             {
                                 record.Weight = equityData.LowerBound * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(46486), n380S2cHBS(equityData.LowerBound * 100f, 0, null));
+                                record.Title = string.Format(StringTable.YRbBRh3si7(46486), FormatNumber(equityData.LowerBound * 100f, 0, null));
                             }
-                            int repeats = AfobWEnZQl(e, action) - 1;
+                            int repeats = CountActivePlayers(e, action) - 1;
                             if (repeats > 1)
                             {
                                 record.Rating = equityData.Minimum * 100f;
-                                record.Label = string.Format(StringTable.YRbBRh3si7(46712), n380S2cHBS(equityData.Minimum * 100f, 0, null), repeats);
+                                record.Label = string.Format(StringTable.YRbBRh3si7(46712), FormatNumber(equityData.Minimum * 100f, 0, null), repeats);
                             }
                         }
                         else if (handRecord.Cards == Tables.ValueTables.Choice.Blended)
                         {
                             record.Price = blendedValue * 100f;
-                            record.Category = string.Format(StringTable.YRbBRh3si7(46980), n380S2cHBS(blendedValue * 100f, 0, null));
+                            record.Category = string.Format(StringTable.YRbBRh3si7(46980), FormatNumber(blendedValue * 100f, 0, null));
                             if (equityData.Label != "")
                             {
                                 record.Weight = (equityData.UpperBound + equityData.LowerBound) / 2f * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(47200), n380S2cHBS((equityData.UpperBound + equityData.LowerBound) / 2f * 100f, 0, null), equityData.Label);
+                                record.Title = string.Format(StringTable.YRbBRh3si7(47200), FormatNumber((equityData.UpperBound + equityData.LowerBound) / 2f * 100f, 0, null), equityData.Label);
                             }
                             else
                             {
                                 record.Weight = (equityData.UpperBound + equityData.LowerBound) / 2f * 100f;
-                                record.Title = string.Format(StringTable.YRbBRh3si7(47378), n380S2cHBS((equityData.UpperBound + equityData.LowerBound) / 2f * 100f, 0, null));
+                                record.Title = string.Format(StringTable.YRbBRh3si7(47378), FormatNumber((equityData.UpperBound + equityData.LowerBound) / 2f * 100f, 0, null));
                             }
-                            int repeats = AfobWEnZQl(e, action) - 1;
+                            int repeats = CountActivePlayers(e, action) - 1;
                             if (repeats > 1)
                             {
-                                record.Rating = (equityData.fads1Jb4We + equityData.Minimum) / 2f * 100f;
-                                record.Label = string.Format(StringTable.YRbBRh3si7(47604), n380S2cHBS((equityData.fads1Jb4We + equityData.Minimum) / 2f * 100f, 0, null), repeats);
+                                record.Rating = (equityData.Maximum + equityData.Minimum) / 2f * 100f;
+                                record.Label = string.Format(StringTable.YRbBRh3si7(47604), FormatNumber((equityData.Maximum + equityData.Minimum) / 2f * 100f, 0, null), repeats);
                             }
                         }
 
@@ -320,22 +320,22 @@ namespace App.Localization
                                     verdict = StringTable.YRbBRh3si7(48018);
                                     if (potCoversSecondary)
                                     {
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(48128), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(48128), FormatNumber(handRecord.Seat / 100d, 2, e));
                                     }
                                     else
                                     {
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(48456), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(48456), FormatNumber(handRecord.Seat / 100d, 2, e));
                                     }
                                     // The step adjustment is Seat minus the hero's recorded entry
-                                    // in CQqsYm98PH minus the action amount. The entry is
+                                    // in Contributions minus the action amount. The entry is
                                     // truncated to int before the subtraction.
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (counts.Ties == 0)
                                 {
                                     verdict = StringTable.YRbBRh3si7(48670);
                                     record.Description = StringTable.YRbBRh3si7(48730);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (betCoversPrimary)
                                 {
@@ -352,13 +352,13 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(49266);
                                     }
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (earlyCount > 0 && drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(49296);
                                     record.Description = StringTable.YRbBRh3si7(49402);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -379,7 +379,7 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(50210);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
                             else if (handRecord.Cards == Tables.ValueTables.Choice.Secondary)
@@ -390,14 +390,14 @@ namespace App.Localization
                                 if (potCoversSecondary && potCoversPrimary)
                                 {
                                     verdict = StringTable.YRbBRh3si7(50222);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(50326), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(50326), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (potCoversSecondary && potCoversFloor)
                                 {
                                     verdict = StringTable.YRbBRh3si7(50392);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(50668), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(50668), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (potCoversSecondary)
                                 {
@@ -408,19 +408,19 @@ namespace App.Localization
                                     {
                                         verdict = StringTable.YRbBRh3si7(50882);
                                         record.Description = StringTable.YRbBRh3si7(50996);
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else if (earlyCount == 1)
                                     {
                                         verdict = StringTable.YRbBRh3si7(51066);
                                         record.Description = StringTable.YRbBRh3si7(51180);
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                     else
                                     {
                                         verdict = StringTable.YRbBRh3si7(51248);
                                         record.Description = StringTable.YRbBRh3si7(51326);
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (potCoversFloor)
@@ -429,13 +429,13 @@ namespace App.Localization
                                     {
                                         verdict = StringTable.YRbBRh3si7(51358);
                                         record.Description = StringTable.YRbBRh3si7(51468);
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else
                                     {
                                         verdict = StringTable.YRbBRh3si7(51534);
                                         record.Description = StringTable.YRbBRh3si7(51626);
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (betCoversSecondary)
@@ -444,7 +444,7 @@ namespace App.Localization
                                     {
                                         verdict = StringTable.YRbBRh3si7(51672);
                                         record.Description = StringTable.YRbBRh3si7(51732);
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else
                                     {
@@ -461,20 +461,20 @@ namespace App.Localization
                                         {
                                             record.Description = StringTable.YRbBRh3si7(52210);
                                         }
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                 }
                                 else if (counts.Ties == 0)
                                 {
                                     verdict = StringTable.YRbBRh3si7(52240);
                                     record.Description = StringTable.YRbBRh3si7(52300);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (earlyCount > 0 && drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(52314);
                                     record.Description = StringTable.YRbBRh3si7(52420);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -491,7 +491,7 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(53214);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
                             else if (handRecord.Cards == Tables.ValueTables.Choice.Blended)
@@ -499,8 +499,8 @@ namespace App.Localization
                                 if (potCoversSecondary && potCoversPrimary)
                                 {
                                     verdict = StringTable.YRbBRh3si7(53226);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(53330), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(53330), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (potCoversBlended)
                                 {
@@ -510,7 +510,7 @@ namespace App.Localization
                                         {
                                             verdict = StringTable.YRbBRh3si7(53396);
                                             record.Description = StringTable.YRbBRh3si7(53448);
-                                            RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                            RetryCount += counts.Ties - action.Amount;
                                         }
                                         else
                                         {
@@ -523,7 +523,7 @@ namespace App.Localization
                                             {
                                                 record.Description = StringTable.YRbBRh3si7(53724);
                                             }
-                                            RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                            RetryCount += counts.Ties - action.Amount;
                                         }
                                     }
                                     else
@@ -538,7 +538,7 @@ namespace App.Localization
                                         {
                                             record.Description += StringTable.YRbBRh3si7(54224);
                                         }
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (betCoversBlended)
@@ -547,7 +547,7 @@ namespace App.Localization
                                     {
                                         verdict = StringTable.YRbBRh3si7(54336);
                                         record.Description = StringTable.YRbBRh3si7(54388);
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else
                                     {
@@ -568,20 +568,20 @@ namespace App.Localization
                                         {
                                             record.Description = StringTable.YRbBRh3si7(55180);
                                         }
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                 }
                                 else if (counts.Ties == 0)
                                 {
                                     verdict = StringTable.YRbBRh3si7(55210);
                                     record.Description = StringTable.YRbBRh3si7(55262);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (earlyCount > 0 && drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(55276);
                                     record.Description = StringTable.YRbBRh3si7(55374);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -614,29 +614,29 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(56808);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
                             // In the first stage, these codes set the contribution directly, with
                             // no cap, and two of them reset discount to 1.
-                            if (action.CBfso40htT == StringTable.YRbBRh3si7(56820) || action.CBfso40htT == StringTable.YRbBRh3si7(56836))
+                            if (action.ActionType == StringTable.YRbBRh3si7(56820) || action.ActionType == StringTable.YRbBRh3si7(56836))
                             {
-                                contributions[action.uCksSc56jk] = handRecord.Stack;
+                                contributions[action.PlayerName] = handRecord.Stack;
                                 discount = 1f;
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(56848) || action.CBfso40htT == StringTable.YRbBRh3si7(56862))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(56848) || action.ActionType == StringTable.YRbBRh3si7(56862))
                             {
-                                contributions[action.uCksSc56jk] = handRecord.Pot + handRecord.Bet;
+                                contributions[action.PlayerName] = handRecord.Pot + handRecord.Bet;
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(56878))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(56878))
                             {
                                 // discount is multiplied by 1 - min(ratio, 1), so it stays in the
                                 // range 0..1 as long as the ratio is not negative. Example: Pot
                                 // 0.3, Bet 0.2, and the referenced player's contribution 0.6 give
                                 // a ratio of 0.5, so discount halves. A ratio of 1 or more drives
                                 // it to 0. The division uses the contribution of the player named
-                                // by ks7sH3t1pe, not the acting player.
-                                discount *= 1f - Math.Min(Math.Max(handRecord.Pot, handRecord.Bet) / (float)Convert.ToDouble(contributions[action.ks7sH3t1pe]), 1f);
+                                // by LastRaiser, not the acting player.
+                                discount *= 1f - Math.Min(Math.Max(handRecord.Pot, handRecord.Bet) / (float)Convert.ToDouble(contributions[action.LastRaiser]), 1f);
                             }
                         }
                         else
@@ -648,32 +648,32 @@ namespace App.Localization
                             // code, and later actions of the other code are compared against it.
                             // heroCoverTotal is overwritten by each further hero action of that
                             // code.
-                            foreach (ActionModels.ActionRecord item in e.qBwuum236J)
+                            foreach (ActionModels.ActionRecord item in e.Actions)
                             {
-                                if (afterHeroCover && item.CBfso40htT.Equals(StringTable.YRbBRh3si7(56892)))
+                                if (afterHeroCover && item.ActionType.Equals(StringTable.YRbBRh3si7(56892)))
                                 {
-                                    double itemTotal = item.SOxsLFU6ha + Convert.ToDouble(item.CQqsYm98PH[item.uCksSc56jk]);
+                                    double itemTotal = item.Amount + Convert.ToDouble(item.Contributions[item.PlayerName]);
                                     // This test matches a later action whose total equals twice
-                                    // the hero's total minus ljfkKD3TI5. Example: a hero total of
-                                    // 300 and ljfkKD3TI5 of 100 match an item total of 500. When
+                                    // the hero's total minus BigBlind. Example: a hero total of
+                                    // 300 and BigBlind of 100 match an item total of 500. When
                                     // it matches, both bet-coverage flags are forced true for the
                                     // branches that follow.
-                                    if (2d * heroCoverTotal - e.ljfkKD3TI5 == itemTotal)
+                                    if (2d * heroCoverTotal - e.BigBlind == itemTotal)
                                     {
                                         betCoversSecondary = betCoversPrimary = true;
                                     }
                                 }
-                                if (item.uCksSc56jk.Equals(e.FGruwxwPfq) && item.CBfso40htT.Equals(StringTable.YRbBRh3si7(56908)))
+                                if (item.PlayerName.Equals(e.HeroName) && item.ActionType.Equals(StringTable.YRbBRh3si7(56908)))
                                 {
                                     afterHeroCover = true;
-                                    heroCoverTotal = item.SOxsLFU6ha + Convert.ToDouble(item.CQqsYm98PH[item.uCksSc56jk]);
+                                    heroCoverTotal = item.Amount + Convert.ToDouble(item.Contributions[item.PlayerName]);
                                 }
                             }
 
                             // Each Pot-based verdict in later stages additionally requires
                             // N5B0luUX4S to report the player as still live. Bet-based and
                             // equity-based verdicts do not need it.
-                            bool stillLive = N5B0luUX4S(e, action);
+                            bool stillLive = IsInPosition(e, action);
                             if (handRecord.Cards == Tables.ValueTables.Choice.Primary)
                             {
                                 if (potCoversPrimary && stillLive)
@@ -681,14 +681,14 @@ namespace App.Localization
                                     verdict = StringTable.YRbBRh3si7(56924);
                                     if (potCoversSecondary)
                                     {
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(57028), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(57028), FormatNumber(handRecord.Seat / 100d, 2, e));
                                     }
                                     else
                                     {
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(57348), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(57348), FormatNumber(handRecord.Seat / 100d, 2, e));
                                     }
-                                    action.CQqsYm98PH[e.FGruwxwPfq] = 5300;
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    action.Contributions[e.HeroName] = 5300;
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (betCoversPrimary)
                                 {
@@ -705,19 +705,19 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(58062);
                                     }
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (primaryWithinEquity)
                                 {
                                     verdict = StringTable.YRbBRh3si7(58092);
                                     record.Description = StringTable.YRbBRh3si7(58194);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(58260);
                                     record.Description = StringTable.YRbBRh3si7(58358);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -734,7 +734,7 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(59152);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
                             else if (handRecord.Cards == Tables.ValueTables.Choice.Secondary)
@@ -742,14 +742,14 @@ namespace App.Localization
                                 if (stillLive && potCoversSecondary && potCoversPrimary)
                                 {
                                     verdict = StringTable.YRbBRh3si7(59164);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(59268), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(59268), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (stillLive && potCoversSecondary && potCoversFloor)
                                 {
                                     verdict = StringTable.YRbBRh3si7(59334);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(59602), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(59602), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (stillLive && potCoversSecondary)
                                 {
@@ -759,19 +759,19 @@ namespace App.Localization
                                     {
                                         verdict = StringTable.YRbBRh3si7(59816);
                                         record.Description = StringTable.YRbBRh3si7(59922);
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else if (lateCount == 1)
                                     {
                                         verdict = StringTable.YRbBRh3si7(59992);
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(60136), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(60136), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                     else
                                     {
                                         verdict = StringTable.YRbBRh3si7(60242);
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(60344), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(60344), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (stillLive && potCoversFloor && lateCount < 2)
@@ -779,14 +779,14 @@ namespace App.Localization
                                     if (lateCount >= 1)
                                     {
                                         verdict = StringTable.YRbBRh3si7(60408);
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(60528), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(60528), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                     else
                                     {
                                         verdict = StringTable.YRbBRh3si7(60610);
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(60726), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(60726), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (betCoversSecondary)
@@ -804,19 +804,19 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(61252);
                                     }
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (secondaryWithinEquity)
                                 {
                                     verdict = StringTable.YRbBRh3si7(61282);
                                     record.Description = StringTable.YRbBRh3si7(61384);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(61450);
                                     record.Description = StringTable.YRbBRh3si7(61548);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -833,7 +833,7 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(62334);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
                             else if (handRecord.Cards == Tables.ValueTables.Choice.Blended)
@@ -841,8 +841,8 @@ namespace App.Localization
                                 if (stillLive && potCoversSecondary && potCoversPrimary)
                                 {
                                     verdict = StringTable.YRbBRh3si7(62346);
-                                    record.Description = string.Format(StringTable.YRbBRh3si7(62450), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                                    RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                    record.Description = string.Format(StringTable.YRbBRh3si7(62450), FormatNumber(handRecord.Seat / 100d, 2, e));
+                                    RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (stillLive && potCoversBlended)
                                 {
@@ -857,12 +857,12 @@ namespace App.Localization
                                         {
                                             record.Description = StringTable.YRbBRh3si7(62790);
                                         }
-                                        RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                        RetryCount += counts.Ties - action.Amount;
                                     }
                                     else
                                     {
                                         verdict = StringTable.YRbBRh3si7(62860);
-                                        record.Description = string.Format(StringTable.YRbBRh3si7(62944), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                                        record.Description = string.Format(StringTable.YRbBRh3si7(62944), FormatNumber(handRecord.Seat / 100d, 2, e));
                                         if (potCoversSecondary)
                                         {
                                             record.Description += StringTable.YRbBRh3si7(63116);
@@ -871,7 +871,7 @@ namespace App.Localization
                                         {
                                             record.Description += StringTable.YRbBRh3si7(63354);
                                         }
-                                        RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                                        RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                     }
                                 }
                                 else if (betCoversBlended)
@@ -893,19 +893,19 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(64244);
                                     }
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (blendedWithinEquity)
                                 {
                                     verdict = StringTable.YRbBRh3si7(64274);
                                     record.Description = StringTable.YRbBRh3si7(64376);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else if (drawBonus)
                                 {
                                     verdict = StringTable.YRbBRh3si7(64442);
                                     record.Description = StringTable.YRbBRh3si7(64540);
-                                    RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                    RetryCount += counts.Ties - action.Amount;
                                 }
                                 else
                                 {
@@ -930,50 +930,50 @@ namespace App.Localization
                                     {
                                         record.Description = StringTable.YRbBRh3si7(65858);
                                     }
-                                    RetryCount -= action.SOxsLFU6ha;
+                                    RetryCount -= action.Amount;
                                 }
                             }
-                            if (action.CBfso40htT == StringTable.YRbBRh3si7(65870) || action.CBfso40htT == StringTable.YRbBRh3si7(65886))
+                            if (action.ActionType == StringTable.YRbBRh3si7(65870) || action.ActionType == StringTable.YRbBRh3si7(65886))
                             {
                                 // In later stages a contribution can only shrink. The new value is
                                 // capped by the old one, so a larger stack estimate never raises
                                 // it. Example: old 0.8 and Stack 0.6 give 0.6. Old 0.5 and Stack
                                 // 0.9 keep 0.5.
-                                contributions[action.uCksSc56jk] = Math.Min(Convert.ToDouble(contributions[action.uCksSc56jk]), (double)handRecord.Stack);
+                                contributions[action.PlayerName] = Math.Min(Convert.ToDouble(contributions[action.PlayerName]), (double)handRecord.Stack);
                                 discount = 1f;
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(65898) || action.CBfso40htT == StringTable.YRbBRh3si7(65912))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(65898) || action.ActionType == StringTable.YRbBRh3si7(65912))
                             {
                                 // Each part is capped separately by the old contribution before
                                 // the two are summed, so the result can be up to twice the old
                                 // value. Example: old 0.5, Pot 0.3, Bet 0.7 give 0.3 + 0.5 = 0.8.
-                                contributions[action.uCksSc56jk] = Math.Min((double)handRecord.Pot, Convert.ToDouble(contributions[action.uCksSc56jk]))
-                                                                 + Math.Min((double)handRecord.Bet, Convert.ToDouble(contributions[action.uCksSc56jk]));
+                                contributions[action.PlayerName] = Math.Min((double)handRecord.Pot, Convert.ToDouble(contributions[action.PlayerName]))
+                                                                 + Math.Min((double)handRecord.Bet, Convert.ToDouble(contributions[action.PlayerName]));
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(65928))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(65928))
                             {
-                                discount *= 1f - Math.Min(Math.Max(handRecord.Pot, handRecord.Bet) / (float)Convert.ToDouble(contributions[action.ks7sH3t1pe]), 1f);
+                                discount *= 1f - Math.Min(Math.Max(handRecord.Pot, handRecord.Bet) / (float)Convert.ToDouble(contributions[action.LastRaiser]), 1f);
                             }
                         }
 
                         bool isAceKing = false;
-                        string heroCards = (e.fg0kzhOs6j[e.FGruwxwPfq] as PlayerModels.PlayerState).vwFwcqnlq5;
+                        string heroCards = (e.Players[e.HeroName] as PlayerModels.PlayerState).HoleCards;
                         // Characters 0 and 2 of the hero's card string are compared as ranks in
                         // both orders, so the result does not depend on which card is listed
                         // first.
                         if ((heroCards[0] == 'A' && heroCards[2] == 'K') || (heroCards[0] == 'K' && heroCards[2] == 'A'))
                         {
                             // The two-card override applies when the hero's remaining requirement
-                            // is at most 60 times ljfkKD3TI5 (with ljfkKD3TI5 of 20, that is
+                            // is at most 60 times BigBlind (with BigBlind of 20, that is
                             // 1200). Otherwise it applies when there is exactly one opponent, or
                             // when no opponent's requirement is above that same limit.
-                            if (cRebRG8MGL(e, e.FGruwxwPfq, action) <= 60d * e.ljfkKD3TI5)
+                            if (GetRemainingStack(e, e.HeroName, action) <= 60d * e.BigBlind)
                             {
                                 isAceKing = true;
                             }
                             else
                             {
-                                List<PlayerModels.PlayerState> opponents = rGGbtGunr8(e, action, false);
+                                List<PlayerModels.PlayerState> opponents = GetOpponents(e, action, false);
                                 if (opponents.Count == 1)
                                 {
                                     isAceKing = true;
@@ -983,7 +983,7 @@ namespace App.Localization
                                     isAceKing = true;
                                     foreach (PlayerModels.PlayerState opponent in opponents)
                                     {
-                                        if (cRebRG8MGL(e, opponent.g4wGf06sQm, action) > 60d * e.ljfkKD3TI5)
+                                        if (GetRemainingStack(e, opponent.Name, action) > 60d * e.BigBlind)
                                         {
                                             isAceKing = false;
                                             break;
@@ -999,32 +999,32 @@ namespace App.Localization
                             // RetryCount for this step and applies only the Seat-based adjustment.
                             RetryCount = baseRetry;
                             verdict = StringTable.YRbBRh3si7(66190);
-                            record.Description = string.Format(StringTable.YRbBRh3si7(66274), n380S2cHBS(handRecord.Seat / 100d, 2, e));
-                            RetryCount += handRecord.Seat - (int)action.CQqsYm98PH[e.FGruwxwPfq] - action.SOxsLFU6ha;
+                            record.Description = string.Format(StringTable.YRbBRh3si7(66274), FormatNumber(handRecord.Seat / 100d, 2, e));
+                            RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                         }
                         // kdE0GGoUrr is called again here, and its out values overwrite
                         // hasShortcut and shortcutValue from the earlier call. Both the hero's
-                        // requirement and the rival's requirement must be above 7 times ljfkKD3TI5
+                        // requirement and the rival's requirement must be above 7 times BigBlind
                         // for this rule to apply.
-                        if (verdict.Equals(StringTable.YRbBRh3si7(66320)) && oKY07stHFa(e, heroState, false)
-                            && kdE0GGoUrr(e, action, out hasShortcut, out shortcutValue)
-                            && cRebRG8MGL(e, e.FGruwxwPfq, action) > 7d * e.ljfkKD3TI5)
+                        if (verdict.Equals(StringTable.YRbBRh3si7(66320)) && HasInitiative(e, heroState, false)
+                            && TryFindOpener(e, action, out hasShortcut, out shortcutValue)
+                            && GetRemainingStack(e, e.HeroName, action) > 7d * e.BigBlind)
                         {
-                            PlayerModels.PlayerState rival = u5X0MQ1gZY(e, action);
+                            PlayerModels.PlayerState rival = GetAggressor(e, action);
                             // u5X0MQ1gZY may return null. In that case the rule is skipped and the
                             // verdict stays as it was.
                             if (rival != null
-                                && cRebRG8MGL(e, rival.g4wGf06sQm, action) > 7d * e.ljfkKD3TI5)
+                                && GetRemainingStack(e, rival.Name, action) > 7d * e.BigBlind)
                             {
                                 ApplyChange(StringTable.YRbBRh3si7(66332));
                                 verdict = StringTable.YRbBRh3si7(66656);
                                 record.Description = StringTable.YRbBRh3si7(66704);
-                                RetryCount += counts.Ties - action.SOxsLFU6ha;
+                                RetryCount += counts.Ties - action.Amount;
                             }
                         }
                         record.Amount = handRecord.Seat;
                         record.TypeName = verdict;
-                        record.Code = action.CBfso40htT;
+                        record.Code = action.ActionType;
 
                         bool targetCovers = true;
                         bool blindsOnly = false;
@@ -1035,14 +1035,14 @@ namespace App.Localization
                         int target = verdict.Equals(StringTable.YRbBRh3si7(66716)) ? counts.Ties
                                    : verdict.Equals(StringTable.YRbBRh3si7(66728)) ? handRecord.Seat
                                    : verdict.Equals(StringTable.YRbBRh3si7(66742)) ? handRecord.Seat : 0;
-                        foreach (string name in e.fg0kzhOs6j.Keys)
+                        foreach (string name in e.Players.Keys)
                         {
                             // The cast unboxes the flag stored under each player name. Every
-                            // player in fg0kzhOs6j needs an entry in sKssVnShuW, because a missing
+                            // player in Players needs an entry in ActivePlayers, because a missing
                             // entry makes the unboxing throw.
-                            if (!name.Equals(e.FGruwxwPfq) && (bool)action.sKssVnShuW[name])
+                            if (!name.Equals(e.HeroName) && (bool)action.ActivePlayers[name])
                             {
-                                int need = cRebRG8MGL(e, name, action);
+                                int need = GetRemainingStack(e, name, action);
                                 if (target < need)
                                 {
                                     targetCovers = false;
@@ -1050,10 +1050,10 @@ namespace App.Localization
                                 }
                             }
                         }
-                        int heroNeed = cRebRG8MGL(e, e.FGruwxwPfq, action);
+                        int heroNeed = GetRemainingStack(e, e.HeroName, action);
                         if (!targetCovers && verdict.Equals(StringTable.YRbBRh3si7(66752)))
                         {
-                            int amount = action.SOxsLFU6ha;
+                            int amount = action.Amount;
                             // The covering result is restored only when the action amount equals
                             // the hero's own requirement exactly and does not exceed Seat.
                             if (amount == heroNeed && amount <= handRecord.Seat)
@@ -1066,11 +1066,11 @@ namespace App.Localization
                         // who still owes something, or true if every flagged opponent owes zero.
                         // If no other player is flagged, it stays false.
                         bool nothingOwed = false;
-                        foreach (string name in e.fg0kzhOs6j.Keys)
+                        foreach (string name in e.Players.Keys)
                         {
-                            if (!name.Equals(e.FGruwxwPfq) && (bool)action.sKssVnShuW[name])
+                            if (!name.Equals(e.HeroName) && (bool)action.ActivePlayers[name])
                             {
-                                nothingOwed = cRebRG8MGL(e, name, action) == 0;
+                                nothingOwed = GetRemainingStack(e, name, action) == 0;
                                 if (!nothingOwed)
                                 {
                                     break;
@@ -1079,7 +1079,7 @@ namespace App.Localization
                         }
                         if (nothingOwed)
                         {
-                            cRebRG8MGL(e, e.FGruwxwPfq, action);
+                            GetRemainingStack(e, e.HeroName, action);
                             ApplyChange(StringTable.YRbBRh3si7(66766));
                             blindsOnly = true;
                         }
@@ -1092,7 +1092,7 @@ namespace App.Localization
                         {
                             verdict = StringTable.YRbBRh3si7(66970);
                             RetryCount = baseRetry;
-                            RetryCount += counts.Ties - action.SOxsLFU6ha;
+                            RetryCount += counts.Ties - action.Amount;
                             record.Description = StringTable.YRbBRh3si7(67040);
                         }
                         else if (targetCovers
@@ -1108,12 +1108,12 @@ namespace App.Localization
                             // When the hero's requirement already equals the action amount,
                             // RetryCount stays at the snapshot, which gives this step a delta of
                             // zero.
-                            if (heroNeed != action.SOxsLFU6ha)
+                            if (heroNeed != action.Amount)
                             {
-                                RetryCount += (int)(handRecord.Seat - Convert.ToDouble(action.CQqsYm98PH[e.FGruwxwPfq]))
-                                              - action.SOxsLFU6ha;
+                                RetryCount += (int)(handRecord.Seat - Convert.ToDouble(action.Contributions[e.HeroName]))
+                                              - action.Amount;
                             }
-                            record.Description = string.Format(StringTable.YRbBRh3si7(67280), n380S2cHBS(handRecord.Seat / 100d, 2, e));
+                            record.Description = string.Format(StringTable.YRbBRh3si7(67280), FormatNumber(handRecord.Seat / 100d, 2, e));
                         }
                         // Ratio is cleared for every hero record and is not derived from anything
                         // in this method.
@@ -1121,37 +1121,37 @@ namespace App.Localization
 
                         // This rule looks only at the most recently added record, which is the
                         // previous hero step because records are appended only for hero actions.
-                        // It applies when that record's veouLwFIw8 matches this action's
-                        // JdWs7TkjPs.
-                        if (e.HH3kQim340.Count > 0
-                            && e.HH3kQim340[e.HH3kQim340.Count - 1].veouLwFIw8 == action.JdWs7TkjPs)
+                        // It applies when that record's ActionIndex matches this action's
+                        // Index.
+                        if (e.Results.Count > 0
+                            && e.Results[e.Results.Count - 1].ActionIndex == action.Index)
                         {
                             ActionModels.ActionRecord heroAction = null;
                             // This finds the last hero action before the current one. It stops at
                             // the first item that Equals the current action.
-                            foreach (ActionModels.ActionRecord item in e.qBwuum236J)
+                            foreach (ActionModels.ActionRecord item in e.Actions)
                             {
                                 if (item.Equals(action))
                                 {
                                     break;
                                 }
-                                if (item.uCksSc56jk.Equals(e.FGruwxwPfq))
+                                if (item.PlayerName.Equals(e.HeroName))
                                 {
                                     heroAction = item;
                                 }
                             }
                             if (heroAction != null)
                             {
-                                if (e.HH3kQim340[e.HH3kQim340.Count - 1].TypeName.Equals(StringTable.YRbBRh3si7(67324))
-                                    || e.HH3kQim340[e.HH3kQim340.Count - 1].TypeName.Equals(StringTable.YRbBRh3si7(67334)))
+                                if (e.Results[e.Results.Count - 1].TypeName.Equals(StringTable.YRbBRh3si7(67324))
+                                    || e.Results[e.Results.Count - 1].TypeName.Equals(StringTable.YRbBRh3si7(67334)))
                                 {
-                                    if (heroAction.CBfso40htT.Equals(StringTable.YRbBRh3si7(67348)))
+                                    if (heroAction.ActionType.Equals(StringTable.YRbBRh3si7(67348)))
                                     {
                                         RetryCount = baseRetry;
                                         // Only a positive shortfall is added. If the action amount
-                                        // met or exceeded the previous record's dySupgr7oI, this
+                                        // met or exceeded the previous record's LossAmount, this
                                         // step's delta becomes zero.
-                                        int shortfall = (int)e.HH3kQim340[e.HH3kQim340.Count - 1].dySupgr7oI - action.SOxsLFU6ha;
+                                        int shortfall = (int)e.Results[e.Results.Count - 1].LossAmount - action.Amount;
                                         if (shortfall > 0)
                                         {
                                             RetryCount += shortfall;
@@ -1168,15 +1168,15 @@ namespace App.Localization
                         // opponents, provided any opponent qualified.
                         if (retryDelta < 0)
                         {
-                            foreach (string name in e.fg0kzhOs6j.Keys)
+                            foreach (string name in e.Players.Keys)
                             {
-                                if (!name.Equals(e.FGruwxwPfq) && (bool)action.sKssVnShuW[name])
+                                if (!name.Equals(e.HeroName) && (bool)action.ActivePlayers[name])
                                 {
-                                    double need = cRebRG8MGL(e, name, action);
+                                    double need = GetRemainingStack(e, name, action);
                                     // Because && binds tighter than ||, the first qualifying need
                                     // is accepted only if it is below the action amount. After
                                     // that, any smaller need replaces it regardless of the amount.
-                                    if ((action.SOxsLFU6ha > need) && lowestNeed == -1 || (need < lowestNeed))
+                                    if ((action.Amount > need) && lowestNeed == -1 || (need < lowestNeed))
                                     {
                                         lowestNeed = (int)need;
                                     }
@@ -1184,14 +1184,14 @@ namespace App.Localization
                             }
                             if (lowestNeed != -1)
                             {
-                                RetryCount += action.SOxsLFU6ha - lowestNeed;
+                                RetryCount += action.Amount - lowestNeed;
                             }
                         }
 
                         if (verdict.Equals(StringTable.YRbBRh3si7(67364))
-                            && action.CBfso40htT.Equals(StringTable.YRbBRh3si7(67374))
+                            && action.ActionType.Equals(StringTable.YRbBRh3si7(67374))
                             || verdict.Equals(StringTable.YRbBRh3si7(67386))
-                            && action.CBfso40htT.Equals(StringTable.YRbBRh3si7(67400)))
+                            && action.ActionType.Equals(StringTable.YRbBRh3si7(67400)))
                         {
                             bool onlyCoversAfter = true;
                             bool passedCurrent = false;
@@ -1199,10 +1199,10 @@ namespace App.Localization
                             // marks the point after which later actions are inspected. If every
                             // later non-hero action has the given code, the step's delta is
                             // cancelled.
-                            foreach (ActionModels.ActionRecord item in e.qBwuum236J)
+                            foreach (ActionModels.ActionRecord item in e.Actions)
                             {
-                                if (passedCurrent && !item.uCksSc56jk.Equals(e.FGruwxwPfq)
-                                    && !item.CBfso40htT.Equals(StringTable.YRbBRh3si7(67416)))
+                                if (passedCurrent && !item.PlayerName.Equals(e.HeroName)
+                                    && !item.ActionType.Equals(StringTable.YRbBRh3si7(67416)))
                                 {
                                     onlyCoversAfter = false;
                                     break;
@@ -1219,12 +1219,12 @@ namespace App.Localization
                         }
 
                         // This rule applies only in the first stage, when Seat lies within 3 to 4
-                        // times ljfkKD3TI5 inclusive. Example: ljfkKD3TI5 of 100 allows a Seat
+                        // times BigBlind inclusive. Example: BigBlind of 100 allows a Seat
                         // from 300 to 400. The rule then zeroes the step's delta.
                         if (verdict.Equals(StringTable.YRbBRh3si7(67430))
                             && stageCount == 0
-                            && handRecord.Seat >= e.ljfkKD3TI5 * 3d
-                            && handRecord.Seat <= e.ljfkKD3TI5 * 4d)
+                            && handRecord.Seat >= e.BigBlind * 3d
+                            && handRecord.Seat <= e.BigBlind * 4d)
                         {
                             ApplyChange(StringTable.YRbBRh3si7(67444));
                             RetryCount = baseRetry;
@@ -1232,7 +1232,7 @@ namespace App.Localization
 
                         // Code is assigned again after all overrides, although it holds the same
                         // action code that was set earlier.
-                        record.Code = action.CBfso40htT;
+                        record.Code = action.ActionType;
                         RowLabels[0].Add(verdict);
                         // The step's delta is RetryCount minus the snapshot taken at the top of
                         // the loop, so every reset to baseRetry above throws away adjustments made
@@ -1241,7 +1241,7 @@ namespace App.Localization
                         // three lists stays aligned, one entry per hero action.
                         ChunkIndices[0].Add(RetryCount - baseRetry);
                         GroupIndices[0].Add(RetryCount - baseRetry);
-                        e.HH3kQim340.Add(record);
+                        e.Results.Add(record);
                     }
                     else
                     {
@@ -1251,39 +1251,39 @@ namespace App.Localization
                         // returns.
                         if (stageCount == 0)
                         {
-                            HandRecords.HandRecord otherRecord = vZUb7Ti0pf(e, action);
-                            if (action.CBfso40htT == StringTable.YRbBRh3si7(67806) || action.CBfso40htT == StringTable.YRbBRh3si7(67822))
+                            HandRecords.HandRecord otherRecord = ComputeDecision(e, action);
+                            if (action.ActionType == StringTable.YRbBRh3si7(67806) || action.ActionType == StringTable.YRbBRh3si7(67822))
                             {
-                                contributions[action.uCksSc56jk] = otherRecord.Stack;
+                                contributions[action.PlayerName] = otherRecord.Stack;
                                 ApplyChange(otherRecord.PlayerName);
                                 discount = 1f;
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(68034) || action.CBfso40htT == StringTable.YRbBRh3si7(68048))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(68034) || action.ActionType == StringTable.YRbBRh3si7(68048))
                             {
-                                contributions[action.uCksSc56jk] = otherRecord.Pot + otherRecord.Bet;
+                                contributions[action.PlayerName] = otherRecord.Pot + otherRecord.Bet;
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(68274))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(68274))
                             {
-                                discount *= 1f - Math.Min(Math.Max(otherRecord.Pot, otherRecord.Bet) / (float)Convert.ToDouble(contributions[action.ks7sH3t1pe]), 1f);
+                                discount *= 1f - Math.Min(Math.Max(otherRecord.Pot, otherRecord.Bet) / (float)Convert.ToDouble(contributions[action.LastRaiser]), 1f);
                             }
                         }
                         else
                         {
-                            HandRecords.HandRecord otherRecord = VUfbSbmpgQ(e, action, contributions, discount);
-                            if (action.CBfso40htT == StringTable.YRbBRh3si7(68372) || action.CBfso40htT == StringTable.YRbBRh3si7(68388))
+                            HandRecords.HandRecord otherRecord = EvaluateAgainstRanges(e, action, contributions, discount);
+                            if (action.ActionType == StringTable.YRbBRh3si7(68372) || action.ActionType == StringTable.YRbBRh3si7(68388))
                             {
-                                contributions[action.uCksSc56jk] = Math.Min(Convert.ToDouble(contributions[action.uCksSc56jk]), (double)otherRecord.Stack);
+                                contributions[action.PlayerName] = Math.Min(Convert.ToDouble(contributions[action.PlayerName]), (double)otherRecord.Stack);
                                 discount = 1f;
                                 ApplyChange(otherRecord.PlayerName);
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(68600) || action.CBfso40htT == StringTable.YRbBRh3si7(68614))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(68600) || action.ActionType == StringTable.YRbBRh3si7(68614))
                             {
-                                contributions[action.uCksSc56jk] = Math.Min((double)otherRecord.Pot, Convert.ToDouble(contributions[action.uCksSc56jk]))
-                                                                 + Math.Min((double)otherRecord.Bet, Convert.ToDouble(contributions[action.uCksSc56jk]));
+                                contributions[action.PlayerName] = Math.Min((double)otherRecord.Pot, Convert.ToDouble(contributions[action.PlayerName]))
+                                                                 + Math.Min((double)otherRecord.Bet, Convert.ToDouble(contributions[action.PlayerName]));
                             }
-                            else if (action.CBfso40htT == StringTable.YRbBRh3si7(68840))
+                            else if (action.ActionType == StringTable.YRbBRh3si7(68840))
                             {
-                                discount *= 1f - Math.Min(Math.Max(otherRecord.Pot, otherRecord.Bet) / (float)Convert.ToDouble(contributions[action.ks7sH3t1pe]), 1f);
+                                discount *= 1f - Math.Min(Math.Max(otherRecord.Pot, otherRecord.Bet) / (float)Convert.ToDouble(contributions[action.LastRaiser]), 1f);
                             }
                         }
                     }
@@ -1292,11 +1292,11 @@ namespace App.Localization
                 // The stage and early/late counters are updated only after the action has been
                 // evaluated. An action that moves the stage is therefore still judged under the
                 // previous stage. Every later action, hero or not, sees the new count.
-                if (action.CBfso40htT == StringTable.YRbBRh3si7(69018))
+                if (action.ActionType == StringTable.YRbBRh3si7(69018))
                 {
                     stageCount++;
                 }
-                else if (action.CBfso40htT == StringTable.YRbBRh3si7(69034))
+                else if (action.ActionType == StringTable.YRbBRh3si7(69034))
                 {
                     if (stageCount == 0)
                     {

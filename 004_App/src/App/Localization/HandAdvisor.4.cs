@@ -36,7 +36,7 @@ namespace App.Localization
             CardUtils.FillDeck(deck);
             // Cards are read as two-character rank+suit text, so a two-card hand is four
             // characters: index 2*i is the rank and 2*i+1 is the suit.
-            string heroCards = (context.Players[action.PlayerName] as PlayerState).Cards;
+            string heroCards = (context.Players[action.PlayerName] as PlayerState).HoleCards;
             // Each hole card is swapped into slot i. Because the shuffle later receives
             // knownCards, these slots stay fixed on every deal.
             for (int i = 0; i < 2; i++)
@@ -73,15 +73,15 @@ namespace App.Localization
             string boardCards = "";
             if (street >= 1)
             {
-                boardCards += context.Boards[1];
+                boardCards += context.BoardCards[1];
             }
             if (street >= 2)
             {
-                boardCards += context.Boards[2];
+                boardCards += context.BoardCards[2];
             }
             if (street >= 3)
             {
-                boardCards += context.Boards[3];
+                boardCards += context.BoardCards[3];
             }
             // Board cards go into slots 2, 3, ... in order. A three-card flop fills slots 2-4, and
             // slots 5-6 are then dealt by the shuffle on every run.
@@ -124,11 +124,11 @@ namespace App.Localization
             // A value of -1 means no opponent has been seen yet, so the first active opponent
             // always becomes the provisional target.
             float tightestRange = -1f;
-            foreach (string name in action.Participants.Keys)
+            foreach (string name in action.Bets.Keys)
             {
                 // Inactive players and the acting player are skipped. opponentCount therefore
                 // counts only real opponents, and it is also the row index into the range tables.
-                if (!(bool)action.ActiveFlags[name] || name == action.PlayerName)
+                if (!(bool)action.ActivePlayers[name] || name == action.PlayerName)
                 {
                     continue;
                 }
@@ -185,7 +185,7 @@ namespace App.Localization
                     // Postflop, IsValid reports whether the hero's own two cards fall inside this
                     // opponent's cutoff. It is overwritten by each later opponent, so the last
                     // opponent wins.
-                    string heroHand = (context.Players[context.HeroName] as PlayerState).Cards;
+                    string heroHand = (context.Players[context.HeroName] as PlayerState).HoleCards;
                     result.IsValid = isIncluded((float)context.HandRankings[heroHand]);
                     // Every unordered pair of distinct cards is visited once (cardB < cardA). The
                     // weight is written symmetrically so that lookups work for either card order.
@@ -256,7 +256,7 @@ namespace App.Localization
                 // This finds the latest street with more than one action, falling back to street
                 // 1. If no postflop actions exist, the first preflop action is used instead.
                 int lastStreet = context.StreetActions[3].Count > 1 ? 3 : context.StreetActions[2].Count > 1 ? 2 : 1;
-                target = FindPlayers(context, context.StreetActions[0].Count == 0 ? context.PreflopActions[0] : context.StreetActions[lastStreet][0], false)[0];
+                target = GetOpponents(context, context.StreetActions[0].Count == 0 ? context.Actions[0] : context.StreetActions[lastStreet][0], false)[0];
             }
             // Title shows the chosen target's name, including when it came from the fallback.
             Title = target.Name;
@@ -312,7 +312,7 @@ namespace App.Localization
                 // the strong list is the same set as the expanded training hands.
                 if (isAggressor)
                 {
-                    strongHands = ExpandHands(BuildCatalog()[StringTable.Get(72870)] as List<string>, context);
+                    strongHands = ExpandHands(BuildMessageTable()[StringTable.Get(72870)] as List<string>, context);
                     targetHands.AddRange(strongHands);
                 }
                 else
@@ -576,9 +576,9 @@ namespace App.Localization
                                 // The suit characters sit at positions 1, 3 and 5 of the flop
                                 // text. Three different suits with fewer than 16 draw outs lets a
                                 // kicker-graded set cancel the flop entry.
-                                if (context.Boards[1][1] != context.Boards[1][3] && context.Boards[1][1] != context.Boards[1][5] && context.Boards[1][3] != context.Boards[1][5] && flopDrawOuts < 16)
+                                if (context.BoardCards[1][1] != context.BoardCards[1][3] && context.BoardCards[1][1] != context.BoardCards[1][5] && context.BoardCards[1][3] != context.BoardCards[1][5] && flopDrawOuts < 16)
                                 {
-                                    HandStrength strength = HandEvaluator.EvaluateWithKicker(context, 1, true, first, second);
+                                    HandEvaluationResult strength = HandEvaluator.EvaluateWithKicker(context, 1, true, first, second);
                                     if (strength.Rank == Calculator.postflophand.k3ofKind && strength.RankStrength > 0)
                                     {
                                         keepFlop = false;
@@ -619,7 +619,7 @@ namespace App.Localization
                                 StringTable.Get(73070), StringTable.Get(73080), StringTable.Get(73090)
                             });
                             pairCard = null;
-                            string flop = context.Boards[1];
+                            string flop = context.BoardCards[1];
                             // Rank characters sit at positions 0, 2 and 4. Any two equal ranks
                             // means a paired flop.
                             bool pairedFlop = flop[0] == flop[2] || flop[0] == flop[4] || flop[2] == flop[4];
@@ -710,11 +710,11 @@ namespace App.Localization
                                 {
                                     excluded = true;
                                 }
-                                HandStrength flopBoard = HandEvaluator.EvaluateBoard(context, 1, false);
-                                HandStrength turnBoard = HandEvaluator.EvaluateBoard(context, 2, false);
+                                HandEvaluationResult flopBoard = HandEvaluator.EvaluateBoard(context, 1, false);
+                                HandEvaluationResult turnBoard = HandEvaluator.EvaluateBoard(context, 2, false);
                                 if (flopBoard.Rank == Calculator.postflophand.kNoPair && turnBoard.Rank == Calculator.postflophand.kPair)
                                 {
-                                    HandStrength turnHand = HandEvaluator.EvaluateHand(context, 2, first, second);
+                                    HandEvaluationResult turnHand = HandEvaluator.EvaluateHand(context, 2, first, second);
                                     if (turnHand.Rank == Calculator.postflophand.kFullHouse || turnHand.Rank == Calculator.postflophand.k4ofKind)
                                     {
                                         excluded = true;
@@ -736,7 +736,7 @@ namespace App.Localization
                                     {
                                         string turnHigh = GetHighestCard(context, 2);
                                         string flopHigh = GetHighestCard(context, 1);
-                                        if (turnHigh != null && turnHigh.Equals(context.Boards[2]))
+                                        if (turnHigh != null && turnHigh.Equals(context.BoardCards[2]))
                                         {
                                             if (first[0] != second[0] && (first[0] == flopHigh[0] || second[0] == flopHigh[0]))
                                             {
@@ -811,7 +811,7 @@ namespace App.Localization
                                     bool stillStrong = false;
                                     if (turnDrawOuts > 16 && turnOuts > 16 && (turnDrawOuts > flopDrawOuts || turnOuts > flopOuts))
                                     {
-                                        HandStrength turnStrength = HandEvaluator.EvaluateWithKicker(context, 2, true, first, second);
+                                        HandEvaluationResult turnStrength = HandEvaluator.EvaluateWithKicker(context, 2, true, first, second);
                                         if (turnStrength.Rank == Calculator.postflophand.k3ofKind && turnStrength.RankStrength > 0)
                                         {
                                             stillStrong = true;
@@ -888,8 +888,8 @@ namespace App.Localization
                                     // alone pairs the turn board.
                                     if (!HasPairWithBoard(context, first, first, 2, false, false, out pairCard, false, false))
                                     {
-                                        string turnCard = context.Boards[2];
-                                        string earlyCards = context.Boards[0];
+                                        string turnCard = context.BoardCards[2];
+                                        string earlyCards = context.BoardCards[0];
                                         if (first[0] == turnCard[0] || second[0] == turnCard[0])
                                         {
                                             if (first[0] == earlyCards[0] || first[0] == earlyCards[2] || first[0] == earlyCards[4] || second[0] == earlyCards[0] || second[0] == earlyCards[2] || second[0] == earlyCards[4])
@@ -900,7 +900,7 @@ namespace App.Localization
                                     }
                                     bool pairsOnStreet = HasPairWithBoard(context, first, second, street, false, false, out pairCard, false, false);
                                     bool madeStraight = IsStraightMade(context, first, second, 2);
-                                    string earlyBoard = context.Boards[0] + context.Boards[1];
+                                    string earlyBoard = context.BoardCards[0] + context.BoardCards[1];
                                     bool aceKicker = (earlyBoard.Contains(first[0].ToString()) || earlyBoard.Contains(second[0].ToString())) && HasAceKicker(context, first, second, 2);
                                     // A holding handled by this rule always loses any top-pair
                                     // setting, whether or not it is also excluded.
@@ -917,7 +917,7 @@ namespace App.Localization
                                 else if (HasCheckRaiseOpportunity(context, 2, target, true, true))
                                 {
                                     aggression = 0.5;
-                                    string turnRank = context.Boards[2][0].ToString();
+                                    string turnRank = context.BoardCards[2][0].ToString();
                                     if (first[0].ToString().Equals(turnRank) || second[0].ToString().Equals(turnRank))
                                     {
                                         // Holdings that pair the turn card are added only on a

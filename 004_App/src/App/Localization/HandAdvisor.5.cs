@@ -654,7 +654,7 @@ namespace App.Localization
         {
             // A quick conversion approach to turn the character hands to
             // integers.
-            BoardEvaluation evaluation = new BoardEvaluation();
+            A7ITuapjMKdb45vZ0VL.HandEvaluationResult evaluation = new A7ITuapjMKdb45vZ0VL.HandEvaluationResult();
             int[] hole = new int[2];
             int[] boardCards = new int[5];
 
@@ -755,7 +755,7 @@ namespace App.Localization
 
             // Draw scores are only given when the hand is not already a flush, full house or quads
             // and the board has fewer than four pair outs.
-            if (evaluation.Rank != Calculator.postflophand.k0 && 
+            if (evaluation.Rank != Calculator.postflophand.kStraightFlush && 
                 evaluation.Rank != Calculator.postflophand.k4ofKind && 
                 evaluation.Rank != Calculator.postflophand.kFullHouse &&
                 evaluation.Rank != Calculator.postflophand.kFlush && 

@@ -36,7 +36,7 @@ namespace App.Localization
                 // Only live opponents are counted. This means inPositionCount + outOfPositionCount
                 // is the number of live opponents, and many later divisions and exponents expect
                 // that number to be at least 1.
-                if ((bool)action.InHand[playerName] && !playerName.Equals(action.PlayerName))
+                if ((bool)action.ActivePlayers[playerName] && !playerName.Equals(action.PlayerName))
                 {
                     string line = String.Format(SwhgXoAbe4fFDBcub5V.StringTable.Get(73668), playerName, FormatNumber(((Ranges.EquityRecord)equities[playerName]).Equity, 2, null));
                     result.Note += line;
@@ -79,7 +79,7 @@ namespace App.Localization
                 IEnumerable<ActionModels.ActionRecord> previousActions = GetPreviousActions(context, action);
                 foreach (ActionModels.ActionRecord previousAction in previousActions)
                 {
-                    if (previousAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(73700))
+                    if (previousAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(73700))
                        && previousAction.PlayerName.Equals(action.LastRaiser))
                     {
                         lastRaiserAction = previousAction;
@@ -93,7 +93,7 @@ namespace App.Localization
                     // it under a different kind. The label is set again near the end of the
                     // method. Any early return added between these two points would leave the
                     // shared action record changed.
-                    lastRaiserAction.Kind = SwhgXoAbe4fFDBcub5V.StringTable.Get(74040);
+                    lastRaiserAction.ActionType = SwhgXoAbe4fFDBcub5V.StringTable.Get(74040);
                 }
             }
 
@@ -236,7 +236,7 @@ namespace App.Localization
             // for every player in the hand plus the blinds. The log base is the opponent count +
             // 2. For example, with pot + call 30, one opponent, no ante and blinds 3:
             // log(10)/log(3) ≈ 2.1, which gives raiseFactor 1 - 0.42 = 0.58.
-            float potGrowth = (float)(Math.Log(((pot + toCall)) / (float)((inPositionCount + outOfPositionCount + 1) * context.AntePerPlayer + context.BlindTotal)) / Math.Log(inPositionCount + outOfPositionCount + 2f));
+            float potGrowth = (float)(Math.Log(((pot + toCall)) / (float)((inPositionCount + outOfPositionCount + 1) * context.DeadMoney + context.BlindTotal)) / Math.Log(inPositionCount + outOfPositionCount + 2f));
 
             raiseFactor -= ((float)0.2) * potGrowth;
             // raiseFactor never falls below √2 - 1 (about 0.414) from pot growth alone. The
@@ -265,11 +265,11 @@ namespace App.Localization
                 {
                     // On street 1 the previous street's actions come from PreflopActions. Later
                     // streets read StreetActions[Street - 1].
-                    for (int index = 0; index < context.PreflopActions.Count; index++)
+                    for (int index = 0; index < context.Actions.Count; index++)
                     {
-                        if (context.PreflopActions[index].Kind == SwhgXoAbe4fFDBcub5V.StringTable.Get(74056) || context.PreflopActions[index].Kind == SwhgXoAbe4fFDBcub5V.StringTable.Get(74068))
+                        if (context.Actions[index].ActionType == SwhgXoAbe4fFDBcub5V.StringTable.Get(74056) || context.Actions[index].ActionType == SwhgXoAbe4fFDBcub5V.StringTable.Get(74068))
                         {
-                            if (context.PreflopActions[index].PlayerName == action.PlayerName)
+                            if (context.Actions[index].PlayerName == action.PlayerName)
                             {
                                 lastAggressorSide = 1;
                             }
@@ -284,7 +284,7 @@ namespace App.Localization
                 {
                     for (int index = 0; index < context.StreetActions[action.Street - 1].Count; index++)
                     {
-                        if (context.StreetActions[action.Street - 1][index].Kind == SwhgXoAbe4fFDBcub5V.StringTable.Get(74084) || context.StreetActions[action.Street - 1][index].Kind == SwhgXoAbe4fFDBcub5V.StringTable.Get(74096))
+                        if (context.StreetActions[action.Street - 1][index].ActionType == SwhgXoAbe4fFDBcub5V.StringTable.Get(74084) || context.StreetActions[action.Street - 1][index].ActionType == SwhgXoAbe4fFDBcub5V.StringTable.Get(74096))
                         {
                             if (context.StreetActions[action.Street - 1][index].PlayerName == action.PlayerName)
                             {
@@ -613,8 +613,8 @@ namespace App.Localization
             }
 
             PlayerModels.PlayerState heroState = context.Players[context.HeroName] as PlayerModels.PlayerState;
-            A7ITuapjMKdb45vZ0VL.HandValue heroHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, true);
-            A7ITuapjMKdb45vZ0VL.HandValue boardHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, false);
+            A7ITuapjMKdb45vZ0VL.HandEvaluationResult heroHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, true);
+            A7ITuapjMKdb45vZ0VL.HandEvaluationResult boardHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, false);
             if (action.PlayerName == context.HeroName)
             {
                 ApplyChange(action.Street == 1 ? SwhgXoAbe4fFDBcub5V.StringTable.Get(74446)
@@ -677,10 +677,10 @@ namespace App.Localization
 
                     // The seat label table is indexed by table size and seat. Two of its labels
                     // exclude this advice.
-                    seatLabel = Tables.ValueTables.LabelTexts[context.Players.Count, (context.Players[context.HeroName] as PlayerModels.PlayerState).Seat];
+                    seatLabel = Tables.ValueTables.LabelTexts[context.Players.Count, (context.Players[context.HeroName] as PlayerModels.PlayerState).Position];
                     if (!seatLabel.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75018)) && !seatLabel.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75026)))
                     {
-                        if (heroHand.Rank == Calculator.postflophand.kFlush || heroHand.Rank == Calculator.postflophand.kHighCard
+                        if (heroHand.Rank == Calculator.postflophand.kFlush || heroHand.Rank == Calculator.postflophand.kStraightFlush
                             || heroHand.Rank == Calculator.postflophand.kStraight)
                         {
                             foreach (ActionModels.ActionRecord previousAction in GetPreviousActions(context, action))
@@ -688,7 +688,7 @@ namespace App.Localization
                                 // The advice is added and the title set again for every earlier
                                 // opponent action that matches and is no larger than the pot. The
                                 // last match wins.
-                                if (!previousAction.PlayerName.Equals(context.HeroName) && previousAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75034)) && previousAction.Amount <= pot)
+                                if (!previousAction.PlayerName.Equals(context.HeroName) && previousAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75034)) && previousAction.Amount <= pot)
                                 {
                                     ApplyChange(SwhgXoAbe4fFDBcub5V.StringTable.Get(75046));
                                     result.Title = SwhgXoAbe4fFDBcub5V.StringTable.Get(75346);
@@ -698,12 +698,12 @@ namespace App.Localization
                     }
 
                     bool heroPreflopMatch = false;
-                    foreach (ActionModels.ActionRecord preflopAction in context.PreflopActions)
+                    foreach (ActionModels.ActionRecord preflopAction in context.Actions)
                     {
                         if (preflopAction.PlayerName.Equals(context.HeroName))
                         {
                             // Only the hero's last preflop action decides heroPreflopMatch.
-                            heroPreflopMatch = preflopAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75358));
+                            heroPreflopMatch = preflopAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(75358));
                         }
                     }
                     
@@ -794,7 +794,7 @@ namespace App.Localization
                         // This applies only with at most two opponents.
                         if (CountActivePlayers(context, action) - 1 <= 2)
                         {
-                            if (heroHand.Rank == Calculator.postflophand.kFlush || heroHand.Rank == Calculator.postflophand.kHighCard
+                            if (heroHand.Rank == Calculator.postflophand.kFlush || heroHand.Rank == Calculator.postflophand.kStraightFlush
                                 || HasDraw(context, context.HeroName, action.Street))
                             {
                                 advancedAdvices.Add(SwhgXoAbe4fFDBcub5V.StringTable.Get(75894));
@@ -970,9 +970,9 @@ namespace App.Localization
                     }
 
                     bool preflopMatchFound = false;
-                    foreach (ActionModels.ActionRecord preflopAction in context.PreflopActions)
+                    foreach (ActionModels.ActionRecord preflopAction in context.Actions)
                     {
-                        if (preflopAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(77864)))
+                        if (preflopAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(77864)))
                         {
                             preflopMatchFound = true;
                             break;
@@ -991,7 +991,7 @@ namespace App.Localization
                             }
                             if (!streetAction.PlayerName.Equals(context.HeroName))
                             {
-                                opponentMatch = streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(77880));
+                                opponentMatch = streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(77880));
                             }
                         }
 
@@ -1019,7 +1019,7 @@ namespace App.Localization
                             {
                                 // Opponents are counted from the first flop action's in-hand
                                 // flags, not from the current action.
-                                if (((bool)context.StreetActions[1][0].InHand[playerName] && !playerName.Equals(context.HeroName)))
+                                if (((bool)context.StreetActions[1][0].ActivePlayers[playerName] && !playerName.Equals(context.HeroName)))
                                 {
                                     opponentsInHand = opponentsInHand + 1;
                                 }
@@ -1028,9 +1028,9 @@ namespace App.Localization
                             if (opponentsInHand == 1 && HasDraw(context, context.HeroName, 2))
                             {
                                 int preflopMatches = 0;
-                                foreach (ActionModels.ActionRecord preflopAction in context.PreflopActions)
+                                foreach (ActionModels.ActionRecord preflopAction in context.Actions)
                                 {
-                                    if (preflopAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(78898)))
+                                    if (preflopAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(78898)))
                                     {
                                         preflopMatches++;
                                     }
@@ -1041,7 +1041,7 @@ namespace App.Localization
                                     bool allFlopMatch = true;
                                     foreach (ActionModels.ActionRecord flopAction in context.StreetActions[1])
                                     {
-                                        if (!flopAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(78914)))
+                                        if (!flopAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(78914)))
                                         {
                                             allFlopMatch = false;
                                             break;
@@ -1094,7 +1094,7 @@ namespace App.Localization
                                     break;
                                 }
 
-                                if (streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(80114)))
+                                if (streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(80114)))
                                 {
                                     noEarlierMatch = false;
                                     break;
@@ -1232,7 +1232,7 @@ namespace App.Localization
                             {
                                 if (heroHand.Rank != Calculator.postflophand.kFlush
                                     && heroHand.Rank != Calculator.postflophand.kStraight
-                                    && heroHand.Rank != Calculator.postflophand.kHighCard)
+                                    && heroHand.Rank != Calculator.postflophand.kStraightFlush)
                                 {
                                     ApplyChange(SwhgXoAbe4fFDBcub5V.StringTable.Get(82710));
                                     if (handPercentile >= 16)
@@ -1272,11 +1272,11 @@ namespace App.Localization
                             
                             if (!streetAction.PlayerName.Equals(context.HeroName))
                             {
-                                if (streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83314)))
+                                if (streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83314)))
                                 {
                                     earlierPlayers.Add(streetAction.PlayerName, null);
                                 }
-                                else if (streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83330)))
+                                else if (streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83330)))
                                 {
                                     if (earlierPlayers.ContainsKey(streetAction.PlayerName))
                                     {
@@ -1315,7 +1315,7 @@ namespace App.Localization
                         {
                             foreach (ActionModels.ActionRecord previousAction in GetPreviousActions(context, action))
                             {
-                                if (!previousAction.PlayerName.Equals(context.HeroName) && (previousAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83556))))
+                                if (!previousAction.PlayerName.Equals(context.HeroName) && (previousAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(83556))))
                                 {
                                     {
                                         PlayerModels.PlayerState candidate = (PlayerModels.PlayerState)context.Players[previousAction.PlayerName];
@@ -1357,7 +1357,7 @@ namespace App.Localization
                             bool allOpponentsMatch = true;
                             foreach (string playerName in context.Players.Keys)
                             {
-                                if (!playerName.Equals(context.HeroName) && (bool)action.InHand[playerName])
+                                if (!playerName.Equals(context.HeroName) && (bool)action.ActivePlayers[playerName])
                                 {
                                     string playerType = PlayerModels.PlayerState.GetPlayerType(context.PlayerDatabase, context.Players[playerName] as PlayerModels.PlayerState).ToLower();
                                     if (!playerType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(84606)) && !playerType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(84618)))
@@ -1478,7 +1478,7 @@ namespace App.Localization
                                 break;
                             }
                             
-                            if (streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(85486)) || streetAction.Kind.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(85502)))
+                            if (streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(85486)) || streetAction.ActionType.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(85502)))
                             {
                                 if (!PokerSolverOptions.SolverOptions.Instance.UseOverCards)
                                 {
@@ -1641,7 +1641,7 @@ namespace App.Localization
                 // before returning.
                 if (lastRaiserAction != null)
                 {
-                    lastRaiserAction.Kind = SwhgXoAbe4fFDBcub5V.StringTable.Get(86886);
+                    lastRaiserAction.ActionType = SwhgXoAbe4fFDBcub5V.StringTable.Get(86886);
                     if (result.Title != null
                         && result.Title.Equals(SwhgXoAbe4fFDBcub5V.StringTable.Get(86898)))
                     {

@@ -14,16 +14,16 @@ namespace App.Localization
         bool MatchSecondOccurrence(HandContext e, PlayerState o)
         {
             int as1 = 0;
-            foreach (ActionRecord cc in e.qBwuum236J)
+            foreach (ActionRecord cc in e.Actions)
             {
                 // Only actions of this kind advance the counter. The player matches only when they
                 // own the second such action, not when they own a later one.
-                if (cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93576)))
+                if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93576)))
                 {
                     as1++;
                     // Equals is used here while the marker scans below use ==, so identifiers that
                     // compare differently under those two operators can give different results.
-                    if (cc.uCksSc56jk.Equals(o.g4wGf06sQm) && as1 == 2)
+                    if (cc.PlayerName.Equals(o.Name) && as1 == 2)
                         return true;
                 }
             }
@@ -34,14 +34,14 @@ namespace App.Localization
         bool MatchThirdOccurrence(HandContext e, PlayerState o)
         {
             int as1 = 0;
-            foreach (ActionRecord cc in e.qBwuum236J)
+            foreach (ActionRecord cc in e.Actions)
             {
-                if (cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93592)))
+                if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93592)))
                 {
                     as1++;
                     // Only the third action of this kind is tested. The first two and any after
                     // the third never match, even when they belong to this player.
-                    if (cc.uCksSc56jk.Equals(o.g4wGf06sQm) && as1 == 3)
+                    if (cc.PlayerName.Equals(o.Name) && as1 == 3)
                         return true;
                 }
             }
@@ -54,21 +54,21 @@ namespace App.Localization
             PlayerState as1 = null;
             // The whole scan is skipped when oKY07stHFa reports true for this player, and the
             // method returns null.
-            if (!oKY07stHFa(e, o, false))
+            if (!HasInitiative(e, o, false))
             {
-                foreach (ActionRecord cc in e.qBwuum236J)
+                foreach (ActionRecord cc in e.Actions)
                 {
                     // Only the first qualifying action by another player sets the link, because
                     // as1 == null blocks any later reassignment. The cast yields null when the
                     // lookup misses or the entry is not a PlayerState, which leaves as1 open for
                     // the next qualifying action.
-                    if (cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93608)) && as1 == null && cc.uCksSc56jk != o.g4wGf06sQm)
-                        as1 = e.fg0kzhOs6j[(object)cc.uCksSc56jk] as PlayerState;
+                    if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93608)) && as1 == null && cc.PlayerName != o.Name)
+                        as1 = e.Players[(object)cc.PlayerName] as PlayerState;
                     // Returns the player matched at the first qualifying action only if that
                     // player's own action of the second kind comes later in the list; if the
                     // player acts that way before any other player qualifies, the scan continues
                     // and may return null.
-                    if (as1 != null && cc.uCksSc56jk == o.g4wGf06sQm && cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93624)))
+                    if (as1 != null && cc.PlayerName == o.Name && cc.ActionType.Equals(StringTable.YRbBRh3si7(93624)))
                         return as1;
                 }
             }
@@ -79,16 +79,16 @@ namespace App.Localization
         bool MatchAfterThirdMarker(HandContext e, PlayerState o)
         {
             int as1 = 0;
-            foreach (ActionRecord cc in e.qBwuum236J)
+            foreach (ActionRecord cc in e.Actions)
             {
-                if (cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93638)))
+                if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93638)))
                 {
                     as1++;
                 }
                 // The marker count is checked on every action, not only on marker actions, so the
                 // player's action must fall after the third marker and before any fourth. An
                 // action on the third marker itself counts too, because the increment runs first.
-                if (as1 == 3 && cc.uCksSc56jk == o.g4wGf06sQm && cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93654)))
+                if (as1 == 3 && cc.PlayerName == o.Name && cc.ActionType.Equals(StringTable.YRbBRh3si7(93654)))
                     return true;
             }
             return false;
@@ -98,15 +98,15 @@ namespace App.Localization
         bool MatchAfterSecondMarker(HandContext e, PlayerState o)
         {
             int as1 = 0;
-            foreach (ActionRecord cc in e.qBwuum236J)
+            foreach (ActionRecord cc in e.Actions)
             {
-                if (cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93668)))
+                if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93668)))
                 {
                     as1++;
                 }
                 // Matches only while exactly two markers have been seen. With fewer than two
                 // markers, or after a third, this never returns true.
-                if (as1 == 2 && cc.uCksSc56jk == o.g4wGf06sQm && cc.CBfso40htT.Equals(StringTable.YRbBRh3si7(93684)))
+                if (as1 == 2 && cc.PlayerName == o.Name && cc.ActionType.Equals(StringTable.YRbBRh3si7(93684)))
                     return true;
             }
             return false;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using static SwhgXoAbe4fFDBcub5V.StringTable;
+using static StringTable;
 
 namespace App.Localization
 {

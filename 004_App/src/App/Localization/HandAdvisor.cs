@@ -13,7 +13,7 @@ namespace App.Localization
 		/// These tuning values are static, so every HandAdvisor instance shares them and sees any
 		/// change.
 		/// </summary>
-		public static float BaseScale;
+		public static float OpponentResultFactor;
 
 		public static float DampingFactor;
 
@@ -23,7 +23,7 @@ namespace App.Localization
 
 		public static float TurnRate;
 
-		public static float Acceleration;
+		public static float WinConfidenceFactor;
 
 		private int RetryCount;
 
@@ -47,7 +47,7 @@ namespace App.Localization
 
 		private Random RandomSource;
 
-		private static int SpawnCount;
+		private static int SpawnCount = 10000;
 
 		/// <summary>
 		/// NoInlining keeps this method as its own frame, so it stays visible in stack traces and

@@ -2,9 +2,9 @@ using System;
 using System.Runtime.CompilerServices;
 using SwhgXoAbe4fFDBcub5V;
 
-namespace App.StringTables
+namespace App.Localization
 {
-    internal partial class StringTableBuilder
+    internal partial class HandAdvisor
     {
         /// <summary>
         /// Builds one player's suggested action for a single recorded action: bet size in Seat,
@@ -18,10 +18,10 @@ namespace App.StringTables
             PlayerModels.PlayerState state = (context.Players[action.PlayerName] as PlayerModels.PlayerState);
             HandRecords.HandRecord result = default(HandRecords.HandRecord);
             result.PlayerName = "";
-            result.Cards = Tables.ValueTables.Choice.Fold;
+            result.Cards = Tables.ValueTables.Choice.Primary;
             result.IsFolded = false;
             result.IsAllIn = false;
-            result.IsCommitted = false;
+            result.IsWinner = false;
             int allies = 0;
             int opponents = 0;
             int pot = 0;
@@ -33,9 +33,9 @@ namespace App.StringTables
                 // acting player's stack, because chips beyond that stack cannot be won by this
                 // player.
                 pot += Math.Min((int)action.Contributions[name] + (int)action.Bets[name], (context.Players[action.PlayerName] as PlayerModels.PlayerState).Stack);
-                if ((bool)action.InHand[name] && !(name == action.PlayerName))
+                if ((bool)action.ActivePlayers[name] && !(name == action.PlayerName))
                 {
-                    if (this.IsSameTeam(context, action.PlayerName, name))
+                    if (this.HasPositionOver(context, action.PlayerName, name))
                     {
                         allies++;
                     }
@@ -90,7 +90,7 @@ namespace App.StringTables
             }
             if (potOdds <= allyShare / 100f + (1f - allyShare) / 140f)
             {
-                result.IsCommitted = true;
+                result.IsWinner = true;
             }
             int shortLimit = (int)(15.0 * context.BigBlind);
             int mediumLimit = (int)(45.0 * context.BigBlind);
@@ -99,7 +99,7 @@ namespace App.StringTables
             float shortStack = 0f;
             foreach (string name in action.Bets.Keys)
             {
-                if ((bool)action.InHand[name] && !(name == action.PlayerName))
+                if ((bool)action.ActivePlayers[name] && !(name == action.PlayerName))
                 {
                     // The effective stack, expressed in pots (pot plus two big blinds), is
                     // compared with 15 big blinds scaled to the average stack plus three big
@@ -125,7 +125,7 @@ namespace App.StringTables
             // Default raise size is a pot-sized raise: the pot plus two big blinds.
             int raiseSize = (int)((double)pot + 2.0 * context.BigBlind);
             string label = Tables.ValueTables.LabelTexts[context.Players.Count, (context.Players[action.PlayerName] as PlayerModels.PlayerState).Position];
-            if (!this.isDirty)
+            if (!this.IsDirty)
             {
                 if (action.PlayerName == context.HeroName)
                 {
@@ -139,14 +139,14 @@ namespace App.StringTables
                         {
                             break;
                         }
-                        if (previous.Kind.Equals(StringTable.Get(220790)))
+                        if (previous.ActionType.Equals(StringTable.Get(220790)))
                         {
                             limpers++;
                         }
                     }
                     if (label.Equals(StringTable.Get(220804)) || label.Equals(StringTable.Get(220812)))
                     {
-                        this.Initialize(StringTable.Get(220820));
+                        this.ApplyChange(StringTable.Get(220820));
                         // Adds one big blind for each counted prior action.
                         raiseSize = (int)((double)raiseSize + context.BigBlind * (double)limpers);
                     }
@@ -159,7 +159,7 @@ namespace App.StringTables
                             {
                                 break;
                             }
-                            if (!previous.PlayerName.Equals(context.HeroName) && (previous.Kind.Equals(StringTable.Get(221398)) || previous.Kind.Equals(StringTable.Get(221414))))
+                            if (!previous.PlayerName.Equals(context.HeroName) && (previous.ActionType.Equals(StringTable.Get(221398)) || previous.ActionType.Equals(StringTable.Get(221414))))
                             {
                                 unopened = false;
                                 break;
@@ -167,10 +167,10 @@ namespace App.StringTables
                         }
                         if (unopened && !PokerSolverOptions.SolverOptions.Instance.UseOverCards)
                         {
-                            this.Initialize(StringTable.Get(221428));
+                            this.ApplyChange(StringTable.Get(221428));
                             // When either blind's VPIP is above 50, the open is made bigger (3.5
                             // big blinds instead of 3).
-                            if ((context.Players[context.SmallBlindName] as PlayerModels.PlayerState).Stats.Vpip > 50.0 || (context.Players[context.BigBlindName] as PlayerModels.PlayerState).Stats.Vpip > 50.0)
+                            if ((context.Players[context.SmallBlindName] as PlayerModels.PlayerState).Statistics.Vpip > 50.0 || (context.Players[context.BigBlindName] as PlayerModels.PlayerState).Statistics.Vpip > 50.0)
                             {
                                 raiseSize = (int)(3.5 * context.BigBlind);
                             }
@@ -205,7 +205,7 @@ namespace App.StringTables
             {
                 if (result.Seat < (double)pot + 2.0 * Math.Sqrt(2.0) * context.BigBlind)
                 {
-                    result.Cards = Tables.ValueTables.Choice.Push;
+                    result.Cards = Tables.ValueTables.Choice.Secondary;
                 }
                 // The even share is scaled by the ratio of the fold-equity terms for the jam size
                 // and the raise size.
@@ -228,30 +228,30 @@ namespace App.StringTables
                 double positionRate = -1.0;
                 if (positionKey == StringTable.Get(221990))
                 {
-                    positionRate = state.Stats.EarlyRate;
+                    positionRate = state.Statistics.EarlyRate;
                 }
                 else if (positionKey == StringTable.Get(221998))
                 {
-                    positionRate = state.Stats.MiddleRate;
+                    positionRate = state.Statistics.MiddleRate;
                 }
                 else if (positionKey == StringTable.Get(222006))
                 {
-                    positionRate = state.Stats.CutoffRate;
+                    positionRate = state.Statistics.CutoffRate;
                 }
                 else if (positionKey == StringTable.Get(222014))
                 {
-                    positionRate = state.Stats.ButtonRate;
+                    positionRate = state.Statistics.ButtonRate;
                 }
                 else if (positionKey == StringTable.Get(222024))
                 {
-                    positionRate = state.Stats.SmallBlindRate;
+                    positionRate = state.Statistics.SmallBlindRate;
                 }
                 else if (positionKey == StringTable.Get(222032))
                 {
-                    positionRate = state.Stats.BigBlindRate;
+                    positionRate = state.Statistics.BigBlindRate;
                 }
                 // Recorded tendencies are used only for opponents with stats, never for the hero.
-                if (positionRate != -1.0 && !state.Name.Equals(context.HeroName) && state.HasStats())
+                if (positionRate != -1.0 && !state.Name.Equals(context.HeroName) && state.HasReliableStats())
                 {
                     result.PlayerName = string.Concat(new object[]
                     {
@@ -284,15 +284,15 @@ namespace App.StringTables
             // raise.
             if (shortCount > allies + opponents - shortCount)
             {
-                result.Cards = Tables.ValueTables.Choice.Push;
+                result.Cards = Tables.ValueTables.Choice.Secondary;
             }
             else if (mediumCount > allies + opponents - mediumCount)
             {
-                result.Cards = Tables.ValueTables.Choice.Raise;
+                result.Cards = Tables.ValueTables.Choice.Blended;
             }
             else if (shortCount > allies + opponents - shortCount - mediumCount)
             {
-                result.Cards = Tables.ValueTables.Choice.Raise;
+                result.Cards = Tables.ValueTables.Choice.Blended;
             }
             // 2(√2−1) ≈ 0.828 shrinks the even share once the player is not all-in.
             baseRange *= (float)(2.0 * (Math.Sqrt(2.0) - 1.0));
@@ -309,29 +309,29 @@ namespace App.StringTables
                 double positionRate = -1.0;
                 if (positionKey == StringTable.Get(222306))
                 {
-                    positionRate = state.Stats.EarlyRate;
+                    positionRate = state.Statistics.EarlyRate;
                 }
                 else if (positionKey == StringTable.Get(222314))
                 {
-                    positionRate = state.Stats.MiddleRate;
+                    positionRate = state.Statistics.MiddleRate;
                 }
                 else if (positionKey == StringTable.Get(222322))
                 {
-                    positionRate = state.Stats.CutoffRate;
+                    positionRate = state.Statistics.CutoffRate;
                 }
                 else if (positionKey == StringTable.Get(222330))
                 {
-                    positionRate = state.Stats.ButtonRate;
+                    positionRate = state.Statistics.ButtonRate;
                 }
                 else if (positionKey == StringTable.Get(222340))
                 {
-                    positionRate = state.Stats.SmallBlindRate;
+                    positionRate = state.Statistics.SmallBlindRate;
                 }
                 else if (positionKey == StringTable.Get(222348))
                 {
-                    positionRate = state.Stats.BigBlindRate;
+                    positionRate = state.Statistics.BigBlindRate;
                 }
-                if (positionRate != -1.0 && !state.Name.Equals(context.HeroName) && state.HasStats())
+                if (positionRate != -1.0 && !state.Name.Equals(context.HeroName) && state.HasReliableStats())
                 {
                     result.PlayerName = string.Concat(new object[]
                     {
@@ -373,13 +373,13 @@ namespace App.StringTables
                     {
                         if (label.Equals(StringTable.Get(222636)))
                         {
-                            this.Initialize(StringTable.Get(222644) + state.Name);
+                            this.ApplyChange(StringTable.Get(222644) + state.Name);
                             result.Pot *= 0.65f;
                             result.Stack *= 0.65f;
                         }
                         else if (label.Equals(StringTable.Get(222748)))
                         {
-                            this.Initialize(StringTable.Get(222756) + state.Name);
+                            this.ApplyChange(StringTable.Get(222756) + state.Name);
                             result.Pot *= 0.8f;
                             result.Stack *= 0.8f;
                         }
