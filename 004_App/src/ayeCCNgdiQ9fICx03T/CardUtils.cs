@@ -97,8 +97,10 @@ namespace ayeCCNgdiQ9fICx03T
                                 {
                                     ranks[i] = GetRank(five[i]);
                                 }
-                                short value = Values[Key(ranks, flush)];
-                                if (value < best)
+                                // A card dealt twice can give a "flush" with a paired rank or five of
+                                // a rank: such a five is no hand and is skipped.
+                                short value;
+                                if (Values.TryGetValue(Key(ranks, flush), out value) && value < best)
                                 {
                                     best = value;
                                 }
@@ -122,6 +124,11 @@ namespace ayeCCNgdiQ9fICx03T
                 for (int rank = 12; rank >= 0; rank--)
                     if (counts[rank] == n)
                         order.Add(rank);
+            if (order.Count == 0)
+            {
+                // Five of one rank: no hand, and no value has this key.
+                return -1;
+            }
             int top = -1;
             if (order.Count == 5)
             {

@@ -67,6 +67,7 @@ namespace App.Localization
                 HandDetails.HandDetail detail = ComputeStrategy(context, action, ranges, 0, advices);
                 if (action.PlayerName == context.HeroName)
                 {
+                    RowLabels[street].Add(detail.Title ?? "");
                     ItemClassification.ItemRecord record = new ItemClassification.ItemRecord();
                     record.ActionIndex = action.Index;
                     record.Code = action.ActionType;

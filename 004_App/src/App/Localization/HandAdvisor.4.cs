@@ -399,16 +399,6 @@ namespace App.Localization
                     villainHand[0] = GetCard(targetHands[(int)run].Substring(0, 2), deck);
                     villainHand[1] = GetCard(targetHands[(int)run].Substring(2, 2), deck);
                     short villainValue = CardUtils.EvaluateSeven(villainHand);
-                    // A lower evaluator value is the stronger hand here. The acting player wins
-                    // when its value is below the villain's.
-                    if (heroValue < villainValue)
-                    {
-                        targetWins += 2L;
-                    }
-                    else if (heroValue == villainValue)
-                    {
-                        targetWins++;
-                    }
                     if (!useTarget)
                     {
                         continue;
@@ -1574,7 +1564,7 @@ namespace App.Localization
             }
             // Target-only results follow the same mapping: LowerBound holds raise equity,
             // UpperBound holds call equity, and Total holds combo equity. Weight is the target
-            // equity over all runs, with both passes adding to targetWins.
+            // equity over all runs, tallied in the second pass.
             result.LowerBound = 0f;
             result.UpperBound = 0f;
             result.Total = 0f;

@@ -136,7 +136,7 @@ namespace App.Localization
         {
             foreach (ActionRecord action in context.StreetActions[street])
             {
-                if (player.Name.Equals(player.Name) && action.ActionType.Equals(
+                if (action.PlayerName.Equals(player.Name) && action.ActionType.Equals(
                     SwhgXoAbe4fFDBcub5V.StringTable.Get(73392)))
                 {
                     // True when the amount from GetCallAmount is no more than the recorded action
