@@ -1,16 +1,16 @@
-using EmbeddedAssemblyLoading;
-
 namespace Bootstrap
 {
-    /// <summary>
-    /// The one-time start-up step the program's objects call before their own work: it hooks the
-    /// loader for embedded assemblies (AssemblyResolver guards against a second hook).
-    /// </summary>
-    internal static class StartupHelper
-    {
-        internal static void Initialize()
-        {
-            AssemblyResolver.Initialize();
-        }
-    }
+	/// <summary>
+	/// Start-up work that the program's classes ask for before they first run.
+	/// </summary>
+	internal static class StartupHelper
+	{
+		/// <summary>
+		/// Lets assemblies embedded in the program load (once; later calls do nothing).
+		/// </summary>
+		internal static void Initialize()
+		{
+			EmbeddedAssemblyLoading.AssemblyResolver.Initialize();
+		}
+	}
 }
