@@ -142,8 +142,9 @@ Seat 1: Ann (button) collected ($7.75)
             // raiser's posted blind counted at 0.8: 1 - (200 - 20 + 40) / (525 - 20), taken down
             // by a quarter on this one-suit, connected flop.
             Assert.Equal((1 - 220f / 505f) * 0.75f, record.Ratio, 3);
-            // The call keeps the better 70 percent of Ann's range.
-            Assert.Equal(0.7f, ((EquityRecord)refined["Ann"]).RangeFraction, 3);
+            // The ranges carry the street's equities on: Cid holds what Ann does not.
+            Assert.Equal(record.Rating / 100, ((EquityRecord)refined["Ann"]).Equity, 3);
+            Assert.Equal(1 - ((EquityRecord)refined["Ann"]).Equity, ((EquityRecord)refined["Cid"]).Equity, 3);
         }
 
         [Fact]

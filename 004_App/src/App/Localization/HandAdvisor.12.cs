@@ -52,49 +52,45 @@ namespace App.Localization
             List<string> advices = new List<string>();
             foreach (ActionRecord action in context.StreetActions[street])
             {
-                if (!(context.Players[action.PlayerName] is PlayerState actor) || actor.HoleCards.Length != 4 || CountActivePlayers(context, action) < 2)
+                // Equity needs the actor's cards: the hero's, or shown at the end.
+                if (Player(context, action.PlayerName).HoleCards.Length == 4 && CountActivePlayers(context, action) >= 2)
                 {
-                    continue;
-                }
-                LookupTable.Clear();
-                SettingsTable.Clear();
-                HandEquityData equity = EvaluateRangeEquity(context, action, ranges, SpawnCount, street, false);
-                (ranges[action.PlayerName] as EquityRecord).Equity = equity.Average;
-                foreach (PlayerState opponent in GetOpponents(context, action, false))
-                {
-                    (ranges[opponent.Name] as EquityRecord).Equity = (1 - equity.Average) / (CountActivePlayers(context, action) - 1);
-                }
-                HandDetails.HandDetail detail = ComputeStrategy(context, action, ranges, 0, advices);
-                if (action.PlayerName == context.HeroName)
-                {
-                    RowLabels[street].Add(detail.Title ?? "");
-                    ItemClassification.ItemRecord record = new ItemClassification.ItemRecord();
-                    record.ActionIndex = action.Index;
-                    record.Code = action.ActionType;
-                    record.Title = detail.Title;
-                    record.Description = detail.Note;
-                    record.Weight = equity.Weight * 100;
-                    record.Rating = equity.Average * 100;
-                    record.Price = detail.Margin * 100;
-                    record.Amount = detail.SuggestedAmount;
-                    record.Ratio = detail.Ratio;
-                    record.Tags.AddRange(advices);
-                    advices.Clear();
-                    context.Results.Add(record);
-                }
-                // A bet or raise narrows the actor's range to the holdings that rank in the top
-                // share its chips against the pot support; a call keeps the better 70 percent.
-                EquityRecord range = ranges[action.PlayerName] as EquityRecord;
-                if (action.Amount > action.PendingCall)
-                {
-                    range.RangeFraction *= 0.5f;
-                }
-                else if (action.Amount > 0)
-                {
-                    range.RangeFraction *= 0.7f;
+                    Refine(context, street, ranges, action, advices);
                 }
             }
             return ranges;
+        }
+
+        // One action's equity against the other ranges and the strategy that follows; the
+        // hero's actions get a result record.
+        private void Refine(HandContext context, int street, Hashtable ranges, ActionRecord action, List<string> advices)
+        {
+            LookupTable.Clear();
+            SettingsTable.Clear();
+            HandEquityData equity = EvaluateRangeEquity(context, action, ranges, SpawnCount, street, false);
+            (ranges[action.PlayerName] as EquityRecord).Equity = equity.Average;
+            foreach (PlayerState opponent in GetOpponents(context, action, false))
+            {
+                (ranges[opponent.Name] as EquityRecord).Equity = (1 - equity.Average) / (CountActivePlayers(context, action) - 1);
+            }
+            HandDetails.HandDetail detail = ComputeStrategy(context, action, ranges, 0, advices);
+            if (action.PlayerName == context.HeroName)
+            {
+                RowLabels[street].Add(detail.Title ?? "");
+                ItemClassification.ItemRecord record = new ItemClassification.ItemRecord();
+                record.ActionIndex = action.Index;
+                record.Code = action.ActionType;
+                record.Title = detail.Title;
+                record.Description = detail.Note;
+                record.Weight = equity.Weight * 100;
+                record.Rating = equity.Average * 100;
+                record.Price = detail.Margin * 100;
+                record.Amount = detail.SuggestedAmount;
+                record.Ratio = detail.Ratio;
+                record.Tags.AddRange(advices);
+                advices.Clear();
+                context.Results.Add(record);
+            }
         }
 
         // HandRankings for the board up to the street: each holding's share of all holdings that
@@ -215,12 +211,13 @@ namespace App.Localization
             return action.ActivePlayers.Values.Cast<bool>().Count(active => active);
         }
 
-        private List<PlayerState> GetOpponents(HandContext context, ActionRecord action, bool includeFolded)
+        /// <summary>The players still in at the action, by position: the actor's opponents, or with includeActor everyone.</summary>
+        private List<PlayerState> GetOpponents(HandContext context, ActionRecord action, bool includeActor)
         {
             List<PlayerState> opponents = new List<PlayerState>();
             foreach (string name in action.ActivePlayers.Keys)
             {
-                if (name != action.PlayerName && (includeFolded || (bool)action.ActivePlayers[name]))
+                if ((bool)action.ActivePlayers[name] && (includeActor || name != action.PlayerName))
                 {
                     opponents.Add(Player(context, name));
                 }
@@ -350,17 +347,21 @@ namespace App.Localization
             return CountActivePlayers(context, action) == 2;
         }
 
-        /// <summary>The effective stack at the street's first action is at least the given number of big blinds.</summary>
-        private bool IsDeepStacked(HandContext context, int bigBlinds, int street, bool heroOnly)
+        /// <summary>
+        /// At the street's first action the effective stack (the hero's, or the first actor's,
+        /// against the deepest live opponent) is at least the given percent of the pot.
+        /// </summary>
+        private bool IsDeepStacked(HandContext context, int percentOfPot, int street, bool hero)
         {
             if (context.StreetActions[street].Count == 0)
             {
                 return false;
             }
             ActionRecord first = context.StreetActions[street][0];
-            string name = heroOnly ? context.HeroName : first.PlayerName;
-            int effective = Math.Min(GetRemainingStack(context, name, first), GetOpponents(context, first, false).Where(p => p.Name != name).Select(p => GetRemainingStack(context, p.Name, first)).DefaultIfEmpty(0).Max());
-            return effective >= bigBlinds * context.BigBlind;
+            string name = hero ? context.HeroName : first.PlayerName;
+            int pot = first.Contributions.Keys.Cast<string>().Sum(player => Chips(first.Contributions, player) + Chips(first.Bets, player));
+            int deepest = GetOpponents(context, first, true).Where(p => p.Name != name).Select(p => GetRemainingStack(context, p.Name, first)).DefaultIfEmpty(0).Max();
+            return Math.Min(GetRemainingStack(context, name, first), deepest) * 100L >= (long)percentOfPot * pot;
         }
 
         private bool MatchesBoardTexture(HandContext context, ActionRecord action, string[] playerTypes)
