@@ -102,7 +102,8 @@ namespace Game
             int button = 0;
             Hashtable contributions = new Hashtable(), bets = new Hashtable(), active = new Hashtable(), posted = new Hashtable();
             int street = 0, index = 0;
-            string lastRaiser = "", initiator = "";
+            // lastRaiser counts the big blind as the first bet; aggressor only bets and raises.
+            string lastRaiser = "", aggressor = "", initiator = "";
             Match m;
             foreach (string rawLine in HandText.Replace("\r", "").Split('\n'))
             {
@@ -152,7 +153,7 @@ namespace Game
                     {
                         SmallBlindName = name;
                     }
-                    else
+                    else if (m.Groups[2].Value == "big blind")
                     {
                         BigBlindName = name;
                         BigBlind = amount;
@@ -180,8 +181,9 @@ namespace Game
                         contributions[name] = (int)contributions[name] + (int)bets[name];
                         bets[name] = 0;
                     }
-                    initiator = street == 1 || lastRaiser != "" ? lastRaiser : initiator;
-                    lastRaiser = "";
+                    // The initiative passes to the street's last aggressor; a street without one keeps it.
+                    initiator = aggressor != "" ? aggressor : initiator;
+                    lastRaiser = aggressor = "";
                 }
                 else if ((m = Regex.Match(line, @"^(.+?): (folds|checks|calls|bets|raises)(?: ([^ ]+))?(?: to ([^ ]+))?")).Success && Players.ContainsKey(m.Groups[1].Value))
                 {
@@ -220,7 +222,7 @@ namespace Game
                     }
                     else if (action.ActionType == "bets" || action.ActionType == "raises")
                     {
-                        lastRaiser = name;
+                        lastRaiser = aggressor = name;
                     }
                     StreetActions[street].Add(action);
                 }

@@ -47,6 +47,7 @@ namespace App.Localization
 
 		private Random RandomSource;
 
+		// Deals per preflop equity estimate (the PathScorer copy passes 10000 at the same call).
 		private static int SpawnCount = 10000;
 
 		/// <summary>
