@@ -90,7 +90,7 @@ namespace HandEvaluation
             postflophand boardRank = Category(board);
             result.Rank = Category(all);
             result.BoardValue = 8 - (int)boardRank;
-            result.HandStrengthScore = all.Count >= 5 ? 7463 - CardUtils.Evaluate(all, all.Count) : 0;
+            result.HandStrengthScore = all.Count >= 5 ? Math.Max(7463 - CardUtils.Evaluate(all, all.Count), 0) : 0;
 
             int[] boardCounts = RankCounts(board);
             int[] allCounts = RankCounts(all);
@@ -174,7 +174,7 @@ namespace HandEvaluation
                 // flushes, 10 straights, 858 trips, 858 two pair, 2860 pairs, 1277 high cards.
                 int[] limits = { 10, 166, 322, 1599, 1609, 2467, 3325, 6185, 7462 };
                 int category = 0;
-                while (value > limits[category]) category++;
+                while (category < 8 && value > limits[category]) category++;
                 return (postflophand)category;
             }
             int[] counts = RankCounts(cards);
