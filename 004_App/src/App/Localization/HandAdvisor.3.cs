@@ -94,7 +94,7 @@ namespace App.Localization
                         }
 
                         HandRecords.HandRecord handRecord;
-                        // The first stage uses vZUb7Ti0pf. Later stages use VUfbSbmpgQ, which also
+                        // The first stage uses ComputeDecision. Later stages use EvaluateAgainstRanges, which also
                         // takes the running contributions and discount.
                         if (stageCount == 0)
                         {
@@ -177,7 +177,7 @@ namespace App.Localization
 
                         bool hasShortcut = false;
                         int shortcutValue = 0;
-                        // The extra 0.06 on Pot applies only when kdE0GGoUrr reports false. It is
+                        // The extra 0.06 on Pot applies only when TryFindOpener reports false. It is
                         // triggered by the first matching earlier action whose amount is exactly
                         // twice BigBlind. The scan stops at the hero's first action.
                         if (!TryFindOpener(e, action, out hasShortcut, out shortcutValue))
@@ -259,7 +259,7 @@ namespace App.Localization
                                 record.Weight = equityData.UpperBound * 100f;
                                 record.Title = string.Format(StringTable.YRbBRh3si7(45646), FormatNumber(equityData.UpperBound * 100f, 0, null));
                             }
-                            // The repeat label appears only when AfobWEnZQl returns at least 3,
+                            // The repeat label appears only when CountActivePlayers returns at least 3,
                             // because one is subtracted and the result must be above 1.
                             int repeats = CountActivePlayers(e, action) - 1;
                             if (repeats > 1)
@@ -671,7 +671,7 @@ namespace App.Localization
                             }
 
                             // Each Pot-based verdict in later stages additionally requires
-                            // N5B0luUX4S to report the player as still live. Bet-based and
+                            // IsInPosition to report the player as still live. Bet-based and
                             // equity-based verdicts do not need it.
                             bool stillLive = IsInPosition(e, action);
                             if (handRecord.Cards == Tables.ValueTables.Choice.Primary)
@@ -1002,7 +1002,7 @@ namespace App.Localization
                             record.Description = string.Format(StringTable.YRbBRh3si7(66274), FormatNumber(handRecord.Seat / 100d, 2, e));
                             RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                         }
-                        // kdE0GGoUrr is called again here, and its out values overwrite
+                        // TryFindOpener is called again here, and its out values overwrite
                         // hasShortcut and shortcutValue from the earlier call. Both the hero's
                         // requirement and the rival's requirement must be above 7 times BigBlind
                         // for this rule to apply.
@@ -1011,7 +1011,7 @@ namespace App.Localization
                             && GetRemainingStack(e, e.HeroName, action) > 7d * e.BigBlind)
                         {
                             PlayerModels.PlayerState rival = GetAggressor(e, action);
-                            // u5X0MQ1gZY may return null. In that case the rule is skipped and the
+                            // GetAggressor may return null. In that case the rule is skipped and the
                             // verdict stays as it was.
                             if (rival != null
                                 && GetRemainingStack(e, rival.Name, action) > 7d * e.BigBlind)

@@ -52,7 +52,7 @@ namespace App.Localization
         PlayerState FindLinkedNode(HandContext e, PlayerState o)
         {
             PlayerState as1 = null;
-            // The whole scan is skipped when oKY07stHFa reports true for this player, and the
+            // The whole scan is skipped when HasInitiative reports true for this player, and the
             // method returns null.
             if (!HasInitiative(e, o, false))
             {
