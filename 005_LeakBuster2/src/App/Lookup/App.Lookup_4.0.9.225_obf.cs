@@ -111,7 +111,7 @@ namespace App.Lookup
 				MessageBox.Show("Please Enter Hits", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				return;
 			}
-			NavigationService.cqPJ1U0O2L(2);
+			NavigationService.GoToStep(2);
 		}
 
 		private void OnNextClick(object sender, EventArgs e)
@@ -140,7 +140,7 @@ namespace App.Lookup
 			{
 				graphics.DrawString(LeakBuster2.@_.Mainf.instance.GetRegisteredMail(), mailFont, Brushes.White, 350f, 89f);
 			}
-			List<Thresholds.GlyphMetrics> rows = new List<Thresholds.GlyphMetrics>();
+			List<LeakBuster.BL.ConfigSection> rows = new List<LeakBuster.BL.ConfigSection>();
 			foreach (RankedPlayer item in PrimaryEntries)
 			{
 				rows.Add(item.hNPdxCZnhN);
@@ -224,7 +224,7 @@ namespace App.Lookup
 					y += 23;
 				}
 			}
-			foreach (Thresholds.GlyphMetrics row in rows)
+			foreach (LeakBuster.BL.ConfigSection row in rows)
 			{
 				x = tableLeft;
 				column = 0;
@@ -232,7 +232,7 @@ namespace App.Lookup
 				{
 					// The flag on the row chooses which pair of fields is shown as the "old ->
 					// new" text.
-					string change = (row.RlvIXML32T ? (row.DpaE7cTs5u + " -> " + row.yCCEOcCnvT) : (row.us3Emki2JS + " -> " + row.orFE2IhXK4));
+					string change = (row.Is6Max ? (row.OptHigh1 + " -> " + row.OptLow1) : (row.OptHigh2 + " -> " + row.OptLow2));
 					string cell;
 					switch (l)
 					{
@@ -241,16 +241,16 @@ namespace App.Lookup
 						cell = "";
 						break;
 					case 4:
-						cell = row.XQ1I4uAGJu.ToString();
+						cell = row.Score.ToString();
 						break;
 					case 2:
 						cell = change;
 						break;
 					case 1:
-						cell = Math.Round(row.tOmIKG76ZP, 2).ToString();
+						cell = Math.Round(row.CurrentValue, 2).ToString();
 						break;
 					case 0:
-						cell = row.wFGI6DCASr;
+						cell = row.StatName;
 						break;
 					}
 					string cellText = cell;
@@ -260,10 +260,10 @@ namespace App.Lookup
 					graphics.DrawRectangle(Pens.Black, x - 5, y - 5, widths[column] + 10, 23);
 					if (l == 3)
 					{
-						Image dropImage = (row.OsgIslXclI ? Resources.drop : Resources.smallDrop);
+						Image dropImage = (row.IsLeak ? Resources.drop : Resources.smallDrop);
 						int dropWidth = 13;
 						int dropHeight = 13;
-						if (row.OsgIslXclI)
+						if (row.IsLeak)
 						{
 							dropWidth = 16;
 							dropHeight = 15;
@@ -296,7 +296,7 @@ namespace App.Lookup
 
 		internal void NavigateForward()
 		{
-			Navigator.mLBx71Lnmd();
+			Navigator.Reset();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
