@@ -160,20 +160,20 @@ namespace App.Tests
         [Fact]
         public void EncryptedStore_ReadsBackWhatItWrote()
         {
-            string key = Localization.Localizer.CipherKey;
+            string key = global::Localization.Localizer.CipherKey;
             string path = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                Localization.Localizer.CipherKey = "k3y-te5t";
-                Localization.Localizer.WriteEncryptedFile(path, "<state><stake id=\"7\">é</stake></state>");
+                global::Localization.Localizer.CipherKey = "k3y-te5t";
+                global::Localization.Localizer.WriteEncryptedFile(path, "<state><stake id=\"7\">é</stake></state>");
 
                 Assert.DoesNotContain("stake", File.ReadAllText(path));
-                Assert.Equal("<state><stake id=\"7\">é</stake></state>", Localization.Localizer.ReadEncryptedFile(path, Localization.Localizer.CipherKey));
-                Assert.Null(Localization.Localizer.ReadEncryptedFile(path, "otherkey"));
+                Assert.Equal("<state><stake id=\"7\">é</stake></state>", global::Localization.Localizer.ReadEncryptedFile(path, global::Localization.Localizer.CipherKey));
+                Assert.Null(global::Localization.Localizer.ReadEncryptedFile(path, "otherkey"));
             }
             finally
             {
-                Localization.Localizer.CipherKey = key;
+                global::Localization.Localizer.CipherKey = key;
                 File.Delete(path);
             }
         }

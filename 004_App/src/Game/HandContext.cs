@@ -121,7 +121,7 @@ namespace Game
                     string name = m.Groups[2].Value;
                     seats.Add(int.Parse(m.Groups[1].Value));
                     seatNames[int.Parse(m.Groups[1].Value)] = name;
-                    Players[name] = new PlayerState { Name = name, HoleCards = "", Stack = ParseAmount(m.Groups[3].Value), Statistics = new HandStatistics() };
+                    Players[name] = new PlayerState { Name = name, HoleCards = "", Stack = ParseAmount(m.Groups[3].Value), Statistics = new PokerHandStatistics.HandStatistics() };
                     contributions[name] = 0;
                     bets[name] = 0;
                     active[name] = true;
@@ -131,7 +131,7 @@ namespace Game
                 {
                     foreach (Match stats in Regex.Matches(line, @"Seat:([^;]+);3Bet:([^;]*);VPIP:([^;]*);PFR:([^;]*);FCbet:([^;]*);"))
                     {
-                        PlayerDatabase[stats.Groups[1].Value] = new HandStatistics
+                        PlayerDatabase[stats.Groups[1].Value] = new PokerHandStatistics.HandStatistics
                         {
                             ThreeBet = ParseRate(stats.Groups[2].Value),
                             Vpip = ParseRate(stats.Groups[3].Value),

@@ -14,7 +14,7 @@ namespace PlayerModels
         public int Stack;
         public int Position;
         public float Range = 1f;
-        public HandStatistics Statistics;
+        public PokerHandStatistics.HandStatistics Statistics;
         public int RSeGQuPTH2;
 
         /// <summary>True when the hand text carried a stats line for this player.</summary>
@@ -29,7 +29,7 @@ namespace PlayerModels
         /// </summary>
         public static string GetPlayerType(Hashtable database, PlayerState player)
         {
-            HandStatistics stats = player == null || database == null ? null : database[player.Name] as HandStatistics;
+            PokerHandStatistics.HandStatistics stats = player == null || database == null ? null : database[player.Name] as PokerHandStatistics.HandStatistics;
             if (stats == null || stats.Vpip < 0)
             {
                 return "unknown";
