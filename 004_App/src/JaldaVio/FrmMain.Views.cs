@@ -70,6 +70,7 @@ namespace JaldaVio
             List<NamedIndex> bars = new List<NamedIndex>();
             if (this.shownKind == SeatKind.RollEq || this.shownKind == SeatKind.RollEq_Cnt)
             {
+                this.statusLabel.Text = "";
                 if (this.shownKind == SeatKind.RollEq_Cnt)
                 {
                     hands.Sort((a, b) => b.Ratio.CompareTo(a.Ratio));
@@ -108,6 +109,10 @@ namespace JaldaVio
         {
             try
             {
+                if (this.calculation != null && this.calculation.IsAlive)
+                {
+                    throw new InvalidOperationException("Stop the calculation before an export.");
+                }
                 HandHistory hand = HandHistory.Parse(handText);
                 if (HandReportExporter.FormatHand(handText) == "")
                 {
