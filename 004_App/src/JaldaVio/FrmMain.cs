@@ -144,7 +144,6 @@ namespace JaldaVio
             {
                 QYMW2udjIB(true);
                 this.statusLabel.Text = error.Message;
-                ErrorReporting.ExceptionDialog.ShowError(error);
                 return;
             }
             for (int i = 0; i < this.views.Count; i++)
