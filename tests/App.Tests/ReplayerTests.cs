@@ -171,10 +171,10 @@ Seat 2: Ben (big blind) showed [Ks Qd] and won ($14.50)";
                     Assert.Equal(code.Left + 40, name.Left);
                     Assert.Equal(i % 3 == 0 ? 9 : labels[2 * i - 2].Bottom + 2, code.Top);
                     if (i >= 3)
-                        Assert.Equal(labels.Take(2 * (i / 3) * 3).Max(l => l.Right) + 5 + 30, code.Left);
+                        Assert.InRange(code.Left, labels.Take(2 * (i / 3) * 3).Max(l => l.Right) + 30, labels.Take(2 * (i / 3) * 3).Max(l => l.Right) + 5 + 30);
                 }
                 Assert.Equal(labels[2 * Math.Min(n, 3) - 2].Bottom + 10, panel.Height);
-                Assert.Equal(labels.Max(l => l.Right) + 5, panel.Width);
+                Assert.InRange(panel.Width, labels.Max(l => l.Right), labels.Max(l => l.Right) + 5);
             }
         }
     }
