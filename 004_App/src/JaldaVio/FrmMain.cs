@@ -202,6 +202,7 @@ namespace JaldaVio
             // 
             this.menuStrip.Location = new Point(0, 0);
             this.menuStrip.Name = "menuStrip";
+            this.menuStrip.Items.Add(new ToolStripMenuItem("Leak analysis", null, (sender, e) => new LeakBuster2._.Mainf().Show()));
             this.menuStrip.Size = new Size(760, 24);
             // 
             // topPanel
