@@ -7,6 +7,8 @@ using DevComponents.DotNetBar;
 using LeakBuster2._5;
 using LeakBuster2._5.Properties;
 using ZedGraph;
+using Hj4OxhYzbiwtaMTh8qO;
+using znIhsmMGAZjMiOjPtVA;
 
 namespace App.Lookup
 {
@@ -143,11 +145,11 @@ namespace App.Lookup
 			List<LeakBuster.BL.ConfigSection> rows = new List<LeakBuster.BL.ConfigSection>();
 			foreach (RankedPlayer item in PrimaryEntries)
 			{
-				rows.Add(item.hNPdxCZnhN);
+				rows.Add(item.Metrics);
 			}
 			foreach (RankedPlayer item2 in SecondaryEntries)
 			{
-				rows.Add(item2.hNPdxCZnhN);
+				rows.Add(item2.Metrics);
 			}
 			// Draws a black strip over the bottom 5 pixels of the picture.
 			graphics.FillRectangle(Brushes.Black, 0, report.Height - 5, report.Width, report.Height - 5);
