@@ -122,7 +122,7 @@ namespace App.Lookup
                 ResultsPanel.Show();
                 ((Control)DetailsPanel).Show();
                 GaugePanel.Controls.Clear();
-                Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(kind);
+                Dictionary<string, LeakBuster.BL.ConfigSection> metrics = global::Localization.Localizer.GetPrimaryMetrics(kind);
                 int majorCount = 0;
                 int minorCount = 0;
                 int pointsCount = 0;
