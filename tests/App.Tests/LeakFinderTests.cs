@@ -6,10 +6,6 @@ using LeakBuster.BL.Enums;
 using PokerStrategy;
 using Xunit;
 
-// The tests share static state (the hand store, the chosen database, the step screens' instances)
-// and Mono's Windows Forms driver is not thread-safe, so they run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace App.Tests
 {
     /// <summary>
