@@ -13,6 +13,16 @@ namespace LeakBuster2._5
             RunCompleteAnalysis(null);
         }
 
+        // The table size and the bb/100 choice reach step 6: its selector follows the table size and
+        // its tiles show bb/100 or money.
+        private void ApplyViewChoice()
+        {
+            if (HandAnalysis.HandAnalysisControl.Instance == null)
+                return;
+            HandAnalysis.HandAnalysisControl.Instance.SyncTableSizeSelection();
+            HandAnalysis.HandAnalysisControl.Instance.RefreshStatLabels();
+        }
+
         // Opens the filter of the view shown (steps 6 and 8 and the opponents view), which reruns it.
         private void OnFilterClick(object sender, EventArgs e)
         {

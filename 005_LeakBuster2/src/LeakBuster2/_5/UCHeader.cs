@@ -98,6 +98,7 @@ namespace LeakBuster2._5
             settings.GameType6Max = Is6Max;
             settings.ResultViewBB100 = ShowBB100;
             settings.Save();
+            ApplyViewChoice();
         }
 
         private void InitializeComponent()
