@@ -46,7 +46,7 @@ namespace NordeVio.CoachesModule.Logic
                 binding.MaxBufferPoolSize = 104857600;
                 binding.ReaderQuotas.MaxArrayLength = int.MaxValue;
                 binding.ReaderQuotas.MaxStringContentLength = 1048576;
-                ChannelFactory<ICoachesWebService> factory = new ChannelFactory<ICoachesWebService>(binding, new EndpointAddress("http://coaches.example/CoachesWebService.svc"));
+                ChannelFactory<ICoachesWebService> factory = new ChannelFactory<ICoachesWebService>(binding, new EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["CoachesWebServiceAddress"] ?? "http://coaches.example/CoachesWebService.svc"));
                 this.client = factory.CreateChannel();
             }
             catch (Exception exc)
@@ -54,6 +54,24 @@ namespace NordeVio.CoachesModule.Logic
                 Logger.Instance.Write(exc.Message);
                 System.Windows.Forms.MessageBox.Show(exc.Message);
             }
+        }
+
+        // Wraps a callback whose End call or cache update may throw on the service's thread: the error is logged
+        // and the view gets the failed value, so its wait ends.
+        private AsyncCallback Guarded<T>(AsyncCallback callback, T failed, Action<T> retDlg)
+        {
+            return (res) =>
+            {
+                try
+                {
+                    callback(res);
+                }
+                catch (Exception exc)
+                {
+                    Logger.Instance.Write(exc.Message);
+                    CoachesModuleEnv.Instance.CoachesMainViewModel.ResponseEndWait<T>(failed, retDlg);
+                }
+            };
         }
 
         public void Login(string login, string password, Action<Coach> retDlg)
@@ -70,7 +88,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<Coach>(coach, retDlg);
                     };
-                    this.client.BeginLogin(login, password, callback, null);
+                    this.client.BeginLogin(login, password, Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Loging in ...");
                 }
             }
@@ -98,7 +116,11 @@ namespace NordeVio.CoachesModule.Logic
                                 CoachesModuleEnv.Instance.CoachesMainViewModel.
                                     ResponseEndWait<Coach[]>(coaches, retDlg);
                             }
-                            catch { }
+                            catch (Exception exc)
+                            {
+                                Logger.Instance.Write(exc.Message);
+                                CoachesModuleEnv.Instance.CoachesMainViewModel.ResponseEndWait<Coach[]>(null, retDlg);
+                            }
                         };
                     this.client.BeginGetAllCoachesByMode(CoachesModuleEnv.Instance.IsAdminMode, false, callback, null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Loading coaches ...");
@@ -131,13 +153,14 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<Coach>(cch, retDlg);
                     };
-                    this.client.BeginGetFullCoachProfile(coach.Id, callback, null);
+                    this.client.BeginGetFullCoachProfile(coach.Id, Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Loading coaches profile...");
                 }
             }
             catch (Exception exc)
             {
                 Logger.Instance.Write(exc.Message);
+                retDlg?.Invoke(null);
             }
         }
 
@@ -174,7 +197,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<bool>(ret, retDlg);
                     };
-                    this.client.BeginMoveCoach(coach.Id, isUp, callback, null);
+                    this.client.BeginMoveCoach(coach.Id, isUp, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Moving coach ...");
                 }
             }
@@ -201,7 +224,7 @@ namespace NordeVio.CoachesModule.Logic
                                 ResponseEndWait<bool>(ret, retDlg);
                         };
                     CoachesCache.Instance.AddCoach(coach, true);
-                    this.client.BeginUpdateCoachProfile(coach, callback, null);
+                    this.client.BeginUpdateCoachProfile(coach, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Updating coach ...");
                 }
             }
@@ -229,7 +252,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<int>(id, retDlg);
                     };
-                    this.client.BeginAddCoach(coach, callback, null);
+                    this.client.BeginAddCoach(coach, Guarded(callback, -1, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Adding coach ...");
                 }
             }
@@ -244,7 +267,7 @@ namespace NordeVio.CoachesModule.Logic
         public void RemoveCoach(int id, Action<bool> retDlg)
         {
             if (id < 0)
-                throw new Exception("Null coach passed");
+                throw new Exception("Invalid coach id passed");
             try
             {
                 lock (this.syncObj)
@@ -257,7 +280,7 @@ namespace NordeVio.CoachesModule.Logic
                             CoachesModuleEnv.Instance.CoachesMainViewModel.
                                 ResponseEndWait<bool>(ret, retDlg);
                         };
-                    this.client.BeginRemoveCoach(id, callback, null);
+                    this.client.BeginRemoveCoach(id, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Removing coach ...");
                 }
             }
@@ -281,7 +304,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<GameType[]>(ret, retDlg);
                     };
-                    this.client.BeginGetAllGameTypes(callback, null);
+                    this.client.BeginGetAllGameTypes(Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("");
                 }
             }
@@ -322,7 +345,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<StakeLevel[]>(ret, retDlg);
                     };
-                    this.client.BeginGetAllStakeLevels(callback, null);
+                    this.client.BeginGetAllStakeLevels(Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("");
                 }
             }
@@ -363,7 +386,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<YearsCoachingRange[]>(ret, retDlg);
                     };
-                    this.client.BeginGetAllYearsCoaching(callback, null);
+                    this.client.BeginGetAllYearsCoaching(Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("");
                 }
             }
@@ -404,7 +427,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<PricingType[]>(ret, retDlg);
                     };
-                    this.client.BeginGetAllPricingTypes(callback, null);
+                    this.client.BeginGetAllPricingTypes(Guarded(callback, null, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("");
                 }
             }
@@ -445,7 +468,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<bool>(ret, retDlg);
                     };
-                    this.client.BeginSetApprovement(coach.Id, appst, callback, null);
+                    this.client.BeginSetApprovement(coach.Id, appst, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Changing approvement...");
                 }
             }
@@ -471,7 +494,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<int>(ret, retDlg);
                     };
-                    this.client.BeginAddFeedBack(coachFeedback, callback, null);
+                    this.client.BeginAddFeedBack(coachFeedback, Guarded(callback, -1, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Adding review...");
                 }
             }
@@ -508,7 +531,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<int>(ret, retDlg);
                     };
-                    this.client.BeginAddArticle(coachArticle, callback, null);
+                    this.client.BeginAddArticle(coachArticle, Guarded(callback, -1, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Adding article...");
                 }
             }
@@ -530,8 +553,15 @@ namespace NordeVio.CoachesModule.Logic
                 {
                     AsyncCallback callback = (res) =>
                     {
-                        if(!this.client.EndUpdateClicks(res))
-                            System.Windows.Forms.MessageBox.Show("Error updating user clicks on server");
+                        try
+                        {
+                            if(!this.client.EndUpdateClicks(res))
+                                System.Windows.Forms.MessageBox.Show("Error updating user clicks on server");
+                        }
+                        catch (Exception exc)
+                        {
+                            Logger.Instance.Write(exc.Message);
+                        }
                     };
                     this.client.BeginUpdateClicks(clicks.ToArray(), callback, null);
                 }
@@ -556,17 +586,21 @@ namespace NordeVio.CoachesModule.Logic
                     AsyncCallback callback = (res) =>
                     {
                         int ret = this.client.EndAddVideo(res);
-                        Coach coach = CoachesCache.Instance.GetCachedCoach(coachVideo.IdCoach);
-                        if (coach != null)
+                        if (ret != -1)
                         {
-                            List<CoachVideo> videos = new List<CoachVideo>(coach.CoachVideos);
-                            videos.Add(coachVideo);
-                            coach.CoachVideos = videos.ToArray();
+                            coachVideo.Id = ret;
+                            Coach coach = CoachesCache.Instance.GetCachedCoach(coachVideo.IdCoach);
+                            if (coach != null)
+                            {
+                                List<CoachVideo> videos = new List<CoachVideo>(coach.CoachVideos);
+                                videos.Add(coachVideo);
+                                coach.CoachVideos = videos.ToArray();
+                            }
                         }
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<int>(ret, retDlg);
                     };
-                    this.client.BeginAddVideo(coachVideo, callback, null);
+                    this.client.BeginAddVideo(coachVideo, Guarded(callback, -1, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Adding video...");
                 }
             }
@@ -605,7 +639,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<bool>(ret, retDlg);
                     };
-                    this.client.BeginDeleteVideo(vid.Id, callback, null);
+                    this.client.BeginDeleteVideo(vid.Id, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Deleting video...");
                 }
             }
@@ -630,7 +664,7 @@ namespace NordeVio.CoachesModule.Logic
                         {
                             Coach coach = CoachesCache.Instance.GetCachedCoach(art.IdCoach);
                             List<CoachArticle> articles = new List<CoachArticle>(
-                                coach.CoachArticles.Length - 1);
+                                coach.CoachArticles.Length);
                             foreach (CoachArticle coachArticle in coach.CoachArticles)
                                 if (coachArticle.Id != art.Id)
                                     articles.Add(coachArticle);
@@ -639,7 +673,7 @@ namespace NordeVio.CoachesModule.Logic
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<bool>(ret, retDlg);
                     };
-                    this.client.BeginDeleteArticle(art.Id, callback, null);
+                    this.client.BeginDeleteArticle(art.Id, Guarded(callback, false, retDlg), null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse("Deleting article...");
                 }
             }
@@ -667,7 +701,11 @@ namespace NordeVio.CoachesModule.Logic
                                 CoachesModuleEnv.Instance.CoachesMainViewModel.
                                     ResponseEndWait<StaticData>(data, retDlg);
                             }
-                            catch { }
+                            catch (Exception exc)
+                            {
+                                Logger.Instance.Write(exc.Message);
+                                CoachesModuleEnv.Instance.CoachesMainViewModel.ResponseEndWait<StaticData>(null, retDlg);
+                            }
                         };
                     this.client.BeginGetAllStaticData(callback, null);
                     CoachesModuleEnv.Instance.CoachesMainViewModel.WaitForResponse(
