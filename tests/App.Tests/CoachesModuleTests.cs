@@ -1,21 +1,32 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.ServiceModel;
 using System.Threading;
+using System.Windows.Forms;
 using CoachesServiceStub;
 using DbConnector;
+using NordeVio.CoachesModule;
 using NordeVio.CoachesModule.Logic;
 using Xunit;
 
 namespace App.Tests
 {
+    // The manager's jobs against the stand-in service, hosted at the address the test config gives the manager.
     public class CoachesModuleTests : IDisposable
     {
-        private ServiceHost host = CoachesWebService.Start(ConfigurationManager.AppSettings["CoachesWebServiceAddress"]);
+        private static readonly string address = ConfigurationManager.AppSettings["CoachesWebServiceAddress"];
+        private static int logins;
+        private ServiceHost host = CoachesWebService.Start(address);
 
         public void Dispose()
         {
             this.host.Close();
+        }
+
+        private static CoachesModuleManager Manager
+        {
+            get { return CoachesModuleManager.Instance; }
         }
 
         // Runs a job of the manager and waits for the answer it hands back.
@@ -28,12 +39,137 @@ namespace App.Tests
             return answer;
         }
 
+        // Closes the message boxes the job shows on this thread and returns their number.
+        private static int ClosingMessageBoxes(Action job)
+        {
+            int shown = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    shown++;
+                    box.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                job();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return shown;
+        }
+
+        private static Coach NewCoach()
+        {
+            Coach coach = new Coach { Login = "coach" + Interlocked.Increment(ref logins) + DateTime.Now.Ticks, Password = "pw", Name = "Coach" };
+            coach.Id = Answer<int>(done => Manager.InserCoach(coach, done));
+            Assert.True(coach.Id > 0);
+            return coach;
+        }
+
+        private static Coach[] List(bool admin)
+        {
+            CoachesModuleEnv.Instance.IsAdminMode = admin;
+            return Answer<Coach[]>(done => Manager.GetAllCoachesByMode(done));
+        }
+
         [Fact]
         public void LogsInWithTheAccountsPassword()
         {
-            Coach admin = Answer<Coach>(done => CoachesModuleManager.Instance.Login("admin", "admin", done));
-            Assert.True(admin.IsAdmin);
-            Assert.Null(Answer<Coach>(done => CoachesModuleManager.Instance.Login("admin", "wrong", done)));
+            Assert.True(Answer<Coach>(done => Manager.Login("admin", "admin", done)).IsAdmin);
+            Assert.Null(Answer<Coach>(done => Manager.Login("admin", "wrong", done)));
+        }
+
+        [Fact]
+        public void ListsUnapprovedCoachesInAdminModeOnlyAndCachesTheList()
+        {
+            Coach coach = NewCoach();
+            Assert.DoesNotContain(List(false), c => c.Id == coach.Id);
+            Assert.Contains(List(true), c => c.Id == coach.Id);
+            Assert.Equal(coach.Id, Answer<Coach>(done => Manager.GetCoachByLogin(coach.Login, done)).Id);
+        }
+
+        [Fact]
+        public void ApprovedCoachIsListedInUserMode()
+        {
+            Coach coach = NewCoach();
+            Assert.True(Answer<bool>(done => Manager.SetApprovement(coach, true, done)));
+            Assert.Contains(List(false), c => c.Id == coach.Id && c.IsApproved);
+        }
+
+        [Fact]
+        public void FullProfileComesFromTheServiceThenFromTheCache()
+        {
+            int newId = NewCoach().Id;
+            Coach coach = List(true).Single(c => c.Id == newId);
+            Answer<int>(done => Manager.AddFeedback(new CoachFeedback { IdCoach = coach.Id, Text = "good" }, done));
+            Coach full = Answer<Coach>(done => Manager.GetFullProfile(coach, done));
+            Assert.Equal("good", full.CoachFeedbacks.Single().Text);
+            Assert.Same(full, Answer<Coach>(done => Manager.GetFullProfile(coach, done)));
+        }
+
+        [Fact]
+        public void ArticleIsAddedThenDeletedAfterTheListWasReloaded()
+        {
+            Coach coach = NewCoach();
+            Answer<Coach>(done => Manager.GetFullProfile(coach, done));
+            CoachArticle article = new CoachArticle { IdCoach = coach.Id, Title = "Ranges" };
+            int id = Answer<int>(done => Manager.ProcessArticle(article, done));
+            Assert.Equal(id, article.Id);
+            Assert.Same(article, CoachesCache.Instance.GetCachedCoach(coach.Id).CoachArticles.Single());
+            List(true);
+            Assert.True(Answer<bool>(done => Manager.DeleteArticle(article, done)));
+            Assert.Empty(Answer<Coach>(done => Manager.GetFullProfile(coach, done)).CoachArticles);
+        }
+
+        [Fact]
+        public void VideoIsAddedThenDeleted()
+        {
+            Coach coach = NewCoach();
+            Answer<Coach>(done => Manager.GetFullProfile(coach, done));
+            CoachVideo video = new CoachVideo { IdCoach = coach.Id, Title = "River play", Url = "http://video.example/1" };
+            int id = Answer<int>(done => Manager.AddVideo(video, done));
+            Assert.Equal(id, video.Id);
+            Assert.True(Answer<bool>(done => Manager.DeleteVideo(video, done)));
+            Assert.Empty(CoachesCache.Instance.GetCachedCoach(coach.Id).CoachVideos);
+            CoachesCache.Instance.RemoveCoach(coach.Id);
+            Assert.Empty(Answer<Coach>(done => Manager.GetFullProfile(coach, done)).CoachVideos);
+        }
+
+        [Fact]
+        public void RefusesToRegisterALoginKnownToTheCache()
+        {
+            CoachesCache.Instance.Fill(new[] { new Coach { Id = 999, Login = "cachedonly" } }, false);
+            int id = 0;
+            int boxes = ClosingMessageBoxes(() => id = Answer<int>(done => Manager.InserCoach(new Coach { Login = "cachedonly" }, done)));
+            Assert.Equal(-1, id);
+            Assert.Equal(1, boxes);
+        }
+
+        [Fact]
+        public void RefusesANullCoachAndAnUnknownId()
+        {
+            Assert.Equal("Null coach passed", Assert.Throws<Exception>(() => Manager.GetFullProfile(null, c => { })).Message);
+            Assert.Throws<Exception>(() => Manager.MoveCoach(null, true, b => { }));
+            Assert.Throws<Exception>(() => Manager.RemoveCoach(-1, b => { }));
+            Assert.Null(Answer<Coach>(done => Manager.GetFullProfile(new Coach { Id = int.MaxValue }, done)));
+            Assert.False(Answer<bool>(done => Manager.RemoveCoach(int.MaxValue, done)));
+        }
+
+        [Fact]
+        public void AnswersNothingWhenTheServiceIsUnreachable()
+        {
+            this.host.Close();
+            Assert.Null(Answer<Coach>(done => Manager.Login("admin", "admin", done)));
+            Assert.Null(Answer<Coach[]>(done => Manager.GetAllCoachesByMode(done)));
+            Assert.False(CoachesModuleEnv.Instance.CoachesMainViewModel.IsWaiting);
+            this.host = CoachesWebService.Start(address);
+            Assert.NotNull(Answer<Coach>(done => Manager.Login("admin", "admin", done)));
         }
     }
 }
