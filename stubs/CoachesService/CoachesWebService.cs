@@ -47,7 +47,7 @@ namespace CoachesServiceStub
     /// One instance serves every call, one call at a time. Coaches are kept in the order the list shows them; a new
     /// coach is not approved, and the user mode lists only approved coaches.
     /// </summary>
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, IncludeExceptionDetailInFaults = true, UseSynchronizationContext = false)]
     internal class CoachesWebService : ICoachesWebServiceHost
     {
         private readonly List<Coach> coaches = new List<Coach>();
