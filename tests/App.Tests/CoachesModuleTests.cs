@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,6 +19,11 @@ namespace App.Tests
         private static readonly string address = ConfigurationManager.AppSettings["CoachesWebServiceAddress"];
         private static int logins;
         private ServiceHost host = CoachesWebService.Start(address);
+
+        public CoachesModuleTests()
+        {
+            CoachesModuleEnv.Instance.CoachesMainViewModel = new CoachesMainViewModel(null);
+        }
 
         public void Dispose()
         {
@@ -76,6 +82,39 @@ namespace App.Tests
         {
             CoachesModuleEnv.Instance.IsAdminMode = admin;
             return Answer<Coach[]>(done => Manager.GetAllCoachesByMode(done));
+        }
+
+        [Fact]
+        public void WindowLogsInListsTheCoachesAndShowsTheProfile()
+        {
+            CoachesMainForm.ShowWindow();
+            CoachesMainForm window = Application.OpenForms.OfType<CoachesMainForm>().Single();
+            Func<string, object> field = name => typeof(CoachesMainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            Func<Func<bool>, bool> on = f => (bool)window.Invoke(f);
+            // Waits, on a thread of its own, until the window takes input again and the condition holds.
+            Func<Func<bool>, bool> waitFor = f => SpinWait.SpinUntil(() => { Thread.Sleep(100); return on(() => ((Panel)field("pnlMain")).Enabled && f()); }, 30000);
+            bool shown = false;
+            Thread user = new Thread(() =>
+            {
+                if (waitFor(() => true) && on(() =>
+                {
+                    ((TextBox)field("txtLogin")).Text = "admin";
+                    ((TextBox)field("txtPassword")).Text = "admin";
+                    ((Panel)field("pnlMain")).Controls.OfType<Button>().Single(b => b.Text == "Log in").PerformClick();
+                    return true;
+                }))
+                    shown = waitFor(() => ((TextBox)field("txtProfileLogin")).Text == "admin");
+                window.Invoke(new Action(window.Close));
+            });
+            user.Start();
+            while (user.IsAlive)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(shown);
+            Assert.Contains(((ListBox)field("lstCoaches")).Items.Cast<Coach>(), c => c.Login == "admin");
+            Assert.True(CoachesModuleEnv.Instance.IsAdminMode);
         }
 
         [Fact]
