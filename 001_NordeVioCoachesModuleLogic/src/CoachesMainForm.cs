@@ -209,10 +209,13 @@ namespace NordeVio.CoachesModule
         {
             Manager.GetCoachByLogin(this.txtProfileLogin.Text, coach =>
             {
+                Coach listed = coach == null ? null : this.lstCoaches.Items.Cast<Coach>().FirstOrDefault(c => c.Id == coach.Id);
                 if (coach == null)
                     this.Say("No coach of this login in the list.");
+                else if (listed != null && listed != this.SelectedCoach)
+                    this.lstCoaches.SelectedItem = listed;
                 else
-                    this.lstCoaches.SelectedItem = this.lstCoaches.Items.Cast<Coach>().First(c => c.Id == coach.Id);
+                    this.OpenProfile(coach);
             });
         }
 
