@@ -203,6 +203,7 @@ namespace JaldaVio
             this.menuStrip.Location = new Point(0, 0);
             this.menuStrip.Name = "menuStrip";
             this.menuStrip.Items.Add(new ToolStripMenuItem("Leak analysis", null, (sender, e) => new LeakBuster2._.Mainf().Show()));
+            this.menuStrip.Items.Add(new ToolStripMenuItem("Coaches", null, (sender, e) => NordeVio.CoachesModule.CoachesMainForm.ShowWindow()));
             this.menuStrip.Size = new Size(760, 24);
             // 
             // topPanel
