@@ -18,7 +18,7 @@ namespace App.Tests
     {
         private static readonly string address = ConfigurationManager.AppSettings["CoachesWebServiceAddress"];
         private static int logins;
-        private ServiceHost host = CoachesWebService.Start(address);
+        private ServiceHost host = OnOwnThread(() => CoachesWebService.Start(address));
 
         public CoachesModuleTests()
         {
@@ -27,7 +27,18 @@ namespace App.Tests
 
         public void Dispose()
         {
-            this.host.Close();
+            OnOwnThread(() => { this.host.Close(); return 0; });
+        }
+
+        // Under Mono a ServiceHost opened on a thread leaves that thread a TransactionScope which its Close completes,
+        // and every later Npgsql Open on the thread then fails: the host is opened and closed on threads of their own.
+        private static T OnOwnThread<T>(Func<T> job)
+        {
+            T result = default(T);
+            var thread = new System.Threading.Thread(() => result = job());
+            thread.Start();
+            thread.Join();
+            return result;
         }
 
         private static CoachesModuleManager Manager
@@ -203,11 +214,11 @@ namespace App.Tests
         [Fact]
         public void AnswersNothingWhenTheServiceIsUnreachable()
         {
-            this.host.Close();
+            OnOwnThread(() => { this.host.Close(); return 0; });
             Assert.Null(Answer<Coach>(done => Manager.Login("admin", "admin", done)));
             Assert.Null(Answer<Coach[]>(done => Manager.GetAllCoachesByMode(done)));
             Assert.False(CoachesModuleEnv.Instance.CoachesMainViewModel.IsWaiting);
-            this.host = CoachesWebService.Start(address);
+            this.host = OnOwnThread(() => CoachesWebService.Start(address));
             Assert.NotNull(Answer<Coach>(done => Manager.Login("admin", "admin", done)));
         }
     }
