@@ -11,7 +11,7 @@ using LeakBuster2._5;
 using Localization;
 using PokerHandFilters;
 using PokerLeakReview;
-using LeakBuster2._5.UCStep7;
+using static LeakBuster2._5.UCStep7;
 using SavedStateXml;
 using LocalText;
 

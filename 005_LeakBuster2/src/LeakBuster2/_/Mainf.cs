@@ -150,6 +150,12 @@ namespace LeakBuster2._
             return (int)Math.Max(1, Math.Min(10, Math.Round(10 - distance)));
         }
 
+        // Describes step 7's item of that rank (1-based): the source holds no text for an item but its name.
+        internal static string GetRankDescription(int rank)
+        {
+            return UCStep7.HandNames.GetAll()[rank - 1];
+        }
+
         // Runs step 7's item of that name: step 7 is shown with the item chosen.
         internal void RunFilter(string name)
         {

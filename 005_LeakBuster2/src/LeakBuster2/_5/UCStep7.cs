@@ -15,6 +15,15 @@ namespace LeakBuster2._5
 
         internal static string[] EWIDibXUa5 = new string[0];
 
+        /// <summary>Step 7's item names, ranked 1 to n in the order of EWIDibXUa5.</summary>
+        internal static class HandNames
+        {
+            internal static string[] GetAll()
+            {
+                return EWIDibXUa5;
+            }
+        }
+
         private ListBox itemList;
 
         public UCStep7()
