@@ -63,13 +63,23 @@ namespace FilterDialogs
             LoadStakes();
         }
 
+        // When the stakes can't be read from the hand data, the error is reported and the dialog
+        // ends as cancelled.
         private void LoadStakes()
         {
             stakeBox.Items.Clear();
             stakeBox.Items.Add("All stakes");
-            foreach (Stake stake in Stake.GetAllStakes(options.AllDates, options.FromDate, options.ToDate, options.PlayerName, options.HandCount, TableSizeComboBox.SelectedIndex == 0))
+            try
             {
-                stakeBox.Items.Add(stake);
+                foreach (Stake stake in Stake.GetAllStakes(options.AllDates, options.FromDate, options.ToDate, options.PlayerName, options.HandCount, TableSizeComboBox.SelectedIndex == 0))
+                {
+                    stakeBox.Items.Add(stake);
+                }
+            }
+            catch (Exception ex)
+            {
+                Diagnostics2.ErrorReporter.Report(ex, "FilterDialog.LoadStakes");
+                DialogResult = DialogResult.Cancel;
             }
             stakeBox.SelectedIndex = 0;
         }
