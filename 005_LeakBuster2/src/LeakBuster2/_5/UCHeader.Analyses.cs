@@ -13,23 +13,28 @@ namespace LeakBuster2._5
             RunCompleteAnalysis(null);
         }
 
-        // The table size and the bb/100 choice reach step 6: its selector follows the table size and
-        // its tiles show bb/100 or money.
+        // The table size and the bb/100 choice reach steps 4 and 6: step 4's Hero Table and step 6's
+        // selector follow the table size, step 6's tiles show bb/100 or money.
         private void ApplyViewChoice()
         {
+            if (kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance != null)
+                kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.SyncViewModeSelection();
             if (HandAnalysis.HandAnalysisControl.Instance == null)
                 return;
             HandAnalysis.HandAnalysisControl.Instance.SyncTableSizeSelection();
             HandAnalysis.HandAnalysisControl.Instance.RefreshStatLabels();
         }
 
-        // Opens the filter of the view shown (steps 6 and 8 and the opponents view), which reruns it.
+        // Opens the filter of the view shown (steps 4, 6 and 8 and the opponents view), which reruns it.
         private void OnFilterClick(object sender, EventArgs e)
         {
             if (LeakBuster2._.Mainf.instance == null)
                 return;
             switch (LeakBuster2._.Mainf.instance.CurrentStep)
             {
+                case 4:
+                    kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ShowFilterAndRefresh();
+                    break;
                 case 6:
                     HandAnalysis.HandAnalysisControl.Instance.ShowFilterDialog();
                     break;
