@@ -199,6 +199,45 @@ namespace App.Tests
         [Fact]
         public void Window_StartsUnregisteredWithItsStepsAndMovesBetweenThem()
         {
+            WithTestersDatabase(Window_StartsWithTheTestersDatabase);
+        }
+
+        [Fact]
+        public void Window_HeaderReachesStep4AndTheRunDialogReportsUnreadableStakes()
+        {
+            WithTestersDatabase(() =>
+            {
+                using (var window = new LeakBuster2._.Mainf())
+                {
+                    window.Show();
+                    Application.DoEvents();
+
+                    // The header's table size moves step 4's Hero Table; its Filter opens step 4's date filter.
+                    var sizes = (ComboBox)typeof(UCHeader).GetField("tableSizeComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UCHeader.Instance);
+                    sizes.SelectedIndex = 1;
+                    Assert.Equal(1, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
+                    sizes.SelectedIndex = 0;
+                    Assert.Equal(0, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
+                    window.ShowStep(4);
+                    Button filter = UCHeader.Instance.Controls.OfType<Button>().Single(b => b.Text == "Filter");
+                    Assert.Equal(new Form[] { kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter }, DialogsShownBy(filter.PerformClick));
+
+                    // Step 3's run: the stakes stop at the hand data file's hidden name; the run dialog
+                    // reports it and ends as cancelled, so the step does not go on.
+                    List<Form> shown = DialogsShownBy(StatPreviewForms.ReportPanel.Instance.StartStatsLoad);
+                    Assert.IsType<ErrorReporting.ExceptionDialog>(Assert.Single(shown));
+                }
+            });
+        }
+
+        // Closes each modal form that an action shows but the run dialog of steps 3 and 8.
+        static List<Form> DialogsShownBy(Action action)
+        {
+            return LeakStepsTests.ModalFormsClosedDuring(action, form => !(form is FilterDialogs.FilterDialog));
+        }
+
+        static void WithTestersDatabase(Action run)
+        {
             // The database settings come from a tester's file here, not from the tracker's configuration.
             string config = Path.Combine(Path.GetTempPath(), "app-tests-" + Guid.NewGuid().ToString("N") + ".xml");
             var database = new DBInfo(LeakBuster.BL.Enums.PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "tracker", Pass = "tracker", Database = "trackerdb", IsDefault = true };
@@ -207,7 +246,7 @@ namespace App.Tests
             LeakBuster2._.Mainf.HEMConfigPathForTester = config;
             try
             {
-                Window_StartsWithTheTestersDatabase();
+                run();
             }
             finally
             {

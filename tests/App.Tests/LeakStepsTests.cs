@@ -167,14 +167,20 @@ namespace App.Tests
         // Runs an action and closes each message box it shows; returns how many it showed.
         static int MessageBoxesShownBy(Action action)
         {
-            int shown = 0;
+            return ModalFormsClosedDuring(action, form => true).Count;
+        }
+
+        // Runs an action and closes each modal form that it shows and that close picks; returns those forms.
+        internal static List<Form> ModalFormsClosedDuring(Action action, Func<Form, bool> close)
+        {
+            var shown = new List<Form>();
             var timer = new Timer { Interval = 20 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && close(f)).ToList())
                 {
                     form.Close();
-                    shown++;
+                    shown.Add(form);
                 }
             };
             timer.Start();
