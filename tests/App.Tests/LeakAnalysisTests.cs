@@ -218,7 +218,10 @@ namespace App.Tests
                     Assert.Equal(1, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
                     sizes.SelectedIndex = 0;
                     Assert.Equal(0, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
-                    window.ShowStep(4);
+                    // Showing step 4 runs its first period: under the stand-in database it ends in the error report.
+                    Assert.IsType<ErrorReporting.ExceptionDialog>(Assert.Single(DialogsShownBy(() => window.ShowStep(4))));
+                    var periods = (ComboBox)typeof(kHEtwMt38KxvYG79Y3.StakeReportPanel).GetField("periodComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance);
+                    Assert.Equal(0, periods.SelectedIndex);
                     Button filter = UCHeader.Instance.Controls.OfType<Button>().Single(b => b.Text == "Filter");
                     Assert.Equal(new Form[] { kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter }, DialogsShownBy(filter.PerformClick));
 

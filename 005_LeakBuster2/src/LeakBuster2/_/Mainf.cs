@@ -174,7 +174,7 @@ namespace LeakBuster2._
             stepPanel.Controls.Add(screen);
         }
 
-        // Shows step N; a step not in the build is not shown.
+        // Shows step N; a step not in the build is not shown. Showing step 4 runs its first period.
         internal void ShowStep(int step)
         {
             if (!steps.ContainsKey(step))
@@ -186,6 +186,10 @@ namespace LeakBuster2._
                 pair.Value.Visible = pair.Key == step;
             }
             CurrentStep = step;
+            if (step == 4)
+            {
+                kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ResetPeriodSelection();
+            }
         }
 
         private void InitializeComponent()
