@@ -186,10 +186,7 @@ namespace LeakBuster2._
                 pair.Value.Visible = pair.Key == step;
             }
             CurrentStep = step;
-            if (step == 4)
-            {
-                kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ResetPeriodSelection();
-            }
+            (steps[step] as kHEtwMt38KxvYG79Y3.StakeReportPanel)?.ResetPeriodSelection();
         }
 
         private void InitializeComponent()
