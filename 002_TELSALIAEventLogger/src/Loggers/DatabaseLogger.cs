@@ -23,7 +23,8 @@ namespace TELSALIA.EventLogger.Loggers
             {
                 try
                 {
-                    var conn = new SqlConnection(m_connectionString);
+                    using (var conn = new SqlConnection(m_connectionString))
+                    {
                     conn.Open();
 
                     // A null exception is stored as an empty string, not as NULL.
@@ -43,6 +44,7 @@ namespace TELSALIA.EventLogger.Loggers
                     command.ExecuteNonQuery();
 
                     conn.Close();
+                    }
                 }
                 catch
                 {
