@@ -75,7 +75,7 @@ namespace TELSALIA.EventLogger.Loggers
                 AppendToFile = true,
                 RollingStyle = RollingFileAppender.RollingMode.Size,
                 MaxSizeRollBackups = 20, 
-                MaxFileSize = 2048,
+                MaxFileSize = 2048L * 1024,
                 StaticLogFileName = true,
                 Threshold = Level.All
             };
