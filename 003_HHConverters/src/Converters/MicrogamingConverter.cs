@@ -317,8 +317,8 @@ namespace HHConverters.Converters {
       string player;
       if (!Pattern(ResourceStrings.LiteralTable.x2NLNKFqDj(21534), false) || !Name(out player) || !Pattern(ResourceStrings.LiteralTable.x2NLNKFqDj(21576), false))
         throw new Exception(ResourceStrings.LiteralTable.x2NLNKFqDj(21582));
-      // Hero cards are always parsed as two cards, even when PokerGame is TexasOmaha.
-      var cards = ParseCards(2);
+      // Hero cards are parsed as four cards when PokerGame is TexasOmaha, otherwise as two.
+      var cards = ParseCards(xmlHand.PokerGame == PokerGames.TexasOmaha ? 4 : 2);
       NextLine();
       // The dealing marker is added before the hero-cards line, so readers of DetailLines see the
       // street start first.
@@ -433,8 +433,8 @@ namespace HHConverters.Converters {
         case PokerAction.Shows:
           if (!Pattern(ResourceStrings.LiteralTable.x2NLNKFqDj(21874), false))
             throw new Exception(ResourceStrings.LiteralTable.x2NLNKFqDj(21880));
-          // Shown hands are parsed as exactly two cards.
-          detailLine.Cards = ParseCards(2);
+          // Shown hands are parsed as four cards for TexasOmaha, otherwise as two.
+          detailLine.Cards = ParseCards(xmlHand.PokerGame == PokerGames.TexasOmaha ? 4 : 2);
           // Shows, Mucks, bet-type actions and Wins each jump to the Folds case to advance to the
           // next line, so every recognized action consumes exactly one line before returning.
           goto case PokerAction.Folds;
