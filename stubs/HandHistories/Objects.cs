@@ -22,7 +22,7 @@ namespace HandHistories.Objects.Cards
     /// <summary>
     /// Cards written as rank and suit, e.g. "Ah"; shown joined by ", ".
     /// </summary>
-    public class HoleCards
+    public class HoleCards : IEnumerable<string>
     {
         public HoleCards(IEnumerable<string> cards)
         {
@@ -34,6 +34,16 @@ namespace HandHistories.Objects.Cards
         public override string ToString()
         {
             return string.Join(", ", Cards);
+        }
+
+        public IEnumerator<string> GetEnumerator()
+        {
+            return Cards.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 

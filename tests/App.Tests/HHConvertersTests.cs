@@ -313,6 +313,10 @@ Seat 4: Dave (big blind) showed [Qs Qh] and won (3000) with three of a kind, Que
                 "Wins Alice 3.72");
             // The dump puts each header field on its own line.
             Assert.Contains(Environment.NewLine + "TableName        = Alpha III" + Environment.NewLine, hand.ToString());
+
+            // A table watched without a seat has no hero cards.
+            XmlHand observed = HandConverter.Convert(PokerStarsCash.Replace("Dealt to Alice [Ah Kd]" + Environment.NewLine, ""));
+            Assert.Equal(new[] { "DealingDownCards", "PostedSB Alice 0.05" }, observed.DetailLines.Select(Line).Skip(3).Take(2));
         }
 
         [Fact]
@@ -329,6 +333,7 @@ Seat 4: Dave (big blind) showed [Qs Qh] and won (3000) with three of a kind, Que
                 "DealingDownCards", "HeroCards Dave Qs, Qh",
                 "PostedSB Alice 10", "PostedBB Dave 20", "Raises Alice 50", "Calls Dave 40",
                 "DealingFlop Qd, 7c, 2s", "Checks Dave", "Bets Alice 1440", "Calls Dave 1440",
+                "DealingTurn Qd, 7c, 2s, 9h", "DealingRiver Qd, 7c, 2s, 9h, Ad",
                 "Shows Dave Qs, Qh", "Mucks Alice Ac, Kc", "Wins Dave 3000");
         }
 

@@ -115,12 +115,13 @@ namespace HHConverters.Converters
                 Action = PokerAction.DealingDownCards
             });
 
-            xmlHand.DetailLines.Add(new DetailLine()
-            {
-                PlayerName = hh.Hero.PlayerName,
-                Action = PokerAction.HeroCards,
-                Cards = hh.Hero.HoleCards.ToString() // "Ac, As"
-            });
+            if (hh.Hero != null && hh.Hero.HoleCards != null)
+                xmlHand.DetailLines.Add(new DetailLine()
+                {
+                    PlayerName = hh.Hero.PlayerName,
+                    Action = PokerAction.HeroCards,
+                    Cards = hh.Hero.HoleCards.ToString() // "Ac, As"
+                });
 
             var holeCardsAction = getBoardActions(hh, Street.Preflop);
             // If the street has no actions, nothing more is added.
@@ -133,9 +134,10 @@ namespace HHConverters.Converters
         private void addPostFlopAction(HandHistory hh, Street street, PokerAction pa)
         {
             var cardActions = getBoardActions(hh, street);
-            // A street with no actions adds no dealing line, so a hand that ended earlier gets no
-            // lines for the later streets.
-            if (cardActions.Count < 1) return; // was folded, etc..
+            // A street with no actions and no cards dealt adds no dealing line, so a hand that
+            // ended earlier gets no lines for the later streets.
+            int boardSize = street == Street.Flop ? 3 : street == Street.Turn ? 4 : 5;
+            if (cardActions.Count < 1 && (street == Street.Showdown || hh.ComumnityCards == null || hh.ComumnityCards.Count() < boardSize)) return; // was folded, etc..
 
             // add the cards dealt if not show down
             if (street != Street.Showdown)
