@@ -304,11 +304,11 @@ namespace App.Localization
 					cardRanks.Add(context.BoardCards[1][2].ToString());
 					cardRanks.Add(context.BoardCards[1][4].ToString());
 				}
-				if (context.BoardCards[2] != null)
+				if (turn != null)
 				{
 					cardRanks.Add(context.BoardCards[2][0].ToString());
 				}
-				if (context.BoardCards[3] != null)
+				if (river != null)
 				{
 					cardRanks.Add(context.BoardCards[3][0].ToString());
 				}
