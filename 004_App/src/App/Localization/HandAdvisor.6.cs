@@ -302,6 +302,10 @@ namespace App.Localization
                 bool notActedYet = true;
                 for (int index = 0; index < context.StreetActions[action.Street].Count; index++)
                 {
+                    if (context.StreetActions[action.Street][index].Equals(action))
+                    {
+                        break;
+                    }
                     if (context.StreetActions[action.Street][index].PlayerName == action.PlayerName)
                     {
                         notActedYet = false;
