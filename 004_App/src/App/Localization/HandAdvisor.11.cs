@@ -108,9 +108,9 @@ namespace App.Localization
                     if (Math.Min((context.Players[name] as PlayerModels.PlayerState).Stack, (context.Players[action.PlayerName] as PlayerModels.PlayerState).Stack) / (float)(pot + 2.0 * context.BigBlind) <= (float)shortLimit / (float)(context.AverageStack + context.BigBlind + 2.0 * context.BigBlind))
                     {
                         shortCount++;
-                        // This overwrites rather than adds, so after the division below shortStack
-                        // is the last short stack divided by shortCount, not a true average.
-                        shortStack = Math.Min((context.Players[name] as PlayerModels.PlayerState).Stack, (context.Players[action.PlayerName] as PlayerModels.PlayerState).Stack);
+                        // Short stacks are summed here, so after the division below shortStack
+                        // is the average short stack.
+                        shortStack += Math.Min((context.Players[name] as PlayerModels.PlayerState).Stack, (context.Players[action.PlayerName] as PlayerModels.PlayerState).Stack);
                     }
                     else if (Math.Min((context.Players[name] as PlayerModels.PlayerState).Stack, (context.Players[action.PlayerName] as PlayerModels.PlayerState).Stack) / (float)(pot + 2.0 * context.BigBlind) <= (float)mediumLimit / (float)(context.AverageStack + context.BigBlind + 2.0 * context.BigBlind))
                     {
