@@ -464,7 +464,7 @@ namespace App.StringTables
 					opponentHand[1] = deck[8 + j * 2];
 					// In the last forcedHands.Count deals, the tightest opponent's cards are
 					// replaced by the forced holdings in list order.
-					if (j == tightestIndex && deal > iterations - (long)forcedHands.Count)
+					if (j == tightestIndex && deal >= iterations - (long)forcedHands.Count)
 					{
 						opponentHand[0] = FindCardInDeck(forcedHands[(int)deal - ((int)iterations - forcedHands.Count)].Substring(0, 2), deck);
 						opponentHand[1] = FindCardInDeck(forcedHands[(int)deal - ((int)iterations - forcedHands.Count)].Substring(2, 2), deck);
@@ -1306,6 +1306,7 @@ namespace App.StringTables
 			}
 			entryTable = keptEntries;
 			ApplyFoldRatio(context, foldRatio, action.Street, ratioFixed, opponent);
+			tightWins = 0L;
 			// Second pass: replays the stored deals with the adjusted tables. It must follow
 			// ApplyFoldRatio and the entry filtering.
 			for (int dealIndex = 0; dealIndex < iterations; dealIndex++)
