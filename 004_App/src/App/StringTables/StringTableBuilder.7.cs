@@ -165,9 +165,9 @@ namespace App.StringTables {
                     extraBet -= action.ToCall * 0.05f;
                 }
                 // The aggressor's posted blind is discounted by street: 0.8 on the flop, 0.9 on
-                // the turn, 0.95 on the river. action.Aggressor must be a key of PostedBlinds
-                // here. It is not checked for null.
-                float aggressorPosted = (float)Convert.ToDouble(action.PostedBlinds[action.Aggressor]);
+                // the turn, 0.95 on the river. A named action.Aggressor must be a key of
+                // PostedBlinds here. With no aggressor it is 0.
+                float aggressorPosted = action.Aggressor != null ? (float)Convert.ToDouble(action.PostedBlinds[action.Aggressor]) : 0f;
                 if (action.Street == 1) {
                     aggressorPosted *= 0.8f;
                 } else if (action.Street == 2) {
@@ -177,7 +177,7 @@ namespace App.StringTables {
                 }
                 // When the call exactly matches the aggressor's street bet, that aggressor's
                 // discounted blind is counted as part of the cost.
-                if (action.ToCall == (int)Convert.ToDouble(action.StreetBets[action.Aggressor])) {
+                if (action.Aggressor != null && action.ToCall == (int)Convert.ToDouble(action.StreetBets[action.Aggressor])) {
                     // Ratio = 1 − cost/(pot+extraBet). For pot 300, call 100, extraBet 0, this is
                     // 1 − 100/300 ≈ 0.667.
                     returnls.Ratio = 1f - (action.ToCall + extraBet + aggressorPosted) / (pot + extraBet);
