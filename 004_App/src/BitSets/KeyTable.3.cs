@@ -276,6 +276,12 @@ namespace BitSets {
 				foreach (string kicker in kickers) {
 					if (pattern.Length == 3) {
 						current = pattern[2];
+						if (pattern[0] == kicker[0]) {
+							if (current != 's' && current != 'S') {
+								result |= ParseCell(string.Format("{0}{1}o", (object)pattern[0], (object)kicker));
+							}
+							continue;
+						}
 						switch (current) {
 						case 'O':
 						case 'S':
