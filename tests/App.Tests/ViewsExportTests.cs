@@ -221,6 +221,7 @@ Board [2c 7d Jh Qs 3c]";
                 });
                 Assert.NotNull(asked);
                 Assert.Equal(new[] { "Player 1", "Player 2" }, pane.XAxis.Scale.TextLabels);
+                Assert.Equal(2, pane.GraphObjList.Count);
                 Assert.Equal("View best 2 equities", Field<Label>(panel, "Risk").Text);
                 Assert.Equal(System.Drawing.Color.Black, Field<Label>(panel, "lblNet").BackColor);
 

@@ -66,6 +66,7 @@ namespace Charting {
             // Clearing first keeps repeated calls from stacking a new bar series on top of the old
             // ones.
             pane.CurveList.Clear();
+            pane.GraphObjList.Clear();
 
             var dPnt = pane.AddBar("", scatterPointList, Color.DarkRed);
             dPnt.Bar.Fill = new Fill(Color.DarkRed);
