@@ -61,7 +61,7 @@ namespace Grids
 					if (action.PlayerName == e.HeroName)
 					{
 						ItemRecord item = new ItemRecord();
-						item.ActionIndex = 0;
+						item.ActionIndex = action.Index;
 						bool isPair = false;
 						bool isConnector = false;
 						bool isGapper = false;
@@ -666,7 +666,6 @@ namespace Grids
 									{
 										item.Description = string.Format(StringTable.Get(140188), FormatAmount(record.Seat / 100d, 2, e));
 									}
-									action.PriorBets[e.HeroName] = 5300;
 									rowCount += record.Seat - (int)action.PriorBets[e.HeroName] - action.Amount;
 								}
 								else if (tightCoversBet)
