@@ -198,7 +198,7 @@ namespace Grids
                     }
                 }
 
-                float temp4 = (float)Convert.ToDouble(o.Adjustments[o.AggressorName]);
+                float temp4 = o.AggressorName != null ? (float)Convert.ToDouble(o.Adjustments[o.AggressorName]) : 0f;
 
                 if (o.Street == 1)
                 {
@@ -215,7 +215,7 @@ namespace Grids
 
                 // The aggressor's adjustment counts only when the amount to call equals exactly
                 // the aggressor's bet on this street.
-                if (o.AmountToCall == (int)Convert.ToDouble(o.StreetBets[o.AggressorName]))
+                if (o.AggressorName != null && o.AmountToCall == (int)Convert.ToDouble(o.StreetBets[o.AggressorName]))
                 {
                     // Ratio is 1 minus the share of the final pot this player must put in. For
                     // example, a pot of 100, a call of 50 and no extra give 0.5.
@@ -793,7 +793,7 @@ namespace Grids
 
                 if (IsSingleRaisedPot(e, o, true))
                 {
-                    if (e.BoardCards[1][0].Equals('A') || e.BoardCards[1][2].Equals('A') || e.BoardCards[1][4].Equals('A') && position.Rank == Calculator.postflophand.kNoPair)
+                    if ((e.BoardCards[1][0].Equals('A') || e.BoardCards[1][2].Equals('A') || e.BoardCards[1][4].Equals('A')) && position.Rank == Calculator.postflophand.kNoPair)
                     {
                         List<PlayerState> doubleEvalCheck = GetOpponents(e, o, false);
 
@@ -1615,7 +1615,7 @@ namespace Grids
 
             // Restores the action name that was changed at the start, because the record is shared
             // with the caller's action list. A matching title is swapped at the same time.
-            if (temp3 != null)
+            if (temp3 != null && temp3.Amount <= 0.24 * p)
             {
                 temp3.ActionName = StringTable.Get(168826);
 
