@@ -77,7 +77,7 @@ namespace PokerOddsCalculation
             else
             {
                 // Fallback shape matches the success case: a name, zero and false.
-                return new object[]{	StringTable.Get(259478),	0,	false
+                return new object[]{	StringTable.Get(259478),	0.0,	false
 		};
             }
         }
@@ -140,9 +140,9 @@ namespace PokerOddsCalculation
                 // raise highestIndex above -1.
                 foreach (string card in knownCards)
                 {
-                    if (rankOrder.IndexOf(card) > highestIndex)
+                    if (rankOrder.IndexOf(card[0].ToString()) > highestIndex)
                     {
-                        highestIndex = rankOrder.IndexOf(card);
+                        highestIndex = rankOrder.IndexOf(card[0].ToString());
                     }
                 }
 
