@@ -723,7 +723,7 @@ namespace CharacterStats
                             // qualifying one.
                             string currentStatName = pos.Remove(pos.Length - 1); 
                             if (si.Id.ToLower().Replace("s", "<").Replace("o", "=").Replace("t", "10").Replace("j", "J").Replace("q", "Q").Replace("k", "K").Replace("a", "A")
-                                .Equals(currentStatName.ToLower().Trim()))
+                                .Equals(currentStatName.Trim(), StringComparison.OrdinalIgnoreCase))
                             {
                                 bool outEquity = (pos.ToUpper().EndsWith("O"));
                                 if ((si.IsVisible || si.IsFlagged) && (si.IsRequired == outEquity) && (Licensing2.LicenseState.Registered || ReportPanel.IsLockedEntry(currentStatName)))
