@@ -36,18 +36,19 @@ namespace Database
 		public DataSet FillDataSet(string sql)
 		{
 			DataSet dataSet = new DataSet();
-			// Any failure returns an empty or partly filled DataSet with no error reported, and
-			// the connection may stay open.
+			// Any failure is passed to the caller, and the connection is closed afterwards.
 			try
 			{
-				// Open throws if the connection is already open, and that exception is swallowed,
-				// so the caller gets an empty DataSet.
-				Connection.Open();
+				// Opens only when the connection is not already open.
+				if (((DbConnection)Connection).State != ConnectionState.Open)
+				{
+					Connection.Open();
+				}
 				new NpgsqlDataAdapter(sql, Connection).Fill(dataSet);
-				Connection.Close();
 			}
-			catch (Exception)
+			finally
 			{
+				Connection.Close();
 			}
 			return dataSet;
 		}
