@@ -56,6 +56,8 @@ namespace App.Tests
             };
 
             Assert.Equal(new[] { "a6", "b5", "h-to" }, Numbers(HandSelector.SelectHands(true, false, false, false, From, To, "1 Table NLHE", null, 0, hands)));
+            // The 6-Max table size sets both of the first two flags.
+            Assert.Equal(new[] { "a6", "b5", "h-to" }, Numbers(HandSelector.SelectHands(true, true, false, false, From, To, "1 Table NLHE", null, 0, hands)));
             Assert.Equal(new[] { "c9" }, Numbers(HandSelector.SelectHands(false, false, true, false, From, To, "1 Table NLHE", null, 0, hands)));
             Assert.Equal(new[] { "f-plo" }, Numbers(HandSelector.SelectHands(true, false, false, false, From, To, "1 Table PLO", null, 0, hands)));
             Assert.Empty(HandSelector.SelectHands(true, false, false, false, From, To, "no such game", null, 0, hands));

@@ -76,7 +76,7 @@ namespace HandSelection
             // type and matching the position are kept.
             foreach (IHM2PlayerHand pokerHand in lstHands)
             {
-                if (!(loadAllTables && just6Max) || pokerHand.NumberOfPlayers == 5)//Six Max
+                if (!(loadAllTables && just6Max) || (pokerHand.NumberOfPlayers >= 5 && pokerHand.NumberOfPlayers <= 6))//Six Max
                 {
                     if (!loadAllTables || just6Max || (pokerHand.NumberOfPlayers >= 5 && pokerHand.NumberOfPlayers <= 6))//Just SixMax
                     {
