@@ -112,13 +112,11 @@ namespace HandStatistics
             double raiseFlop = calculator.SumRaiseFlop();
             double raiseTurn = calculator.SumRaiseTurn();
             double raiseRiver = calculator.SumRaiseRiver();
-            double sawTurn = calculator.CountSawTurn();
-            double sawRiver = calculator.CountSawRiver();
             double foldFlop = calculator.CountFoldFlop();
             double foldTurn = calculator.CountFoldTurn();
             double foldRiver = calculator.CountFoldRiver();
-            // The guard tests streets seen, while the divisor is the summed action counts.
-            if (sawFlop + sawTurn + sawRiver != 0)
+            // The guard tests the same summed action counts that form the divisor.
+            if (callFlop + raiseFlop + foldFlop + betFlop + callTurn + raiseTurn + foldTurn + betTurn + callRiver + raiseRiver + foldRiver + betRiver != 0)
             {
                 // Share of postflop actions that were bets or raises, across all three streets.
                 // For example, 10 bets and raises out of 40 actions gives 25.0.
