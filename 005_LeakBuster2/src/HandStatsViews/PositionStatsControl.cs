@@ -43,6 +43,7 @@ namespace HandStatsViews
         private string lastGameType;
         private bool lastIsIncluded;
         private bool lastIncludeMtts;
+        private bool lastAnsweredPostflopBet;
         private int lastLimitTypeIndex;
         private DateTime lastStartDate;
         private DateTime lastEndDate;
@@ -419,6 +420,7 @@ namespace HandStatsViews
       // The filters are stored first so that later clicks on a cell can load its hands again with
       // the same filters.
       this.lastIncludeMtts = bIncludeMTTs;
+      this.lastAnsweredPostflopBet = bAnsweredPostflopBet;
       this.lastIsIncluded = isIncludedInAnalysis;
       this.lastStartDate = startDate;
       this.lastEndDate = endDate;
@@ -484,7 +486,11 @@ namespace HandStatsViews
               // In saved-stats mode, entries of step1Hands are used in order, one per cell, going
               // row by row. When they run out, the remaining cells are skipped and keep no Tag.
               if (step1Hands.Count <= statsIndex)
+              {
+                dictionary[scenario] = null;
+                BusyIndicator.Stop();
                 continue;
+              }
               PlayerHandStats savedStats = step1Hands[statsIndex];
               bb100 = savedStats.bb100;
               amountWon = savedStats.NetAmountWon;
@@ -1284,7 +1290,7 @@ namespace HandStatsViews
             {
                 double amountWon = 0.0;
                 double bigBlindsWon = 0.0;
-                hands = PlayerHandStats.FilterHands(this.lastStake, tag[4].ToString(), (ScenarioKey) tag[5], ref amountWon, ref bigBlindsWon, this.lastOffTable, false, this.lastGameType, this.lastIsIncluded, this.lastLimitTypeIndex, this.lastStartDate, this.lastEndDate, (LeakBuster.BL.IHM2PlayerHand[]) null);
+                hands = PlayerHandStats.FilterHands(this.lastStake, tag[4].ToString(), (ScenarioKey) tag[5], ref amountWon, ref bigBlindsWon, this.lastOffTable, this.lastAnsweredPostflopBet, this.lastGameType, this.lastIsIncluded, this.lastLimitTypeIndex, this.lastStartDate, this.lastEndDate, (LeakBuster.BL.IHM2PlayerHand[]) null);
                 tag[1] = (object) hands;
                 this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = (object) tag;
             }
