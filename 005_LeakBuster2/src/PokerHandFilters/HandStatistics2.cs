@@ -330,7 +330,8 @@ namespace PokerHandFilters {
             }
             string text = actions;
             // Prefix tests run first and in the listed order, and the first match wins. A text
-            // that starts with one of these prefixes never reaches the exact-match tests below.
+            // that starts with one of these prefixes, other than "cbccr550cc", never reaches the
+            // exact-match tests below.
             // Moving a line or inserting one above another changes which code comes back.
             // string.StartsWith(string) compares using the thread's current culture, and the
             // hand-selection methods here set that culture to en-gb. A null action string throws
@@ -398,7 +399,7 @@ namespace PokerHandFilters {
             if (text.StartsWith("r550aoaiai2s3d")) {
                 return 37;
             }
-            if (text.StartsWith("cbccr550")) {
+            if (text.StartsWith("cbccr550") && !text.Equals("cbccr550cc")) {
                 return 39;
             }
             if (text.StartsWith("cbccr7g5s5h")) {
@@ -768,10 +769,8 @@ namespace PokerHandFilters {
             // CREATE TABLE AS succeeds on every run. BatchId is (rn-1)/150 with integer division,
             // so rows 1..150 form batch 0, rows 151..300 form batch 1, and so on. Each batch
             // stores the lowest and highest Id in its rows. Only rows with a non-null HandId are
-            // numbered. The cursor's spans are produced by their own recursive select and are not
-            // read from that table. The first span runs from null to 149, and each later span adds
-            // 150, up to the first end at or past 43,890, which is 43,949. Setting lc_time to
-            // en_GB only affects how dates are named for this session.
+            // numbered. The cursor's spans are read from that table in BatchId order. Setting
+            // lc_time to en_GB only affects how dates are named for this session.
             return @"
 			DO
 			LANGUAGE plpgsql
@@ -779,13 +778,7 @@ namespace PokerHandFilters {
 				declare
 					-- rudimentary span cursor
 					var_cr cursor(p1 int) for
-					with PartitionSpans as (
-					select
-						0 as BatchId, null as Range_Start, 149 as Range_End
-					union all
-					select BatchId + 1, Range_End + 1, Range_End + 150  from PartitionSpans where Range_End < 43_890  
-					)
-					select * from PartitionSpans
+					select * from AFq_RunTriggerInColumns_RowRange order by BatchId
 					;
 				begin
 				set lc_time = 'en_GB'; drop table if exists AFq_RunTriggerInColumns_RowRange;
@@ -816,7 +809,6 @@ namespace PokerHandFilters {
 				end loop;
 				
 				end;
-			end;
 			$$;
 			";
         }
