@@ -154,26 +154,30 @@ namespace StatPreviewForms
       flag = true;
       int y = num7 + 45;
       bool flag1 = true;
+      int pairBottom = 0;
       foreach (List<RankedPlayer> playerList in source)
       {
         if (playerList.Count == 0)
+        {
+          ++num9;
           continue;
+        }
         int num5 = 70;
         // Tables alternate between a left column at x = 70 and a right column at x = 590, starting
         // on the left.
         num8 = flag ? num5 : num5 + 520;
-        // Only a table that starts a new left/right pair moves down, by num3 from the top of the
-        // previous pair. The first table starts at y, which is the line position plus 45.
+        // Only a table that starts a new left/right pair moves down, by num3 from the bottom of the
+        // taller table of the previous pair. The first table starts at y, which is the line position plus 45.
+        pairBottom = Math.Max(pairBottom, num7);
         if (!flag1 && flag)
-          num7 += num3;
+          num7 = pairBottom + num3;
         else
           num7 = y;
         flag1 = false;
         flag = !flag;
         y = num7;
-        // num9 counts only the non-empty lists, so a category name is matched to the order in
-        // which tables are drawn, not to the list's position. If an empty list comes before a full
-        // one, the later table takes an earlier name.
+        // num9 counts every list, empty ones included, so a category name is matched to the
+        // list's position.
         string str2 = CategoryNames[num9++];
         // This paints a black strip along the bottom 7 pixels. The height given runs past the
         // bitmap edge, so the fill is clipped there.
