@@ -303,6 +303,9 @@ namespace StepAnalysis {
                     XmlStateStore.UpsertSettingsRecord(xmlDocument, xmlElement2, playerName, filterEnabled, handCount, applyDateRange, startDate, endDate);
                     for (int j = 1; j <= 4; j++) {
                         XmlElement xmlElement3 = (XmlElement)xmlElement2.GetElementsByTagName(LocalText.StringTable.Get(729466) + j.ToString())[0];
+                        if (xmlElement3 == null) {
+                            continue;
+                        }
                         // Clearing InnerXml drops the child elements before new ones are appended,
                         // so repeated saves do not stack amount elements; attributes already on
                         // the element are not removed by this.
