@@ -24,11 +24,11 @@ namespace LeakBuster.BL
             hmabc.NetBigBlindsWon = (decimal)(amt_won / amt_bb);
             hmabc.LimitID = id_limit;
             hmabc.Currency = limit_currency;
-            // The checks run in order and the first match wins, so a name containing both "NL" and
-            // "ZOOM", "RUSH" or "CAP" is classed as HoldemNL. ToUpper makes the match
+            // The checks run in order and the first match wins; a name containing both "NL" and
+            // "ZOOM", "RUSH" or "CAP" skips the HoldemNL branch. ToUpper makes the match
             // case-insensitive. A null limit_name throws here.
             string s = limit_name.ToUpper();
-            if (s.Contains("NL"))
+            if (s.Contains("NL") && !s.Contains("RUSH") && !s.Contains("CAP") && !s.Contains("ZOOM"))
             {
                 hmabc.HandPokerGame = GameType.HoldemNL;
             }
