@@ -167,6 +167,7 @@ namespace LeakBuster.BL
                 || (suit1 != suit2 && suit1 != suit3 && suit1 == suit4 && suit1 == suit5)
                 || (suit1 != suit2 && suit2 == suit3 && suit3 == suit4 && suit2 != suit5)
                 || (suit1 != suit2 && suit2 == suit3 && suit2 != suit4 && suit2 == suit5)
+                || (suit1 != suit2 && suit2 != suit3 && suit2 == suit4 && suit2 == suit5)
                 || (suit1 != suit3 && suit2 != suit3 && suit3 == suit4 && suit3 == suit5);
             // Exactly one pair of cards shares a suit, and the other three all differ from it and
             // from each other. Each of the 10 card pairs is listed.
