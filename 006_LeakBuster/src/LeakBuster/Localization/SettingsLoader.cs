@@ -155,7 +155,7 @@ namespace LeakBuster.Localization
         internal static string TranslateForLanguage(string text, LeakBuster.BL.Translations.Languages language)
         {
             LeakBuster.BL.Translations.Languages languages = SettingsLoader.GetCurrentLanguage();
-            SetCurrentLanguage(LeakBuster.BL.Translations.Languages.English);
+            SetCurrentLanguage(language);
             string result = SettingsLoader.GetTranslation(text);
             SetCurrentLanguage(languages);
             return result;
