@@ -74,6 +74,7 @@ namespace PlayerData
             }else
             {
                 drOuter.Close();
+                con.Close();
                 return listToReturn;
             }
             s = string.Format(ResourceStrings.Messages.GetString(25562), listToReturn[0]);
