@@ -374,13 +374,13 @@ namespace PokerHandStats
                 hand.PreflopActionFacingPlayer = PreflopActionFacingPlayerType.BehindLimpers;
             }
 
-            if (hand.DidVPIP)
-            {
-                hand.Action = "C";
-            }
-            else if (hand.DidPFR)
+            if (hand.DidPFR)
             {
                 hand.Action = "R";
+            }
+            else if (hand.DidVPIP)
+            {
+                hand.Action = "C";
             }
             else
             {
