@@ -178,6 +178,10 @@ namespace App.Tests
             row.val_f_hole_cards_used = 1;
             row.id_f_hand_strength = 3;
             row.id_f_kicker_strength = 2;
+            // A preflop raiser, who also put money in voluntarily, at a zoom table.
+            row.cnt_p_raise = 1;
+            row.flg_vpip = true;
+            row.limit_name = "NL Zoom";
 
             HM2PlayerHand hand = row.ConvertToHM2Hand();
 
@@ -186,6 +190,8 @@ namespace App.Tests
             Assert.Equal(MadeHandType.TopPairGoodKicker, hand.FlopMadeHandValue);
             Assert.Equal(MadeHandType.Unknown, (MadeHandType)hand.TurnMadeHandValueInt);
             Assert.Equal(19, hand.Step8Filters.Count);
+            Assert.Equal("PFR", hand.Action);
+            Assert.Equal(GameType.HoldemNLZoom, hand.HandPokerGame);
         }
     }
 }

@@ -243,15 +243,15 @@ namespace LeakBuster.BL
                 }
             }
 
-            // VPIP takes precedence, so a hand that is both VPIP and PFR is labelled "VPIP". A
-            // hand with neither gets an empty string, not null.
-            if (hmabc.DidVPIP)
-            {
-                hmabc.Action = "VPIP";
-            }
-            else if (hmabc.DidPFR)
+            // PFR takes precedence, since a preflop raise also counts as VPIP. A hand with
+            // neither gets an empty string, not null.
+            if (hmabc.DidPFR)
             {
                 hmabc.Action = "PFR";
+            }
+            else if (hmabc.DidVPIP)
+            {
+                hmabc.Action = "VPIP";
             }
             else
             {
