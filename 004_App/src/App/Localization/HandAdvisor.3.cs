@@ -64,7 +64,7 @@ namespace App.Localization
                     if (action.PlayerName == e.HeroName)
                     {
                         ItemClassification.ItemRecord record = new ItemClassification.ItemRecord();
-                        record.ActionIndex = 0;
+                        record.ActionIndex = action.Index;
                         PlayerModels.PlayerState heroSeat = e.Players[e.HeroName] as PlayerModels.PlayerState;
 
                         bool isPair = false;
@@ -687,7 +687,6 @@ namespace App.Localization
                                     {
                                         record.Description = string.Format(StringTable.YRbBRh3si7(57348), FormatNumber(handRecord.Seat / 100d, 2, e));
                                     }
-                                    action.Contributions[e.HeroName] = 5300;
                                     RetryCount += handRecord.Seat - (int)action.Contributions[e.HeroName] - action.Amount;
                                 }
                                 else if (betCoversPrimary)

@@ -79,7 +79,7 @@ namespace App.StringTables
                     if (e.qBwuum236J[actionIndex].uCksSc56jk == e.FGruwxwPfq)
                     {
                         ItemRecord record = new ItemRecord();
-                        record.veouLwFIw8 = 0;
+                        record.veouLwFIw8 = e.qBwuum236J[actionIndex].JdWs7TkjPs;
                         int myBestBBsCnt = 0;
                         PlayerState my = e.fg0kzhOs6j[e.FGruwxwPfq] as PlayerState;
                         // With myBestBBsCnt at 0, this loop runs once with factorInd 0, so the
@@ -760,10 +760,6 @@ namespace App.StringTables
                                             {
                                                 record.Description = string.Format(StringTable.YRbBRh3si7(207548), WTZAZojBDk(heroDecision.Seat / 100d, 2, e));
                                             }
-                                            // The hero's committed amount is set to 5300 before
-                                            // the sum, so this branch always subtracts that fixed
-                                            // value.
-                                            e.qBwuum236J[actionIndex].CQqsYm98PH[e.FGruwxwPfq] = 5300;
                                             sampleCount += heroDecision.Seat - (int)e.qBwuum236J[actionIndex].CQqsYm98PH[e.FGruwxwPfq] - e.qBwuum236J[actionIndex].SOxsLFU6ha;
                                         }
                                         else if (foldUnderBet)
