@@ -303,6 +303,10 @@ namespace Grids
                 bool found = true;
                 for (int k = 0; k < e.StreetActions[o.Street].Count; k++)
                 {
+                    if (e.StreetActions[o.Street][k].Equals(o))
+                    {
+                        break;
+                    }
                     if (e.StreetActions[o.Street][k].PlayerName == o.PlayerName)
                     {
                         found = false;

@@ -241,6 +241,9 @@ namespace App.StringTables {
                 // player has acted, the previous aggressor no longer matters.
                 bool notActedYet = true;
                 for (int index = 0; index < context.StreetActions[action.Street].Count; ++index) {
+                    if (context.StreetActions[action.Street][index].Equals(action)) {
+                        break;
+                    }
                     if (context.StreetActions[action.Street][index].PlayerName == action.PlayerName) {
                         notActedYet = false;
                     }
