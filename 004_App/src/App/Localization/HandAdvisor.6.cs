@@ -819,8 +819,8 @@ namespace App.Localization
 
                     if (IsCheckedTo(context, action, true))
                     {
-                        if (context.BoardCards[1][0].Equals('A') || context.BoardCards[1][2].Equals('A')
-                            || (context.BoardCards[1][4].Equals('A') && boardHand.Rank == Calculator.postflophand.kNoPair))
+                        if ((context.BoardCards[1][0].Equals('A') || context.BoardCards[1][2].Equals('A')
+                            || context.BoardCards[1][4].Equals('A')) && boardHand.Rank == Calculator.postflophand.kNoPair)
                         {
                             bool allPassive = true;
                             List<PlayerModels.PlayerState> opponents = GetOpponents(context, action, false);
@@ -1643,7 +1643,7 @@ namespace App.Localization
                 // This undoes the temporary relabel made when the last raiser's flop bet was at
                 // most 0.24 of the pot. It must stay the final step that touches shared state
                 // before returning.
-                if (lastRaiserAction != null)
+                if (lastRaiserAction != null && lastRaiserAction.Amount <= 0.24 * pot)
                 {
                     lastRaiserAction.ActionType = SwhgXoAbe4fFDBcub5V.StringTable.Get(86886);
                     if (result.Title != null

@@ -1109,7 +1109,7 @@ namespace App.StringTables {
             }
             // Restores the label swapped on the flop pending bet, and renames a Title that
             // referenced it.
-            if (pendingBet != null) {
+            if (pendingBet != null && pendingBet.Amount <= 0.24 * pot) {
                 pendingBet.Action = StringTable.Get(237152);
                 if (returnls.Title != null && returnls.Title.Equals(StringTable.Get(237164))) {
                     returnls.Title = StringTable.Get(237174);
