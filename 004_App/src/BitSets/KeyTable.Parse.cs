@@ -396,7 +396,7 @@ namespace BitSets {
 			// duplicates already inside left are kept as they are.
 			KeyTable result = new KeyTable(left);
 			foreach (ulong value in right) {
-				if (!result.GFBIH8jKfw(value)) {
+				if (!result.ContainsValue(value)) {
 					result.codePoints.Add(value);
 				}
 			}
@@ -431,9 +431,9 @@ namespace BitSets {
 			KeyTable result = new KeyTable();
 			// Intersection keeps left's order and multiplicity, testing each left value against
 			// right.
-			for (int index = 0; index < left.giyiUlHgTB(); index++) {
-				if (right.GFBIH8jKfw(left.qZKiAiWRYb(index))) {
-					result.codePoints.Add(left.qZKiAiWRYb(index));
+			for (int index = 0; index < left.ValueCount(); index++) {
+				if (right.ContainsValue(left.ValueAt(index))) {
+					result.codePoints.Add(left.ValueAt(index));
 				}
 			}
 			return result;
@@ -444,7 +444,7 @@ namespace BitSets {
 			// With an array on the right, the result follows the array's order and keeps its
 			// duplicates.
 			for (int index = 0; index < right.Length; index++) {
-				if (left.GFBIH8jKfw(right[index])) {
+				if (left.ContainsValue(right[index])) {
 					result.codePoints.Add(right[index]);
 				}
 			}
@@ -454,7 +454,7 @@ namespace BitSets {
 		public static KeyTable operator &(ulong[] left, KeyTable right) {
 			KeyTable result = new KeyTable();
 			for (int index = 0; index < left.Length; index++) {
-				if (right.GFBIH8jKfw(left[index])) {
+				if (right.ContainsValue(left[index])) {
 					result.codePoints.Add(left[index]);
 				}
 			}
@@ -488,7 +488,7 @@ namespace BitSets {
 		public static KeyTable operator -(List<ulong> left, KeyTable right) {
 			KeyTable result = new KeyTable();
 			foreach (ulong value in left) {
-				if (!right.GFBIH8jKfw(value)) {
+				if (!right.ContainsValue(value)) {
 					result |= value;
 				}
 			}
@@ -498,7 +498,7 @@ namespace BitSets {
 		public static KeyTable operator -(KeyTable left, KeyTable right) {
 			KeyTable result = new KeyTable();
 			foreach (ulong value in left) {
-				if (!right.GFBIH8jKfw(value)) {
+				if (!right.ContainsValue(value)) {
 					result |= value;
 				}
 			}
@@ -509,7 +509,7 @@ namespace BitSets {
 			KeyTable result = new KeyTable();
 			KeyTable excluded = new KeyTable(right);
 			foreach (ulong value in left) {
-				if (!excluded.GFBIH8jKfw(value)) {
+				if (!excluded.ContainsValue(value)) {
 					result |= value;
 				}
 			}
@@ -519,7 +519,7 @@ namespace BitSets {
 		public static KeyTable operator -(ulong[] left, KeyTable right) {
 			KeyTable result = new KeyTable();
 			foreach (ulong value in left) {
-				if (!right.GFBIH8jKfw(value)) {
+				if (!right.ContainsValue(value)) {
 					result |= value;
 				}
 			}
@@ -535,11 +535,11 @@ namespace BitSets {
 		public static bool operator ==(KeyTable left, KeyTable right) {
 			// Equal counts plus every left value found in right. With duplicates the count check
 			// alone does not make the sets equal, for example {1,1,2} and {1,2,2}.
-			if (left.giyiUlHgTB() != right.giyiUlHgTB()) {
+			if (left.ValueCount() != right.ValueCount()) {
 				return false;
 			}
 			foreach (ulong value in left) {
-				if (!right.GFBIH8jKfw(value)) {
+				if (!right.ContainsValue(value)) {
 					return false;
 				}
 			}

@@ -125,17 +125,17 @@ namespace BitSets
             return SharedTable01 - ~(0x1FFFUL << (suit * 16));
         }
 
-        private bool GFBIH8jKfw(ulong value)
+        private bool ContainsValue(ulong value)
         {
             return codePoints.Contains(value);
         }
 
-        private int giyiUlHgTB()
+        private int ValueCount()
         {
             return codePoints.Count;
         }
 
-        private ulong qZKiAiWRYb(int index)
+        private ulong ValueAt(int index)
         {
             return codePoints[index];
         }

@@ -6,7 +6,7 @@ namespace HandAnalysis
     internal partial class HandAnalysisControl
     {
         // The selector index of the last view that loaded; a cancelled stake pick returns to it.
-        private int BPaclltbW7;
+        private int lastLoadedIndex;
 
         #region Component Designer generated code
 

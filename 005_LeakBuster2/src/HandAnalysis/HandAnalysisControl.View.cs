@@ -353,10 +353,10 @@ namespace HandAnalysis {
 				StakePickerForm picker = new StakePickerForm(Stake.GetAllStakes(CurrentPromotion.AllDates, CurrentPromotion.FromDate, CurrentPromotion.ToDate, CurrentPromotion.PlayerName, CurrentPromotion.HandCount, CurrentPromotion.CashGamesOnly));
 				if (picker.IsDisposed || picker.ShowDialog() != DialogResult.OK) {
 					// The handler is detached while the old index is restored, so resetting the
-					// selector does not reopen the picker. BPaclltbW7 holds the index recorded
+					// selector does not reopen the picker. lastLoadedIndex holds the index recorded
 					// after the last reload.
 					Selector.SelectedIndexChanged -= OnStakeSelectionChanged;
-					Selector.SelectedIndex = BPaclltbW7;
+					Selector.SelectedIndex = lastLoadedIndex;
 					Selector.SelectedIndexChanged += OnStakeSelectionChanged;
 					return;
 				}
@@ -367,7 +367,7 @@ namespace HandAnalysis {
 			ReloadView();
 			// The index is recorded only after a reload, so a cancelled pick returns to the last
 			// index that loaded.
-			BPaclltbW7 = Selector.SelectedIndex;
+			lastLoadedIndex = Selector.SelectedIndex;
 		}
 		[MethodImplAttribute(MethodImplOptions.NoInlining)]
 		internal void ShowFilterDialog() {

@@ -42,7 +42,7 @@ namespace StatPreviewForms
 		private string currentTitle;
 
 		// The thresholds of the entry shown last.
-		private ConfigSection H8NmSfomJa;
+		private ConfigSection lastShownMetrics;
 
 		private IContainer components;
 

@@ -502,7 +502,7 @@ namespace StatPreviewForms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowEntry(ConfigSection metrics)
         {
-            H8NmSfomJa = metrics;
+            lastShownMetrics = metrics;
 
             OnEntryLoaded(metrics);
 
@@ -699,9 +699,9 @@ namespace StatPreviewForms
             showExtended = optionsDialog.LCMXyNHdD1;
 
             // The last shown entry is redrawn so the extended-view option takes effect at once.
-            if (H8NmSfomJa != null)
+            if (lastShownMetrics != null)
             {
-                ShowEntry(H8NmSfomJa);
+                ShowEntry(lastShownMetrics);
             }
             resultsPanel.Refresh();
             resultsPanel.VerticalScroll.Value = scrollPosition;

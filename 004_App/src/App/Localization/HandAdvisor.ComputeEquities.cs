@@ -33,11 +33,11 @@ namespace App.Localization
             PlayerModels.PlayerState heroState = e.Players[e.HeroName] as PlayerModels.PlayerState;
             foreach (string name in e.Players.Keys)
             {
-                // Opponents who pass q370ATeckD are processed with jew0rOGhLF before any action is
+                // Opponents who pass HasPlayerStats are processed with LoadPlayerStats before any action is
                 // evaluated, so their state is ready for the per-action calculations.
-                if (name != e.HeroName && q370ATeckD(e, name))
+                if (name != e.HeroName && HasPlayerStats(e, name))
                 {
-                    jew0rOGhLF(e, name);
+                    LoadPlayerStats(e, name);
                 }
             }
             Hashtable contributions = new Hashtable();

@@ -195,13 +195,13 @@ namespace App.Localization
 
         // ---- players and actions ----
 
-        private bool q370ATeckD(HandContext context, string name)
+        private bool HasPlayerStats(HandContext context, string name)
         {
             return context.PlayerDatabase.ContainsKey(name);
         }
 
         // Loads the player's stats from the player database.
-        private void jew0rOGhLF(HandContext context, string name)
+        private void LoadPlayerStats(HandContext context, string name)
         {
             Player(context, name).Statistics = context.PlayerDatabase[name] as PokerHandStatistics.HandStatistics;
         }

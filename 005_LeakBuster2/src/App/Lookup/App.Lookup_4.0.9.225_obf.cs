@@ -100,7 +100,7 @@ namespace App.Lookup
 			// The colour at pixel (1,1) is the white pane fill, so that colour becomes transparent
 			// in the copied image.
 			image.MakeTransparent(image.GetPixel(1, 1));
-			acaoKUw4Mt.Image = image;
+			gaugePicture.Image = image;
 			UCStep1New.Instance.QDmPrUwMK1().Image = image;
 		}
 
@@ -288,7 +288,7 @@ namespace App.Lookup
 
 		private void OnRetryClick(object sender, EventArgs e)
 		{
-			kme0vBHYip();
+			RerunWithFilter();
 		}
 
 		private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -54,7 +54,7 @@ namespace App.Lookup
 
 		private Panel GaugePanel;
 		private ZedGraph.ZedGraphControl GaugeChart;
-		private PictureBox acaoKUw4Mt;
+		private PictureBox gaugePicture;
 		private Label PercentLabel;
 		private PanelEx SummaryPanel;
 		private Label GradeCaptionLabel;
@@ -121,7 +121,7 @@ namespace App.Lookup
 		}
 
 		// Runs the analysis again with the page's filter settings (the retry button).
-		private void kme0vBHYip()
+		private void RerunWithFilter()
 		{
 			if (Navigator.ShowDialog() != DialogResult.OK)
 			{
@@ -164,7 +164,7 @@ namespace App.Lookup
 			this.Components = new Container();
 			this.GaugePanel = new Panel();
 			this.GaugeChart = new ZedGraph.ZedGraphControl();
-			this.acaoKUw4Mt = new PictureBox();
+			this.gaugePicture = new PictureBox();
 			this.PercentLabel = new Label();
 			this.SummaryPanel = new PanelEx();
 			this.GradeCaptionLabel = new Label();
@@ -186,14 +186,14 @@ namespace App.Lookup
 			this.closeLink = new LinkLabel();
 			this.SuspendLayout();
 			// GaugePanel marks the gauge's place until the first result; the chart is not shown
-			// itself, it draws the gauge picture (acaoKUw4Mt).
+			// itself, it draws the gauge picture (gaugePicture).
 			this.GaugePanel.BorderStyle = BorderStyle.FixedSingle;
 			this.GaugePanel.Location = new Point(10, 10);
 			this.GaugePanel.Size = new Size(300, 200);
 			this.GaugeChart.Size = new Size(300, 200);
-			this.acaoKUw4Mt.Location = new Point(10, 10);
-			this.acaoKUw4Mt.Size = new Size(300, 200);
-			this.acaoKUw4Mt.SizeMode = PictureBoxSizeMode.Zoom;
+			this.gaugePicture.Location = new Point(10, 10);
+			this.gaugePicture.Size = new Size(300, 200);
+			this.gaugePicture.SizeMode = PictureBoxSizeMode.Zoom;
 			this.PercentLabel.AutoSize = true;
 			this.PercentLabel.Location = new Point(10, 215);
 			// SummaryPanel: the counts of major and minor leaks, the points and their average.
@@ -255,7 +255,7 @@ namespace App.Lookup
 			this.closeLink.Location = new Point(120, 445);
 			this.closeLink.Text = "Close";
 			this.closeLink.LinkClicked += new LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
-			this.Controls.AddRange(new Control[] { this.acaoKUw4Mt, this.GaugePanel, this.PercentLabel, this.SummaryPanel, this.HeaderLabelA, this.HeaderLabelB, this.HeaderLabelC, this.ResultsPanel, this.DetailsPanel, this.ModeToggle, this.retryButton, this.nextButton, this.closeLink });
+			this.Controls.AddRange(new Control[] { this.gaugePicture, this.GaugePanel, this.PercentLabel, this.SummaryPanel, this.HeaderLabelA, this.HeaderLabelB, this.HeaderLabelC, this.ResultsPanel, this.DetailsPanel, this.ModeToggle, this.retryButton, this.nextButton, this.closeLink });
 			this.Size = new Size(660, 470);
 			this.ResumeLayout(false);
 			this.PerformLayout();
