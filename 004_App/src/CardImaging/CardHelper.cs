@@ -22,7 +22,7 @@ namespace CardImaging
 		/// <summary>
 		/// The picture of one card, by its code ("Ah", "Td").
 		/// </summary>
-		internal static Image IsWdPLWCks(string cardCode)
+		internal static Image GetCardImage(string cardCode)
 		{
 			return (Image)JaldaVio.Properties.Resources.ResourceManager.GetObject(char.ToUpper(cardCode[0]).ToString() + char.ToLower(cardCode[1]), JaldaVio.Properties.Resources.Culture);
 		}
@@ -30,7 +30,7 @@ namespace CardImaging
 		/// <summary>
 		/// Shortens a text to at most maxLength characters, ending it with "..." when cut; -1 keeps it whole.
 		/// </summary>
-		internal static string XdJd5UL83C(string text, int maxLength)
+		internal static string Truncate(string text, int maxLength)
 		{
 			if (maxLength < 0 || text.Length <= maxLength)
 			{

@@ -53,34 +53,34 @@ namespace EquitySimulation
             // remaining cards.
             deck = getPairs(deck);
             string[] cardCombos = deck.ToArray();
-            usbmE5Dal2NabNx8e6 util = new usbmE5Dal2NabNx8e6((deck.Count), 5);
+            CombinationWalker util = new CombinationWalker((deck.Count), 5);
             string[] set = new string[5];
             int debugcounter = 0;
             while (util != null)
             {
-                set = util.zrElYNfHqX(cardCombos);
+                set = util.PickFrom(cardCombos);
 
                 foreach (string m in A.Players.Keys)
                 {
                     PlayerState d = (A.Players[m] as PlayerState);
-                    d.RSeGQuPTH2 = HandEvaluator.Evaluate(set[0], set[1], set[2], set[3], set[4],
+                    d.BoardScore = HandEvaluator.Evaluate(set[0], set[1], set[2], set[3], set[4],
                                                                     d.HoleCards.Substring(0, 2), d.HoleCards.Substring(2, 2)).HandStrengthScore;
                 }
 
                 // Starts the best score from the hero's, then raises it to the highest among all
                 // players.
-                int theircompclass = DX.RSeGQuPTH2;
+                int theircompclass = DX.BoardScore;
 
                 foreach (string m in A.Players.Keys)
                 {
                     PlayerState d = (A.Players[m] as PlayerState);
-                    theircompclass = Math.Max(theircompclass, d.RSeGQuPTH2);
+                    theircompclass = Math.Max(theircompclass, d.BoardScore);
                 }
                 // Counts every player who holds the best score, so a tie splits the credit.
                 int customCount = 0;
                 foreach (string m in A.Players.Keys)
                 {
-                    if ((A.Players[m] as PlayerState).RSeGQuPTH2 == theircompclass)
+                    if ((A.Players[m] as PlayerState).BoardScore == theircompclass)
                     {
                         customCount++;
                     }
@@ -92,7 +92,7 @@ namespace EquitySimulation
 
                     // Only the hero is credited, 1/n for an n-way tie; with three tied players the
                     // hero gets 1/3 for that board.
-                    if (theircompclass == d.RSeGQuPTH2 && d == DX)
+                    if (theircompclass == d.BoardScore && d == DX)
                     {
                         debugSum = debugSum + (1.0d / customCount);
                     }
@@ -100,7 +100,7 @@ namespace EquitySimulation
 
 
                 debugCount++;
-                util = util.xa3lVN3adY();
+                util = util.Next();
                 debugcounter += 1;
 
                 // Caps the run at 10001 boards, since counting starts at zero and the loop breaks

@@ -68,7 +68,7 @@ namespace HandDisplay
             // shown as it is.
             if (this.GetHand().Entries.Count > 0)
             {
-                this.entriesLabel.Text = CardHelper.XdJd5UL83C(HandFormatter.aKIS9ZmHat(this.GetHand().BuildEntryString(false, false)), -1);
+                this.entriesLabel.Text = CardHelper.Truncate(HandFormatter.FormatRange(this.GetHand().BuildEntryString(false, false)), -1);
                 return;
             }
             this.entriesLabel.Text = this.GetHand().BuildEntryString(false, false);
@@ -85,15 +85,15 @@ namespace HandDisplay
                 return;
             }
             HandEditDialog dialog = new HandEditDialog();
-            List<ScoreCalculator> source = FrmMain.Fw4WxiaaKP.ISwWmoI9uF();
+            List<ScoreCalculator> source = FrmMain.Fw4WxiaaKP.GetActiveHands();
             // The dialog receives this hand plus the list of all other hands, with this one
             // removed so it is not offered against itself.
             source.Remove(GetHand());
-            dialog.H2nh9oS0MW(GetHand(), source);
+            dialog.SetHandToEdit(GetHand(), source);
             dialog.ShowDialog(this.Parent);
             // The dialog edits the hand in place, so the entries text is rebuilt after it closes.
             this.UpdateEntries();
-            FrmMain.Fw4WxiaaKP.QYMW2udjIB(true);
+            FrmMain.Fw4WxiaaKP.ResetHands(true);
         }
         private void Button_MouseEnter(object e, EventArgs o)
         {
@@ -156,8 +156,8 @@ namespace HandDisplay
             {
                 // Notation holds two cards of two characters each: characters 0-1 are the first
                 // card and 2-3 the second.
-                firstCardPicture.Image = CardHelper.IsWdPLWCks(GetHand().Notation.Substring(0, 2));
-                secondCardPicture.Image = CardHelper.IsWdPLWCks(GetHand().Notation.Substring(2, 2));
+                firstCardPicture.Image = CardHelper.GetCardImage(GetHand().Notation.Substring(0, 2));
+                secondCardPicture.Image = CardHelper.GetCardImage(GetHand().Notation.Substring(2, 2));
             }
             // Both card images are hidden whenever there is no notation, so images from an earlier
             // hand never stay on screen.
@@ -167,7 +167,7 @@ namespace HandDisplay
         {
             // The second argument is the number of other hands, i.e. the total count minus this
             // one.
-            EquityStatsDialog dialog = new EquityStatsDialog((float)this.GetHand().Ratio, FrmMain.Fw4WxiaaKP.ISwWmoI9uF().Count - 1);
+            EquityStatsDialog dialog = new EquityStatsDialog((float)this.GetHand().Ratio, FrmMain.Fw4WxiaaKP.GetActiveHands().Count - 1);
             dialog.ShowDialog();
         }
         protected override void Dispose(bool e)

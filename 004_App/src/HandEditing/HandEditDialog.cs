@@ -28,7 +28,7 @@ namespace HandEditing
 		/// <summary>
 		/// Sets the hand to edit and the other players' hands it is checked against.
 		/// </summary>
-		internal void H2nh9oS0MW(ScoreCalculator hand, List<ScoreCalculator> others)
+		internal void SetHandToEdit(ScoreCalculator hand, List<ScoreCalculator> others)
 		{
 			this.hand = hand;
 			this.others = others;

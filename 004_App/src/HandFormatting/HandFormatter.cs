@@ -11,7 +11,7 @@ namespace HandFormatting
 		/// Writes a range list ("qq+,aks ,AhKh") the way it is shown: ranks in capitals, suits and the
 		/// s/o marks in small letters, parts separated by ", " ("QQ+, AKs, AhKh").
 		/// </summary>
-		internal static string aKIS9ZmHat(string range)
+		internal static string FormatRange(string range)
 		{
 			List<string> parts = new List<string>();
 			foreach (string part in range.Split(','))

@@ -66,7 +66,7 @@ namespace JaldaVio
             {
                 return;
             }
-            List<ScoreCalculator> hands = ISwWmoI9uF().FindAll(hand => hand.Ratio >= 0);
+            List<ScoreCalculator> hands = GetActiveHands().FindAll(hand => hand.Ratio >= 0);
             List<NamedIndex> bars = new List<NamedIndex>();
             if (this.shownKind == SeatKind.RollEq || this.shownKind == SeatKind.RollEq_Cnt)
             {

@@ -52,7 +52,7 @@ namespace JaldaVio
         /// <summary>
         /// A new list of the hands of the players that hold a hand or range.
         /// </summary>
-        internal List<ScoreCalculator> ISwWmoI9uF()
+        internal List<ScoreCalculator> GetActiveHands()
         {
             List<ScoreCalculator> hands = new List<ScoreCalculator>();
             foreach (HandView view in this.views)
@@ -68,7 +68,7 @@ namespace JaldaVio
         /// <summary>
         /// Clears the earlier results; with false the hands are cleared too.
         /// </summary>
-        internal void QYMW2udjIB(bool resultsOnly)
+        internal void ResetHands(bool resultsOnly)
         {
             foreach (HandView view in this.views)
             {
@@ -84,7 +84,7 @@ namespace JaldaVio
 
         private void StartButton_Click(object sender, EventArgs e)
         {
-            QYMW2udjIB(true);
+            ResetHands(true);
             List<string> ranges = new List<string>();
             foreach (HandView view in this.views)
             {
@@ -142,7 +142,7 @@ namespace JaldaVio
             SetRunning(false);
             if (error != null)
             {
-                QYMW2udjIB(true);
+                ResetHands(true);
                 this.statusLabel.Text = error.Message;
                 return;
             }

@@ -15,7 +15,7 @@ namespace PlayerModels
         public int Position;
         public float Range = 1f;
         public PokerHandStatistics.HandStatistics Statistics;
-        public int RSeGQuPTH2;
+        public int BoardScore;
 
         /// <summary>True when the hand text carried a stats line for this player.</summary>
         public bool HasReliableStats()

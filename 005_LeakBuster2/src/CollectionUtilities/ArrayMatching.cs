@@ -24,7 +24,7 @@ namespace CollectionUtilities
         }
 
         // The date as XmlStateStore.ReadSettings parses it back (DateTime.Parse, current culture).
-        internal static string MV5ILXj0c3(DateTime date)
+        internal static string FormatDate(DateTime date)
         {
             return date.ToString();
         }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ImportForms
 {
     /// <summary>
-    /// Asks how many opponents the opponents view loads (RvG2vykMUa) and the load's option (F122VJguPE).
+    /// Asks how many opponents the opponents view loads (OpponentCount) and the load's option (PrimaryOption).
     /// </summary>
     internal class ImportDialog : Form
     {
@@ -18,12 +18,12 @@ namespace ImportForms
             InitializeComponent();
         }
 
-        internal bool F122VJguPE
+        internal bool PrimaryOption
         {
             get { return optionBox.Checked; }
         }
 
-        internal int RvG2vykMUa
+        internal int OpponentCount
         {
             get { return (int)countBox.Value; }
         }

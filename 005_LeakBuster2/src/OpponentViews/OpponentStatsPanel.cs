@@ -167,11 +167,11 @@ namespace OpponentViews
 			this.Cursor = Cursors.WaitCursor;
 			// The option and date range are copied into fields because LoadOpponents reads the
 			// fields, not the dialogs.
-			this.primaryOption = this.importDialog.F122VJguPE;
+			this.primaryOption = this.importDialog.PrimaryOption;
 			this.filterOption = OpponentStatsPanel.FilterDialog.CashGamesOnly;
 			this.fromDate = OpponentStatsPanel.FilterDialog.FromDate;
 			this.toDate = OpponentStatsPanel.FilterDialog.ToDate;
-			this.LoadOpponents(this.importDialog.RvG2vykMUa);
+			this.LoadOpponents(this.importDialog.OpponentCount);
 			this.Cursor = Cursors.Default;
 			this.isLoading = false;
 			return true;
@@ -225,7 +225,7 @@ namespace OpponentViews
 			{
 				string[] metricKeys = Localization.Localizer.ListMetricKeys(false, false);
 
-				Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(LeakBuster2._5.UCStep1New.ubn5xpEWV5);
+				Dictionary<string, LeakBuster.BL.ConfigSection> metrics = Localization.Localizer.GetPrimaryMetrics(LeakBuster2._5.UCStep1New.GameKind);
 
 				List<LeakBuster2._5.Opponent> opponents = LeakBuster2._5.Opponent.GetAllOpponents(null 
 					, count, this.primaryOption, this.filterOption, this.fromDate, this.toDate);

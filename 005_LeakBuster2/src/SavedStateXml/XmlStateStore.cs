@@ -95,8 +95,8 @@ namespace SavedStateXml
             AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715664), allDates.ToString());
             AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715692), count.ToString());
             AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715714), option.ToString());
-            AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715730), CollectionUtilities.ArrayMatching.MV5ILXj0c3(fromDate));
-            AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715748), CollectionUtilities.ArrayMatching.MV5ILXj0c3(toDate));
+            AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715730), CollectionUtilities.ArrayMatching.FormatDate(fromDate));
+            AddAttribute(document, xmlElement, LocalText.StringTable.jJvQsjMKLXY(715748), CollectionUtilities.ArrayMatching.FormatDate(toDate));
             // Appending an element that is already a child moves it to the end instead of
             // duplicating it, so the reused record is not copied.
             parent.AppendChild(xmlElement);

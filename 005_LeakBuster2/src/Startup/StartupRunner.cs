@@ -61,7 +61,7 @@ namespace Startup
             kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ResetDateFilter();
             HandStatsViews.PositionStatsControl.Instance.ResetDefaultFilter();
             HandAnalysis.HandAnalysisControl.Instance.ResetFilterAndReload();
-            LeakBuster2._5.UCStep7.hQIDsa3VP8.TuoD3MRwj4();
+            LeakBuster2._5.UCStep7.hQIDsa3VP8.ClearSelection();
             LeakBuster2._5.UCStep8.Instance.ResetFilters();
             OpponentViews.OpponentStatsPanel.Instance.ClearFilters();
         }

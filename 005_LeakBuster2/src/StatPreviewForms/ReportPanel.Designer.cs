@@ -28,7 +28,7 @@ namespace StatPreviewForms
 
 		private FilterDialog FilterDialog;
 
-		private hsUCtHCSpYAp45Ks7x.m7HQPovuDIRLZHYwvE OptionsDialog;
+		private hsUCtHCSpYAp45Ks7x.ReportOptionsDialog OptionsDialog;
 
 		// The history of earlier runs, newest first.
 		internal pOy6KbhfYoAr9TtxWo.HistoryStore HistoryView;
@@ -77,9 +77,9 @@ namespace StatPreviewForms
 			InitializeComponent();
 			Filters = new DisplayOptions(true, true, true);
 			FilterDialog = new FilterDialog(Filters);
-			OptionsDialog = new hsUCtHCSpYAp45Ks7x.m7HQPovuDIRLZHYwvE(true, false, true);
+			OptionsDialog = new hsUCtHCSpYAp45Ks7x.ReportOptionsDialog(true, false, true);
 			HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
-			HistoryView.lxbKzhUDRc();
+			HistoryView.ResetGrid();
 			Instance = this;
 		}
 

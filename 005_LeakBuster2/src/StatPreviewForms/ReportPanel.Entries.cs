@@ -293,7 +293,7 @@ namespace StatPreviewForms
             string nnString = (primary ? metrics.Multi1H : metrics.Multi2H).ToString();
             nnString += LocalText.StringTable.jJvQsjMKLXY(669140) + (primary ? metrics.Multi1L : metrics.Multi2L);
 
-            int rating = LeakBuster2._.Mainf.gmMYoSDWOU((float)metrics.CurrentValue, (float)first, (float)second, nnString);
+            int rating = LeakBuster2._.Mainf.RateStatistic((float)metrics.CurrentValue, (float)first, (float)second, nnString);
             metrics.LISScore = rating;
 
             float score = ComputeScore(metrics);
@@ -510,7 +510,7 @@ namespace StatPreviewForms
             foreach (int index in metrics.FiltersHigh)
             {
                 // The stored indices are 1-based, hence index - 1. An index of 0 throws.
-                itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
+                itemsList.Items.Add(LeakBuster2._5.UCStep7.ItemNames[index - 1]);
             }
             // The second list adds only the indices not already in the first, so no item is listed
             // twice.
@@ -518,7 +518,7 @@ namespace StatPreviewForms
             {
                 if (!metrics.FiltersHigh.Contains(index))
                 {
-                    itemsList.Items.Add(LeakBuster2._5.UCStep7.EWIDibXUa5[index - 1]);
+                    itemsList.Items.Add(LeakBuster2._5.UCStep7.ItemNames[index - 1]);
                 }
             }
 
@@ -694,9 +694,9 @@ namespace StatPreviewForms
             // can reset the scroll. It is restored after the redraw.
             int scrollPosition = resultsPanel.VerticalScroll.Value;
 
-            m7HQPovuDIRLZHYwvE optionsDialog = new m7HQPovuDIRLZHYwvE(true, showExtended, isReadOnly);
+            ReportOptionsDialog optionsDialog = new ReportOptionsDialog(true, showExtended, isReadOnly);
             optionsDialog.ShowDialog();
-            showExtended = optionsDialog.LCMXyNHdD1;
+            showExtended = optionsDialog.IsExtended;
 
             // The last shown entry is redrawn so the extended-view option takes effect at once.
             if (lastShownMetrics != null)
@@ -736,7 +736,7 @@ namespace StatPreviewForms
                 tag = LocalText.StringTable.jJvQsjMKLXY(669212);
             }
 
-            LeakBuster2._.Mainf.nFPYc5HWT8(tag);
+            LeakBuster2._.Mainf.OpenLink(tag);
         }
         #endregion
         #region ValidateAndRun

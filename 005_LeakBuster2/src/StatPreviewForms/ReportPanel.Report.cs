@@ -267,8 +267,8 @@ namespace StatPreviewForms
     public void ConfigureGrid()
     {
       this.HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
-      this.HistoryView.lxbKzhUDRc();
-      this.HistoryView.iYHKj1dZSq(false, App.Lookup.GaugeResultPage.GridDefaults.HistoryView.Grid);
+      this.HistoryView.ResetGrid();
+      this.HistoryView.CopyStyleFrom(false, App.Lookup.GaugeResultPage.GridDefaults.HistoryView.Grid);
       this.HistoryView.Grid.Columns.Clear();
       this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669888), LocalText.StringTable.jJvQsjMKLXY(669896));
       this.HistoryView.Grid.Columns.Add(LocalText.StringTable.jJvQsjMKLXY(669942), LocalText.StringTable.jJvQsjMKLXY(669950));

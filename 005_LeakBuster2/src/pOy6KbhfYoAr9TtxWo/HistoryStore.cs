@@ -17,7 +17,7 @@ namespace pOy6KbhfYoAr9TtxWo
         }
 
         // Starts an empty, read-only history grid.
-        internal void lxbKzhUDRc()
+        internal void ResetGrid()
         {
             Grid = new DataGridView();
             Grid.AllowUserToAddRows = false;
@@ -25,7 +25,7 @@ namespace pOy6KbhfYoAr9TtxWo
         }
 
         // Takes the look of another history grid, and its columns when asked.
-        internal void iYHKj1dZSq(bool withColumns, DataGridView source)
+        internal void CopyStyleFrom(bool withColumns, DataGridView source)
         {
             Grid.DefaultCellStyle = source.DefaultCellStyle.Clone();
             Grid.ColumnHeadersDefaultCellStyle = source.ColumnHeadersDefaultCellStyle.Clone();

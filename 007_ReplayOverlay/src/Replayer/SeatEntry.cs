@@ -19,18 +19,18 @@ namespace Replayer
         }
 
         /// <summary>The street, 0 preflop to 3 river.</summary>
-        internal int dLVR9mZXZ;
+        internal int Street;
         internal string Text;
         private ActionType type;
 
         internal SeatEntry(int street, ActionType type, string text)
         {
-            this.dLVR9mZXZ = street;
+            this.Street = street;
             this.type = type;
             this.Text = text;
         }
 
-        internal ActionType G9U0o6CaB()
+        internal ActionType GetActionType()
         {
             return this.type;
         }

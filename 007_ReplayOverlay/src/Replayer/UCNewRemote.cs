@@ -105,9 +105,9 @@ namespace Replayer
 			{
 				// Entries of these two action types never match, even when their number equals
 				// nIndex.
-				if (f.G9U0o6CaB() == SeatEntry.ActionType.SecKeyDownDT || f.G9U0o6CaB() == SeatEntry.ActionType.SecKeyPlayed)
+				if (f.GetActionType() == SeatEntry.ActionType.SecKeyDownDT || f.GetActionType() == SeatEntry.ActionType.SecKeyPlayed)
 					continue;
-				if (f.dLVR9mZXZ == nIndex)
+				if (f.Street == nIndex)
 					return f;
 			}
 			return null;
@@ -243,7 +243,7 @@ namespace Replayer
 			if (fragment != null)
 			{
 				// CurrentValue becomes the number that was searched for.
-				CurrentValue = fragment.dLVR9mZXZ;
+				CurrentValue = fragment.Street;
 				UpdateUI();
 				if (ButtonPressed != null)
 				{

@@ -104,7 +104,7 @@ namespace Replayer
 			remote.SetRemotes(hand);
 			int lastStreet = 0;
 			foreach (SeatEntry line in lines)
-				lastStreet = Math.Max(lastStreet, line.dLVR9mZXZ);
+				lastStreet = Math.Max(lastStreet, line.Street);
 			remote.MinValue = 0;
 			remote.MaxValue = lastStreet;
 			remote.CurrentValue = 0;
@@ -122,7 +122,7 @@ namespace Replayer
 			lstLines.Items.Clear();
 			foreach (SeatEntry line in lines)
 			{
-				if (line.dLVR9mZXZ <= street)
+				if (line.Street <= street)
 					lstLines.Items.Add(line.Text);
 			}
 			lstLines.EndUpdate();

@@ -28,7 +28,7 @@ namespace App.Lookup
 			{
 				text = "montzerratrising dividends";
 			}
-			LeakBuster2.@_.Mainf.nFPYc5HWT8(text);
+			LeakBuster2.@_.Mainf.OpenLink(text);
 		}
 
 		/// <summary>
@@ -79,7 +79,7 @@ namespace App.Lookup
 			// 0–100 here before it is shown.
 			percent = ((!(percent > 100.0)) ? ((!(0.0 > percent)) ? percent : 0.0) : 100.0);
 			PercentLabel.Text = "Leak-O-Meter Score: " + Math.Round(percent) + " out of 100";
-			UCStep1New.Instance.HuSPZAQCRm().Text = "Please Wait...";
+			UCStep1New.Instance.GetWaitLabel().Text = "Please Wait...";
 			// The needle is placed at 100 - score, so a score of 90 points at 10 on the dial's
 			// scale.
 			GasGaugeNeedle needle = new GasGaugeNeedle("", (float)(100.0 - percent), Color.Black);
@@ -101,7 +101,7 @@ namespace App.Lookup
 			// in the copied image.
 			image.MakeTransparent(image.GetPixel(1, 1));
 			gaugePicture.Image = image;
-			UCStep1New.Instance.QDmPrUwMK1().Image = image;
+			UCStep1New.Instance.GetGaugePicture().Image = image;
 		}
 
 		internal void Proceed()

@@ -80,7 +80,7 @@ namespace App.Lookup
 			InitializeComponent();
 			ResultsCache = new EntryCache(this);
 			HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
-			HistoryView.lxbKzhUDRc();
+			HistoryView.ResetGrid();
 			GridDefaults = this;
 		}
 

@@ -132,7 +132,7 @@ namespace LeakBuster2._
         }
 
         // Opens an advice's link (a web page or a lesson file) with the system's own handler.
-        internal static void nFPYc5HWT8(string link)
+        internal static void OpenLink(string link)
         {
             if (!string.IsNullOrEmpty(link))
             {
@@ -143,7 +143,7 @@ namespace LeakBuster2._
         // Rates a statistic 1 to 10 against its scoring range: 10 inside [low, high], and outside
         // it 10 less the distance times the side's multiplier ("high" + separator + "low"), so
         // 35 against [20, 30] with a high multiplier of 0.5 rates 7.
-        internal static int gmMYoSDWOU(float value, float high, float low, string multipliers)
+        internal static int RateStatistic(float value, float high, float low, string multipliers)
         {
             string[] parts = multipliers.Split(new string[] { LocalText.StringTable.jJvQsjMKLXY(669140) }, StringSplitOptions.None);
             double distance = value > high ? (value - high) * double.Parse(parts[0]) : value < low ? (low - value) * double.Parse(parts[parts.Length - 1]) : 0;

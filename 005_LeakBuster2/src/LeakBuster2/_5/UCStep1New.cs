@@ -5,14 +5,14 @@ namespace LeakBuster2._5
 {
     /// <summary>
     /// Step 1 of the leak-analysis window: the start page, where step 2 shows its progress text
-    /// (HuSPZAQCRm) and draws its gauge of the hands found (QDmPrUwMK1).
+    /// (GetWaitLabel) and draws its gauge of the hands found (GetGaugePicture).
     /// </summary>
     public class UCStep1New : UserControl
     {
         internal static UCStep1New Instance;
 
         // The kind of game the analysed hands are graded as.
-        internal static ResultKind ubn5xpEWV5 = ResultKind.Cash;
+        internal static ResultKind GameKind = ResultKind.Cash;
 
         private Label waitLabel;
         private PictureBox gaugePicture;
@@ -23,12 +23,12 @@ namespace LeakBuster2._5
             Instance = this;
         }
 
-        internal Control HuSPZAQCRm()
+        internal Control GetWaitLabel()
         {
             return waitLabel;
         }
 
-        internal PictureBox QDmPrUwMK1()
+        internal PictureBox GetGaugePicture()
         {
             return gaugePicture;
         }

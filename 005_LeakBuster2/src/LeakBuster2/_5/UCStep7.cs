@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LeakBuster2._5
 {
     /// <summary>
-    /// Step 7 of the leak-analysis window: the list of step 7's items (EWIDibXUa5, 1-based in the
+    /// Step 7 of the leak-analysis window: the list of step 7's items (ItemNames, 1-based in the
     /// callers), one of which another step can run (Mainf.RunFilter). The source holds no item
     /// names, so the list is empty.
     /// </summary>
@@ -13,14 +13,14 @@ namespace LeakBuster2._5
     {
         internal static UCStep7 hQIDsa3VP8;
 
-        internal static string[] EWIDibXUa5 = new string[0];
+        internal static string[] ItemNames = new string[0];
 
-        /// <summary>Step 7's item names, ranked 1 to n in the order of EWIDibXUa5.</summary>
+        /// <summary>Step 7's item names, ranked 1 to n in the order of ItemNames.</summary>
         internal static class HandNames
         {
             internal static string[] GetAll()
             {
-                return EWIDibXUa5;
+                return ItemNames;
             }
         }
 
@@ -41,7 +41,7 @@ namespace LeakBuster2._5
         }
 
         // Resets the step: no item chosen.
-        internal void TuoD3MRwj4()
+        internal void ClearSelection()
         {
             itemList.SelectedIndex = -1;
         }
@@ -52,7 +52,7 @@ namespace LeakBuster2._5
             this.SuspendLayout();
             this.itemList.Dock = DockStyle.Left;
             this.itemList.Width = 300;
-            this.itemList.Items.AddRange(EWIDibXUa5);
+            this.itemList.Items.AddRange(ItemNames);
             this.Controls.Add(this.itemList);
             this.Size = new Size(800, 600);
             this.ResumeLayout(false);

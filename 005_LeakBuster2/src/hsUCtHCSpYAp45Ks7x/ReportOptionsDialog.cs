@@ -7,14 +7,14 @@ namespace hsUCtHCSpYAp45Ks7x
     /// The options of the report card (ReportPanel): the table size of a run without a chosen
     /// stake, and whether an entry's advice shows both directions (the extended view).
     /// </summary>
-    internal class m7HQPovuDIRLZHYwvE : Form
+    internal class ReportOptionsDialog : Form
     {
         private CheckBox sixMaxBox;
         private CheckBox extendedBox;
         private Button okButton;
         private Button cancelButton;
 
-        internal m7HQPovuDIRLZHYwvE(bool showTableSize, bool extended, bool sixMax)
+        internal ReportOptionsDialog(bool showTableSize, bool extended, bool sixMax)
         {
             InitializeComponent();
             sixMaxBox.Visible = showTableSize;
@@ -28,7 +28,7 @@ namespace hsUCtHCSpYAp45Ks7x
         }
 
         // The extended view.
-        internal bool LCMXyNHdD1
+        internal bool IsExtended
         {
             get { return extendedBox.Checked; }
         }

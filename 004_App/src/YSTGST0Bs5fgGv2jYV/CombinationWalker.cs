@@ -1,15 +1,15 @@
 namespace YSTGST0Bs5fgGv2jYV
 {
     /// <summary>
-    /// Walks the k-element combinations of n items in lexicographic order: zrElYNfHqX picks the
-    /// current combination out of an array, xa3lVN3adY returns the next one or null after the last.
+    /// Walks the k-element combinations of n items in lexicographic order: PickFrom picks the
+    /// current combination out of an array, Next returns the next one or null after the last.
     /// </summary>
-    internal class usbmE5Dal2NabNx8e6
+    internal class CombinationWalker
     {
         private readonly int n;
         private readonly int[] indices;
 
-        public usbmE5Dal2NabNx8e6(int n, int k)
+        public CombinationWalker(int n, int k)
         {
             this.n = n;
             indices = new int[k];
@@ -19,13 +19,13 @@ namespace YSTGST0Bs5fgGv2jYV
             }
         }
 
-        private usbmE5Dal2NabNx8e6(int n, int[] indices)
+        private CombinationWalker(int n, int[] indices)
         {
             this.n = n;
             this.indices = indices;
         }
 
-        public string[] zrElYNfHqX(string[] items)
+        public string[] PickFrom(string[] items)
         {
             string[] result = new string[indices.Length];
             for (int i = 0; i < indices.Length; i++)
@@ -35,7 +35,7 @@ namespace YSTGST0Bs5fgGv2jYV
             return result;
         }
 
-        public usbmE5Dal2NabNx8e6 xa3lVN3adY()
+        public CombinationWalker Next()
         {
             int k = indices.Length;
             int i = k - 1;
@@ -53,7 +53,7 @@ namespace YSTGST0Bs5fgGv2jYV
             {
                 next[j] = next[j - 1] + 1;
             }
-            return new usbmE5Dal2NabNx8e6(n, next);
+            return new CombinationWalker(n, next);
         }
     }
 }
