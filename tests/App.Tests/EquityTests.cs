@@ -13,7 +13,7 @@ using Scoring;
 using Simulator;
 using Xunit;
 
-// The windows share FrmMain.Fw4WxiaaKP and the calculator's static state: one test at a time.
+// The windows share FrmMain.Instance and the calculator's static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace App.Tests

@@ -272,12 +272,12 @@ namespace App.Tests
                 Assert.Equal("trackerdb", Licensing2.LicenseState.aWj3STwCRJ);
                 Assert.Equal(1, window.CurrentStep);
                 Assert.True(UCStep1New.Instance.Visible);
-                Assert.False(UCStep7.hQIDsa3VP8.Visible);
+                Assert.False(UCStep7.Instance.Visible);
 
                 // A step moves on to the one after it; a step not in the window is not shown.
                 Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(6);
                 Assert.Equal(7, window.CurrentStep);
-                Assert.True(UCStep7.hQIDsa3VP8.Visible);
+                Assert.True(UCStep7.Instance.Visible);
                 Assert.False(UCStep1New.Instance.Visible);
                 Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(9);
                 Assert.Equal(7, window.CurrentStep);
@@ -289,7 +289,7 @@ namespace App.Tests
                 UCHeader.Instance.UpdateStepState(false, 4, false);
                 Assert.True(UCHeader.Instance.IsStepDone(4));
                 Assert.False(UCHeader.Instance.IsStepDone(5));
-                UCHeader.Instance.Txt89JbmU6();
+                UCHeader.Instance.ClearStepMarks();
                 Assert.False(UCHeader.Instance.IsStepDone(4));
             }
         }

@@ -21,11 +21,11 @@ namespace App.Tests
                 Application.Idle -= CloseWhenShown;
             }
             Assert.NotNull(shown);
-            Assert.Same(shown, JaldaVio.FrmMain.Fw4WxiaaKP);
+            Assert.Same(shown, JaldaVio.FrmMain.Instance);
 
             void CloseWhenShown(object sender, EventArgs e)
             {
-                shown = JaldaVio.FrmMain.Fw4WxiaaKP;
+                shown = JaldaVio.FrmMain.Instance;
                 if (shown != null && shown.Visible)
                     shown.Close();
             }

@@ -19,10 +19,10 @@ namespace App.Tests
             Assert.Equal(169, KeyTable.ScriptNames.Length);
             Assert.Equal(4, KeyTable.CellMasks[Cell("aks")].Length);
             Assert.Equal(12, KeyTable.CellMasks[Cell("AKo")].Length);
-            Assert.Equal(6, KeyTable.GetDecompositionLength(Codec.l0PPPx827N("7c7d")));
+            Assert.Equal(6, KeyTable.GetDecompositionLength(Codec.ParseCardMask("7c7d")));
             KeyTable single = KeyTable.ParseSingle("KhAh");
             Assert.Equal(Cell("AKs"), (int)Codec.GetIndex(single.Single()));
-            Assert.Equal(KeyTable.GeneralCategory.Offsuit, KeyTable.GetCategory(Codec.l0PPPx827N("2c7d")));
+            Assert.Equal(KeyTable.GeneralCategory.Offsuit, KeyTable.GetCategory(Codec.ParseCardMask("2c7d")));
             // "22" to "55" is one closed run of cells, whichever end comes first.
             Assert.Equal(24, KeyTable.BetweenCells(KeyTable.ParseScript("55"), KeyTable.ParseScript("22")).Count());
             Assert.Equal(169, KeyTable.DeduplicateByBucket(KeyTable.GetUniverse()).Count());
@@ -46,12 +46,12 @@ namespace App.Tests
             Assert.Equal(156, (pairs | hearts).Count());
             Assert.Equal(1326 - 78, (!pairs).Count());
             // Subtracting a card removes every hand that holds it: the three AA hands with Ah.
-            Assert.Equal(75, (pairs - Codec.l0PPPx827N("Ah")).Count());
+            Assert.Equal(75, (pairs - Codec.ParseCardMask("Ah")).Count());
             Assert.True(pairs == new KeyTable(pairs.Reverse().ToArray()));
             Assert.True(pairs != hearts);
-            Assert.Equal(new[] { Codec.l0PPPx827N("AhKh") }, KeyTable.FirstOfEachCell(Codec.l0PPPx827N("AhKh"), 0).ToArray());
+            Assert.Equal(new[] { Codec.ParseCardMask("AhKh") }, KeyTable.FirstOfEachCell(Codec.ParseCardMask("AhKh"), 0).ToArray());
             // Suited cells with the Ah and without the Kh: AQs down to A2s.
-            Assert.Equal(11, KeyTable.FirstOfEachCell(Codec.l0PPPx827N("Ah"), Codec.l0PPPx827N("Kh")).Count(h => KeyTable.GetCategory(h) == KeyTable.GeneralCategory.Suited));
+            Assert.Equal(11, KeyTable.FirstOfEachCell(Codec.ParseCardMask("Ah"), Codec.ParseCardMask("Kh")).Count(h => KeyTable.GetCategory(h) == KeyTable.GeneralCategory.Suited));
         }
     }
 

@@ -129,7 +129,7 @@ namespace BitSets {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable ParseSingle(string text) {
 			// Builds a table around whatever single value the codec returns for the text.
-			return new KeyTable(YTT4t6bOH0L9Grj2Om.CellCodec.l0PPPx827N(text));
+			return new KeyTable(YTT4t6bOH0L9Grj2Om.CellCodec.ParseCardMask(text));
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable ParseCell(string cell) {

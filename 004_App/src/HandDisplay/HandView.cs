@@ -85,7 +85,7 @@ namespace HandDisplay
                 return;
             }
             HandEditDialog dialog = new HandEditDialog();
-            List<ScoreCalculator> source = FrmMain.Fw4WxiaaKP.GetActiveHands();
+            List<ScoreCalculator> source = FrmMain.Instance.GetActiveHands();
             // The dialog receives this hand plus the list of all other hands, with this one
             // removed so it is not offered against itself.
             source.Remove(GetHand());
@@ -93,7 +93,7 @@ namespace HandDisplay
             dialog.ShowDialog(this.Parent);
             // The dialog edits the hand in place, so the entries text is rebuilt after it closes.
             this.UpdateEntries();
-            FrmMain.Fw4WxiaaKP.ResetHands(true);
+            FrmMain.Instance.ResetHands(true);
         }
         private void Button_MouseEnter(object e, EventArgs o)
         {
@@ -167,7 +167,7 @@ namespace HandDisplay
         {
             // The second argument is the number of other hands, i.e. the total count minus this
             // one.
-            EquityStatsDialog dialog = new EquityStatsDialog((float)this.GetHand().Ratio, FrmMain.Fw4WxiaaKP.GetActiveHands().Count - 1);
+            EquityStatsDialog dialog = new EquityStatsDialog((float)this.GetHand().Ratio, FrmMain.Instance.GetActiveHands().Count - 1);
             dialog.ShowDialog();
         }
         protected override void Dispose(bool e)

@@ -16,7 +16,7 @@ namespace JaldaVio
     public partial class FrmMain : FrmDPI
     {
         /// <summary>The running main window, reached by the hand panels.</summary>
-        internal static FrmMain Fw4WxiaaKP;
+        internal static FrmMain Instance;
 
         /// <summary>The program code the calculator checks.</summary>
         private const string ProgramCode = "#@#%!^!@5SJKDEDFVGFBVGBVGFC%$#@#$%#$0";
@@ -37,7 +37,7 @@ namespace JaldaVio
 
         public FrmMain()
         {
-            Fw4WxiaaKP = this;
+            Instance = this;
             InitializeComponent();
             for (int i = 1; i <= Players; i++)
             {

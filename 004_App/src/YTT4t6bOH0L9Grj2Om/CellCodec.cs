@@ -85,7 +85,7 @@ namespace YTT4t6bOH0L9Grj2Om
         }
 
         /// <summary>The mask of the cards written in the text, e.g. "AhKd".</summary>
-        internal static ulong l0PPPx827N(string text)
+        internal static ulong ParseCardMask(string text)
         {
             ulong mask = 0;
             for (int i = 0; i + 1 < text.Length; i += 2)

@@ -55,13 +55,13 @@ namespace Startup
         {
             // Runs each view reset in this fixed order; if one call throws, the later views are
             // left unreset.
-            LeakBuster2._5.UCHeader.Instance.Txt89JbmU6();
+            LeakBuster2._5.UCHeader.Instance.ClearStepMarks();
             App.Lookup.GaugeResultPage.GridDefaults.NavigateForward();
             StatPreviewForms.ReportPanel.Instance.RefreshHost();
             kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ResetDateFilter();
             HandStatsViews.PositionStatsControl.Instance.ResetDefaultFilter();
             HandAnalysis.HandAnalysisControl.Instance.ResetFilterAndReload();
-            LeakBuster2._5.UCStep7.hQIDsa3VP8.ClearSelection();
+            LeakBuster2._5.UCStep7.Instance.ClearSelection();
             LeakBuster2._5.UCStep8.Instance.ResetFilters();
             OpponentViews.OpponentStatsPanel.Instance.ClearFilters();
         }

@@ -159,7 +159,7 @@ namespace LeakBuster2._
         // Runs step 7's item of that name: step 7 is shown with the item chosen.
         internal void RunFilter(string name)
         {
-            if (UCStep7.hQIDsa3VP8 != null && UCStep7.hQIDsa3VP8.SelectItem(name))
+            if (UCStep7.Instance != null && UCStep7.Instance.SelectItem(name))
             {
                 ShowStep(7);
             }

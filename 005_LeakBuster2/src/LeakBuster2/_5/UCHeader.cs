@@ -64,7 +64,7 @@ namespace LeakBuster2._5
         }
 
         // Clears the marks of every step and the progress text.
-        internal void Txt89JbmU6()
+        internal void ClearStepMarks()
         {
             for (int i = 0; i < StepCount; i++)
             {

@@ -11,7 +11,7 @@ namespace LeakBuster2._5
     /// </summary>
     public class UCStep7 : UserControl
     {
-        internal static UCStep7 hQIDsa3VP8;
+        internal static UCStep7 Instance;
 
         internal static string[] ItemNames = new string[0];
 
@@ -29,7 +29,7 @@ namespace LeakBuster2._5
         public UCStep7()
         {
             InitializeComponent();
-            hQIDsa3VP8 = this;
+            Instance = this;
         }
 
         // Selects the named item; false when step 7 has no such item.
