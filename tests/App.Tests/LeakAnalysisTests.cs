@@ -217,15 +217,15 @@ namespace App.Tests
                     // The header's table size moves step 4's Hero Table; its Filter opens step 4's date filter.
                     var sizes = (ComboBox)typeof(UCHeader).GetField("tableSizeComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UCHeader.Instance);
                     sizes.SelectedIndex = 1;
-                    Assert.Equal(1, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
+                    Assert.Equal(1, StakeReports.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
                     sizes.SelectedIndex = 0;
-                    Assert.Equal(0, kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
+                    Assert.Equal(0, StakeReports.StakeReportPanel.Instance.ViewModeComboBox.SelectedIndex);
                     // Showing step 4 runs its first period: under the stand-in database it ends in the error report.
                     Assert.IsType<ErrorReporting.ExceptionDialog>(Assert.Single(DialogsShownBy(() => window.ShowStep(4))));
-                    var periods = (ComboBox)typeof(kHEtwMt38KxvYG79Y3.StakeReportPanel).GetField("periodComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance);
+                    var periods = (ComboBox)typeof(StakeReports.StakeReportPanel).GetField("periodComboBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(StakeReports.StakeReportPanel.Instance);
                     Assert.Equal(0, periods.SelectedIndex);
                     Button filter = UCHeader.Instance.Controls.OfType<Button>().Single(b => b.Text == "Filter");
-                    Assert.Equal(new Form[] { kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter }, DialogsShownBy(filter.PerformClick));
+                    Assert.Equal(new Form[] { StakeReports.StakeReportPanel.DateFilter }, DialogsShownBy(filter.PerformClick));
 
                     // Step 3's run: the stakes stop at the hand data file's hidden name; the run dialog
                     // reports it and ends as cancelled, so the step does not go on.
@@ -275,11 +275,11 @@ namespace App.Tests
                 Assert.False(UCStep7.Instance.Visible);
 
                 // A step moves on to the one after it; a step not in the window is not shown.
-                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(6);
+                StepNavigation.NavigationService.GoToStep(6);
                 Assert.Equal(7, window.CurrentStep);
                 Assert.True(UCStep7.Instance.Visible);
                 Assert.False(UCStep1New.Instance.Visible);
-                Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(9);
+                StepNavigation.NavigationService.GoToStep(9);
                 Assert.Equal(7, window.CurrentStep);
 
                 // The header's view choices are the settings' (both on by default).

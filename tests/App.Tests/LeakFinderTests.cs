@@ -115,7 +115,7 @@ namespace App.Tests
             var header = new LeakBuster2._5.UCHeader();
             new App.Lookup.GaugeResultPage();
             new StatPreviewForms.ReportPanel();
-            new kHEtwMt38KxvYG79Y3.StakeReportPanel();
+            new StakeReports.StakeReportPanel();
             new HandAnalysis.HandAnalysisControl();
             new LeakBuster2._5.UCStep8();
             var progress = new List<string>();

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using App.Lookup;
 using StatPreviewForms;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 using HandHistoryAnalysis;
 using HandResultBar;
 using HandStatsViews;
@@ -313,11 +313,11 @@ namespace App.Tests
         public void StakeReport_PeriodChoiceFillsEachPositionsBar()
         {
             new LeakBuster2._5.UCHeader();
-            var panel = new kHEtwMt38KxvYG79Y3.StakeReportPanel();
-            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.PlayerName = "1 Table NLHE";
-            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.AllDates = false;
-            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.FromDate = From;
-            kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter.ToDate = To;
+            var panel = new StakeReports.StakeReportPanel();
+            StakeReports.StakeReportPanel.DateFilter.PlayerName = "1 Table NLHE";
+            StakeReports.StakeReportPanel.DateFilter.AllDates = false;
+            StakeReports.StakeReportPanel.DateFilter.FromDate = From;
+            StakeReports.StakeReportPanel.DateFilter.ToDate = To;
             var hands = new IHM2PlayerHand[] { Hand("1", "AKo", -4m), Hand("2", "AKo", -8m), Hand("3", "QQ", 6m), Hand("4", "72o", -2m), Hand("5", "J2o", -6m, seat: 1) };
 
             // Saving the report stops at the state file's hidden layout, whose error is closed here.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using A7ITuapjMKdb45vZ0VL;
+using HandEvaluationResults;
 using ActionModels;
 using App.Localization;
 using Calculator;

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using BitSets;
 using Xunit;
-using Codec = YTT4t6bOH0L9Grj2Om.CellCodec;
+using Codec = HandCells.CellCodec;
 
 namespace App.Tests
 {
@@ -213,7 +213,7 @@ Board [2c 7d Jh Qs 3c]";
                 Assert.Equal(System.Drawing.Color.DarkRed, Field<Label>(panel, "lblNet").BackColor);
 
                 // "Equity spread" asks for N and shows the best N equities.
-                string asked = WhenShown<aShNXe5O6qJtW2ONjQm.ValuePickerDialog>(() => choose("Risk"), dialog =>
+                string asked = WhenShown<BestEquityPicker.ValuePickerDialog>(() => choose("Risk"), dialog =>
                 {
                     dialog.EqCountToShow = 2;
                     dialog.DialogResult = DialogResult.OK;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using YTT4t6bOH0L9Grj2Om;
+using HandCells;
 
 namespace BitSets
 {

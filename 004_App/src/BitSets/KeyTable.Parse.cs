@@ -129,7 +129,7 @@ namespace BitSets {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable ParseSingle(string text) {
 			// Builds a table around whatever single value the codec returns for the text.
-			return new KeyTable(YTT4t6bOH0L9Grj2Om.CellCodec.ParseCardMask(text));
+			return new KeyTable(HandCells.CellCodec.ParseCardMask(text));
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable ParseCell(string cell) {
@@ -153,7 +153,7 @@ namespace BitSets {
 			// the result always holds 169 entries.
 			ulong[] buckets = new ulong[169];
 			foreach (ulong value in source) {
-				int bucket = (int)YTT4t6bOH0L9Grj2Om.CellCodec.GetIndex(value);
+				int bucket = (int)HandCells.CellCodec.GetIndex(value);
 				// A zero slot counts as unused, so a key whose value is 0 never claims its bucket
 				// and a later key in that bucket can take it.
 				if (buckets[bucket] == 0ul) {
@@ -313,14 +313,14 @@ namespace BitSets {
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static KeyTable ParseSpan(string from, string to) {
-			YTT4t6bOH0L9Grj2Om.CellCodec.CellIndex fromFirst, fromSecond;
+			HandCells.CellCodec.CellIndex fromFirst, fromSecond;
 			if (from.Length == 3 && from[2] == '*') {
 				fromFirst = GetScriptByName(string.Format("{0}{1}*", (object)from[0], (object)from[1]));
 				fromSecond = GetScriptByName(string.Format("{0}*{1}", (object)from[0], (object)from[1]));
 			} else {
 				fromFirst = fromSecond = GetScriptByName(from);
 			}
-			YTT4t6bOH0L9Grj2Om.CellCodec.CellIndex toFirst, toSecond;
+			HandCells.CellCodec.CellIndex toFirst, toSecond;
 			if (to.Length == 3 && to[2] == '*') {
 				toFirst = GetScriptByName(string.Format("{0}{1}*", (object)to[0], (object)to[1]));
 				toSecond = GetScriptByName(string.Format("{0}*{1}", (object)to[0], (object)to[1]));
@@ -336,7 +336,7 @@ namespace BitSets {
 			return BetweenCells(fromFirst, toSecond);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public static KeyTable BetweenCells(YTT4t6bOH0L9Grj2Om.CellCodec.CellIndex first, YTT4t6bOH0L9Grj2Om.CellCodec.CellIndex last) {
+		public static KeyTable BetweenCells(HandCells.CellCodec.CellIndex first, HandCells.CellCodec.CellIndex last) {
 			KeyTable result = new KeyTable();
 			int start = (int)first;
 			int end = (int)last;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using YTT4t6bOH0L9Grj2Om;
+using HandCells;
 namespace BitSets
 {
     internal partial class KeyTable : IEnumerable<ulong>

@@ -37,7 +37,7 @@ namespace Cards
         {
             get
             {
-                return (l5r4GCpTU5AE7DDB3et.RankParser.RankIndex(this.Code[0].ToString()));
+                return (RankParsing.RankParser.RankIndex(this.Code[0].ToString()));
             }
         }
         /// <summary>

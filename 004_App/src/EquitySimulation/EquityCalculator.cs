@@ -6,7 +6,7 @@ using PlayerModels;
 using HandEvaluation;
 using PokerOddsCalculation;
 using SwhgXoAbe4fFDBcub5V;
-using YSTGST0Bs5fgGv2jYV;
+using Combinatorics;
 
 namespace EquitySimulation
 {

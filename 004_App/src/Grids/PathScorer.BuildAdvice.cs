@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using A7ITuapjMKdb45vZ0VL;
+using HandEvaluationResults;
 using ActionModels;
 using Calculator;
 using CardTables;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using A7ITuapjMKdb45vZ0VL;
-using ayeCCNgdiQ9fICx03T;
+using HandEvaluationResults;
+using IntCards;
 using Calculator;
 using CardTables;
 using Game;

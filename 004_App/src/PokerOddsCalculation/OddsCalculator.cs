@@ -100,7 +100,7 @@ namespace PokerOddsCalculation
         public static bool HasWinningDraw(string holeCard1, string holeCard2, string holeCard3, string boardCard1, string boardCard2, string boardCard3, string boardCard4, bool allowMadeHands, string tableKey)
         {
             ValidateTableKey(tableKey);
-            A7ITuapjMKdb45vZ0VL.HandEvaluationResult evaluation = HandEvaluator.Evaluate(holeCard1, holeCard2, holeCard3, boardCard1, boardCard2, boardCard3, boardCard4);
+            HandEvaluationResults.HandEvaluationResult evaluation = HandEvaluator.Evaluate(holeCard1, holeCard2, holeCard3, boardCard1, boardCard2, boardCard3, boardCard4);
             // Only a pair with positive strength gets the rank comparison; other ranks fall
             // through to the allowMadeHands test.
             if (evaluation.Rank == Calculator.postflophand.kPair && evaluation.RankStrength > 0)

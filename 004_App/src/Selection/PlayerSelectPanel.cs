@@ -44,7 +44,7 @@ namespace Selection {
             else if (sender == LsM) rdt = SeatKind.RollHits;
             else if (sender == rCount) rdt = SeatKind.Qlt;
             else{
-                 aShNXe5O6qJtW2ONjQm.ValuePickerDialog SeqCntForm= new aShNXe5O6qJtW2ONjQm.ValuePickerDialog();
+                 BestEquityPicker.ValuePickerDialog SeqCntForm= new BestEquityPicker.ValuePickerDialog();
                  // The panel hides before the dialog opens, so cancelling leaves it hidden and
                  // raises no event.
                  this.Hide();

@@ -41,7 +41,7 @@ namespace HandAnalysis
 
         private void OnDetailsClick(object sender, EventArgs e)
         {
-            var details = new kdGyPtNRcew5e9Znjc.DetailsForm();
+            var details = new DetailsForms.DetailsForm();
             details.Show();
             details.ShowContent("Request", "Стандарты Плавности", false);
         }

@@ -197,7 +197,7 @@ namespace OpponentViews
 		/// </summary>
 		void bgw_DoWork(object sender, DoWorkEventArgs e)
 		{
-			BXXfy1YHEpPUAE1ycut.WaitForm ss = new BXXfy1YHEpPUAE1ycut.WaitForm(false);
+			WaitForms.WaitForm ss = new WaitForms.WaitForm(false);
 			Point pLoc = this.PointToScreen(dataGridVOpponents1.Location);
 			ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
 				pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));

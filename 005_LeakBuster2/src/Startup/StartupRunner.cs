@@ -45,7 +45,7 @@ namespace Startup
         static public int Counter02;
         static public int Counter03;
         static public string TextValue;
-        static public N1RTdrLsWxLekD3LM1.FlagSet[] StepTypes;
+        static public StepFlags.FlagSet[] StepTypes;
 
         /// <summary>
         /// NoInlining keeps this as its own frame in stack traces.
@@ -58,7 +58,7 @@ namespace Startup
             LeakBuster2._5.UCHeader.Instance.ClearStepMarks();
             App.Lookup.GaugeResultPage.GridDefaults.NavigateForward();
             StatPreviewForms.ReportPanel.Instance.RefreshHost();
-            kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ResetDateFilter();
+            StakeReports.StakeReportPanel.Instance.ResetDateFilter();
             HandStatsViews.PositionStatsControl.Instance.ResetDefaultFilter();
             HandAnalysis.HandAnalysisControl.Instance.ResetFilterAndReload();
             LeakBuster2._5.UCStep7.Instance.ClearSelection();

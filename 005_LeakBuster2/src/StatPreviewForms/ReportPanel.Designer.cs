@@ -7,7 +7,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using FilterDialogs;
 using LeakBuster.BL;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 
 namespace StatPreviewForms
 {
@@ -28,10 +28,10 @@ namespace StatPreviewForms
 
 		private FilterDialog FilterDialog;
 
-		private hsUCtHCSpYAp45Ks7x.ReportOptionsDialog OptionsDialog;
+		private ReportOptions.ReportOptionsDialog OptionsDialog;
 
 		// The history of earlier runs, newest first.
-		internal pOy6KbhfYoAr9TtxWo.HistoryStore HistoryView;
+		internal RunHistory.HistoryStore HistoryView;
 
 		private bool isBusy;
 
@@ -77,8 +77,8 @@ namespace StatPreviewForms
 			InitializeComponent();
 			Filters = new DisplayOptions(true, true, true);
 			FilterDialog = new FilterDialog(Filters);
-			OptionsDialog = new hsUCtHCSpYAp45Ks7x.ReportOptionsDialog(true, false, true);
-			HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
+			OptionsDialog = new ReportOptions.ReportOptionsDialog(true, false, true);
+			HistoryView = new RunHistory.HistoryStore();
 			HistoryView.ResetGrid();
 			Instance = this;
 		}

@@ -4,11 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using DevComponents.DotNetBar;
-using hsUCtHCSpYAp45Ks7x;
+using ReportOptions;
 using DevComponents.DotNetBar.Controls;
 using PokerHandFilters;
 using LeakBuster.BL;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 using System.Runtime.CompilerServices;
 using ReportModels;
 using LeakBuster2;
@@ -773,7 +773,7 @@ namespace StatPreviewForms
             }
 
             // Navigation to the next step happens only after the data check passed.
-            Hj4OxhYzbiwtaMTh8qO.NavigationService.GoToStep(3);
+            StepNavigation.NavigationService.GoToStep(3);
         }
         #endregion
         #region OnRunClick

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 
 namespace StatPreviewForms
 {
@@ -266,7 +266,7 @@ namespace StatPreviewForms
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ConfigureGrid()
     {
-      this.HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
+      this.HistoryView = new RunHistory.HistoryStore();
       this.HistoryView.ResetGrid();
       this.HistoryView.CopyStyleFrom(false, App.Lookup.GaugeResultPage.GridDefaults.HistoryView.Grid);
       this.HistoryView.Grid.Columns.Clear();

@@ -12,13 +12,13 @@ using ReportModels;
 using FilterDialogs;
 using LeakBuster.BL;
 using PokerHandFilters;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 using CollectionUtilities;
 using Runtime2;
 using Diagnostics2;
 using Licensing2;
 using LeakBuster2._5;
-using BXXfy1YHEpPUAE1ycut;
+using WaitForms;
 
 namespace StatPreviewForms
 {
@@ -458,7 +458,7 @@ namespace StatPreviewForms
 					// and the culture is restored afterwards. An exception before the restore
 					// leaves that culture in place.
 					CultureInfo previousCulture = Thread.CurrentThread.CurrentCulture;
-					Thread.CurrentThread.CurrentCulture = pOy6KbhfYoAr9TtxWo.HistoryStore.GetCulture();
+					Thread.CurrentThread.CurrentCulture = RunHistory.HistoryStore.GetCulture();
 					string chartName = sixMax ? "VPIP" : "Starting Hand Chart";
 					// The 28 slots allow for 2 headers, up to 6 hand counts, up to 6 profit
 					// strings and 6 summary fields (20 in all). Unused slots stay null, and with

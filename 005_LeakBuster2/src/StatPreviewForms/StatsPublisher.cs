@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 
 namespace StatPreviewForms
 {

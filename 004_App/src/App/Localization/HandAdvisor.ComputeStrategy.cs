@@ -617,8 +617,8 @@ namespace App.Localization
             }
 
             PlayerModels.PlayerState heroState = context.Players[context.HeroName] as PlayerModels.PlayerState;
-            A7ITuapjMKdb45vZ0VL.HandEvaluationResult heroHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, true);
-            A7ITuapjMKdb45vZ0VL.HandEvaluationResult boardHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, false);
+            HandEvaluationResults.HandEvaluationResult heroHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, true);
+            HandEvaluationResults.HandEvaluationResult boardHand = HandEvaluation.HandEvaluator.Evaluate(context, action.Street, false);
             if (action.PlayerName == context.HeroName)
             {
                 ApplyChange(action.Street == 1 ? SwhgXoAbe4fFDBcub5V.StringTable.Get(74446)

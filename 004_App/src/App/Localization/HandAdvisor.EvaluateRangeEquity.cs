@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using A7ITuapjMKdb45vZ0VL;
+using HandEvaluationResults;
 using ActionModels;
-using ayeCCNgdiQ9fICx03T;
+using IntCards;
 using CardTables;
 using Game;
 using HandEquityResults;

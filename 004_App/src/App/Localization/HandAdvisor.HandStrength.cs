@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CardTables;
-using A7ITuapjMKdb45vZ0VL;
+using HandEvaluationResults;
 using System.Runtime.CompilerServices;
 using Game;
 using PlayerModels;
@@ -654,7 +654,7 @@ namespace App.Localization
         {
             // A quick conversion approach to turn the character hands to
             // integers.
-            A7ITuapjMKdb45vZ0VL.HandEvaluationResult evaluation = new A7ITuapjMKdb45vZ0VL.HandEvaluationResult();
+            HandEvaluationResults.HandEvaluationResult evaluation = new HandEvaluationResults.HandEvaluationResult();
             int[] hole = new int[2];
             int[] boardCards = new int[5];
 

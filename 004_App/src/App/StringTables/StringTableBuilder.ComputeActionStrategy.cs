@@ -1,5 +1,5 @@
 namespace App.StringTables {
-    using A7ITuapjMKdb45vZ0VL;
+    using HandEvaluationResults;
     using ActionModels;
     using CardTables;
     using Game;

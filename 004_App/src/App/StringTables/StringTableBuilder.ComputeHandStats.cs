@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ActionModels;
-using ayeCCNgdiQ9fICx03T;
+using IntCards;
 using CardTables;
 using Evaluation;
 using Game;

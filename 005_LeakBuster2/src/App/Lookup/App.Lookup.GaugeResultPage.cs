@@ -1,9 +1,9 @@
-using qcVRUVJnXZHtT9oKSJ;
+using FilterForms;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using N1RTdrLsWxLekD3LM1;
+using StepFlags;
 
 namespace App.Lookup
 {

@@ -7,8 +7,8 @@ using DevComponents.DotNetBar;
 using LeakBuster2._5;
 using LeakBuster2._5.Properties;
 using ZedGraph;
-using Hj4OxhYzbiwtaMTh8qO;
-using znIhsmMGAZjMiOjPtVA;
+using StepNavigation;
+using GradedStats;
 
 namespace App.Lookup
 {

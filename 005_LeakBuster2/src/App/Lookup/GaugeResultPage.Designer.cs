@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using LeakBuster2._5;
 using ToggleButtons;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 
 namespace App.Lookup
 {
@@ -22,9 +22,9 @@ namespace App.Lookup
 		// The statistics an unregistered licence still shows (set by the static constructor).
 		internal static List<string> FreeStatNames;
 
-		internal static qcVRUVJnXZHtT9oKSJ.FilterForm State;
+		internal static FilterForms.FilterForm State;
 
-		internal static N1RTdrLsWxLekD3LM1.FlagSet Flags;
+		internal static StepFlags.FlagSet Flags;
 
 		// The page's filter settings (the dialog the retry button runs).
 		internal static FilterDialogs.DisplayOptions Navigator;
@@ -48,7 +48,7 @@ namespace App.Lookup
 		internal EntryCache ResultsCache;
 
 		// The history of earlier runs, newest first.
-		internal pOy6KbhfYoAr9TtxWo.HistoryStore HistoryView;
+		internal RunHistory.HistoryStore HistoryView;
 
 		private IContainer Components;
 
@@ -79,7 +79,7 @@ namespace App.Lookup
 		{
 			InitializeComponent();
 			ResultsCache = new EntryCache(this);
-			HistoryView = new pOy6KbhfYoAr9TtxWo.HistoryStore();
+			HistoryView = new RunHistory.HistoryStore();
 			HistoryView.ResetGrid();
 			GridDefaults = this;
 		}

@@ -8,7 +8,7 @@ using System.Globalization;
 using LeakBuster2;
 using LeakBuster2._5;
 using System.Linq;
-using znIhsmMGAZjMiOjPtVA;
+using GradedStats;
 
 namespace App.Lookup
 {

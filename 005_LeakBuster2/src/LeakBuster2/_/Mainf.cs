@@ -78,7 +78,7 @@ namespace LeakBuster2._
             AddStep(1, new UCStep1New());
             AddStep(2, new App.Lookup.GaugeResultPage());
             AddStep(3, new StatPreviewForms.ReportPanel());
-            AddStep(4, new kHEtwMt38KxvYG79Y3.StakeReportPanel());
+            AddStep(4, new StakeReports.StakeReportPanel());
             AddStep(6, new HandAnalysis.HandAnalysisControl());
             AddStep(7, new UCStep7());
             AddStep(8, new UCStep8());
@@ -186,7 +186,7 @@ namespace LeakBuster2._
                 pair.Value.Visible = pair.Key == step;
             }
             CurrentStep = step;
-            (steps[step] as kHEtwMt38KxvYG79Y3.StakeReportPanel)?.ResetPeriodSelection();
+            (steps[step] as StakeReports.StakeReportPanel)?.ResetPeriodSelection();
         }
 
         private void InitializeComponent()

@@ -1,5 +1,5 @@
 using System;
-using Hj4OxhYzbiwtaMTh8qO;
+using StepNavigation;
 
 namespace LeakBuster2._5
 {
@@ -17,8 +17,8 @@ namespace LeakBuster2._5
         // selector follow the table size, step 6's tiles show bb/100 or money.
         private void ApplyViewChoice()
         {
-            if (kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance != null)
-                kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.SyncViewModeSelection();
+            if (StakeReports.StakeReportPanel.Instance != null)
+                StakeReports.StakeReportPanel.Instance.SyncViewModeSelection();
             if (HandAnalysis.HandAnalysisControl.Instance == null)
                 return;
             HandAnalysis.HandAnalysisControl.Instance.SyncTableSizeSelection();
@@ -33,7 +33,7 @@ namespace LeakBuster2._5
             switch (LeakBuster2._.Mainf.instance.CurrentStep)
             {
                 case 4:
-                    kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.ShowFilterAndRefresh();
+                    StakeReports.StakeReportPanel.Instance.ShowFilterAndRefresh();
                     break;
                 case 6:
                     HandAnalysis.HandAnalysisControl.Instance.ShowFilterDialog();
@@ -77,10 +77,10 @@ namespace LeakBuster2._5
                     FilterDialogs.DisplayOptions filter = StatPreviewForms.ReportPanel.Instance.Filters;
                     StatPreviewForms.ReportPanel.Instance.DisplayStats(true, filter.AllDates, stake != null, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate, filter.PlayerName, filter.HandCount, stake, null, null, false);
                 }
-                if (kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance != null)
+                if (StakeReports.StakeReportPanel.Instance != null)
                 {
-                    FilterDialogs.DisplayOptions filter = kHEtwMt38KxvYG79Y3.StakeReportPanel.DateFilter;
-                    kHEtwMt38KxvYG79Y3.StakeReportPanel.Instance.AnalyzeAllPeriods(stake, filter.PlayerName, filter.AllDates, filter.HandCount, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate);
+                    FilterDialogs.DisplayOptions filter = StakeReports.StakeReportPanel.DateFilter;
+                    StakeReports.StakeReportPanel.Instance.AnalyzeAllPeriods(stake, filter.PlayerName, filter.AllDates, filter.HandCount, sixMax, filter.CashGamesOnly, filter.FromDate, filter.ToDate);
                 }
                 if (HandStatsViews.PositionStatsControl.Instance != null)
                     HandStatsViews.PositionStatsControl.Instance.AnalyzeStake(stake, sixMax, HandStatsViews.PositionStatsControl.DefaultFilter);

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Hj4OxhYzbiwtaMTh8qO;
+using StepNavigation;
 using LeakBuster.BL;
 
 namespace LeakBuster2._5

@@ -1,4 +1,4 @@
-namespace N1RTdrLsWxLekD3LM1
+namespace StepFlags
 {
     /// <summary>
     /// A switch kept per step (GaugeResultPage.Flags, StartupRunner.StepTypes).

@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Windows.Forms;
 
-namespace pOy6KbhfYoAr9TtxWo
+namespace RunHistory
 {
     /// <summary>
     /// The history of a step's runs (steps 2 and 3): one grid row per run, the newest first.

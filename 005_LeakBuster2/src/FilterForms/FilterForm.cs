@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace qcVRUVJnXZHtT9oKSJ
+namespace FilterForms
 {
     /// <summary>
     /// The filter form a step keeps in its State (GaugeResultPage); nothing is read from it.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace YTT4t6bOH0L9Grj2Om
+namespace HandCells
 {
     /// <summary>
     /// The codec behind BitSets.KeyTable. A two-card hand is the mask of its two cards, in the layout of

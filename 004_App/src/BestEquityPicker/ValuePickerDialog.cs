@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace aShNXe5O6qJtW2ONjQm
+namespace BestEquityPicker
 {
     /// <summary>
     /// Asks how many players the "best N equities" view shows.

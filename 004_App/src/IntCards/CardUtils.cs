@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace ayeCCNgdiQ9fICx03T
+namespace IntCards
 {
     /// <summary>
     /// Int cards and hand values for the deal-by-deal equity: a card holds its rank bit

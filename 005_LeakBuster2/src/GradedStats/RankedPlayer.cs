@@ -1,6 +1,6 @@
 using LeakBuster.BL;
 
-namespace znIhsmMGAZjMiOjPtVA
+namespace GradedStats
 {
     /// <summary>
     /// One graded statistic as the report screens list it: its thresholds and grade, and whether

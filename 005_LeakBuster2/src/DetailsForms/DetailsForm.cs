@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace kdGyPtNRcew5e9Znjc
+namespace DetailsForms
 {
     /// <summary>
     /// A window that shows a screen's details text under a title.

@@ -20,9 +20,9 @@ using ToggleButtons;
 using CollectionUtilities;
 using FilterDialogs;
 using Utilities;
-using Hj4OxhYzbiwtaMTh8qO;
+using StepNavigation;
 
-namespace kHEtwMt38KxvYG79Y3;
+namespace StakeReports;
 
 internal class StakeReportPanel : UserControl
 {

@@ -1,4 +1,4 @@
-namespace Hj4OxhYzbiwtaMTh8qO
+namespace StepNavigation
 {
     /// <summary>
     /// Moves the leak-analysis window between its steps. The steps call it with their own number

@@ -1,4 +1,4 @@
-namespace YSTGST0Bs5fgGv2jYV
+namespace Combinatorics
 {
     /// <summary>
     /// Walks the k-element combinations of n items in lexicographic order: PickFrom picks the

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace hsUCtHCSpYAp45Ks7x
+namespace ReportOptions
 {
     /// <summary>
     /// The options of the report card (ReportPanel): the table size of a run without a chosen

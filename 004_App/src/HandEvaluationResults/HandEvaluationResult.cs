@@ -1,4 +1,4 @@
-namespace A7ITuapjMKdb45vZ0VL
+namespace HandEvaluationResults
 {
     /// <summary>
     /// Result record filled by the hand evaluator; HasWinningDraw reads only Rank and RankStrength

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace BXXfy1YHEpPUAE1ycut
+namespace WaitForms
 {
     /// <summary>
     /// The small "please wait" window a screen shows over itself while its worker runs.

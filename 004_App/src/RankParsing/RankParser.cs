@@ -1,4 +1,4 @@
-namespace l5r4GCpTU5AE7DDB3et
+namespace RankParsing
 {
     /// <summary>
     /// Rank of a card's rank character, numbered as CardCodec.CardSet numbers ranks (2..9 are 0..7, then T, J, Q, K, A).
