@@ -138,8 +138,8 @@ namespace BitSets {
 			// entries, and the result is their union; any other text must match a single name
 			// known to GetScriptByName.
 			if (cell.Length == 3 && cell[2] == '*') {
-				result |= CellMasks[(int)GetScriptByName(string.Format("{0}{1}*", (object)cell[0], (object)cell[1]))];
-				result |= CellMasks[(int)GetScriptByName(string.Format("{0}*{1}", (object)cell[0], (object)cell[1]))];
+				result |= CellMasks[(int)GetScriptByName(string.Format("{0}{1}*", cell[0], cell[1]))];
+				result |= CellMasks[(int)GetScriptByName(string.Format("{0}*{1}", cell[0], cell[1]))];
 			} else {
 				result |= CellMasks[(int)GetScriptByName(cell)];
 			}
@@ -243,7 +243,7 @@ namespace BitSets {
 						// added (via the "o" form) unless a three-character pattern asks for
 						// suited, since a pair cannot be suited.
 						if (pattern.Length == 3 && pattern[2] != 's' && pattern[2] != 'S' || pattern.Length == 2) {
-							result |= ParseCell(string.Format("{0}{1}o", (object)pattern[0], (object)rank));
+							result |= ParseCell(string.Format("{0}{1}o", pattern[0], rank));
 						}
 					} else {
 						// With a third character, only o/O/s/S or '*' add entries; any other third
@@ -255,11 +255,11 @@ namespace BitSets {
 							case 'S':
 							case 'o':
 							case 's':
-								result |= ParseCell(string.Format("{0}{1}{2}", (object)pattern[0], (object)rank, (object)pattern[2]));
+								result |= ParseCell(string.Format("{0}{1}{2}", pattern[0], rank, pattern[2]));
 								continue;
 							case '*':
-								result |= ParseCell(string.Format("{0}{1}o", (object)pattern[0], (object)rank));
-								result |= ParseCell(string.Format("{0}{1}s", (object)pattern[0], (object)rank));
+								result |= ParseCell(string.Format("{0}{1}o", pattern[0], rank));
+								result |= ParseCell(string.Format("{0}{1}s", pattern[0], rank));
 								continue;
 							default:
 								continue;
@@ -267,7 +267,7 @@ namespace BitSets {
 						}
 						// Only two-character patterns reach here, adding the plain two-rank cell
 						// for every non-pair rank.
-						result |= ParseCell(string.Format("{0}{1}", (object)pattern[0], (object)rank));
+						result |= ParseCell(string.Format("{0}{1}", pattern[0], rank));
 					}
 				}
 				break;
@@ -278,7 +278,7 @@ namespace BitSets {
 						current = pattern[2];
 						if (pattern[0] == kicker[0]) {
 							if (current != 's' && current != 'S') {
-								result |= ParseCell(string.Format("{0}{1}o", (object)pattern[0], (object)kicker));
+								result |= ParseCell(string.Format("{0}{1}o", pattern[0], kicker));
 							}
 							continue;
 						}
@@ -287,11 +287,11 @@ namespace BitSets {
 						case 'S':
 						case 'o':
 						case 's':
-							result |= ParseCell(string.Format("{0}{1}{2}", (object)pattern[0], (object)kicker, (object)pattern[2]));
+							result |= ParseCell(string.Format("{0}{1}{2}", pattern[0], kicker, pattern[2]));
 							continue;
 						case '*':
-							result |= ParseCell(string.Format("{0}{1}o", (object)pattern[0], (object)kicker));
-							result |= ParseCell(string.Format("{0}{1}s", (object)pattern[0], (object)kicker));
+							result |= ParseCell(string.Format("{0}{1}o", pattern[0], kicker));
+							result |= ParseCell(string.Format("{0}{1}s", pattern[0], kicker));
 							continue;
 						default:
 							continue;
@@ -301,9 +301,9 @@ namespace BitSets {
 					// other kicker gives only the suited cell.
 					if (pattern.Length == 2) {
 						if (pattern[0] == kicker[0]) {
-							result |= ParseCell(string.Format("{0}{1}", (object)pattern[0], (object)kicker));
+							result |= ParseCell(string.Format("{0}{1}", pattern[0], kicker));
 						} else {
-							result |= ParseCell(string.Format("{0}{1}s", (object)pattern[0], (object)kicker));
+							result |= ParseCell(string.Format("{0}{1}s", pattern[0], kicker));
 						}
 					}
 				}
@@ -315,15 +315,15 @@ namespace BitSets {
 		public static KeyTable ParseSpan(string from, string to) {
 			HandCells.CellCodec.CellIndex fromFirst, fromSecond;
 			if (from.Length == 3 && from[2] == '*') {
-				fromFirst = GetScriptByName(string.Format("{0}{1}*", (object)from[0], (object)from[1]));
-				fromSecond = GetScriptByName(string.Format("{0}*{1}", (object)from[0], (object)from[1]));
+				fromFirst = GetScriptByName(string.Format("{0}{1}*", from[0], from[1]));
+				fromSecond = GetScriptByName(string.Format("{0}*{1}", from[0], from[1]));
 			} else {
 				fromFirst = fromSecond = GetScriptByName(from);
 			}
 			HandCells.CellCodec.CellIndex toFirst, toSecond;
 			if (to.Length == 3 && to[2] == '*') {
-				toFirst = GetScriptByName(string.Format("{0}{1}*", (object)to[0], (object)to[1]));
-				toSecond = GetScriptByName(string.Format("{0}*{1}", (object)to[0], (object)to[1]));
+				toFirst = GetScriptByName(string.Format("{0}{1}*", to[0], to[1]));
+				toSecond = GetScriptByName(string.Format("{0}*{1}", to[0], to[1]));
 			} else {
 				toFirst = toSecond = GetScriptByName(to);
 			}

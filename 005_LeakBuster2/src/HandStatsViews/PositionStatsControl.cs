@@ -176,7 +176,7 @@ namespace HandStatsViews
             this.summaryGrid.Columns[StringTable.Get(740264)].HeaderCell.ToolTipText = Localizer.Translate(StringTable.Get(740276));
 
             this.advicePanel.Text = Localizer.Translate(StringTable.Get(740288)).ToUpper();
-            this.detailsButton.Text = string.Format(Localizer.Translate(StringTable.Get(740300)), (object)StringTable.Get(740312));
+            this.detailsButton.Text = string.Format(Localizer.Translate(StringTable.Get(740300)), StringTable.Get(740312));
             this.bandOneButton.Text = Localizer.Translate(StringTable.Get(740318)) + StringTable.Get(740330);
             this.bandTwoButton.Text = Localizer.Translate(StringTable.Get(740338)) + StringTable.Get(740350);
             this.bandThreeButton.Text = Localizer.Translate(StringTable.Get(740358)) + StringTable.Get(740370);
@@ -197,7 +197,7 @@ namespace HandStatsViews
       for (int index = 0; index < this.handsGrid.Columns.Count; ++index)
         this.handsGrid.Columns[index].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
       foreach (string str in PositionStatsControl.rowTitles) {
-        int index = this.summaryGrid.Rows.Add((object) str);
+        int index = this.summaryGrid.Rows.Add(str);
         this.summaryGrid.Rows[index].Height = 25;
       }
     }
@@ -210,9 +210,9 @@ namespace HandStatsViews
       this.adviceTitleLabel.Text = "";
       for (int row = 0; row < this.summaryGrid.Rows.Count; ++row) {
         for (int column = 1; column < this.summaryGrid.Columns.Count; ++column) {
-          this.summaryGrid.Rows[row].Cells[column].Value = (object) null;
+          this.summaryGrid.Rows[row].Cells[column].Value = null;
           this.summaryGrid.Rows[row].Cells[column].Style.BackColor = Color.White;
-          this.summaryGrid.Rows[row].Cells[column].Tag = (object) null;
+          this.summaryGrid.Rows[row].Cells[column].Tag = null;
         }
       }
       // All band buttons are turned off so the next BandButton_Click is not ignored by its
@@ -273,7 +273,7 @@ namespace HandStatsViews
                         object[] tag = (object[])this.summaryGrid.Rows[row].Cells[column].Tag;
                         double bb100 = (double)tag[2];
                         double amountWon = (double)tag[0];
-                        this.summaryGrid.Rows[row].Cells[column].Value = (object)(UCHeader.ShowBB100 ? Math.Round(bb100, 1).ToString() + StringTable.Get(740458) : amountWon.ToString(StringTable.Get(740444)));
+                        this.summaryGrid.Rows[row].Cells[column].Value = UCHeader.ShowBB100 ? Math.Round(bb100, 1).ToString() + StringTable.Get(740458) : amountWon.ToString(StringTable.Get(740444));
                     }
                 }
             }
@@ -353,12 +353,12 @@ namespace HandStatsViews
           double bb100 = hands.Count > 0 ? bigBlindsWon * 100.0 / (double) hands.Count : 0.0;
           object[] objArray = new object[6]
           {
-            (object) amountWon,
-            (object) hands,
-            (object) bb100,
-            (object) false,
-            (object) PositionStatsControl.rowKeys[row],
-            (object) scenario
+            amountWon,
+            hands,
+            bb100,
+            false,
+            PositionStatsControl.rowKeys[row],
+            scenario
           };
           dictionary[scenario] = objArray;
         }
@@ -500,20 +500,20 @@ namespace HandStatsViews
             ++statsIndex;
             object[] objArray = new object[6]
             {
-              (object) amountWon,
-              (object) hands,
-              (object) bb100,
-              (object) saveStats,
-              (object) PositionStatsControl.rowKeys[row],
-              (object) scenario
+              amountWon,
+              hands,
+              bb100,
+              saveStats,
+              PositionStatsControl.rowKeys[row],
+              scenario
             };
-            this.summaryGrid.Rows[row].Cells[column + 1].Tag = (object) objArray;
+            this.summaryGrid.Rows[row].Cells[column + 1].Tag = objArray;
             dictionary[scenario] = objArray;
             // Negative bb/100 is drawn red and anything else green, so a cell at exactly 0 is
             // green.
             if (row <= visibleRows)
             {
-              this.summaryGrid.Rows[row].Cells[column + 1].Value = (object) (UCHeader.ShowBB100 ? Math.Round(bb100, 1).ToString() + StringTable.Get(740578) : amountWon.ToString(StringTable.Get(740564)));
+              this.summaryGrid.Rows[row].Cells[column + 1].Value = UCHeader.ShowBB100 ? Math.Round(bb100, 1).ToString() + StringTable.Get(740578) : amountWon.ToString(StringTable.Get(740564));
               this.summaryGrid.Rows[row].Cells[column + 1].Style.BackColor = bb100 < 0.0 ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
               this.summaryGrid.Rows[row].Cells[column + 1].Selected = false;
             }
@@ -572,10 +572,10 @@ namespace HandStatsViews
             if (bShowOptions)
               UCHeader.Instance.ReportCompleteAnalysisProgress(string.Concat(new object[4]
               {
-                (object) StringTable.Get(740596),
+                StringTable.Get(740596),
                 this.summaryGrid.Rows[row].Cells[0].Value,
-                (object) StringTable.Get(740654),
-                (object) PositionStatsControl.GetScenarioTitle(scenario)
+                StringTable.Get(740654),
+                PositionStatsControl.GetScenarioTitle(scenario)
               }));
           }
           valsArray.Add(dictionary);
@@ -621,7 +621,7 @@ namespace HandStatsViews
         this.hasResults = true;
         // ClearResults turned every band off, so this click always goes through and shows band
         // one's advice.
-        this.BandButton_Click((object) this.bandOneButton, (EventArgs) null);
+        this.BandButton_Click(this.bandOneButton, null);
       }
       catch (Exception ex)
       {
@@ -1156,10 +1156,10 @@ namespace HandStatsViews
       // Clicking the button that is already on does nothing, so the advice is not rebuilt.
       if ((sender as ToggleButton).On)
         return;
-      this.bandOneButton.On = sender.Equals((object) this.bandOneButton);
-      this.bandTwoButton.On = sender.Equals((object) this.bandTwoButton);
-      this.bandThreeButton.On = sender.Equals((object) this.bandThreeButton);
-      this.bandFourButton.On = sender.Equals((object) this.bandFourButton);
+      this.bandOneButton.On = sender.Equals(this.bandOneButton);
+      this.bandTwoButton.On = sender.Equals(this.bandTwoButton);
+      this.bandThreeButton.On = sender.Equals(this.bandThreeButton);
+      this.bandFourButton.On = sender.Equals(this.bandFourButton);
       BusyIndicator.Start();
       Button button = sender as Button;
       RowBand band = (object) button == (object) this.bandOneButton ? RowBand.BandOne : ((object) button == (object) this.bandTwoButton ? RowBand.BandTwo : ((object) button == (object) this.bandThreeButton ? RowBand.BandThree : RowBand.BandFour));
@@ -1291,8 +1291,8 @@ namespace HandStatsViews
                 double amountWon = 0.0;
                 double bigBlindsWon = 0.0;
                 hands = PlayerHandStats.FilterHands(this.lastStake, tag[4].ToString(), (ScenarioKey) tag[5], ref amountWon, ref bigBlindsWon, this.lastOffTable, this.lastAnsweredPostflopBet, this.lastGameType, this.lastIsIncluded, this.lastLimitTypeIndex, this.lastStartDate, this.lastEndDate, (LeakBuster.BL.IHM2PlayerHand[]) null);
-                tag[1] = (object) hands;
-                this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = (object) tag;
+                tag[1] = hands;
+                this.summaryGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = tag;
             }
             else
                 hands = tag[1] as List<LeakBuster.BL.IHM2PlayerHand>;
@@ -1380,12 +1380,12 @@ namespace HandStatsViews
                     // Net won in big blinds = NetAmountWon / HandBigBlindSize, for example -6 at a
                     // 2 big blind gives -3. EV difference is stored in cents and shown in units
                     // with 2 decimals. The all-in street column is empty for preflop all-ins.
-                    int rowIndex = this.handsGrid.Rows.Add((object)hm2PlayerHand.HandTimestamp, (object)hm2PlayerHand.GameTypeDescription, (object)image1, (object)hm2PlayerHand.PreflopActionsString, (object)image3, (object)hm2PlayerHand.FlopActionsString, (object)image5, (object)hm2PlayerHand.TurnActionsString, (object)image4, (object)hm2PlayerHand.RiverActionsString, (object)hm2PlayerHand.NetAmountWon, (object)(hm2PlayerHand.NetAmountWon / hm2PlayerHand.HandBigBlindSize), (object)Math.Round((double)hm2PlayerHand.EVDifferenceInCents / 100.0, 2), (object)positionText, (object)facingActionText, (object)hm2PlayerHand.Action, (object)(hm2PlayerHand.StreetWentAllIn == LeakBuster.BL.StreetType.Preflop ? "" : hm2PlayerHand.StreetWentAllIn.ToString()), (object)hm2PlayerHand.EVEquityString, (object)hm2PlayerHand.WinningPlayerName, (object)image2, (object)hm2PlayerHand.WinningPlayerNetAmountWon);
+                    int rowIndex = this.handsGrid.Rows.Add(hm2PlayerHand.HandTimestamp, hm2PlayerHand.GameTypeDescription, image1, hm2PlayerHand.PreflopActionsString, image3, hm2PlayerHand.FlopActionsString, image5, hm2PlayerHand.TurnActionsString, image4, hm2PlayerHand.RiverActionsString, hm2PlayerHand.NetAmountWon, (hm2PlayerHand.NetAmountWon / hm2PlayerHand.HandBigBlindSize), Math.Round((double)hm2PlayerHand.EVDifferenceInCents / 100.0, 2), positionText, facingActionText, hm2PlayerHand.Action, (hm2PlayerHand.StreetWentAllIn == LeakBuster.BL.StreetType.Preflop ? "" : hm2PlayerHand.StreetWentAllIn.ToString()), hm2PlayerHand.EVEquityString, hm2PlayerHand.WinningPlayerName, image2, hm2PlayerHand.WinningPlayerNetAmountWon);
                     // Row colours follow the same sign rule as the summary grid: negative is red,
                     // and zero or more is green.
                     this.handsGrid.Rows[rowIndex].DefaultCellStyle.BackColor = hm2PlayerHand.NetAmountWon < 0M ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189);
                     this.handsGrid.Rows[rowIndex].Cells[StringTable.Get(741702)].Style.ForeColor = hm2PlayerHand.NetAmountWon < 0M ? Color.DarkRed : Color.DarkGreen;
-                    this.handsGrid.Rows[rowIndex].Tag = (object)hm2PlayerHand;
+                    this.handsGrid.Rows[rowIndex].Tag = hm2PlayerHand;
                     this.handsGrid.Rows[rowIndex].Selected = false;
                 }
             }
@@ -1719,7 +1719,7 @@ namespace HandStatsViews
             this.holeCardsColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCellsExceptHeader;
             this.holeCardsColumn.DataPropertyName = StringTable.Get(743150);
             style6.Alignment = DataGridViewContentAlignment.TopLeft;
-            style6.NullValue = (object) componentResourceManager.GetObject(StringTable.Get(743176));
+            style6.NullValue = componentResourceManager.GetObject(StringTable.Get(743176));
             this.holeCardsColumn.DefaultCellStyle = style6;
             this.holeCardsColumn.HeaderText = StringTable.Get(743244);
             this.holeCardsColumn.Name = StringTable.Get(743258);
@@ -1734,7 +1734,7 @@ namespace HandStatsViews
             this.preflopActionsColumn.Width = 5;
             this.flopCardsColumn.DataPropertyName = StringTable.Get(743348);
             style7.Alignment = DataGridViewContentAlignment.TopLeft;
-            style7.NullValue = (object) componentResourceManager.GetObject(StringTable.Get(743364));
+            style7.NullValue = componentResourceManager.GetObject(StringTable.Get(743364));
             this.flopCardsColumn.DefaultCellStyle = style7;
             this.flopCardsColumn.HeaderText = StringTable.Get(743432);
             this.flopCardsColumn.Name = StringTable.Get(743444);
@@ -1748,7 +1748,7 @@ namespace HandStatsViews
             this.flopActionsColumn.Width = 5;
             this.turnCardColumn.DataPropertyName = StringTable.Get(743528);
             style8.Alignment = DataGridViewContentAlignment.TopLeft;
-            style8.NullValue = (object) componentResourceManager.GetObject(StringTable.Get(743544));
+            style8.NullValue = componentResourceManager.GetObject(StringTable.Get(743544));
             this.turnCardColumn.DefaultCellStyle = style8;
             this.turnCardColumn.HeaderText = StringTable.Get(743612);
             this.turnCardColumn.Name = StringTable.Get(743624);
@@ -1762,7 +1762,7 @@ namespace HandStatsViews
             this.turnActionsColumn.Width = 5;
             this.riverCardColumn.DataPropertyName = StringTable.Get(743708);
             style9.Alignment = DataGridViewContentAlignment.TopLeft;
-            style9.NullValue = (object) componentResourceManager.GetObject(StringTable.Get(743726));
+            style9.NullValue = componentResourceManager.GetObject(StringTable.Get(743726));
             this.riverCardColumn.DefaultCellStyle = style9;
             this.riverCardColumn.HeaderText = StringTable.Get(743794);
             this.riverCardColumn.Name = StringTable.Get(743808);
@@ -1810,7 +1810,7 @@ namespace HandStatsViews
             this.allInStreetColumn.ReadOnly = true;
             this.equityColumn.DataPropertyName = StringTable.Get(744374);
             style13.Format = StringTable.Get(744404);
-            style13.NullValue = (object) null;
+            style13.NullValue = null;
             this.equityColumn.DefaultCellStyle = style13;
             this.equityColumn.HeaderText = StringTable.Get(744412);
             this.equityColumn.Name = StringTable.Get(744432);
@@ -1821,7 +1821,7 @@ namespace HandStatsViews
             this.winnerColumn.ReadOnly = true;
             this.winnerCardsColumn.DataPropertyName = StringTable.Get(744512);
             style14.Alignment = DataGridViewContentAlignment.TopLeft;
-            style14.NullValue = (object) componentResourceManager.GetObject(StringTable.Get(744554));
+            style14.NullValue = componentResourceManager.GetObject(StringTable.Get(744554));
             this.winnerCardsColumn.DefaultCellStyle = style14;
             this.winnerCardsColumn.HeaderText = StringTable.Get(744624);
             this.winnerCardsColumn.Name = StringTable.Get(744638);

@@ -1127,7 +1127,7 @@ namespace PokerHandFilters {
         {
             // The preflop action code must be one of the listed values. Any preflop string
             // matching no pattern gives -1 and is rejected.
-            return ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "2s6h", "2s9s", "2sQh", "2sKc", "2sKd", "3s6h", "3s9s", "3sQh", "3sKc", "3sKd" }) && ArrayMatching.IsOneOf((object)GetStreetActionCode(hand, 0), new object[] { 22, 56, 60, 65, 66, 88 });
+            return ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "2s6h", "2s9s", "2sQh", "2sKc", "2sKd", "3s6h", "3s9s", "3sQh", "3sKc", "3sKd" }) && ArrayMatching.IsOneOf(GetStreetActionCode(hand, 0), new object[] { 22, 56, 60, 65, 66, 88 });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesHoleCardsSetB(IHM2PlayerHand hand)
@@ -1142,7 +1142,7 @@ namespace PokerHandFilters {
         {
             // Same shape as MatchesHoleCardsSetA, with a different hole-card list and without
             // preflop code 56.
-            return ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "Ac9d", "Ac9s", "Ad9c", "Ad9s", "As9c", "As9d", "Kc9d", "Kc9s", "Kd9c", "Kd9s" }) && ArrayMatching.IsOneOf((object)GetStreetActionCode(hand, 0), new object[] { 22, 60, 65, 66, 88 });
+            return ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "Ac9d", "Ac9s", "Ad9c", "Ad9s", "As9c", "As9d", "Kc9d", "Kc9s", "Kd9c", "Kd9s" }) && ArrayMatching.IsOneOf(GetStreetActionCode(hand, 0), new object[] { 22, 60, 65, 66, 88 });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesHoleCardsSetD(IHM2PlayerHand hand)
@@ -1171,21 +1171,21 @@ namespace PokerHandFilters {
             // fails. Because && stops early, GetStreetActionCode only reads the flop string for
             // hands that already passed the facing, made-hand and flag checks. For those hands the
             // flop string is coded twice.
-            return ArrayMatching.IsOneOf((object)GetPreflopFacingCode(hand), new object[] { 0, 1, 2 }) && hand.FlopMadeHandValueInt == 20 && hand.DidPFR && !hand.FacingPreflopThreeBet && hand.FlopContinuationBetMade && GetStreetActionCode(hand, 1) >= 24 && !(GetStreetActionCode(hand, 1) > 33);
+            return ArrayMatching.IsOneOf(GetPreflopFacingCode(hand), new object[] { 0, 1, 2 }) && hand.FlopMadeHandValueInt == 20 && hand.DidPFR && !hand.FacingPreflopThreeBet && hand.FlopContinuationBetMade && GetStreetActionCode(hand, 1) >= 24 && !(GetStreetActionCode(hand, 1) > 33);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesFlopRaiseSpot(IHM2PlayerHand hand)
         {
             // Only MadeHandType.Completed54 is accepted, and the hand must have made the flop
             // continuation bet and then faced a raise.
-            return ArrayMatching.IsOneOf((object)hand.FlopMadeHandValue, new object[] { MadeHandType.Completed54 }) && hand.FlopContinuationBetMade && hand.FlopFacingRaise;
+            return ArrayMatching.IsOneOf(hand.FlopMadeHandValue, new object[] { MadeHandType.Completed54 }) && hand.FlopContinuationBetMade && hand.FlopFacingRaise;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesFlopContinuationAnyHand(IHM2PlayerHand hand)
         {
             // Same conditions as MatchesFlopContinuationSpot, without the test on
             // FlopMadeHandValueInt.
-            return ArrayMatching.IsOneOf((object)GetPreflopFacingCode(hand), new object[] { 0, 1, 2 }) && hand.DidPFR && !hand.FacingPreflopThreeBet && hand.FlopContinuationBetMade && GetStreetActionCode(hand, 1) >= 24 && !(GetStreetActionCode(hand, 1) > 33);
+            return ArrayMatching.IsOneOf(GetPreflopFacingCode(hand), new object[] { 0, 1, 2 }) && hand.DidPFR && !hand.FacingPreflopThreeBet && hand.FlopContinuationBetMade && GetStreetActionCode(hand, 1) >= 24 && !(GetStreetActionCode(hand, 1) > 33);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesNoFilterK(IHM2PlayerHand hand)
@@ -1254,18 +1254,18 @@ namespace PokerHandFilters {
         {
             // The position comes from PlayerHandStats.GetPosition rather than hand.Position. It
             // must be SB or BB before the hole cards are checked.
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "", "", "" }) && hand.DidThreeBet;
+            return ArrayMatching.IsOneOf(PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "", "", "" }) && hand.DidThreeBet;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesBlindThreeBetSetA(IHM2PlayerHand hand)
         {
             // The position test comes first, and DidThreeBet is checked before the hole-card list.
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
+            return ArrayMatching.IsOneOf(PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesBlindThreeBetSetB(IHM2PlayerHand hand)
         {
-            return ArrayMatching.IsOneOf((object)PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
+            return ArrayMatching.IsOneOf(PlayerHandStats.GetPosition(hand), new object[] { PositionType.SmallBlind, PositionType.BigBlind }) && hand.DidThreeBet && ArrayMatching.IsOneOf(hand.HoleCardString, new object[] { "", "", "", "" });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool MatchesCalledThreeBetRange(IHM2PlayerHand hand)
@@ -1359,7 +1359,7 @@ namespace PokerHandFilters {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool MatchesFlopCbetCalled(IHM2PlayerHand hand)
         {
-            return ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 26, 27, 28, 29 }) && !hand.FacingPreflopThreeBet && hand.CalledFlopContinuationBet;
+            return ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 26, 27, 28, 29 }) && !hand.FacingPreflopThreeBet && hand.CalledFlopContinuationBet;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool MatchesHoleCardsSetE(IHM2PlayerHand hand)
@@ -1395,14 +1395,14 @@ namespace PokerHandFilters {
         {
             // Every street must have both a possible and a made continuation bet. The checks run
             // in street order and stop at the first false.
-            return ArrayMatching.IsOneOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 27, 28, 29, 30, 31, 32, 49 }) && hand.DidPFR && hand.FlopContinuationBetPossible && hand.FlopContinuationBetMade && hand.TurnContinuationBetPossible && hand.TurnContinuationBetMade && hand.RiverContinuationBetPossible && hand.RiverContinuationBetMade;
+            return ArrayMatching.IsOneOf(hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 27, 28, 29, 30, 31, 32, 49 }) && hand.DidPFR && hand.FlopContinuationBetPossible && hand.FlopContinuationBetMade && hand.TurnContinuationBetPossible && hand.TurnContinuationBetMade && hand.RiverContinuationBetPossible && hand.RiverContinuationBetMade;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool MatchesTurnRiverActionsB(IHM2PlayerHand hand)
         {
             // The made-hand test runs first, so action strings are only coded for hands whose
             // river value is in the list.
-            return ArrayMatching.IsOneOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 27, 28, 29, 30 }) && GetStreetActionCode(hand, 1) == 44 && GetStreetActionCode(hand, 2) == 22 && GetStreetActionCode(hand, 3) == 44;
+            return ArrayMatching.IsOneOf(hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 27, 28, 29, 30 }) && GetStreetActionCode(hand, 1) == 44 && GetStreetActionCode(hand, 2) == 22 && GetStreetActionCode(hand, 3) == 44;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool MatchesTurnRiverActionsA(IHM2PlayerHand hand)
@@ -1416,7 +1416,7 @@ namespace PokerHandFilters {
         public static bool MatchesTurnRiverActionsC(IHM2PlayerHand hand)
         {
             // The facing code must be 3 or 4 before any street is coded.
-            return ArrayMatching.IsOneOf((object)GetPreflopFacingCode(hand), new object[] { 3, 4 }) && GetStreetActionCode(hand, 1) == 44 && GetStreetActionCode(hand, 2) == 11 && GetStreetActionCode(hand, 3) == 11;
+            return ArrayMatching.IsOneOf(GetPreflopFacingCode(hand), new object[] { 3, 4 }) && GetStreetActionCode(hand, 1) == 44 && GetStreetActionCode(hand, 2) == 11 && GetStreetActionCode(hand, 3) == 11;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool MatchesAllCallLine(IHM2PlayerHand hand)

@@ -16,7 +16,7 @@ namespace PokerStrategy
         {
             // Only hands that reached the flop with one or two players count.
             if ((PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 1 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 2)
-                    && CollectionUtilities.ArrayMatching.IsOneOf((object)HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.MiddlePosition, PositionType.MiddlePosition, PositionType.Cutoff })
+                    && CollectionUtilities.ArrayMatching.IsOneOf(HandHistoryAnalysis.PlayerHandStats.GetPosition(hand), new object[] { PositionType.MiddlePosition, PositionType.MiddlePosition, PositionType.Cutoff })
                     && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[] { "AA", "KK", "QQ", "JJ", "TT", "99", "88", "77", "66", "55",
                         "AK", "AQ", "AJ", "AT", "A9", "A8", "A7", "A6", "A5", "A4", "A3", "A2",
                         "KQ", "KJ", "KT", "K9", "K8", "K7", "K6", "K5", "K4", "K3", "K2",
@@ -28,7 +28,7 @@ namespace PokerStrategy
                         "76", "75",
                         "65", "64",
                         "54" })
-                    && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
+                    && CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 10, 11, 0, 30, 31, 32 })
                     && hand.DidVPIP
                     && hand.DidPFR)
             {
@@ -113,7 +113,7 @@ namespace PokerStrategy
         {
             // A river value from the list alone is not enough. All three street action codes must
             // also equal 11.
-            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.RiverMadeHandValueInt, new object[] { 10, 11, 0, 21, 22, 24, 25, 26, 27 })
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)
@@ -126,8 +126,8 @@ namespace PokerStrategy
         {
             // Every listed test must pass. The last three require street action code 11 on streets
             // 1, 2 and 3.
-            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
-                && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 20, 23, 24, 25 })
+                && CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 21, 22, 24, 25, 26, 27 })
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 2) == 11
                 && PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 3) == 11)

@@ -116,7 +116,7 @@ namespace PokerStrategy
                 LocalText.StringTable.Get(784178), LocalText.StringTable.Get(784188), LocalText.StringTable.Get(784198), LocalText.StringTable.Get(784208),
                 LocalText.StringTable.Get(784218), LocalText.StringTable.Get(784228), LocalText.StringTable.Get(784238), LocalText.StringTable.Get(784248),
                 LocalText.StringTable.Get(784258), LocalText.StringTable.Get(784268), LocalText.StringTable.Get(784278), LocalText.StringTable.Get(784288),
-                LocalText.StringTable.Get(784298), LocalText.StringTable.Get(784308), LocalText.StringTable.Get(784318), LocalText.StringTable.Get(784328)}) && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[]{10, 11, 0, 30, 31, 32}) && (hand.DidVPIP && hand.DidPFR && hand.FlopContinuationBetMade));
+                LocalText.StringTable.Get(784298), LocalText.StringTable.Get(784308), LocalText.StringTable.Get(784318), LocalText.StringTable.Get(784328)}) && CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[]{10, 11, 0, 30, 31, 32}) && (hand.DidVPIP && hand.DidPFR && hand.FlopContinuationBetMade));
         }
         /// <summary>
         /// Checks the open-raise spot from the cutoff and, only if that loses, the following flop

@@ -196,7 +196,7 @@ namespace PokerStrategy
             // Only these six made-hand codes qualify, and only when the player voluntarily put
             // money in. The int is boxed so IsAnyOf can compare it against the object array by
             // value.
-            if (CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
                 // Only pots with exactly three or four preflop bets qualify. GetPreflopBetCount is
                 // called twice, so it must return the same value for the same hand.
                 if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
@@ -253,7 +253,7 @@ namespace PokerStrategy
             // This applies the same made-hand, VPIP, bet-count and position test as
             // IsFlopMadeRaiseSpot, plus a requirement that the hole cards appear in the list
             // above. The preflop prefix string is read from a different table entry.
-            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
+            if (CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, holeCards) && CollectionUtilities.ArrayMatching.IsOneOf(hand.FlopMadeHandValueInt, new object[] { 26, 27, 28, 29, 44, 45 }) && hand.DidVPIP) {
                 if (PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 3 || PokerHandFilters.HandStatistics2.GetPreflopFacingCode(hand) == 4) {
                     if (hand.PreflopActionsString.StartsWith(LocalText.StringTable.Get(790772))) {
                         return PokerHandFilters.HandStatistics2.GetStreetActionCode(hand, 1) == 11;

@@ -154,7 +154,7 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         {
             // The first three-bettor's position is boxed to object, so the match against the four
             // positions relies on equality of the boxed values rather than reference identity.
-            return CollectionUtilities.ArrayMatching.IsOneOf((object)hand.FirstThreebetPositionType, new object[]
+            return CollectionUtilities.ArrayMatching.IsOneOf(hand.FirstThreebetPositionType, new object[]
             {
                 LeakBuster.BL.PositionType.Cutoff, LeakBuster.BL.PositionType.Button, LeakBuster.BL.PositionType.SmallBlind, LeakBuster.BL.PositionType.BigBlind
             }) && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]

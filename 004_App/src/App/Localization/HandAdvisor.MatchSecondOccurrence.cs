@@ -63,7 +63,7 @@ namespace App.Localization
                     // lookup misses or the entry is not a PlayerState, which leaves as1 open for
                     // the next qualifying action.
                     if (cc.ActionType.Equals(StringTable.YRbBRh3si7(93608)) && as1 == null && cc.PlayerName != o.Name)
-                        as1 = e.Players[(object)cc.PlayerName] as PlayerState;
+                        as1 = e.Players[cc.PlayerName] as PlayerState;
                     // Returns the player matched at the first qualifying action only if that
                     // player's own action of the second kind comes later in the list; if the
                     // player acts that way before any other player qualifies, the scan continues

@@ -96,13 +96,13 @@ namespace App.Localization
             {
                 // Each player's contribution plus current bet is capped at the acting player's
                 // stack.
-                result.Wins += Math.Min((int)(Convert.ToDouble(record.Contributions[(object)key]) + Convert.ToDouble(record.Bets[(object)key])), (context.Players[(object)record.PlayerName] as PlayerState).Stack);
+                result.Wins += Math.Min((int)(Convert.ToDouble(record.Contributions[key]) + Convert.ToDouble(record.Bets[key])), (context.Players[record.PlayerName] as PlayerState).Stack);
                 if (HasPostedDeadMoney(context, key))
                 {
                     result.Wins += (int)context.DeadMoney;
                 }
                 // The acting player is skipped here, so they never count in Splits or Rank.
-                if ((bool)record.ActivePlayers[(object)key] && !(key == record.PlayerName))
+                if ((bool)record.ActivePlayers[key] && !(key == record.PlayerName))
                 {
                     if (HasPositionOver(context, record.PlayerName, key))
                     {
@@ -114,20 +114,20 @@ namespace App.Localization
                     }
                     // Hands holds the largest stack among other active players, then line 116 caps
                     // it at the acting player's stack.
-                    if ((context.Players[(object)key] as PlayerState).Stack > result.Hands)
+                    if ((context.Players[key] as PlayerState).Stack > result.Hands)
                     {
-                        result.Hands = (context.Players[(object)key] as PlayerState).Stack;
+                        result.Hands = (context.Players[key] as PlayerState).Stack;
                     }
-                    if (Convert.ToDouble(record.Bets[(object)key]) > result.Ties)
+                    if (Convert.ToDouble(record.Bets[key]) > result.Ties)
                     {
-                        result.Ties = (int)Convert.ToDouble(record.Bets[(object)key]);
+                        result.Ties = (int)Convert.ToDouble(record.Bets[key]);
                     }
                 }
             }
-            result.Hands = Math.Min(result.Hands, (context.Players[(object)record.PlayerName] as PlayerState).Stack);
+            result.Hands = Math.Min(result.Hands, (context.Players[record.PlayerName] as PlayerState).Stack);
             // Ties ends as the largest other active bet minus the acting player's own bet, so it
             // can be zero or negative.
-            result.Ties -= (int)Convert.ToDouble(record.Bets[(object)record.PlayerName]);
+            result.Ties -= (int)Convert.ToDouble(record.Bets[record.PlayerName]);
             return result;
         }
     }
