@@ -40,7 +40,7 @@ namespace Database
 			try
 			{
 				// Opens only when the connection is not already open.
-				if (((DbConnection)Connection).State != ConnectionState.Open)
+				if (Connection.State != ConnectionState.Open)
 				{
 					Connection.Open();
 				}
@@ -66,13 +66,13 @@ namespace Database
 				dbCommand.CommandTimeout = 0;
 				dbCommand.ExecuteNonQuery();
 				Connection.Close();
-				((Component)Connection).Dispose();
+				Connection.Dispose();
 			}
 			catch (OleDbException)
 			{
-				if (((DbConnection)Connection).State == ConnectionState.Closed)
+				if (Connection.State == ConnectionState.Closed)
 				{
-					((DbConnection)Connection).Close();
+					Connection.Close();
 				}
 			}
 		}
@@ -80,7 +80,7 @@ namespace Database
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void CloseConnection()
 		{
-			((DbConnection)Connection).Close();
+			Connection.Close();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,9 +89,9 @@ namespace Database
 			// Cancel and pool clearing act on whatever command ExecuteReader stored last. If none
 			// was stored, ActiveCommand is null and this throws.
 			NpgsqlConnection.ClearPool(ActiveCommand.Connection);
-			((DbCommand)ActiveCommand).Cancel();
+			ActiveCommand.Cancel();
 			NpgsqlConnection.ClearPool(ActiveCommand.Connection);
-			((Component)ActiveCommand.Connection).Dispose();
+			ActiveCommand.Connection.Dispose();
 			// The command gets a fresh, unopened connection, so the ProcessID read below belongs
 			// to that new connection.
 			ActiveCommand.Connection = new NpgsqlConnection();
@@ -109,12 +109,12 @@ namespace Database
 		{
 			// Opens only when not already open, so repeated reads can share the connection while a
 			// reader is still using it.
-			if (((DbConnection)Connection).State != ConnectionState.Open)
+			if (Connection.State != ConnectionState.Open)
 			{
-				((DbConnection)Connection).Open();
+				Connection.Open();
 			}
 			ReaderCommand = new NpgsqlCommand(sql, Connection);
-			((DbCommand)ReaderCommand).CommandTimeout = 0;
+			ReaderCommand.CommandTimeout = 0;
 			// Recording the command here is what lets CancelActiveCommand stop this query from
 			// another thread.
 			ActiveCommand = ReaderCommand;

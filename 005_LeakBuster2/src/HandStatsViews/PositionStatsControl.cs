@@ -106,7 +106,7 @@ namespace HandStatsViews
       // The last control built becomes the shared instance that other parts of the program reach
       // through this static field.
       PositionStatsControl.Instance = this;
-      if (DesignModeGuard.IsDesignMode((Control) this))
+      if (DesignModeGuard.IsDesignMode(this))
         return;
 
       // Everything below needs the runtime grid columns and string lookups, so it is skipped
@@ -1258,7 +1258,7 @@ namespace HandStatsViews
                 // Only the header row (-1) sets a tooltip. Errors are ignored so a bad column
                 // index cannot break mouse movement.
                 if (e.RowIndex == -1)
-                    this.toolTip.SetToolTip((Control)this.summaryGrid, this.summaryGrid.Columns[e.ColumnIndex].HeaderCell.ToolTipText.ToString());
+                    this.toolTip.SetToolTip(this.summaryGrid, this.summaryGrid.Columns[e.ColumnIndex].HeaderCell.ToolTipText.ToString());
             }
             catch
             {
@@ -1487,12 +1487,12 @@ namespace HandStatsViews
             this.advicePanel.BackColor = Color.Transparent;
             this.advicePanel.CanvasColor = SystemColors.Control;
             this.advicePanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
-            this.advicePanel.Controls.Add((Control) this.adviceTitleLabel);
-            this.advicePanel.Controls.Add((Control) this.adviceScrollPanel);
-            this.advicePanel.Controls.Add((Control) this.bandFourButton);
-            this.advicePanel.Controls.Add((Control) this.bandThreeButton);
-            this.advicePanel.Controls.Add((Control) this.bandTwoButton);
-            this.advicePanel.Controls.Add((Control) this.bandOneButton);
+            this.advicePanel.Controls.Add(this.adviceTitleLabel);
+            this.advicePanel.Controls.Add(this.adviceScrollPanel);
+            this.advicePanel.Controls.Add(this.bandFourButton);
+            this.advicePanel.Controls.Add(this.bandThreeButton);
+            this.advicePanel.Controls.Add(this.bandTwoButton);
+            this.advicePanel.Controls.Add(this.bandOneButton);
             this.advicePanel.Font = new Font(StringTable.Get(741948), 8f, FontStyle.Bold);
             this.advicePanel.Location = new Point(618, 9);
             this.advicePanel.Name = StringTable.Get(741964);
@@ -1528,8 +1528,8 @@ namespace HandStatsViews
             this.adviceTitleLabel.TabIndex = 45;
             this.adviceTitleLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.adviceScrollPanel.AutoScroll = true;
-            this.adviceScrollPanel.Controls.Add((Control) this.detailsButton);
-            this.adviceScrollPanel.Controls.Add((Control) this.adviceLabel);
+            this.adviceScrollPanel.Controls.Add(this.detailsButton);
+            this.adviceScrollPanel.Controls.Add(this.adviceLabel);
             this.adviceScrollPanel.Location = new Point(3, 35);
             this.adviceScrollPanel.Name = StringTable.Get(742080);
             this.adviceScrollPanel.Size = new Size(287, 230);
@@ -1836,11 +1836,11 @@ namespace HandStatsViews
             this.winnerNetWonColumn.ReadOnly = true;
             this.AutoScaleMode = AutoScaleMode.None;
             this.BackColor = SystemColors.Control;
-            this.Controls.Add((Control) this.exportPicture);
-            this.Controls.Add((Control) this.exportLink);
-            this.Controls.Add((Control) this.advicePanel);
-            this.Controls.Add((Control) this.summaryGrid);
-            this.Controls.Add((Control) this.handsGrid);
+            this.Controls.Add(this.exportPicture);
+            this.Controls.Add(this.exportLink);
+            this.Controls.Add(this.advicePanel);
+            this.Controls.Add(this.summaryGrid);
+            this.Controls.Add(this.handsGrid);
             this.Name = StringTable.Get(744754);
             this.Size = new Size(933, 692);
             this.advicePanel.ResumeLayout(false);

@@ -301,7 +301,7 @@ namespace StatPreviewForms
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnNoticeLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      ((Control) this.mainGroup).Hide();
+      this.mainGroup.Hide();
       // After the notice is hidden, the panel is moved behind its siblings.
       this.SendToBack();
     }
@@ -313,7 +313,7 @@ namespace StatPreviewForms
     internal void RefreshHost() => Filters.Reset();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void ShowNotice() => ((Control) this.mainGroup).Show();
+    internal void ShowNotice() => this.mainGroup.Show();
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Dispose(bool disposing)

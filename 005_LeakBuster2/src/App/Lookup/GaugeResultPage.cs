@@ -113,14 +113,14 @@ namespace App.Lookup
                 }
                 DrawGauge(total);
                 GaugePanel.BorderStyle = BorderStyle.None;
-                ((Control)SummaryPanel).Visible = (ResultsPanel.Visible = true);
+                SummaryPanel.Visible = (ResultsPanel.Visible = true);
                 ModeToggle.Visible = true;
                 IsLocked = isSixMax;
                 CurrentFilter = (useStakeFilter ? filter : LocalText.StringTable.Get(734674));
                 GradeCaptionLabel.Visible = (LeakCaptionLabel.Visible = (PointsCaptionLabel.Visible = true));
                 ModeToggle.Show();
                 ResultsPanel.Show();
-                ((Control)DetailsPanel).Show();
+                DetailsPanel.Show();
                 GaugePanel.Controls.Clear();
                 Dictionary<string, LeakBuster.BL.ConfigSection> metrics = global::Localization.Localizer.GetPrimaryMetrics(kind);
                 int majorCount = 0;
