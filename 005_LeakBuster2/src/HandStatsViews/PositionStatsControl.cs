@@ -1131,7 +1131,7 @@ namespace HandStatsViews
       else
       {
         stringList2 = new List<string>();
-        stringList2.AddRange((IEnumerable<string>) stringList1);
+        stringList2.AddRange(stringList1);
         // An empty result shows a single fallback line and does not leave the panel blank.
         if (stringList2.Count == 0)
           stringList2.Add(StringTable.Get(741274));
@@ -1174,13 +1174,13 @@ namespace HandStatsViews
         /// px.
         /// </summary>
         internal Image CreateReportImage(bool bWithMail) {
-            Image image = (Image)new Bitmap(650, 480);
+            Image image = new Bitmap(650, 480);
             Graphics graphics = Graphics.FromImage(image);
             Font font1 = new Font(this.Font, FontStyle.Regular);
             Font font2 = new Font(this.Font, FontStyle.Bold);
             Font font3 = new Font(this.Font.FontFamily, 16f, FontStyle.Bold);
             Font font4 = new Font(this.Font.FontFamily, 13f, FontStyle.Regular);
-            graphics.DrawImage((Image)Resources.Step2_Back, 0, 0, image.Width, Resources.Step2_Back.Height);
+            graphics.DrawImage(Resources.Step2_Back, 0, 0, image.Width, Resources.Step2_Back.Height);
             graphics.FillRectangle(Brushes.Black, 0, image.Height - 5, image.Width, image.Height - 5);
             graphics.DrawString(StringTable.Get(741286), font3, Brushes.White, 245f, 65f);
             if (bWithMail && LeakBuster2._.Mainf.instance.GetRegisteredMail() != null)
@@ -1241,7 +1241,7 @@ namespace HandStatsViews
                     int width = columnWidths[index2];
                     // Empty value cells are transparent. Filled ones copy the grid cell's red or
                     // green colour, so the image matches the screen.
-                    graphics.FillRectangle((Brush)new SolidBrush(index2 == 0 ? Color.Black : (cell.Value == null ? Color.Transparent : cell.Style.BackColor)), (float)cellX, (float)rowY, (float)(width + 20), 20f);
+                    graphics.FillRectangle(new SolidBrush(index2 == 0 ? Color.Black : (cell.Value == null ? Color.Transparent : cell.Style.BackColor)), (float)cellX, (float)rowY, (float)(width + 20), 20f);
                     graphics.DrawRectangle(Pens.Black, (float)cellX, (float)rowY, (float)(width + 20), 20f);
                     graphics.DrawString(s, font5, index2 == 0 ? Brushes.White : Brushes.Black, new PointF((float)(cellX + (width + 20) / 2) - sizeF.Width / 2f, (float)(rowY + 10) - sizeF.Height / 2f));
                     cellX = cellX + width + 20;
@@ -1587,7 +1587,7 @@ namespace HandStatsViews
             this.bandOneButton.UseVisualStyleBackColor = true;
             this.bandOneButton.Click += new EventHandler(this.BandButton_Click);
             this.exportPicture.BackColor = Color.DimGray;
-            this.exportPicture.Image = (Image) Resources.export_small;
+            this.exportPicture.Image = Resources.export_small;
             this.exportPicture.Location = new Point(15, 15);
             this.exportPicture.Name = StringTable.Get(742528);
             this.exportPicture.Size = new Size(13, 13);

@@ -115,13 +115,13 @@ namespace StatPreviewForms
         num4 += 50;
       }
       Bitmap bitmap = new Bitmap(1080, 400 + num4);
-      Graphics graphics = Graphics.FromImage((Image) bitmap);
+      Graphics graphics = Graphics.FromImage(bitmap);
       Font font1 = new Font(this.Font, FontStyle.Bold);
       Font font2 = new Font(this.Font.FontFamily, 16f, FontStyle.Bold);
       Font font3 = new Font(this.Font.FontFamily, 13f, FontStyle.Regular);
       // The background is drawn at its own size, so any part of the bitmap outside it keeps the
       // default transparent pixels.
-      graphics.DrawImage((Image) Resources.Step3_Back, 0, 0, Resources.Step3_Back.Width, Resources.Step3_Back.Height);
+      graphics.DrawImage(Resources.Step3_Back, 0, 0, Resources.Step3_Back.Width, Resources.Step3_Back.Height);
       string str1 = LocalText.StringTable.jJvQsjMKLXY(669532);
       // The text is centred on x = 540, the middle of the 1080 pixel wide bitmap.
       graphics.DrawString(str1, font2, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(str1, font2).Width / 2.0), 65f);
@@ -139,13 +139,13 @@ namespace StatPreviewForms
       graphics.FillRectangle(Brushes.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
       graphics.DrawRectangle(Pens.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
       graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669568), font1, Brushes.White, new PointF((float) (x + 70), (float) (num6 - 6)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 35)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 35)));
       graphics.DrawString(this.infoLabelOne.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 35)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 60)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 60)));
       graphics.DrawString(this.infoLabelTwo.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 60)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 85)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 85)));
       graphics.DrawString(this.infoLabelThree.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 85)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669732), font1, (Brush) new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 110)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669732), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 110)));
       graphics.DrawString(this.averageLabel.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 110)));
       int num7 = num6 + 180;
       graphics.DrawLine(Pens.White, 0, num7, bitmap.Width, num7);
@@ -235,7 +235,7 @@ namespace StatPreviewForms
             }
             SizeF sizeF3 = graphics.MeasureString(str4, font1);
             System.Drawing.Color white = System.Drawing.Color.White;
-            graphics.FillRectangle((Brush) new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
+            graphics.FillRectangle(new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             graphics.DrawRectangle(Pens.Black, num12 - 5, num7 - 5, numArray1[index] + 10, 23);
             // Column 3 draws an icon instead of text. The larger 16x15 image is used when
             // IsLeak is set, otherwise a 13x13 one, centred in the 23 pixel row.
@@ -245,7 +245,7 @@ namespace StatPreviewForms
             }
             else
             {
-              Image drop = metrics.IsLeak ? (Image) Resources.drop : (Image) Resources.smallDrop;
+              Image drop = metrics.IsLeak ? Resources.drop : Resources.smallDrop;
               int width1 = 13;
               int width2 = 13;
               if (metrics.IsLeak)
@@ -260,7 +260,7 @@ namespace StatPreviewForms
           num7 += 23;
         }
       }
-      return (Image) bitmap;
+      return bitmap;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
