@@ -89,7 +89,7 @@ namespace StatPreviewForms
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal Image RenderReport(bool includeMail)
     {
-      bool flag = true;
+      bool leftColumn = true;
       List<List<RankedPlayer>> source = this.GroupRows();
       // Six period lists are assumed here; fewer than six throws an index error, because source[0]
       // to source[5] are read without checking the count. Rows are counted per pair, since two
@@ -97,167 +97,167 @@ namespace StatPreviewForms
       int rowCount = Math.Max(source[0].Count, source[1].Count);
       rowCount += Math.Max(source[2].Count, source[3].Count);
       rowCount += Math.Max(source[4].Count, source[5].Count);
-      int num1 = 0;
+      int filledLists = 0;
       foreach (List<RankedPlayer> playerList in source)
       {
         if (playerList.Count > 0)
-          ++num1;
+          ++filledLists;
       }
-      int num3 = 100;
+      int pairGap = 100;
       // The height is the rows plus two header rows at 23 pixels each, plus a 100 pixel gap and
       // 200 of margin. For example, 10 rows gives 12 * 23 + 100 + 200 = 576, and the bitmap is
       // then 400 + 576 pixels tall.
-      int num4 = (rowCount + 2) * 23 + num3 + 200;
+      int bodyHeight = (rowCount + 2) * 23 + pairGap + 200;
       // When any list has rows, the 100 pixel gap is swapped for 50, so 576 becomes 526.
-      if (num1 > 0)
+      if (filledLists > 0)
       {
-        num4 -= num3;
-        num4 += 50;
+        bodyHeight -= pairGap;
+        bodyHeight += 50;
       }
-      Bitmap bitmap = new Bitmap(1080, 400 + num4);
+      Bitmap bitmap = new Bitmap(1080, 400 + bodyHeight);
       Graphics graphics = Graphics.FromImage(bitmap);
-      Font font1 = new Font(this.Font, FontStyle.Bold);
-      Font font2 = new Font(this.Font.FontFamily, 16f, FontStyle.Bold);
-      Font font3 = new Font(this.Font.FontFamily, 13f, FontStyle.Regular);
+      Font textFont = new Font(this.Font, FontStyle.Bold);
+      Font titleFont = new Font(this.Font.FontFamily, 16f, FontStyle.Bold);
+      Font mailFont = new Font(this.Font.FontFamily, 13f, FontStyle.Regular);
       // The background is drawn at its own size, so any part of the bitmap outside it keeps the
       // default transparent pixels.
       graphics.DrawImage(Resources.Step3_Back, 0, 0, Resources.Step3_Back.Width, Resources.Step3_Back.Height);
-      string str1 = LocalText.StringTable.jJvQsjMKLXY(669532);
+      string title = LocalText.StringTable.jJvQsjMKLXY(669532);
       // The text is centred on x = 540, the middle of the 1080 pixel wide bitmap.
-      graphics.DrawString(str1, font2, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(str1, font2).Width / 2.0), 65f);
+      graphics.DrawString(title, titleFont, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(title, titleFont).Width / 2.0), 65f);
       if (includeMail)
       {
-        string str2 = LeakBuster2._.Mainf.instance.GetRegisteredMail();
-        graphics.DrawString(str2, font3, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(str2, font3).Width / 2.0), 89f);
+        string mail = LeakBuster2._.Mainf.instance.GetRegisteredMail();
+        graphics.DrawString(mail, mailFont, Brushes.White, (float) (int) Math.Round(540.0 - (double) graphics.MeasureString(mail, mailFont).Width / 2.0), 89f);
       }
-      int num6 = 190;
-      int x = 415;
+      int boxTop = 190;
+      int boxLeft = 415;
       // The statistics box is 250 wide at x = 415, which centres it: 415 + 125 = 540. Its title
       // tab overlaps the box's top edge by 10 pixels.
-      graphics.FillRectangle(Brushes.White, new Rectangle(x, num6, 250, 145));
-      graphics.DrawRectangle(Pens.Black, new Rectangle(x, num6, 250, 145));
-      graphics.FillRectangle(Brushes.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
-      graphics.DrawRectangle(Pens.Black, new Rectangle(x + 25, num6 - 10, 200, 20));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669568), font1, Brushes.White, new PointF((float) (x + 70), (float) (num6 - 6)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 35)));
-      graphics.DrawString(this.infoLabelOne.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 35)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 60)));
-      graphics.DrawString(this.infoLabelTwo.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 60)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 85)));
-      graphics.DrawString(this.infoLabelThree.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 85)));
-      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669732), font1, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (x + 20), (float) (num6 + 110)));
-      graphics.DrawString(this.averageLabel.Text, font1, Brushes.Black, new PointF((float) (x + 195), (float) (num6 + 110)));
-      int num7 = num6 + 180;
-      graphics.DrawLine(Pens.White, 0, num7, bitmap.Width, num7);
-      int num8 = 60;
-      int num9 = 0;
-      flag = true;
-      int y = num7 + 45;
-      bool flag1 = true;
+      graphics.FillRectangle(Brushes.White, new Rectangle(boxLeft, boxTop, 250, 145));
+      graphics.DrawRectangle(Pens.Black, new Rectangle(boxLeft, boxTop, 250, 145));
+      graphics.FillRectangle(Brushes.Black, new Rectangle(boxLeft + 25, boxTop - 10, 200, 20));
+      graphics.DrawRectangle(Pens.Black, new Rectangle(boxLeft + 25, boxTop - 10, 200, 20));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669568), textFont, Brushes.White, new PointF((float) (boxLeft + 70), (float) (boxTop - 6)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669612), textFont, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (boxLeft + 20), (float) (boxTop + 35)));
+      graphics.DrawString(this.infoLabelOne.Text, textFont, Brushes.Black, new PointF((float) (boxLeft + 195), (float) (boxTop + 35)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669648), textFont, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (boxLeft + 20), (float) (boxTop + 60)));
+      graphics.DrawString(this.infoLabelTwo.Text, textFont, Brushes.Black, new PointF((float) (boxLeft + 195), (float) (boxTop + 60)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669704), textFont, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (boxLeft + 20), (float) (boxTop + 85)));
+      graphics.DrawString(this.infoLabelThree.Text, textFont, Brushes.Black, new PointF((float) (boxLeft + 195), (float) (boxTop + 85)));
+      graphics.DrawString(LocalText.StringTable.jJvQsjMKLXY(669732), textFont, new SolidBrush(System.Drawing.Color.FromArgb(139, 0, 0)), new PointF((float) (boxLeft + 20), (float) (boxTop + 110)));
+      graphics.DrawString(this.averageLabel.Text, textFont, Brushes.Black, new PointF((float) (boxLeft + 195), (float) (boxTop + 110)));
+      int top = boxTop + 180;
+      graphics.DrawLine(Pens.White, 0, top, bitmap.Width, top);
+      int tableLeft = 60;
+      int categoryIndex = 0;
+      leftColumn = true;
+      int pairTop = top + 45;
+      bool firstTable = true;
       int pairBottom = 0;
       foreach (List<RankedPlayer> playerList in source)
       {
         if (playerList.Count == 0)
         {
-          ++num9;
+          ++categoryIndex;
           continue;
         }
-        int num5 = 70;
+        int leftMargin = 70;
         // Tables alternate between a left column at x = 70 and a right column at x = 590, starting
         // on the left.
-        num8 = flag ? num5 : num5 + 520;
-        // Only a table that starts a new left/right pair moves down, by num3 from the bottom of the
-        // taller table of the previous pair. The first table starts at y, which is the line position plus 45.
-        pairBottom = Math.Max(pairBottom, num7);
-        if (!flag1 && flag)
-          num7 = pairBottom + num3;
+        tableLeft = leftColumn ? leftMargin : leftMargin + 520;
+        // Only a table that starts a new left/right pair moves down, by pairGap from the bottom of the
+        // taller table of the previous pair. The first table starts at pairTop, which is the line position plus 45.
+        pairBottom = Math.Max(pairBottom, top);
+        if (!firstTable && leftColumn)
+          top = pairBottom + pairGap;
         else
-          num7 = y;
-        flag1 = false;
-        flag = !flag;
-        y = num7;
-        // num9 counts every list, empty ones included, so a category name is matched to the
+          top = pairTop;
+        firstTable = false;
+        leftColumn = !leftColumn;
+        pairTop = top;
+        // categoryIndex counts every list, empty ones included, so a category name is matched to the
         // list's position.
-        string str2 = CategoryNames[num9++];
+        string categoryName = CategoryNames[categoryIndex++];
         // This paints a black strip along the bottom 7 pixels. The height given runs past the
         // bitmap edge, so the fill is clipped there.
         graphics.FillRectangle(Brushes.Black, 0, bitmap.Height - 7, bitmap.Width, bitmap.Height - 7);
-        int num10 = num8;
-        int[] numArray1 = new int[5]{ 160, 50, 70, 50, 50 };
+        int titleLeft = tableLeft;
+        int[] columnWidths = new int[5]{ 160, 50, 70, 50, 50 };
         // The table width is the five column widths plus 50. That gives 160 + 50 + 70 + 50 + 50 +
         // 50 = 430, which equals the five cells with 10 pixels of padding each.
-        int width = numArray1[0] + numArray1[1] + numArray1[2] + numArray1[3] + numArray1[4] + 50;
-        SizeF sizeF1 = graphics.MeasureString(str2, font1);
-        graphics.FillRectangle(Brushes.Black, (float) (num10 - 5), (float) (num7 - 5), (float) width, sizeF1.Height + 10f);
-        graphics.DrawRectangle(Pens.Black, (float) (num10 - 5), (float) (num7 - 5), (float) width, sizeF1.Height + 10f);
-        graphics.DrawLine(new Pen(System.Drawing.Color.FromArgb(208, 31, 37)), (float) (num10 - 5), (float) (num7 - 5) + sizeF1.Height + 10f - 2f, (float) (num10 - 5 + width), (float) (num7 - 5) + sizeF1.Height + 10f - 2f);
-        graphics.DrawString(str2, font1, Brushes.White, (float) (num10 - 5 + width / 2) - sizeF1.Width / 2f, (float) num7);
-        num7 += (int) (sizeF1.Height + 10f);
-        int num12 = num8;
-        string[] strArray1 = new string[5]{ LocalText.StringTable.jJvQsjMKLXY(669764), LocalText.StringTable.jJvQsjMKLXY(669776), LocalText.StringTable.jJvQsjMKLXY(669790), LocalText.StringTable.jJvQsjMKLXY(669804), LocalText.StringTable.jJvQsjMKLXY(669820) };
-        for (int index = 0; index < strArray1.Length; ++index)
+        int width = columnWidths[0] + columnWidths[1] + columnWidths[2] + columnWidths[3] + columnWidths[4] + 50;
+        SizeF titleSize = graphics.MeasureString(categoryName, textFont);
+        graphics.FillRectangle(Brushes.Black, (float) (titleLeft - 5), (float) (top - 5), (float) width, titleSize.Height + 10f);
+        graphics.DrawRectangle(Pens.Black, (float) (titleLeft - 5), (float) (top - 5), (float) width, titleSize.Height + 10f);
+        graphics.DrawLine(new Pen(System.Drawing.Color.FromArgb(208, 31, 37)), (float) (titleLeft - 5), (float) (top - 5) + titleSize.Height + 10f - 2f, (float) (titleLeft - 5 + width), (float) (top - 5) + titleSize.Height + 10f - 2f);
+        graphics.DrawString(categoryName, textFont, Brushes.White, (float) (titleLeft - 5 + width / 2) - titleSize.Width / 2f, (float) top);
+        top += (int) (titleSize.Height + 10f);
+        int cellLeft = tableLeft;
+        string[] headers = new string[5]{ LocalText.StringTable.jJvQsjMKLXY(669764), LocalText.StringTable.jJvQsjMKLXY(669776), LocalText.StringTable.jJvQsjMKLXY(669790), LocalText.StringTable.jJvQsjMKLXY(669804), LocalText.StringTable.jJvQsjMKLXY(669820) };
+        for (int index = 0; index < headers.Length; ++index)
         {
-          SizeF sizeF2 = graphics.MeasureString(strArray1[index], font1);
-          graphics.FillRectangle(Brushes.Black, (float) (num12 - 5), (float) (num7 - 5), (float) (numArray1[index] + 10), sizeF2.Height + 10f);
-          graphics.DrawRectangle(Pens.Black, (float) (num12 - 5), (float) (num7 - 5), (float) (numArray1[index] + 10), sizeF2.Height + 10f);
-          graphics.DrawString(strArray1[index], font1, Brushes.White, (float) (num12 - 5 + (numArray1[index] + 10) / 2) - sizeF2.Width / 2f, (float) num7);
-          num12 += numArray1[index] + 10;
+          SizeF headerSize = graphics.MeasureString(headers[index], textFont);
+          graphics.FillRectangle(Brushes.Black, (float) (cellLeft - 5), (float) (top - 5), (float) (columnWidths[index] + 10), headerSize.Height + 10f);
+          graphics.DrawRectangle(Pens.Black, (float) (cellLeft - 5), (float) (top - 5), (float) (columnWidths[index] + 10), headerSize.Height + 10f);
+          graphics.DrawString(headers[index], textFont, Brushes.White, (float) (cellLeft - 5 + (columnWidths[index] + 10) / 2) - headerSize.Width / 2f, (float) top);
+          cellLeft += columnWidths[index] + 10;
         }
-        num7 += 23;
+        top += 23;
         foreach (RankedPlayer player in playerList)
         {
           LeakBuster.BL.ConfigSection metrics = player.Metrics;
-          num12 = num8;
-          for (int index = 0; index < strArray1.Length; ++index)
+          cellLeft = tableLeft;
+          for (int index = 0; index < headers.Length; ++index)
           {
             // Column 2 shows one of two value pairs joined by a separator, chosen by Is6Max.
-            string str3 = metrics.Is6Max ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
-            string str4;
+            string rangeText = metrics.Is6Max ? metrics.OptHigh1 + LocalText.StringTable.jJvQsjMKLXY(669844) + metrics.OptLow1 : metrics.OptHigh2 + LocalText.StringTable.jJvQsjMKLXY(669834) + metrics.OptLow2;
+            string cellText;
             switch (index)
             {
               case 0:
                 // This throws if StatName does not contain the separator, because IndexOf
                 // returns -1 and Substring rejects a negative length.
-                str4 = metrics.StatName.Substring(0, metrics.StatName.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
+                cellText = metrics.StatName.Substring(0, metrics.StatName.IndexOf(LocalText.StringTable.jJvQsjMKLXY(669854)));
                 break;
               case 1:
-                str4 = Math.Round(metrics.CurrentValue, 2).ToString();
+                cellText = Math.Round(metrics.CurrentValue, 2).ToString();
                 break;
               case 2:
-                str4 = str3;
+                cellText = rangeText;
                 break;
               case 4:
-                str4 = metrics.Score.ToString();
+                cellText = metrics.Score.ToString();
                 break;
               default:
-                str4 = "";
+                cellText = "";
                 break;
             }
-            SizeF sizeF3 = graphics.MeasureString(str4, font1);
+            SizeF textSize = graphics.MeasureString(cellText, textFont);
             System.Drawing.Color white = System.Drawing.Color.White;
-            graphics.FillRectangle(new SolidBrush(white), num12 - 5, num7 - 5, numArray1[index] + 10, 23);
-            graphics.DrawRectangle(Pens.Black, num12 - 5, num7 - 5, numArray1[index] + 10, 23);
+            graphics.FillRectangle(new SolidBrush(white), cellLeft - 5, top - 5, columnWidths[index] + 10, 23);
+            graphics.DrawRectangle(Pens.Black, cellLeft - 5, top - 5, columnWidths[index] + 10, 23);
             // Column 3 draws an icon instead of text. The larger 16x15 image is used when
             // IsLeak is set, otherwise a 13x13 one, centred in the 23 pixel row.
             if (index != 3)
             {
-              graphics.DrawString(str4, font1, Brushes.Black, new PointF((float) num12 + ((float) (numArray1[index] / 2) - sizeF3.Width / 2f), (float) num7));
+              graphics.DrawString(cellText, textFont, Brushes.Black, new PointF((float) cellLeft + ((float) (columnWidths[index] / 2) - textSize.Width / 2f), (float) top));
             }
             else
             {
               Image drop = metrics.IsLeak ? Resources.drop : Resources.smallDrop;
-              int width1 = 13;
-              int width2 = 13;
+              int iconWidth = 13;
+              int iconHeight = 13;
               if (metrics.IsLeak)
               {
-                width1 = 16;
-                width2 = 15;
+                iconWidth = 16;
+                iconHeight = 15;
               }
-              graphics.DrawImage(drop, num12 + (numArray1[index] / 2 - width1 / 2), num7 - 5 + 11 - width2 / 2, width1, width2);
+              graphics.DrawImage(drop, cellLeft + (columnWidths[index] / 2 - iconWidth / 2), top - 5 + 11 - iconHeight / 2, iconWidth, iconHeight);
             }
-            num12 += numArray1[index] + 10;
+            cellLeft += columnWidths[index] + 10;
           }
-          num7 += 23;
+          top += 23;
         }
       }
       return bitmap;
