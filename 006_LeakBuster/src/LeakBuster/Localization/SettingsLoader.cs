@@ -352,14 +352,14 @@ namespace LeakBuster.Localization
                         OptHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptHigh2")),
                         OptLow2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptLow2"))
                     };
-                    string str3 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh1");
-                    configSection.WrnHigh1 = str3.Equals("") ? configSection.OptHigh1 : double.Parse(str3);
-                    string str4 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow1");
-                    configSection.WrnLow1 = str4.Equals("") ? configSection.OptLow1 : double.Parse(str4);
-                    string str5 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh2");
-                    configSection.WrnHigh2 = str5.Equals("") ? configSection.OptHigh2 : double.Parse(str5);
-                    string str6 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow2");
-                    configSection.WrnLow2 = str6.Equals("") ? configSection.OptLow2 : double.Parse(str6);
+                    string wrnHigh1 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh1");
+                    configSection.WrnHigh1 = wrnHigh1.Equals("") ? configSection.OptHigh1 : double.Parse(wrnHigh1);
+                    string wrnLow1 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow1");
+                    configSection.WrnLow1 = wrnLow1.Equals("") ? configSection.OptLow1 : double.Parse(wrnLow1);
+                    string wrnHigh2 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh2");
+                    configSection.WrnHigh2 = wrnHigh2.Equals("") ? configSection.OptHigh2 : double.Parse(wrnHigh2);
+                    string wrnLow2 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow2");
+                    configSection.WrnLow2 = wrnLow2.Equals("") ? configSection.OptLow2 : double.Parse(wrnLow2);
                     configSection.ScrHigh1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh1"));
                     configSection.ScrLow1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrLow1"));
                     configSection.ScrHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh2"));
@@ -374,18 +374,18 @@ namespace LeakBuster.Localization
                     configSection.AdviceLowNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceLowNB");
                     configSection.AdviceLowTitleNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceLowTitleNB");
                     configSection.AdviceLowLink = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceLowLink");
-                    string str7 = SettingsLoader.ReadXmlValue(xmlDocument, key, "FiltersHigh");
-                    foreach (string str8 in str7.Split(','))
+                    string filtersHigh = SettingsLoader.ReadXmlValue(xmlDocument, key, "FiltersHigh");
+                    foreach (string item in filtersHigh.Split(','))
                     {
                         int result;
-                        if (int.TryParse(str8, out result) && !configSection.FiltersHigh.Contains(result))
+                        if (int.TryParse(item, out result) && !configSection.FiltersHigh.Contains(result))
                             configSection.FiltersHigh.Add(result);
                     }
-                    string str9 = SettingsLoader.ReadXmlValue(xmlDocument, key, "FiltersLow");
-                    foreach (string str8 in str9.Split(','))
+                    string filtersLow = SettingsLoader.ReadXmlValue(xmlDocument, key, "FiltersLow");
+                    foreach (string item in filtersLow.Split(','))
                     {
                         int result;
-                        if (int.TryParse(str8, out result) && !configSection.FiltersLow.Contains(result))
+                        if (int.TryParse(item, out result) && !configSection.FiltersLow.Contains(result))
                             configSection.FiltersLow.Add(result);
                     }
 
@@ -394,102 +394,102 @@ namespace LeakBuster.Localization
                         string idealRanges1 = SettingsLoader.ReadXmlValue(xmlDocument, key, "IdealRanges1");
                         if (!string.IsNullOrEmpty(idealRanges1))
                         {
-                            foreach (string str8 in idealRanges1.Substring(0, idealRanges1.IndexOf('~')).Trim().Split(','))
+                            foreach (string item in idealRanges1.Substring(0, idealRanges1.IndexOf('~')).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
-                                    configSection.IdealRangesValues1.Add(double.Parse(str8));
+                                if (!string.IsNullOrEmpty(item))
+                                    configSection.IdealRangesValues1.Add(double.Parse(item));
                             }
-                            foreach (string str8 in idealRanges1.Substring(idealRanges1.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in idealRanges1.Substring(idealRanges1.IndexOf('~') + 1).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
+                                if (!string.IsNullOrEmpty(item))
                                     configSection.IdealRanges1.Add(new double[2]
                                     {
-                    double.Parse(str8.Split('_')[0]),
-                    double.Parse(str8.Split('_')[1])
+                    double.Parse(item.Split('_')[0]),
+                    double.Parse(item.Split('_')[1])
                                     });
                             }
                         }
                         string idealRanges2 = SettingsLoader.ReadXmlValue(xmlDocument, key, "IdealRanges2");
                         if (!string.IsNullOrEmpty(idealRanges2))
                         {
-                            foreach (string str8 in idealRanges2.Substring(0, idealRanges2.IndexOf('~')).Trim().Split(','))
+                            foreach (string item in idealRanges2.Substring(0, idealRanges2.IndexOf('~')).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
-                                    configSection.IdealRangesValues2.Add(double.Parse(str8));
+                                if (!string.IsNullOrEmpty(item))
+                                    configSection.IdealRangesValues2.Add(double.Parse(item));
                             }
-                            foreach (string str8 in idealRanges2.Substring(idealRanges2.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in idealRanges2.Substring(idealRanges2.IndexOf('~') + 1).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
+                                if (!string.IsNullOrEmpty(item))
                                     configSection.IdealRanges2.Add(new double[2]
                                     {
-                    double.Parse(str8.Split('_')[0]),
-                    double.Parse(str8.Split('_')[1])
+                    double.Parse(item.Split('_')[0]),
+                    double.Parse(item.Split('_')[1])
                                     });
                             }
                         }
                         string ranges1H = SettingsLoader.ReadXmlValue(xmlDocument, key, "Ranges1H");
                         if (!string.IsNullOrEmpty(ranges1H))
                         {
-                            foreach (string str8 in ranges1H.Substring(0, ranges1H.IndexOf('~')).Trim().Split(','))
+                            foreach (string item in ranges1H.Substring(0, ranges1H.IndexOf('~')).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
-                                    configSection.Ranges1HValues.Add(double.Parse(str8));
+                                if (!string.IsNullOrEmpty(item))
+                                    configSection.Ranges1HValues.Add(double.Parse(item));
                             }
-                            foreach (string str8 in ranges1H.Substring(ranges1H.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in ranges1H.Substring(ranges1H.IndexOf('~') + 1).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
+                                if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges1H.Add(new double[2]
                                     {
-                    double.Parse(str8.Split('_')[0]),
-                    double.Parse(str8.Split('_')[1])
+                    double.Parse(item.Split('_')[0]),
+                    double.Parse(item.Split('_')[1])
                                     });
                             }
                         }
                         string ranges1L = SettingsLoader.ReadXmlValue(xmlDocument, key, "Ranges1L");
                         if (!string.IsNullOrEmpty(ranges1L))
                         {
-                            foreach (string str8 in ranges1L.Substring(0, ranges1L.IndexOf('~')).Trim().Split(','))
+                            foreach (string item in ranges1L.Substring(0, ranges1L.IndexOf('~')).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
-                                    configSection.Ranges1LValues.Add(double.Parse(str8));
+                                if (!string.IsNullOrEmpty(item))
+                                    configSection.Ranges1LValues.Add(double.Parse(item));
                             }
-                            foreach (string str8 in ranges1L.Substring(ranges1L.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in ranges1L.Substring(ranges1L.IndexOf('~') + 1).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
+                                if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges1L.Add(new double[2]
                                     {
-                    double.Parse(str8.Split('_')[0]),
-                    double.Parse(str8.Split('_')[1])
+                    double.Parse(item.Split('_')[0]),
+                    double.Parse(item.Split('_')[1])
                                     });
                             }
                         }
                         string ranges2H = SettingsLoader.ReadXmlValue(xmlDocument, key, "Ranges2H");
                         if (!string.IsNullOrEmpty(ranges2H))
                         {
-                            foreach (string str8 in ranges2H.Substring(0, ranges2H.IndexOf('~')).Trim().Split(','))
-                                configSection.Ranges2HValues.Add(double.Parse(str8));
-                            foreach (string str8 in ranges2H.Substring(ranges2H.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in ranges2H.Substring(0, ranges2H.IndexOf('~')).Trim().Split(','))
+                                configSection.Ranges2HValues.Add(double.Parse(item));
+                            foreach (string item in ranges2H.Substring(ranges2H.IndexOf('~') + 1).Trim().Split(','))
                                 configSection.Ranges2H.Add(new double[2]
                                 {
-                double.Parse(str8.Split('_')[0]),
-                double.Parse(str8.Split('_')[1])
+                double.Parse(item.Split('_')[0]),
+                double.Parse(item.Split('_')[1])
                                 });
                         }
                         string ranges2L = SettingsLoader.ReadXmlValue(xmlDocument, key, "Ranges2L");
                         if (ranges2L != null && ranges2L != "")
                         {
-                            foreach (string str8 in ranges2L.Substring(0, ranges2L.IndexOf('~')).Trim().Split(','))
+                            foreach (string item in ranges2L.Substring(0, ranges2L.IndexOf('~')).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
-                                    configSection.Ranges2LValues.Add(double.Parse(str8));
+                                if (!string.IsNullOrEmpty(item))
+                                    configSection.Ranges2LValues.Add(double.Parse(item));
                             }
-                            foreach (string str8 in ranges2L.Substring(ranges2L.IndexOf('~') + 1).Trim().Split(','))
+                            foreach (string item in ranges2L.Substring(ranges2L.IndexOf('~') + 1).Trim().Split(','))
                             {
-                                if (!string.IsNullOrEmpty(str8))
+                                if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges2L.Add(new double[2]
                                     {
-                    double.Parse(str8.Split('_')[0]),
-                    double.Parse(str8.Split('_')[1])
+                    double.Parse(item.Split('_')[0]),
+                    double.Parse(item.Split('_')[1])
                                     });
                             }
                         }
