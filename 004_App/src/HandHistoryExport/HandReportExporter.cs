@@ -91,60 +91,60 @@ namespace HandHistoryExport
 			{
 				HandHistory handHistory = HandHistory.Parse(decoded_hand_description);
 				ScoreCalculator hero = null;
-				List<string> list = new List<string>();
-				list.Add(headerLine);
-				list.Add("");
-				string text = "<name>" + handHistory.Name + "</name>";
-				list.Add(text);
-				result_object.primaryValue = text;
+				List<string> lines = new List<string>();
+				lines.Add(headerLine);
+				lines.Add("");
+				string nameLine = "<name>" + handHistory.Name + "</name>";
+				lines.Add(nameLine);
+				result_object.primaryValue = nameLine;
 				// If several actions have a locked source, the last one becomes hero.
-				foreach (Measurement item in handHistory.Actions)
+				foreach (Measurement lockedAction in handHistory.Actions)
 				{
-					if (item.Source.IsLocked)
+					if (lockedAction.Source.IsLocked)
 					{
-						hero = item.Source;
+						hero = lockedAction.Source;
 					}
 				}
-				foreach (ScoreCalculator item2 in handHistory.Players)
+				foreach (ScoreCalculator player in handHistory.Players)
 				{
-					string text2 = (item2.IsLocked ? "Player name unknown" : item2.GetDisplayName(handHistory));
-					list.Add(HighlightPlayer(item2, text2 + ": <bb>" + item2.Amount.ToString() + "</bb>"));
-					result_object.numericValues.Add(text2, item2.Amount);
+					string playerName = (player.IsLocked ? "Player name unknown" : player.GetDisplayName(handHistory));
+					lines.Add(HighlightPlayer(player, playerName + ": <bb>" + player.Amount.ToString() + "</bb>"));
+					result_object.numericValues.Add(playerName, player.Amount);
 				}
-				list.Add("");
-				list.Add("Hand: <card>" + FormatCard(hero.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(hero.Notation.Substring(2, 2)) + "</card>");
+				lines.Add("");
+				lines.Add("Hand: <card>" + FormatCard(hero.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(hero.Notation.Substring(2, 2)) + "</card>");
 				result_object.pairValues[0] = hero.Notation.Substring(0, 2);
 				result_object.pairValues[1] = hero.Notation.Substring(2, 2);
-				list.Add("");
+				lines.Add("");
 				// A running total of non-blind amounts over all streets. A street header shows the
 				// total from earlier streets only; for example, 2 and 6 bet preflop give "Bet 8
 				// BB" on the next street.
-				double num = 0.0;
+				double betTotal = 0.0;
 				for (int i = 0; i <= 3; i++)
 				{
-					List<Measurement> list2 = handHistory.GetStreetActions(i);
+					List<Measurement> streetActions = handHistory.GetStreetActions(i);
 					// Street 0 never gets a board line. Streets 1, 2 and 3 need at least 3, at
 					// least 4, and exactly 5 board cards.
 					if (i > 0 && ((i == 1 && handHistory.BoardCards.Count >= 3) || (i == 2 && handHistory.BoardCards.Count >= 4) || (i == 3 && handHistory.BoardCards.Count == 5)))
 					{
-						string text3;
+						string streetTitle;
 						switch (i)
 						{
 						case 2:
-							text3 = "<street2><name>Turn: </name>";
+							streetTitle = "<street2><name>Turn: </name>";
 							break;
 						case 1:
-							text3 = "<street1><name>Flop: </name>";
+							streetTitle = "<street1><name>Flop: </name>";
 							break;
 						default:
-							text3 = "<street3><name>River: </name>";
+							streetTitle = "<street3><name>River: </name>";
 							break;
 						}
-						string text4 = string.Concat(new object[4] { text3, " - Bet ", num, " BB, then " });
+						string boardLine = string.Concat(new object[4] { streetTitle, " - Bet ", betTotal, " BB, then " });
 						// Appends the 4th card from street 2 on and the 5th from street 3 on, so
 						// each line shows the whole board so far.
-						text4 = text4 + "<card>" + FormatCard(handHistory.BoardCards[0]) + "</card> <card>" + FormatCard(handHistory.BoardCards[1]) + "</card> <card>" + FormatCard(handHistory.BoardCards[2]) + ((i >= 2) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[3])) : "") + ((i >= 3) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[4])) : "") + "</card>";
-						list.Add(text4);
+						boardLine = boardLine + "<card>" + FormatCard(handHistory.BoardCards[0]) + "</card> <card>" + FormatCard(handHistory.BoardCards[1]) + "</card> <card>" + FormatCard(handHistory.BoardCards[2]) + ((i >= 2) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[3])) : "") + ((i >= 3) ? ("</card> <card>" + FormatCard(handHistory.BoardCards[4])) : "") + "</card>";
+						lines.Add(boardLine);
 						if (i == 1)
 						{
 							result_object.valueList[0] = handHistory.BoardCards[0];
@@ -160,83 +160,83 @@ namespace HandHistoryExport
 							result_object.valueList[4] = handHistory.BoardCards[4];
 						}
 					}
-					if (list2.Count > 0)
+					if (streetActions.Count > 0)
 					{
-						string text5 = "";
-						foreach (Measurement item3 in list2)
+						string actionsLine = "";
+						foreach (Measurement streetAction in streetActions)
 						{
-							// Antes and blinds are left out of both the text and the running
+							// Antes and blinds are left out of both the nameLine and the running
 							// total.
-							if (item3.Kind != Measurement.MarkerKind.Ante && item3.Kind != Measurement.MarkerKind.SmallBlind && item3.Kind != Measurement.MarkerKind.BigBlind)
+							if (streetAction.Kind != Measurement.MarkerKind.Ante && streetAction.Kind != Measurement.MarkerKind.SmallBlind && streetAction.Kind != Measurement.MarkerKind.BigBlind)
 							{
-								num += item3.Fallback;
+								betTotal += streetAction.Fallback;
 								// A remaining stack of zero or less marks the action as all-in.
-								bool flag = handHistory.GetRemainingStack(item3) <= 0.0;
-								text5 += MarkWinner(item3, (item3.Source.IsLocked ? "Player name unknown" : item3.Source.GetDisplayName(handHistory)) + ": " + item3.Label + ((item3.Kind == Measurement.MarkerKind.Fold || item3.Kind == Measurement.MarkerKind.Check) ? "" : (" " + item3.Fallback)) + ((!flag) ? "" : " (allin)")) + ", ";
+								bool allIn = handHistory.GetRemainingStack(streetAction) <= 0.0;
+								actionsLine += MarkWinner(streetAction, (streetAction.Source.IsLocked ? "Player name unknown" : streetAction.Source.GetDisplayName(handHistory)) + ": " + streetAction.Label + ((streetAction.Kind == Measurement.MarkerKind.Fold || streetAction.Kind == Measurement.MarkerKind.Check) ? "" : (" " + streetAction.Fallback)) + ((!allIn) ? "" : " (allin)")) + ", ";
 							}
 						}
-						if (text5.EndsWith(", "))
+						if (actionsLine.EndsWith(", "))
 						{
-							text5 = text5.Substring(0, text5.Length - 2);
+							actionsLine = actionsLine.Substring(0, actionsLine.Length - 2);
 						}
 						// The stored per-street values drop the winner tags, while the report line
 						// keeps them.
-						string text6 = text5.Replace("<winner>", "").Replace("</winner>", "");
+						string plainActions = actionsLine.Replace("<winner>", "").Replace("</winner>", "");
 						switch (i)
 						{
 						case 0:
-							result_object.secondaryValue = text6;
+							result_object.secondaryValue = plainActions;
 							break;
 						case 1:
-							result_object.tertiaryValue = text6;
+							result_object.tertiaryValue = plainActions;
 							break;
 						case 2:
-							result_object.quaternaryValue = text6;
+							result_object.quaternaryValue = plainActions;
 							break;
 						default:
-							result_object.fifthValue = text6;
+							result_object.fifthValue = plainActions;
 							break;
 						}
-						list.Add(text5);
+						lines.Add(actionsLine);
 						if (streetComments[i] != null)
 						{
-							list.Add("");
-							list.Add("<street_comments>" + streetComments[i]);
+							lines.Add("");
+							lines.Add("<street_comments>" + streetComments[i]);
 						}
 					}
 					// Ensures exactly one blank separator after each street, even when the street
 					// had no actions.
-					if (!list[list.Count - 1].Equals(""))
+					if (!lines[lines.Count - 1].Equals(""))
 					{
-						list.Add("");
+						lines.Add("");
 					}
 				}
-				foreach (ScoreCalculator item4 in handHistory.Players)
+				foreach (ScoreCalculator showdownPlayer in handHistory.Players)
 				{
 					// Only players who are not locked and have known cards get a showdown line.
-					if (item4.Notation != null && !item4.IsLocked)
+					if (showdownPlayer.Notation != null && !showdownPlayer.IsLocked)
 					{
-						list.Add(item4.GetDisplayName(handHistory) + ": (Showdown) <card>" + FormatCard(item4.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(item4.Notation.Substring(2, 2)) + "</card>");
-						list.Add("");
-						result_object.groupedValues.Add(item4.GetDisplayName(handHistory), new string[2]
+						lines.Add(showdownPlayer.GetDisplayName(handHistory) + ": (Showdown) <card>" + FormatCard(showdownPlayer.Notation.Substring(0, 2)) + "</card> <card>" + FormatCard(showdownPlayer.Notation.Substring(2, 2)) + "</card>");
+						lines.Add("");
+						result_object.groupedValues.Add(showdownPlayer.GetDisplayName(handHistory), new string[2]
 						{
-							item4.Notation.Substring(0, 2),
-							item4.Notation.Substring(2, 2)
+							showdownPlayer.Notation.Substring(0, 2),
+							showdownPlayer.Notation.Substring(2, 2)
 						});
 					}
 				}
-				foreach (Measurement item5 in handHistory.WinningActions)
+				foreach (Measurement win in handHistory.WinningActions)
 				{
-					list.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback + "</bb>");
-					result_object.itemList.Add((item5.Source.IsLocked ? "Player name unknown" : item5.Source.GetDisplayName(handHistory)) + " wins: <bb>" + item5.Fallback + "</bb>");
+					lines.Add((win.Source.IsLocked ? "Player name unknown" : win.Source.GetDisplayName(handHistory)) + " wins: <bb>" + win.Fallback + "</bb>");
+					result_object.itemList.Add((win.Source.IsLocked ? "Player name unknown" : win.Source.GetDisplayName(handHistory)) + " wins: <bb>" + win.Fallback + "</bb>");
 				}
 				// The final Trim removes the trailing newline and any blank lines at the ends.
-				string text7 = "";
-				foreach (string item6 in list)
+				string report = "";
+				foreach (string line in lines)
 				{
-					text7 = text7 + item6 + Environment.NewLine;
+					report = report + line + Environment.NewLine;
 				}
-				return text7.Trim();
+				return report.Trim();
 			}
 			catch (Exception)
 			{
@@ -322,15 +322,15 @@ namespace HandHistoryExport
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void ColorSuits(RichTextBox rtb)
 		{
-			int num = 0;
+			int start = 0;
 			// Colours each span from "<suit>" onward red, then removes the tag strings from the
 			// RTF. The colour stays on the letters.
-			while ((num = rtb.Find("<suit>", num, RichTextBoxFinds.None)) != -1)
+			while ((start = rtb.Find("<suit>", start, RichTextBoxFinds.None)) != -1)
 			{
-				int num2 = rtb.Find("</suit>", num, RichTextBoxFinds.None) + 7;
-				rtb.Select(num, num2 - num);
+				int end = rtb.Find("</suit>", start, RichTextBoxFinds.None) + 7;
+				rtb.Select(start, end - start);
 				rtb.SelectionColor = Color.Red;
-				num = num2;
+				start = end;
 			}
 			// The tags are stripped only after the loop, so the positions from Find stay valid
 			// during colouring. Each suit letter is followed by the placeholder of its image, written
