@@ -27,217 +27,210 @@ namespace LeakBuster.BL
         {
             // Each of the seven blocks below picks one field for the same street. Keep them in
             // step when a street or a field is added, or the tests will mix streets.
-            bool flag;
+            bool highCard;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    flag = this.flg_r_highcard;
+                    highCard = this.flg_r_highcard;
                 }
                 else
                 {
-                    flag = this.flg_f_highcard;
+                    highCard = this.flg_f_highcard;
                 }
             }
             else
             {
-                flag = this.flg_t_highcard;
+                highCard = this.flg_t_highcard;
             }
-            bool flag2 = flag;
-            int num;
+            int handStrength;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    num = this.id_r_hand_strength;
+                    handStrength = this.id_r_hand_strength;
                 }
                 else
                 {
-                    num = this.id_f_hand_strength;
+                    handStrength = this.id_f_hand_strength;
                 }
             }
             else
             {
-                num = this.id_t_hand_strength;
+                handStrength = this.id_t_hand_strength;
             }
-            int num2 = num;
-            int num3;
+            int holeCardsUsed;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    num3 = this.val_r_hole_cards_used;
+                    holeCardsUsed = this.val_r_hole_cards_used;
                 }
                 else
                 {
-                    num3 = this.val_f_hole_cards_used;
+                    holeCardsUsed = this.val_f_hole_cards_used;
                 }
             }
             else
             {
-                num3 = this.val_t_hole_cards_used;
+                holeCardsUsed = this.val_t_hole_cards_used;
             }
-            int num4 = num3;
-            bool flag3;
+            bool onePair;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    flag3 = this.flg_r_1pair;
+                    onePair = this.flg_r_1pair;
                 }
                 else
                 {
-                    flag3 = this.flg_f_1pair;
+                    onePair = this.flg_f_1pair;
                 }
             }
             else
             {
-                flag3 = this.flg_t_1pair;
+                onePair = this.flg_t_1pair;
             }
-            bool flag4 = flag3;
-            bool flag5;
+            bool twoPair;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    flag5 = this.flg_r_2pair;
+                    twoPair = this.flg_r_2pair;
                 }
                 else
                 {
-                    flag5 = this.flg_f_2pair;
+                    twoPair = this.flg_f_2pair;
                 }
             }
             else
             {
-                flag5 = this.flg_t_2pair;
+                twoPair = this.flg_t_2pair;
             }
-            bool flag6 = flag5;
-            int num5;
+            int kickerStrength;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    num5 = this.id_r_kicker_strength;
+                    kickerStrength = this.id_r_kicker_strength;
                 }
                 else
                 {
-                    num5 = this.id_f_kicker_strength;
+                    kickerStrength = this.id_f_kicker_strength;
                 }
             }
             else
             {
-                num5 = this.id_t_kicker_strength;
+                kickerStrength = this.id_t_kicker_strength;
             }
-            int num6 = num5;
-            bool flag7;
+            bool threeOfAKind;
             if (street != 2)
             {
                 if (street != 1)
                 {
-                    flag7 = this.flg_r_threeoak;
+                    threeOfAKind = this.flg_r_threeoak;
                 }
                 else
                 {
-                    flag7 = this.flg_f_threeoak;
+                    threeOfAKind = this.flg_f_threeoak;
                 }
             }
             else
             {
-                flag7 = this.flg_t_threeoak;
+                threeOfAKind = this.flg_t_threeoak;
             }
-            bool flag8 = flag7;
             // High-card hands with strength 0, 1 or 2 are settled here. Any other high-card
             // strength falls through to the pair tests.
-            if (flag2 && num2 == 0)
+            if (highCard && handStrength == 0)
             {
                 return MadeHandType.NoOvercards;
             }
-            if (flag2 && num2 == 2)
+            if (highCard && handStrength == 2)
             {
                 return MadeHandType.TwoOvercards;
             }
-            if (flag2 && num2 == 1)
+            if (highCard && handStrength == 1)
             {
                 return MadeHandType.OneOvercard;
             }
-            if ((flag4 && num4 == 2 && num2 == 6))
+            if ((onePair && holeCardsUsed == 2 && handStrength == 6))
             {
                 return MadeHandType.OverPair;
             }
-            if ((flag4 && num4 == 2 && (num2 == 5 || num2 == 4)))
+            if ((onePair && holeCardsUsed == 2 && (handStrength == 5 || handStrength == 4)))
             {
                 return MadeHandType.SecondPocketPair;
             }
-            if ((flag4 && num4 == 2 && num2 == 0))
+            if ((onePair && holeCardsUsed == 2 && handStrength == 0))
             {
                 return MadeHandType.LowPocketPair;
             }
-            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 == 1))
+            if ((onePair && holeCardsUsed == 1 && handStrength == 3 && onePair && holeCardsUsed == 1 && kickerStrength == 1))
             {
                 return MadeHandType.TopPairTopKicker;
             }
-            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 == 2))
+            if ((onePair && holeCardsUsed == 1 && handStrength == 3 && onePair && holeCardsUsed == 1 && kickerStrength == 2))
             {
                 return MadeHandType.TopPairGoodKicker;
             }
-            if ((flag4 && num4 == 1 && num2 == 3 && flag4 && num4 == 1 && num6 >= 3))
+            if ((onePair && holeCardsUsed == 1 && handStrength == 3 && onePair && holeCardsUsed == 1 && kickerStrength >= 3))
             {
                 return MadeHandType.TopPairWeakKicker;
             }
             // A two-pair hand using one hole card at strength 3 skips the pocket-pair test. It
             // goes on to the board and trips tests.
-            if (!flag6 || num4 != 1 || num2 != 3)
+            if (!twoPair || holeCardsUsed != 1 || handStrength != 3)
             {
-                if (flag6 && num4 == 2 && (num2 == 5 || num2 == 4))
+                if (twoPair && holeCardsUsed == 2 && (handStrength == 5 || handStrength == 4))
                 {
                     return MadeHandType.PocketPairPlusLowerPairedBoard;
                 }
             }
             // Two pair made only from board cards, with no hole cards used, and a kicker strength
             // of at least 1.
-            if (flag6 && num4 == 0 && num6 >= 1)
+            if (twoPair && holeCardsUsed == 0 && kickerStrength >= 1)
             {
                 return MadeHandType.TwoPairsOnBoard;
             }
-            if ((flag8 && num4 == 2 && num2 == 6))
+            if ((threeOfAKind && holeCardsUsed == 2 && handStrength == 6))
             {
                 return MadeHandType.HighSet;
             }
-            if ((flag8 && num4 == 2 && num2 == 5))
+            if ((threeOfAKind && holeCardsUsed == 2 && handStrength == 5))
             {
                 return MadeHandType.SecondSet;
             }
-            if ((flag8 && num4 == 2 && num2 == 4))
+            if ((threeOfAKind && holeCardsUsed == 2 && handStrength == 4))
             {
                 return MadeHandType.LowSet;
             }
-            if ((flag8 && num4 == 1 && num2 == 3 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 3 && threeOfAKind && holeCardsUsed == 1 && handStrength >= 1 && handStrength <= 3 && kickerStrength == 1))
             {
                 return MadeHandType.HighTripsHighKicker;
             }
-            if ((flag8 && num4 == 1 && num2 == 3))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 3))
             {
                 return MadeHandType.HighTripsLowKicker;
             }
-            if ((flag8 && num4 == 1 && num2 == 2))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 2))
             {
                 return MadeHandType.SecondTripsHighKicker;
             }
-            if ((flag8 && num4 == 1 && num2 == 2 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 2 && threeOfAKind && holeCardsUsed == 1 && handStrength >= 1 && handStrength <= 3 && kickerStrength >= 3))
             {
                 return MadeHandType.SecondTripsLowKicker;
             }
-            if ((flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 == 1))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 1 && threeOfAKind && holeCardsUsed == 1 && handStrength >= 1 && handStrength <= 3 && kickerStrength == 1))
             {
                 return MadeHandType.LowTripsHighKicker;
             }
-            if ((flag8 && num4 == 1 && num2 == 1 && flag8 && num4 == 1 && num2 >= 1 && num2 <= 3 && num6 >= 3))
+            if ((threeOfAKind && holeCardsUsed == 1 && handStrength == 1 && threeOfAKind && holeCardsUsed == 1 && handStrength >= 1 && handStrength <= 3 && kickerStrength >= 3))
             {
                 return MadeHandType.LowTripsLowKicker;
             }
             // Trips using no hole cards at strength 0 means the board alone holds the three of a
             // kind.
-            if (flag8 && num4 == 0 && num2 == 0)
+            if (threeOfAKind && holeCardsUsed == 0 && handStrength == 0)
             {
                 return MadeHandType.TripsOnBoard;
             }
