@@ -212,8 +212,8 @@ internal class StakeReportPanel : UserControl
             sizeF = graphics.MeasureString(text, font4);
             graphics.DrawString(text, font4, Brushes.White, 100 + (image.Width - 100) / 2 - (sizeF.Width / 2f), 89f);
         }
-        int num = 25;
-        int num2 = 190;
+        int barLeft = 25;
+        int barTop = 190;
         // Bars are placed left to right, each 35 pixels after the previous one; with 96-pixel bars
         // the x offsets are 25, 156, 287 and so on.
         foreach (ResultBarPanel resultBar in this.resultBars)
@@ -221,12 +221,12 @@ internal class StakeReportPanel : UserControl
             ColorBar.ColorBar bar = resultBar.GetResultBar();
             // DrawToBitmap on the panel may not render the child colour bar, so the bar is drawn
             // again at its offset inside the panel.
-            resultBar.DrawToBitmap(bitmap, new Rectangle(num, num2, resultBar.Width, resultBar.Height));
+            resultBar.DrawToBitmap(bitmap, new Rectangle(barLeft, barTop, resultBar.Width, resultBar.Height));
             if (bar.Visible)
             {
-                bar.DrawToBitmap(bitmap, new Rectangle(num + bar.Location.X, num2 + bar.Location.Y, bar.Width, bar.Height));
+                bar.DrawToBitmap(bitmap, new Rectangle(barLeft + bar.Location.X, barTop + bar.Location.Y, bar.Width, bar.Height));
             }
-            num += resultBar.Width + 35;
+            barLeft += resultBar.Width + 35;
         }
         return image;
     }
@@ -501,14 +501,14 @@ internal class StakeReportPanel : UserControl
         {
             return 0;
         }
-        int num = 0;
-        int num2 = 0;
+        int losingCount = 0;
+        int index = 0;
         // Only the top max entries are scanned; the list is expected to arrive sorted by
         // SortByBb100, so this checks the worst-ranked or best-ranked part of it depending on that
         // order.
-        while (num2 < Math.Min(allHands.Count, max))
+        while (index < Math.Min(allHands.Count, max))
         {
-            PlayerHandStats hand = allHands[num2];
+            PlayerHandStats hand = allHands[index];
             if (bDebug)
             {
                 Logger.Log(hand.sourceHand.GameNumber + StringTable.Get(7826) + hand.NetAmountWon.ToString());
@@ -516,16 +516,16 @@ internal class StakeReportPanel : UserControl
             // Only strictly negative results count; break-even hands are ignored.
             if (list.Contains(hand.holeCards) && hand.NetAmountWon < 0f)
             {
-                num++;
+                losingCount++;
                 if (bDebug)
                 {
                     Logger.Log(StringTable.Get(7832) + hand.sourceHand.GameNumber);
                 }
                 result.Add(hand);
             }
-            num2++;
+            index++;
         }
-        return num;
+        return losingCount;
     }
 
     internal void ShowFilterAndRefresh()
@@ -564,12 +564,12 @@ internal class StakeReportPanel : UserControl
 
     private static int SumHandCounts(List<PlayerHandStats> allHands)
     {
-        int num = 0;
+        int total = 0;
         foreach (PlayerHandStats hand in allHands)
         {
-            num += hand.handCount;
+            total += hand.handCount;
         }
-        return num;
+        return total;
     }
 
     /// <summary>
@@ -905,17 +905,17 @@ internal class StakeReportPanel : UserControl
             this.handsGrid.Rows.Clear();
             foreach (PlayerHandStats hand in list)
             {
-                double num = Math.Round((double)hand.NetAmountWon, 2);
+                double amount = Math.Round((double)hand.NetAmountWon, 2);
                 int index = this.handsGrid.Rows.Add(new object[]
                 {
                     hand.HandTimeStamp,
                     Math.Round(hand.bigBlindsWon, 2),
-                    num
+                    amount
                 });
                 this.handsGrid.Rows[index].Tag = hand;
                 // Losing rows are tinted red and others green, using the rounded net value, so a
                 // loss that rounds to zero shows green.
-                this.handsGrid.Rows[index].DefaultCellStyle.BackColor = ((num < 0.0) ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189));
+                this.handsGrid.Rows[index].DefaultCellStyle.BackColor = ((amount < 0.0) ? Color.FromArgb(247, 143, 143) : Color.FromArgb(170, 215, 189));
                 this.handsGrid.Rows[index].Height = 30;
             }
             if (this.handsGrid.Rows.Count > 0)
