@@ -119,6 +119,27 @@ namespace App.Tests
 			r = EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AhKh(100*", "KK(100*" }, "Ah 7c 2d");
 			Assert.Equal(new[] { 0d, 0d }, r.Select(x => x[0]));
 			Assert.Throws<Exception>(() => EquityCalculatorMain.CalculateEquity("wrong", new List<string> { "AA(100*", "KK(100*" }, ""));
+			// The failed run is over: a stop-and-wait returns at once.
+			Assert.True(EndsWithin(EquityCalculatorMain.StopCalculationWait, 5000));
+		}
+
+		[Fact]
+		public void StopAndWaitFromTheRunsOwnProgressStopsIt()
+		{
+			int progress = 0;
+			EventHandler stop = (s, e) => { progress++; EquityCalculatorMain.StopCalculationWait(); };
+			EquityCalculatorMain.PartialResult += stop;
+			try
+			{
+				Assert.True(EndsWithin(() => EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AA(100*", "KK(100*", "QQ(100*" }, ""), 60000));
+			}
+			finally
+			{
+				EquityCalculatorMain.PartialResult -= stop;
+			}
+			Assert.Equal(1, progress);
+			// The stop is cleared when the run ends: the next run is whole.
+			Assert.Equal(81.9, EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AA(100*", "KK(100*" }, "")[0][0], 1);
 		}
 
 		[Fact]
@@ -177,6 +198,13 @@ namespace App.Tests
 			Button start = Find<Button>(form, "startButton");
 			start.PerformClick();
 			Assert.True(WaitFor(() => start.Enabled, 20000));
+		}
+
+		static bool EndsWithin(Action run, int milliseconds)
+		{
+			Thread thread = new Thread(() => run()) { IsBackground = true };
+			thread.Start();
+			return thread.Join(milliseconds);
 		}
 
 		static bool WaitFor(Func<bool> done, int milliseconds)

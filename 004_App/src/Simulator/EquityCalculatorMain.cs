@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Simulator
@@ -40,6 +41,7 @@ namespace Simulator
 
 		private static bool calculationStopped = false;
 		private static bool calculationRunning = false;
+		private static Thread calculationThread;
 		#endregion
 		
 		#region Public Functions
@@ -54,11 +56,18 @@ namespace Simulator
 		/// </summary>
 		static public void StopCalculationWait()
 		{
-			// Pumps Windows messages while waiting, so a calculation running on the UI thread can
-			// reach its stop check and finish. The flag is reset only after it finishes.
+			// Pumps Windows messages while waiting, so the window stays drawn while a calculation on
+			// another thread reaches its stop check and finishes. The flag is reset only after it
+			// finishes. A calculation below this call on the same thread (a handler of its progress
+			// event) can only go on once the call returns: it gets the flag and clears it itself.
 			calculationStopped = true;
+			if (calculationRunning && calculationThread == Thread.CurrentThread)
+				return;
 			while (calculationRunning)
+			{
 				Application.DoEvents();
+				Thread.Sleep(1);
+			}
 			calculationStopped = false;
 		}
 		/// <summary>
@@ -70,26 +79,32 @@ namespace Simulator
 		/// <returns>List of Equities of players</returns>
 		static public List<double[]> CalculateEquity(String ID, List<String> ranges, String sBoard)
 		{
-			// The running flag is what StopCalculationWait polls. It is set back to false only
-			// after ProcessBoard returns.
+			// The running flag is what StopCalculationWait polls. It is set back to false when the
+			// calculation ends, by an exception too.
 			calculationRunning = true;
-
-			EquityCalculatorMain c = new EquityCalculatorMain();
-			String sBoardB = sBoard;
-			// The return value is ignored. An invalid board leaves whatever cards were parsed
-			// before the error.
-			c.CallCard(sBoardB, ref c.hole, ref c.boardCardCount, 5, ID);
-			List<HoleRange> hs = new List<HoleRange>();
-			foreach (String sRange in ranges)
-				hs.Add(new HoleRange(sRange));
-			c.hands = hs;
-			c.pCount = hs.Count;
-			c.ProcessBoard();
-			List<double[]> ret = new List<double[]>();
-			foreach (HoleRange hand in hs)
-				ret.Add(new double[] { hand.totalEquity, hand.wonEquity, hand.wonTieEquity });
-			calculationRunning = false;
-			return ret;
+			calculationThread = Thread.CurrentThread;
+			try
+			{
+				EquityCalculatorMain c = new EquityCalculatorMain();
+				String sBoardB = sBoard;
+				// The return value is ignored. An invalid board leaves whatever cards were parsed
+				// before the error.
+				c.CallCard(sBoardB, ref c.hole, ref c.boardCardCount, 5, ID);
+				List<HoleRange> hs = new List<HoleRange>();
+				foreach (String sRange in ranges)
+					hs.Add(new HoleRange(sRange));
+				c.hands = hs;
+				c.pCount = hs.Count;
+				c.ProcessBoard();
+				List<double[]> ret = new List<double[]>();
+				foreach (HoleRange hand in hs)
+					ret.Add(new double[] { hand.totalEquity, hand.wonEquity, hand.wonTieEquity });
+				return ret;
+			}
+			finally
+			{
+				calculationRunning = false;
+			}
 		}
 		#endregion
 
