@@ -219,6 +219,12 @@ Seat 4: Dave (big blind) showed [Qs Qh] and won (3000) with three of a kind, Que
                 "DealingTurn s9", "Checks Bob", "Checks Alice",
                 "DealingRiver d3", "Bets Bob 10", "Calls Alice 10",
                 "Shows Alice hAdK", "Wins Alice 34");
+
+            // A hand that ends before the showdown ends at the end of the text or at a blank line.
+            XmlHand river = HandConverter.Convert(Boss.Substring(0, Boss.IndexOf("Alice calls $10")) + "Alice folds");
+            Assert.Equal(new[] { "DealingRiver d3", "Bets Bob 10", "Folds Alice" }, river.DetailLines.Select(Line).Skip(15));
+            XmlHand preflop = HandConverter.Convert(Boss.Substring(0, Boss.IndexOf("Bob calls $2")) + "Bob folds" + Environment.NewLine + Environment.NewLine);
+            Assert.Equal(new[] { "Raises Alice 3", "Folds Bob" }, preflop.DetailLines.Select(Line).Skip(6));
         }
 
         [Fact]
@@ -335,6 +341,11 @@ Seat 4: Dave (big blind) showed [Qs Qh] and won (3000) with three of a kind, Que
                 "DealingFlop Qd, 7c, 2s", "Checks Dave", "Bets Alice 1440", "Calls Dave 1440",
                 "DealingTurn Qd, 7c, 2s, 9h", "DealingRiver Qd, 7c, 2s, 9h, Ad",
                 "Shows Dave Qs, Qh", "Mucks Alice Ac, Kc", "Wins Dave 3000");
+
+            // Antes are posted like blinds.
+            XmlHand antes = HandConverter.Convert(PokerStarsTournament.Replace("Alice: posts small blind 10", "Alice: posts the ante 5" + Environment.NewLine + "Dave: posts the ante 5" + Environment.NewLine + "Alice: posts small blind 10"));
+            Assert.Equal(5, antes.Ante);
+            Assert.Equal(new[] { "PostedBlind Alice 5", "PostedBlind Dave 5", "PostedSB Alice 10" }, antes.DetailLines.Select(Line).Skip(4).Take(3));
         }
 
         [Fact]

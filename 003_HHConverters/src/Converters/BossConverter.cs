@@ -378,9 +378,10 @@ namespace HHConverters.Converters
 
             DealCardsSimple();
 
-            // The preflop round runs until the next street marker; every line before it must be an
-            // action, or Action throws.
-            while (!Text.StartsWith("**"))
+            // The preflop round runs until the next street marker, or to the end of a hand that
+            // ends before it (a blank line or the end of the text); every line before it must be
+            // an action, or Action throws. The later streets end the same way.
+            while (!string.IsNullOrWhiteSpace(Text) && !Text.StartsWith("**"))
                 Action();
         }
 
@@ -401,7 +402,7 @@ namespace HHConverters.Converters
 
             Read();
 
-            while (!Text.StartsWith("***"))
+            while (!string.IsNullOrWhiteSpace(Text) && !Text.StartsWith("***"))
                 Action();
         }
 
@@ -422,7 +423,7 @@ namespace HHConverters.Converters
 
             Read();
 
-            while (!Text.StartsWith("***"))
+            while (!string.IsNullOrWhiteSpace(Text) && !Text.StartsWith("***"))
                 Action();
         }
 
@@ -443,7 +444,7 @@ namespace HHConverters.Converters
 
             Read();
 
-            while (!Text.StartsWith("*** "))
+            while (!string.IsNullOrWhiteSpace(Text) && !Text.StartsWith("*** "))
                 Action();
         }
 

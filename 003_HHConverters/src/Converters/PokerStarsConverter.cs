@@ -241,6 +241,8 @@ namespace HHConverters.Converters
                 case HandActionType.SMALL_BLIND:
                     return PokerAction.PostedSB;
                 case HandActionType.POSTS:
+                // An ante is a forced bet posted like a blind.
+                case HandActionType.ANTE:
                     return PokerAction.PostedBlind;
                 case HandActionType.CHECK:
                     return PokerAction.Checks;
