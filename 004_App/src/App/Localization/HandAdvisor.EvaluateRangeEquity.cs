@@ -879,7 +879,7 @@ namespace App.Localization
                                     if (!HasPairWithBoard(context, first, first, 2, false, false, out pairCard, false, false))
                                     {
                                         string turnCard = context.BoardCards[2];
-                                        string earlyCards = context.BoardCards[0];
+                                        string earlyCards = context.BoardCards[1];
                                         if (first[0] == turnCard[0] || second[0] == turnCard[0])
                                         {
                                             if (first[0] == earlyCards[0] || first[0] == earlyCards[2] || first[0] == earlyCards[4] || second[0] == earlyCards[0] || second[0] == earlyCards[2] || second[0] == earlyCards[4])
