@@ -78,6 +78,20 @@ namespace App.Tests
         }
 
         [Fact]
+        public void ThreeBetCallsAreSortedByTheStackInBigBlinds()
+        {
+            Func<long, string, HM2PlayerHand> call = (cents, cards) => new HM2PlayerHand { HoleCardString = cards, CalledPreflopThreeBet = true, EffectiveStackSizeInCents = cents, HandBigBlindSize = 1, NetAmountWon = -4m, NetBigBlindsWon = -4m };
+            string spotCards = LocalText.StringTable.Get(782160), deepCards = LocalText.StringTable.Get(780384);
+
+            // Stage 0's third builder: a losing call out of position under 85 big blinds deep.
+            Assert.Single(Stage(0, call(5000, spotCards))[2].Actions);
+            Assert.Null(Stage(0, call(10000, spotCards))[2]);
+            // A deep-stack call is one of over 130 big blinds.
+            Assert.False(ActionCandidate.IsDeepStackThreeBetCall(call(5000, deepCards)));
+            Assert.True(ActionCandidate.IsDeepStackThreeBetCall(call(15000, deepCards)));
+        }
+
+        [Fact]
         public void Stages_RaiseOneProgressEventPerBuilder()
         {
             var seen = new List<string>();

@@ -15,9 +15,9 @@ namespace PokerStrategy
         {
             // Passes only when the effective stack is at least 0.01 and under 85 big blinds, the
             // hole cards are in the listed set, the player called a preflop three-bet, and the
-            // player is out of position on the flop. The stack ratio is 100 * cents / big blind;
-            // for example 5000 cents against a big blind of 100 gives 50.
-            return (100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize >= 0.01 && 100L * hand.EffectiveStackSizeInCents / (double)hand.HandBigBlindSize < 85 && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]{
+            // player is out of position on the flop. The stack in cents is taken to the big blind's
+            // unit first; for example 5000 cents against a big blind of 1 gives 50.
+            return (hand.EffectiveStackSizeInCents / 100d / (double)hand.HandBigBlindSize >= 0.01 && hand.EffectiveStackSizeInCents / 100d / (double)hand.HandBigBlindSize < 85 && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]{
                 LocalText.StringTable.Get(782160), LocalText.StringTable.Get(782168), LocalText.StringTable.Get(782176), LocalText.StringTable.Get(782184),
                 LocalText.StringTable.Get(782192), LocalText.StringTable.Get(782200), LocalText.StringTable.Get(782208), LocalText.StringTable.Get(782216),
                 LocalText.StringTable.Get(782226), LocalText.StringTable.Get(782236), LocalText.StringTable.Get(782246), LocalText.StringTable.Get(782256),

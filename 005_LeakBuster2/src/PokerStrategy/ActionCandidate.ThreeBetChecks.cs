@@ -136,12 +136,10 @@ System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static bool IsDeepStackThreeBetCall(LeakBuster.BL.IHM2PlayerHand hand)
         {
-            // The stack-to-blind ratio is scaled by 100 before dividing, so the 130 threshold is
-            // in hundredths of a big blind. For example, a 20000-cent stack with a 100-cent big
-            // blind gives 2000000 / 100 = 20000, well above 130; a 100-cent stack gives 100. The
-            // multiplication is done in long before the decimal cast, so it can overflow only for
-            // stacks beyond the long range divided by 100.
-            return (decimal)(hand.EffectiveStackSizeInCents * 100L) / hand.HandBigBlindSize > 130m && hand.CalledPreflopThreeBet && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
+            // The stack in cents is taken to the big blind's unit before dividing, so the 130
+            // threshold is in big blinds. For example, a 20000-cent stack with a big blind of 1
+            // gives 200, above 130; a 10000-cent stack gives 100.
+            return (decimal)hand.EffectiveStackSizeInCents / 100m / hand.HandBigBlindSize > 130m && hand.CalledPreflopThreeBet && CollectionUtilities.ArrayMatching.IsOneOf(hand.HoleCardString, new string[]
             {
                 LocalText.StringTable.GetString(780384), LocalText.StringTable.GetString(780392), LocalText.StringTable.GetString(780400),
                 LocalText.StringTable.GetString(780408), LocalText.StringTable.GetString(780416), LocalText.StringTable.GetString(780424)
