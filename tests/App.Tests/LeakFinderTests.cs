@@ -110,6 +110,51 @@ namespace App.Tests
             Assert.Equal(19, seen.Count);
             Assert.Contains("a_cbet_low", seen);
         }
+
+        [Fact]
+        public void RunDialog_AnalysesTheHandsOfItsTableSize()
+        {
+            if (LBSettings.CurrentDB == null)
+                LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
+            // The player's hands as loaded from the tracker: a 6-max and a 9-max NL cash hand.
+            Func<int, HM2PlayerHand_DB> row = players =>
+            {
+                var r = new HM2PlayerHand_DB { amt_bb = 1, cnt_players = players, date_played = new DateTime(2020, 6, 1) };
+                foreach (var f in typeof(HM2PlayerHand_DB).GetFields().Where(f => f.FieldType == typeof(string)))
+                    f.SetValue(r, "");
+                r.limit_name = "NL";
+                return r;
+            };
+            var data = (LeakBuster.BL.PTData)LeakBusterModule.PTData.Instance;
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var player = new Player();
+            data.CurrentPlayer = player;
+            typeof(LeakBuster.BL.PTData).GetField("_prevPlayer", flags).SetValue(data, player);
+            typeof(LeakBuster.BL.PTData).GetField("_playerHands", flags).SetValue(data, new[] { row(6), row(9) });
+            new LeakBuster2._5.UCHeader();
+            var step8 = new LeakBuster2._5.UCStep8();
+            var analysed = new List<int>();
+            EventHandler seen = (s, e) => analysed.AddRange(LeakBusterModule.PTData.FilteredSelectedHands.Select(h => h.NumberOfPlayers));
+            ActionCandidate.Changed += seen;
+            // The report of the run cannot be saved here; its error dialog is closed as it comes.
+            var closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList()) f.Close(); };
+            closer.Start();
+            try
+            {
+                // The run dialog shows 6-Max, and Exclude villain is not ticked.
+                typeof(LeakBuster2._5.UCStep8).GetMethod("StartAnalysis", flags, null, new[] { typeof(List<List<ActionCandidate>>), typeof(bool) }, null).Invoke(step8, new object[] { null, false });
+            }
+            finally
+            {
+                ActionCandidate.Changed -= seen;
+                closer.Stop();
+                typeof(LeakBuster.BL.PTData).GetField("_prevPlayer", flags).SetValue(data, null);
+                typeof(LeakBuster.BL.PTData).GetField("_playerHands", flags).SetValue(data, null);
+            }
+            Assert.NotEmpty(analysed);
+            Assert.All(analysed, players => Assert.Equal(6, players));
+        }
     }
 }
 

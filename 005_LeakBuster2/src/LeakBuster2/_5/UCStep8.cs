@@ -694,10 +694,11 @@ namespace LeakBuster2._5
 
         private void StartAnalysis(List<List<ActionCandidate>> savedData, bool postHandAnalysis)
         {
-            // -1 means all hands. 10k is checked by default.
+            // -1 means all hands. 10k is checked by default. The table size chosen in the dialog
+            // takes the place of the header's 6-max flag that AnalyzeStake passes.
             int handCount = rb10k.GetChecked() ? 10000 : rb50k.GetChecked() ? 50000 : rb100k.GetChecked() ? 100000 : -1;
             StartAnalysis(savedData, postHandAnalysis, _runAnalysisPopup.SelectedStake,
-                                        Filters.AllDates, _runAnalysisPopup.ExcludeVillain, Filters.CashGamesOnly,
+                                        _runAnalysisPopup.ExcludeVillain, _runAnalysisPopup.TableSizeComboBox.SelectedIndex == 0, Filters.CashGamesOnly,
                                         Filters.PlayerName, Filters.AllDates,
                                         Filters.FromDate, Filters.ToDate, handCount);
 
