@@ -283,5 +283,36 @@ namespace App.Tests
             Assert.Equal(new[] { loser, winner }.OrderBy(k => k), kept.Keys.OrderBy(k => k));
             Assert.Equal(2, kept[loser].Count);
         }
+
+        [Fact]
+        public void Situation_WithoutHandsAveragesToZero()
+        {
+            if (LBSettings.CurrentDB == null)
+                LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "d" };
+            new LeakBuster2._5.UCHeader();
+            var step6 = new HandAnalysis.HandAnalysisControl();
+            var closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.OfType<ErrorReporting.ExceptionDialog>().ToList()) f.Close(); };
+            closer.Start();
+            bool bb100 = LeakBuster2._5.UCHeader.ShowBB100;
+            LeakBuster2._5.UCHeader.ShowBB100 = true;
+            LeakBusterModule.PTData.FilteredSelectedHands = new IHM2PlayerHand[0];
+            try
+            {
+                using (var window = new System.Windows.Forms.Form())
+                {
+                    window.Controls.Add(step6);
+                    window.Show();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                Assert.Equal("0", Field<System.Windows.Forms.Label>(step6, "FooterLabel").Text);
+            }
+            finally
+            {
+                LeakBuster2._5.UCHeader.ShowBB100 = bb100;
+                LeakBusterModule.PTData.FilteredSelectedHands = null;
+                closer.Stop();
+            }
+        }
     }
 }

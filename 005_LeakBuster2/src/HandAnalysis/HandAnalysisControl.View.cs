@@ -140,8 +140,8 @@ namespace HandAnalysis {
 					}
 				}
 				// The average is scaled by 100. For example, a bb100Sum of 0.6 over 12 hands gives
-				// 5.
-				bb100Average = bb100Sum * 100 / handCount;
+				// 5. With no hands it is 0, as in a cell with a count of zero.
+				bb100Average = handCount == 0 ? 0 : bb100Sum * 100 / handCount;
 
 				List<String> summaryLines = ComputeFilteredHands(handCount, totalWon, bb100Average, 0, unverifiedWon, verifiedWon, mainHands, extraHands);
 				var rows = new List<object[]>();
@@ -280,7 +280,7 @@ namespace HandAnalysis {
 				// users.
 				SubtitleCaption.Visible = ActionRadio.Checked && Licensing2.LicenseState.Registered;
 
-				Double bb100Average = bb100Sum * 100 / handCount;
+				Double bb100Average = handCount == 0 ? 0 : bb100Sum * 100 / handCount;
 				// The extra hand set is passed as empty, and the unverified and verified totals as
 				// zero, because this view has no split.
 				List<String> summaryLines = ComputeFilteredHands(handCount, totalWon, bb100Average, positionWon, 0, 0, hands, new List<HandHistoryAnalysis.PlayerHandStats>());
