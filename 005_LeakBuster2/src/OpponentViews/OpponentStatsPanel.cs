@@ -163,7 +163,7 @@ namespace OpponentViews
 			// every exit path, including when LoadOpponents throws internally; otherwise that loop
 			// never ends.
 			this.isLoading = true;
-			bgw.RunWorkerAsync();
+			bgw.RunWorkerAsync(new Rectangle(this.PointToScreen(dataGridVOpponents1.Location), new Size(this.Width, dataGridVOpponents1.Height)));
 			this.Cursor = Cursors.WaitCursor;
 			// The option and date range are copied into fields because LoadOpponents reads the
 			// fields, not the dialogs.
@@ -193,23 +193,25 @@ namespace OpponentViews
 		/// <summary>
 		/// Runs on a worker thread. It creates and moves a wait form and pumps messages until
 		/// isLoading turns false, then closes the form. It polls without sleeping, so it keeps a
-		/// core busy for the whole load.
+		/// core busy for the whole load. It touches none of the panel's controls: the grid's
+		/// screen area is read on the UI thread and handed in.
 		/// </summary>
 		void bgw_DoWork(object sender, DoWorkEventArgs e)
 		{
 			WaitForms.WaitForm ss = new WaitForms.WaitForm(false);
-			Point pLoc = this.PointToScreen(dataGridVOpponents1.Location);
-			ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
-				pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));
+			Rectangle area = (Rectangle)e.Argument;
+			Point pLoc = area.Location;
+			ss.Location = new Point(pLoc.X + (area.Width / 2) - (ss.Width / 2),
+				pLoc.Y + (area.Height / 2) - (ss.Height / 2));
 			ss.SetMarquee(true);
 			ss.Show();
-			ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
-				pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));
+			ss.Location = new Point(pLoc.X + (area.Width / 2) - (ss.Width / 2),
+				pLoc.Y + (area.Height / 2) - (ss.Height / 2));
 
 			while (this.isLoading)
 			{
-				ss.Location = new Point(pLoc.X + (this.Width / 2) - (ss.Width / 2),
-					pLoc.Y + (dataGridVOpponents1.Height / 2) - (ss.Height / 2));
+				ss.Location = new Point(pLoc.X + (area.Width / 2) - (ss.Width / 2),
+					pLoc.Y + (area.Height / 2) - (ss.Height / 2));
 
 				Application.DoEvents();
 			}
