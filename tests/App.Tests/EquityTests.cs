@@ -119,6 +119,8 @@ namespace App.Tests
 			r = EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AhKh(100*", "KK(100*" }, "Ah 7c 2d");
 			Assert.Equal(new[] { 0d, 0d }, r.Select(x => x[0]));
 			Assert.Throws<Exception>(() => EquityCalculatorMain.CalculateEquity("wrong", new List<string> { "AA(100*", "KK(100*" }, ""));
+			// A board that can't be read is no partial board.
+			Assert.Throws<ArgumentException>(() => EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AA(100*", "KK(100*" }, "2c 7x"));
 			// The failed run is over: a stop-and-wait returns at once.
 			Assert.True(EndsWithin(EquityCalculatorMain.StopCalculationWait, 5000));
 		}
@@ -139,6 +141,9 @@ namespace App.Tests
 			}
 			Assert.Equal(1, progress);
 			// The stop is cleared when the run ends: the next run is whole.
+			Assert.Equal(81.9, EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AA(100*", "KK(100*" }, "")[0][0], 1);
+			// A stop asked while no run goes on leaves the next run whole.
+			EquityCalculatorMain.StopCalculation();
 			Assert.Equal(81.9, EquityCalculatorMain.CalculateEquity(Code, new List<string> { "AA(100*", "KK(100*" }, "")[0][0], 1);
 		}
 

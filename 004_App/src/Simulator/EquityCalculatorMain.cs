@@ -80,16 +80,17 @@ namespace Simulator
 		static public List<double[]> CalculateEquity(String ID, List<String> ranges, String sBoard)
 		{
 			// The running flag is what StopCalculationWait polls. It is set back to false when the
-			// calculation ends, by an exception too.
+			// calculation ends, by an exception too. A stop left from before this run is cleared.
 			calculationRunning = true;
+			calculationStopped = false;
 			calculationThread = Thread.CurrentThread;
 			try
 			{
 				EquityCalculatorMain c = new EquityCalculatorMain();
 				String sBoardB = sBoard;
-				// The return value is ignored. An invalid board leaves whatever cards were parsed
-				// before the error.
-				c.CallCard(sBoardB, ref c.hole, ref c.boardCardCount, 5, ID);
+				// An invalid board, or one of more than five cards, ends the calculation.
+				if (c.CallCard(sBoardB, ref c.hole, ref c.boardCardCount, 5, ID) < 0)
+					throw new ArgumentException("Invalid board: " + sBoard);
 				List<HoleRange> hs = new List<HoleRange>();
 				foreach (String sRange in ranges)
 					hs.Add(new HoleRange(sRange));
@@ -694,8 +695,8 @@ namespace Simulator
 					RemoveFrontCharacters(ref h, "/");
 				}
 				float weight = 1.0f;
-				// A weight is written as "(NN*" before a hand and is read as a percentage. For
-				// example, "(50*" gives 0.5.
+				// A weight is written as "(NN*" after a hand and is read as a percentage. For
+				// example, "AA(50*" gives AA 0.5.
 				int i4 = LeastIndexOf(h, "(*");
 				if (i4 > 0)
 				{
