@@ -148,7 +148,9 @@ Board [2c 7d Jh Qs 3c]";
         [Fact]
         public void HandWithoutTheHerosCardsGivesNoReport()
         {
-            Assert.Equal("", HandHistoryExport.HandReportExporter.FormatHand(Hand.Replace("Dealt to Hero [Ah Kd]", "")));
+            string noHero = Hand.Replace("Dealt to Hero [Ah Kd]", "");
+            Assert.Throws<FormatException>(() => HandHistoryExport.HandReportExporter.FormatHand(noHero));
+            Assert.False(HandHistoryExport.HandReportExporter.SaveHandToRtf(noHero, null, System.IO.Path.GetTempFileName()));
         }
     }
 

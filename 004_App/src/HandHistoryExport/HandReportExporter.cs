@@ -238,10 +238,10 @@ namespace HandHistoryExport
 				}
 				return report.Trim();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				throw new FormatException("The text is no hand history the export can read.", ex);
 			}
-			return "";
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -114,10 +114,8 @@ namespace JaldaVio
                     throw new InvalidOperationException("Stop the calculation before an export.");
                 }
                 HandHistory hand = HandHistory.Parse(handText);
-                if (HandReportExporter.FormatHand(handText) == "")
-                {
-                    throw new FormatException("The text is no hand history the export can read.");
-                }
+                // A text the report can't be made of throws its FormatException here.
+                HandReportExporter.FormatHand(handText);
                 if (!HandReportExporter.SaveHandToRtf(handText, null, rtfPath))
                 {
                     throw new IOException("The report could not be written to " + rtfPath);
