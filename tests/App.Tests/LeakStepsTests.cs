@@ -135,6 +135,22 @@ namespace App.Tests
             Assert.Equal(-6.0, top[0].Amount);
             Assert.Equal(2, top[0].Index);
             Assert.Single(bar.BuildTopEntries(1));
+
+            // A repaint keeps one colour a group, and a redraw disposes the labels it drops.
+            MethodInfo paint = typeof(ResultBarPanel).GetMethod("UpdateLevel", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (var image = new System.Drawing.Bitmap(10, 10))
+            using (var graphics = System.Drawing.Graphics.FromImage(image))
+            {
+                paint.Invoke(bar, new object[] { graphics });
+                PictureBox box = Field<PictureBox>(bar, "pictureBox1");
+                Label dropped = box.Controls.OfType<Label>().First(l => l.Name != "lblPosition");
+                paint.Invoke(bar, new object[] { graphics });
+                Assert.Equal(4, bar.GetResultBar().ColorList.Count);
+                bar.RequestRedraw();
+                paint.Invoke(bar, new object[] { graphics });
+                Assert.True(dropped.IsDisposed);
+                Assert.Equal(8, box.Controls.OfType<Label>().Count(l => l.Name != "lblPosition"));
+            }
         }
 
         [Fact]

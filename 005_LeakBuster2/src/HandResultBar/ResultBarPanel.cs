@@ -110,9 +110,9 @@ namespace HandResultBar
             bool redraw = _RedrawThermal;
             _RedrawThermal = false;
             bool removed = true;
-            // After each RemoveAt the indices shift, so the scan restarts from the start. It
-            // repeats until a pass removes nothing. Every hand label is removed, but lblPosition
-            // is kept.
+            // Disposing a label takes it out of pictureBox1 and the indices shift, so the scan
+            // restarts from the start. It repeats until a pass removes nothing. Every hand label
+            // is removed, but lblPosition is kept.
             while (redraw && removed)
             {
                 removed = false;
@@ -120,7 +120,7 @@ namespace HandResultBar
                 {
                     if (pictureBox1.Controls[i] is Label && !pictureBox1.Controls[i].Name.Equals("lblPosition"))
                     {
-                        pictureBox1.Controls.RemoveAt(i);
+                        pictureBox1.Controls[i].Dispose();
                         removed = true;
                         break;
                     }
@@ -176,15 +176,16 @@ namespace HandResultBar
                 // rounded net amount.
                 double winrate = (LeakBuster2._5.UCHeader.ShowBB100) ? calcWr : Math.Round(rec.NetAmountWon, 2);
                 // Below 0 is red, 0 to 0.5 inclusive is yellow, and above 0.5 is green. ColorList
-                // gets one entry per hand in drawing order, so it is only non-null after a redraw
-                // with hands.
-                if (winrate < 0)
-                    thermalBar.ColorList.Add(Color.Red);
-                else
-                    if (winrate >= 0 & winrate <= 0.5)
-                        thermalBar.ColorList.Add(Color.Yellow);
+                // gets one entry per hand in drawing order on a redraw pass, so it is only non-null
+                // after a redraw with hands.
+                if (redraw)
+                    if (winrate < 0)
+                        thermalBar.ColorList.Add(Color.Red);
                     else
-                        thermalBar.ColorList.Add(Color.Green);
+                        if (winrate >= 0 & winrate <= 0.5)
+                            thermalBar.ColorList.Add(Color.Yellow);
+                        else
+                            thermalBar.ColorList.Add(Color.Green);
 
                 GraphicsObject.DrawLine(GreyPen, x1, x3, x1 + yOffset, x3);
                 GraphicsObject.DrawLine(GreyPen, x2 - yOffset, x3, x2, x3);
