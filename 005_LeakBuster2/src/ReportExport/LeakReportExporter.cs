@@ -274,8 +274,8 @@ namespace ReportExport
 						leakdata.Category = XmlStateStore.GetAttributeValueByKey(leakEl, "bet_size_percent", "Bet_Size_Percent");
 						
 						leakdata.HandIds = new List<string>();
-						// "12, 34" gives "12" and "34".
-						foreach (string handId in XmlStateStore.GetAttributeValueByKey(leakEl, "Hand_Ids", "Hand_ids").Split(new char[] {','}))
+						// "12, 34" gives "12" and "34"; an empty list gives no id.
+						foreach (string handId in XmlStateStore.GetAttributeValueByKey(leakEl, "Hand_Ids", "Hand_ids").Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries))
 						{
 							leakdata.HandIds.Add(handId.Trim());
 						}
