@@ -192,6 +192,9 @@ namespace App.Tests
             Assert.Equal(19, hand.Step8Filters.Count);
             Assert.Equal("PFR", hand.Action);
             Assert.Equal(GameType.HoldemNLZoom, hand.HandPokerGame);
+            // All in (enum_allin not "f") on a preflop raise: the first street without actions is the all-in street.
+            row.actionPreflop = "R";
+            Assert.Equal(StreetType.Flop, row.ConvertToHM2Hand().StreetWentAllIn);
         }
     }
 }

@@ -254,17 +254,20 @@ namespace PokerHandStats
                 }
                 if (hand.FlopActionsString.Equals(""))
                 {
-                    hand.StreetWentAllIn = StreetType.Flop;
+                    if (hand.StreetWentAllIn == StreetType.NoStreetType)
+                        hand.StreetWentAllIn = StreetType.Flop;
                     hand.FlopActionsString = "A";
                 }
                 if (hand.TurnActionsString.Equals(""))
                 {
-                    hand.StreetWentAllIn = StreetType.Turn;
+                    if (hand.StreetWentAllIn == StreetType.NoStreetType)
+                        hand.StreetWentAllIn = StreetType.Turn;
                     hand.TurnActionsString = "A";
                 }
                 if (hand.RiverActionsString.Equals(""))
                 {
-                    hand.StreetWentAllIn = StreetType.River;
+                    if (hand.StreetWentAllIn == StreetType.NoStreetType)
+                        hand.StreetWentAllIn = StreetType.River;
                     hand.RiverActionsString = "A";
                 }
             }

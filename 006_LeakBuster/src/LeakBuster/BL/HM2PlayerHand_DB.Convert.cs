@@ -80,9 +80,9 @@ namespace LeakBuster.BL
             bool wentAllIn = !this.enum_allin.Equals("f");
             hmabc.StreetWentAllIn = StreetType.NoStreetType;
             // Every empty street string gets the placeholder "XX:0.0". The checks run from preflop
-            // to river and each one overwrites StreetWentAllIn, so the last empty street wins. For
-            // example, with flop, turn and river all empty the result is River, not Flop. A null
-            // action string throws at its Equals call.
+            // to river and only the first empty street sets StreetWentAllIn. For example, with
+            // flop, turn and river all empty the result is Flop. A null action string throws at
+            // its Equals call.
             if (wentAllIn)
             {
                 if (hmabc.PreflopActionsString.Equals(""))
@@ -92,17 +92,20 @@ namespace LeakBuster.BL
                 }
                 if (hmabc.FlopActionsString.Equals(""))
                 {
-                    hmabc.StreetWentAllIn = StreetType.Flop;
+                    if (hmabc.StreetWentAllIn == StreetType.NoStreetType)
+                        hmabc.StreetWentAllIn = StreetType.Flop;
                     hmabc.FlopActionsString = "XX:0.0";
                 }
                 if (hmabc.TurnActionsString.Equals(""))
                 {
-                    hmabc.StreetWentAllIn = StreetType.Turn;
+                    if (hmabc.StreetWentAllIn == StreetType.NoStreetType)
+                        hmabc.StreetWentAllIn = StreetType.Turn;
                     hmabc.TurnActionsString = "XX:0.0";
                 }
                 if (hmabc.RiverActionsString.Equals(""))
                 {
-                    hmabc.StreetWentAllIn = StreetType.River;
+                    if (hmabc.StreetWentAllIn == StreetType.NoStreetType)
+                        hmabc.StreetWentAllIn = StreetType.River;
                     hmabc.RiverActionsString = "XX:0.0";
                 }
             }
