@@ -59,11 +59,14 @@ public class PostgresConnection
             Connection.Open();
             NpgsqlDataAdapter da = new NpgsqlDataAdapter(query, Connection);
             da.Fill(ds);
-            Connection.Close();
         }
         catch (Exception e)
         {
             Logger.Log("GetData OLE-DB : " + e);
+        }
+        finally
+        {
+            Connection.Close();
         }
         return ds;
     }
@@ -84,9 +87,9 @@ public class PostgresConnection
             // After Dispose this instance cannot be reused for further queries.
             Connection.Dispose();
         }
-        catch (System.Data.OleDb.OleDbException)
+        catch (NpgsqlException)
         {
-            if (Connection.State == ConnectionState.Closed)
+            if (Connection.State != ConnectionState.Closed)
                 Connection.Close();
         }
     }

@@ -153,6 +153,18 @@ namespace App.Tests
         }
 
         [Fact]
+        public void FailedStatementsCloseTheirConnection()
+        {
+            UseStandInDatabase();
+            var db = new PostgresConnection();
+
+            db.ExecNonQuery("delete from no_such_table");
+            Assert.Equal(System.Data.ConnectionState.Closed, db.Connection.State);
+            Assert.Empty(db.GetData("select * from no_such_table").Tables);
+            Assert.Equal(System.Data.ConnectionState.Closed, db.Connection.State);
+        }
+
+        [Fact]
         public void DatabaseNameIsNotChangedByEachConnection()
         {
             LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "HoldemManager" };
