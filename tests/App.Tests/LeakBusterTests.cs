@@ -165,6 +165,33 @@ namespace App.Tests
         }
 
         [Fact]
+        public void StatisticSettingsReadTheirDecimalPointInAnyCulture()
+        {
+            string[] names = { "LBI", "LBIH", "LBIL", "OptHigh1", "OptLow1", "OptHigh2", "OptLow2", "ScrHigh1", "ScrLow1", "ScrHigh2", "ScrLow2", "Multi1H", "Multi1L", "Multi2H", "Multi2L" };
+            string xml = "<LeakBuster><Statistic STAT='GradesOrder'><Configuration Name='UserIndicators' Value='a,b,c,VPIP'/></Statistic><Statistic STAT='VPIP'>"
+                + string.Concat(names.Select(n => "<Configuration Name='" + n + "' Value='1.5'/>")) + "<Configuration Name='IdealRanges1' Value='0.25~0.5_1.5'/></Statistic></LeakBuster>";
+            string appDirectory = LBSettings.appDirectory;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                LBSettings.appDirectory = Path.GetTempPath();
+                LeakBuster.Localization.SettingsLoader.EncryptToFile(Path.Combine(LBSettings.appDirectory, "statistics.dat"), xml);
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+
+                var vpip = (ConfigSection)LeakBuster.Localization.SettingsLoader.LoadSettings(false)["VPIP"];
+
+                Assert.Equal(1.5, vpip.LBI);
+                Assert.Equal(1.5, vpip.Multi2L);
+                Assert.Equal(new[] { 0.5, 1.5 }, vpip.IdealRanges1.Single());
+            }
+            finally
+            {
+                LBSettings.appDirectory = appDirectory;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void DatabaseNameIsNotChangedByEachConnection()
         {
             LBSettings.CurrentDB = new DBInfo(PokerSystemType.PT3) { HostName = "127.0.0.1", Port = "5432", UserId = "u", Pass = "p", Database = "HoldemManager" };

@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 namespace LeakBuster.Localization
@@ -344,30 +345,30 @@ namespace LeakBuster.Localization
                     {
                         AdviceHighLeakInRangeNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceHighLeakInRangeNB"),
                         AdviceLowLeakInRangeNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceLowLeakInRangeNB"),
-                        LBI = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBI")),
-                        LBIH = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBIH")),
-                        LBIL = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBIL")),
-                        OptHigh1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptHigh1")),
-                        OptLow1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptLow1")),
-                        OptHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptHigh2")),
-                        OptLow2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptLow2"))
+                        LBI = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBI"), CultureInfo.InvariantCulture),
+                        LBIH = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBIH"), CultureInfo.InvariantCulture),
+                        LBIL = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "LBIL"), CultureInfo.InvariantCulture),
+                        OptHigh1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptHigh1"), CultureInfo.InvariantCulture),
+                        OptLow1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptLow1"), CultureInfo.InvariantCulture),
+                        OptHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptHigh2"), CultureInfo.InvariantCulture),
+                        OptLow2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "OptLow2"), CultureInfo.InvariantCulture)
                     };
                     string wrnHigh1 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh1");
-                    configSection.WrnHigh1 = wrnHigh1.Equals("") ? configSection.OptHigh1 : double.Parse(wrnHigh1);
+                    configSection.WrnHigh1 = wrnHigh1.Equals("") ? configSection.OptHigh1 : double.Parse(wrnHigh1, CultureInfo.InvariantCulture);
                     string wrnLow1 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow1");
-                    configSection.WrnLow1 = wrnLow1.Equals("") ? configSection.OptLow1 : double.Parse(wrnLow1);
+                    configSection.WrnLow1 = wrnLow1.Equals("") ? configSection.OptLow1 : double.Parse(wrnLow1, CultureInfo.InvariantCulture);
                     string wrnHigh2 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnHigh2");
-                    configSection.WrnHigh2 = wrnHigh2.Equals("") ? configSection.OptHigh2 : double.Parse(wrnHigh2);
+                    configSection.WrnHigh2 = wrnHigh2.Equals("") ? configSection.OptHigh2 : double.Parse(wrnHigh2, CultureInfo.InvariantCulture);
                     string wrnLow2 = SettingsLoader.ReadXmlValue(xmlDocument, key, "WrnLow2");
-                    configSection.WrnLow2 = wrnLow2.Equals("") ? configSection.OptLow2 : double.Parse(wrnLow2);
-                    configSection.ScrHigh1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh1"));
-                    configSection.ScrLow1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrLow1"));
-                    configSection.ScrHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh2"));
-                    configSection.ScrLow2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrLow2"));
-                    configSection.Multi1H = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi1H"));
-                    configSection.Multi1L = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi1L"));
-                    configSection.Multi2H = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi2H"));
-                    configSection.Multi2L = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi2L"));
+                    configSection.WrnLow2 = wrnLow2.Equals("") ? configSection.OptLow2 : double.Parse(wrnLow2, CultureInfo.InvariantCulture);
+                    configSection.ScrHigh1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh1"), CultureInfo.InvariantCulture);
+                    configSection.ScrLow1 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrLow1"), CultureInfo.InvariantCulture);
+                    configSection.ScrHigh2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrHigh2"), CultureInfo.InvariantCulture);
+                    configSection.ScrLow2 = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "ScrLow2"), CultureInfo.InvariantCulture);
+                    configSection.Multi1H = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi1H"), CultureInfo.InvariantCulture);
+                    configSection.Multi1L = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi1L"), CultureInfo.InvariantCulture);
+                    configSection.Multi2H = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi2H"), CultureInfo.InvariantCulture);
+                    configSection.Multi2L = double.Parse(SettingsLoader.ReadXmlValue(xmlDocument, key, "Multi2L"), CultureInfo.InvariantCulture);
                     configSection.AdviceHighNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceHighNB");
                     configSection.AdviceHighTitleNB = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceHighTitleNB");
                     configSection.AdviceHighLink = SettingsLoader.ReadXmlValue(xmlDocument, key, "AdviceHighLink");
@@ -397,15 +398,15 @@ namespace LeakBuster.Localization
                             foreach (string item in idealRanges1.Substring(0, idealRanges1.IndexOf('~')).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
-                                    configSection.IdealRangesValues1.Add(double.Parse(item));
+                                    configSection.IdealRangesValues1.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             }
                             foreach (string item in idealRanges1.Substring(idealRanges1.IndexOf('~') + 1).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
                                     configSection.IdealRanges1.Add(new double[2]
                                     {
-                    double.Parse(item.Split('_')[0]),
-                    double.Parse(item.Split('_')[1])
+                    double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                    double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                     });
                             }
                         }
@@ -415,15 +416,15 @@ namespace LeakBuster.Localization
                             foreach (string item in idealRanges2.Substring(0, idealRanges2.IndexOf('~')).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
-                                    configSection.IdealRangesValues2.Add(double.Parse(item));
+                                    configSection.IdealRangesValues2.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             }
                             foreach (string item in idealRanges2.Substring(idealRanges2.IndexOf('~') + 1).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
                                     configSection.IdealRanges2.Add(new double[2]
                                     {
-                    double.Parse(item.Split('_')[0]),
-                    double.Parse(item.Split('_')[1])
+                    double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                    double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                     });
                             }
                         }
@@ -433,15 +434,15 @@ namespace LeakBuster.Localization
                             foreach (string item in ranges1H.Substring(0, ranges1H.IndexOf('~')).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
-                                    configSection.Ranges1HValues.Add(double.Parse(item));
+                                    configSection.Ranges1HValues.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             }
                             foreach (string item in ranges1H.Substring(ranges1H.IndexOf('~') + 1).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges1H.Add(new double[2]
                                     {
-                    double.Parse(item.Split('_')[0]),
-                    double.Parse(item.Split('_')[1])
+                    double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                    double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                     });
                             }
                         }
@@ -451,15 +452,15 @@ namespace LeakBuster.Localization
                             foreach (string item in ranges1L.Substring(0, ranges1L.IndexOf('~')).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
-                                    configSection.Ranges1LValues.Add(double.Parse(item));
+                                    configSection.Ranges1LValues.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             }
                             foreach (string item in ranges1L.Substring(ranges1L.IndexOf('~') + 1).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges1L.Add(new double[2]
                                     {
-                    double.Parse(item.Split('_')[0]),
-                    double.Parse(item.Split('_')[1])
+                    double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                    double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                     });
                             }
                         }
@@ -467,12 +468,12 @@ namespace LeakBuster.Localization
                         if (!string.IsNullOrEmpty(ranges2H))
                         {
                             foreach (string item in ranges2H.Substring(0, ranges2H.IndexOf('~')).Trim().Split(','))
-                                configSection.Ranges2HValues.Add(double.Parse(item));
+                                configSection.Ranges2HValues.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             foreach (string item in ranges2H.Substring(ranges2H.IndexOf('~') + 1).Trim().Split(','))
                                 configSection.Ranges2H.Add(new double[2]
                                 {
-                double.Parse(item.Split('_')[0]),
-                double.Parse(item.Split('_')[1])
+                double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                 });
                         }
                         string ranges2L = SettingsLoader.ReadXmlValue(xmlDocument, key, "Ranges2L");
@@ -481,15 +482,15 @@ namespace LeakBuster.Localization
                             foreach (string item in ranges2L.Substring(0, ranges2L.IndexOf('~')).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
-                                    configSection.Ranges2LValues.Add(double.Parse(item));
+                                    configSection.Ranges2LValues.Add(double.Parse(item, CultureInfo.InvariantCulture));
                             }
                             foreach (string item in ranges2L.Substring(ranges2L.IndexOf('~') + 1).Trim().Split(','))
                             {
                                 if (!string.IsNullOrEmpty(item))
                                     configSection.Ranges2L.Add(new double[2]
                                     {
-                    double.Parse(item.Split('_')[0]),
-                    double.Parse(item.Split('_')[1])
+                    double.Parse(item.Split('_')[0], CultureInfo.InvariantCulture),
+                    double.Parse(item.Split('_')[1], CultureInfo.InvariantCulture)
                                     });
                             }
                         }
