@@ -240,9 +240,9 @@ namespace Pt3ConfigImpl
 
                     try
                     {
-                        // Opens the key with write access (true), so a caller without write rights
-                        // on it gets an exception. It is caught and the search continues.
-                        Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\ExePuts\\PokerTracker3 2\\", true);
+                        // Opens the key to read only (false), so a caller without write rights on
+                        // it can read it too.
+                        Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\ExePuts\\PokerTracker3 2\\", false);
                         if (regKey != null)
                         {
                             String regKeyValue = regKey.GetValue("ApplicationPath").ToString();
