@@ -624,9 +624,9 @@ namespace NordeVio.CoachesModule.Logic
                         if (ret)
                         {
                             Coach coach = CoachesCache.Instance.GetCachedCoach(vid.IdCoach);
-                            if (coach.CoachVideos.Length < 1)
+                            if (coach != null && coach.CoachVideos.Length < 1)
                                 coach.CoachVideos = new List<CoachVideo>().ToArray();
-                            else
+                            else if (coach != null)
                             {
                                 List<CoachVideo> videos = new List<CoachVideo>(
                                     coach.CoachVideos.Length - 1);
@@ -663,12 +663,15 @@ namespace NordeVio.CoachesModule.Logic
                         if (ret)
                         {
                             Coach coach = CoachesCache.Instance.GetCachedCoach(art.IdCoach);
-                            List<CoachArticle> articles = new List<CoachArticle>(
-                                coach.CoachArticles.Length);
-                            foreach (CoachArticle coachArticle in coach.CoachArticles)
-                                if (coachArticle.Id != art.Id)
-                                    articles.Add(coachArticle);
-                            coach.CoachArticles = articles.ToArray();
+                            if (coach != null)
+                            {
+                                List<CoachArticle> articles = new List<CoachArticle>(
+                                    coach.CoachArticles.Length);
+                                foreach (CoachArticle coachArticle in coach.CoachArticles)
+                                    if (coachArticle.Id != art.Id)
+                                        articles.Add(coachArticle);
+                                coach.CoachArticles = articles.ToArray();
+                            }
                         }
                         CoachesModuleEnv.Instance.CoachesMainViewModel.
                             ResponseEndWait<bool>(ret, retDlg);

@@ -175,6 +175,10 @@ namespace App.Tests
             List(true);
             Assert.True(Answer<bool>(done => Manager.DeleteArticle(article, done)));
             Assert.Empty(Answer<Coach>(done => Manager.GetFullProfile(coach, done)).CoachArticles);
+            // The article of a coach that is not cached is deleted too.
+            Answer<int>(done => Manager.ProcessArticle(article, done));
+            CoachesCache.Instance.RemoveCoach(coach.Id);
+            Assert.True(Answer<bool>(done => Manager.DeleteArticle(article, done)));
         }
 
         [Fact]
@@ -188,6 +192,11 @@ namespace App.Tests
             Assert.True(Answer<bool>(done => Manager.DeleteVideo(video, done)));
             Assert.Empty(CoachesCache.Instance.GetCachedCoach(coach.Id).CoachVideos);
             CoachesCache.Instance.RemoveCoach(coach.Id);
+            Assert.Empty(Answer<Coach>(done => Manager.GetFullProfile(coach, done)).CoachVideos);
+            // A video of a coach that is not cached is deleted too.
+            Answer<int>(done => Manager.AddVideo(video, done));
+            CoachesCache.Instance.RemoveCoach(coach.Id);
+            Assert.True(Answer<bool>(done => Manager.DeleteVideo(video, done)));
             Assert.Empty(Answer<Coach>(done => Manager.GetFullProfile(coach, done)).CoachVideos);
         }
 
